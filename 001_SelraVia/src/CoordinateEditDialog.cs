@@ -1,0 +1,153 @@
+using System;
+using System.Windows.Forms;
+
+using SelraVia.Core.Coordinates;
+
+public sealed partial class CoordinateEditDialog : Form
+{
+	private CrdsEquatorial CrdsAndSpherical;
+	private CrdsHorizontal CrdsHorAndSpherical;
+	
+	public CoordinateEditDialog(CrdsEquatorial coordinates, bool Toolstrip)
+	{
+		InitializeComponent();
+		
+		InDegree((CrdsEquatorial)coordinates.Clone());
+		
+		TL.Visible = Toolstrip;
+		// The form shrinks by the hidden toolbar's height.
+		if (!Toolstrip) 
+		    this.Height -= TL.Height;
+					
+		UserInputs();
+		
+		AppContext.Translator.Translate(this);
+		TSMIEquatorial.Text = AppContext.Translator.Translate("_MSG_EQUATORIAL_");
+		TSMIHorizontal.Text = AppContext.Translator.Translate("_MSG_HORIZONTAL_");
+		TSDBtnType.Text = TSMIEquatorial.Text;
+	}
+	
+	public CoordinateEditDialog(CrdsEquatorial coordinates) : this(coordinates, false) {}
+	
+	public CrdsEquatorial GetEquatorialCoords() {
+		return CrdsAndSpherical;
+	}
+	private void InDegree(CrdsEquatorial coordinates) {
+		
+		CrdsAndSpherical = coordinates;
+		
+		int    units    = 0;
+		int    minutes  = 0;
+		double seconds  = 0.0d;
+		bool   negative = false;
+		
+		AstronomyMath.DegreesToHms(CrdsAndSpherical.Alpha,out units, out minutes, out seconds);
+		// Whole hours go into NumAlphaSec and the seconds, cut to a whole number, into
+		// NumAlphaHour; 10.7 s shows as 10.
+		NumAlphaSec.Value  = (decimal)units;
+		NumAlphaMin.Value  = (decimal)minutes;
+		NumAlphaHour.Value = (decimal)(int)seconds;
+
+		AstronomyMath.DegreesToSignedDms(CrdsAndSpherical.Delta,out units, out minutes, out seconds, out negative);
+		// The sign rides on the degree field NumDeltaSec, whose range is -89 to 89.
+		NumDeltaSec.Value  = units * (negative ? -1 : 1);
+		NumDeltaMin.Value  = minutes;
+		NumDeltaDeg.Value  = (decimal)(int)seconds;
+	}
+	
+	private CrdsHorizontal GetHorizontalCoords() {
+		return CrdsHorAndSpherical;
+	}
+	private void InDegree(CrdsHorizontal coordinates) {
+		
+		CrdsHorAndSpherical = coordinates;
+		
+		int    units    = 0;
+		int    minutes  = 0;
+		double seconds  = 0.0d;
+		bool   negative = false;
+		
+		AstronomyMath.DegreesToDms(CrdsHorAndSpherical.Azimuth,out units, out minutes, out seconds);
+		NumAzimuthSec.Value = (decimal)units;
+		NumAzimuthMin.Value = (decimal)minutes;
+		NumAzimuthDeg.Value = (decimal)(int)seconds;
+		
+		AstronomyMath.DegreesToDmsWithSign(CrdsHorAndSpherical.Altitude,out units, out minutes, out seconds, out negative);
+		NumAltitudeSec.Value = units * (negative ? -1 : 1);
+		NumAltitudeMin.Value = minutes;
+		NumAltitudeDeg.Value = (decimal)(int)seconds;
+	}
+	
+	private void UserInputs()
+	{			
+		if (TSMIEquatorial.Checked)
+		{
+			int h  = (int)NumAlphaSec.Value; int m  = (int)NumAlphaMin.Value;		double s  = (int)NumAlphaHour.Value;
+			int d  = (int)NumDeltaSec.Value; int mD = (int)NumDeltaMin.Value; int sD = (int)NumDeltaDeg.Value;
+			
+			CrdsEquatorial crds = new CrdsEquatorial();
+			
+			crds.Alpha = AstronomyMath.HmsToDegrees(h, m, s);
+			crds.Delta = AstronomyMath.DmsToDegrees(Math.Abs(d), mD, sD, (d<0));
+			
+			InDegree(crds);
+			
+			// The horizontal fields are filled from the equatorial value just stored, for the
+			// location and sidereal time at this call.
+			InDegree(AstronomyMath.EquatorialToHorizontal(GetEquatorialCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
+		}
+		// Not an else: ChangeMode keeps exactly one item checked, so only one branch runs.
+		if (TSMIHorizontal.Checked)
+		{
+			int s  = (int)NumAltitudeSec.Value; int m = (int)NumAltitudeMin.Value; int h = (int)NumAltitudeDeg.Value;
+			int mD = (int)NumAzimuthSec.Value;  int sD = (int)NumAzimuthMin.Value; double d = (int)NumAzimuthDeg.Value;
+			
+			CrdsHorizontal crdsHor = new CrdsHorizontal();
+			
+			crdsHor.Altitude = AstronomyMath.SignedDmsToDegrees(Math.Abs(s), m, h, (s<0));
+			crdsHor.Azimuth  = AstronomyMath.DmsToNormalizedDegrees(mD, sD, d);
+			
+			InDegree(crdsHor);
+			
+			InDegree(AstronomyMath.HorizontalToEquatorialAt(GetHorizontalCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
+		}
+	}
+	
+	void BtnOKClick(object sender, EventArgs e) 
+	{
+		// The fields are read again, so the caller gets what is on screen; in horizontal mode this
+		// also refreshes the equatorial result.
+		UserInputs();
+		DialogResult = DialogResult.OK;
+	}
+	
+	void ChangeMode(object sender, EventArgs e) 
+	{
+		// Clicking the item already checked does nothing.
+		if ((sender as ToolStripMenuItem).Checked) return;
+		
+		TSMIEquatorial.Checked = false;
+		TSMIHorizontal.Checked = false;
+		
+		if (sender ==  TSMIEquatorial)
+		{
+			TSMIEquatorial.Checked = true;
+			GrpEquatorial.Visible  = true;
+			GrpHorizontal.Visible  = false;
+			TSDBtnType.Text = TSMIEquatorial.Text;
+			TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource15();
+		}
+		if (sender ==  TSMIHorizontal)
+		{
+			TSMIHorizontal.Checked = true;
+			GrpHorizontal.Visible = true;
+			GrpEquatorial.Visible = false;
+			TSDBtnType.Text = TSMIHorizontal.Text;
+			TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource16();
+		}	
+		
+		// The checked item has already changed, so this reads the group just shown, and values
+		// typed into the hidden group since the last conversion are overwritten.
+		UserInputs();
+	}
+}

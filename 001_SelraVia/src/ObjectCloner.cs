@@ -1,0 +1,63 @@
+using System;
+using System.Reflection;
+
+public sealed class ObjectCloner
+{
+	public ObjectCloner()
+	{
+	}
+
+	/// <summary>
+	/// Copies by reflection over every instance field, recursing into arrays and referenced
+	/// objects.
+	/// </summary>
+	public static T DeepClone<T>(T myObj)
+	{
+		return (T)ObjectCloner.CloneObject(myObj);
+	}
+
+	/// <summary>
+	/// Value types and strings are returned as-is; boxed structs are not walked field by field.
+	/// Cyclic references recurse without end.
+	/// </summary>
+	private static object CloneObject(object memberwiseCloneObject)
+	{
+		if (memberwiseCloneObject == null)
+		{
+			return null;
+		}
+		System.Type type = memberwiseCloneObject.GetType();
+		if (type.IsValueType || type == typeof(string))
+		{
+			return memberwiseCloneObject;
+		}
+		if (type.IsArray)
+		{
+			System.Type type2 = type.GetElementType();
+			System.Array array = memberwiseCloneObject as System.Array;
+			System.Array memberwiseCloneMemberwiseCloneObject = System.Array.CreateInstance(type2, array.Length);
+			for (int i = 0; i < array.Length; i++)
+			{
+				memberwiseCloneMemberwiseCloneObject.SetValue(ObjectCloner.CloneObject(array.GetValue(i)), i);
+			}
+			return System.Convert.ChangeType(memberwiseCloneMemberwiseCloneObject, memberwiseCloneObject.GetType());
+		}
+		if (type.IsClass)
+		{
+			// Requires a public parameterless constructor; types without one throw here.
+			object obj = System.Activator.CreateInstance(memberwiseCloneObject.GetType());
+			FieldInfo[] fields = type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			foreach (FieldInfo field in fields)
+			{
+				object value = field.GetValue(memberwiseCloneObject);
+				// Null fields are skipped, keeping whatever the new instance's constructor set.
+				if (value != null)
+				{
+					field.SetValue(obj, ObjectCloner.CloneObject(value));
+				}
+			}
+			return obj;
+		}
+		throw new System.ArgumentException("Неизвестный тип");
+	}
+}

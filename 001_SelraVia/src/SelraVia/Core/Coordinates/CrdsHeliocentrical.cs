@@ -1,0 +1,17 @@
+namespace SelraVia.Core.Coordinates
+{
+	/// <summary>
+	/// Структура, описывающая гелиоцентрические координаты
+	/// </summary>
+	public struct CrdsHeliocentrical
+	{
+		// Гелиоцентрические сферические долгота и широта (в радианах)
+		public double HeliocentricLongitude;
+		/// <summary>
+		/// Latitude uses radians too, as the comment above the longitude states.
+		/// </summary>
+		public double HeliocentricLatitude;
+		// Гелиоцентрическое расстояние (в радиусах Земной орбиты)
+		public double Radius;
+	}
+}

@@ -66,7 +66,7 @@ public sealed class ActivationForm : System.Windows.Forms.Form {
     } else {
       // Successful activation hides the element shown through AppContext.ahr before confirming and
       // closing.
-      AppContext.ahr.adk.Visible = false;
+      AppContext.MainForm.Ok.Visible = false;
       System.Windows.Forms.MessageBox.Show(
         AppContext.Translator.Translate(StringResources.Lookup(-53491306)), 
         System.Windows.Forms.Application.ProductName, 
@@ -87,7 +87,7 @@ public sealed class ActivationForm : System.Windows.Forms.Form {
   }
 
   private void SiteLinkLabel_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e) {
-    AppContext.ahr.aff(siteLinkLabel.Text);
+    AppContext.MainForm.OpenInInternetBrowser(siteLinkLabel.Text);
   }
 
   protected override void Dispose(bool disposing) {

@@ -61,7 +61,7 @@ public static class LicenseGuard
 			return;
 		}		
 		
-		AppContext.App.Ok.Visible = (s_lt != LicenseMode.LICT_REGISTERED ? true : false);
+		AppContext.MainForm.Ok.Visible = (s_lt != LicenseMode.LICT_REGISTERED ? true : false);
 		
 		s_szLicenseRegistrationCode = String.Empty;
 		int i;

@@ -10,7 +10,7 @@ public sealed partial class Translator
         return this.table.GetText(text.ToLower());
     }
 
-    public void TranslateControl (System.Windows.Forms.Control control)
+    public void Translate (System.Windows.Forms.Control control)
     {
                      this.TranslateControl(control,
                                           control);

@@ -1,0 +1,103 @@
+using System;
+using System.Windows.Forms;
+
+/// <summary>
+/// The program's main window: a menu, a status strip and the area that holds the sky view.
+/// </summary>
+public sealed class MainForm : Form
+{
+	private MenuStrip mainMenu;
+	private ToolStripMenuItem fileMenu;
+	private ToolStripMenuItem exitMenuItem;
+	private ToolStripMenuItem helpMenu;
+	private StatusStrip statusStrip;
+	private ToolStripStatusLabel statusLabel;
+	private Panel skyArea;
+
+	/// <summary>The register item, shown by the licence check while the program is not registered.</summary>
+	public ToolStripMenuItem Ok;
+
+	public MainForm()
+	{
+		InitializeComponent();
+		AppContext.Translator.Translate(this);
+	}
+
+	/// <summary>Opens an address in the system's browser.</summary>
+	public void OpenInInternetBrowser(string url)
+	{
+		try
+		{
+			System.Diagnostics.Process.Start(url);
+		}
+		catch (Exception e)
+		{
+			MessageBox.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+		}
+	}
+
+	/// <summary>Shows a text in the status strip.</summary>
+	public void SetText(string text)
+	{
+		this.statusLabel.Text = text;
+	}
+
+	private void InitializeComponent()
+	{
+		this.mainMenu = new MenuStrip();
+		this.fileMenu = new ToolStripMenuItem();
+		this.exitMenuItem = new ToolStripMenuItem();
+		this.helpMenu = new ToolStripMenuItem();
+		this.Ok = new ToolStripMenuItem();
+		this.statusStrip = new StatusStrip();
+		this.statusLabel = new ToolStripStatusLabel();
+		this.skyArea = new Panel();
+		this.mainMenu.SuspendLayout();
+		this.statusStrip.SuspendLayout();
+		this.SuspendLayout();
+
+		this.mainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.helpMenu });
+		this.mainMenu.Name = "mainMenu";
+
+		this.fileMenu.DropDownItems.AddRange(new ToolStripItem[] { this.exitMenuItem });
+		this.fileMenu.Name = "fileMenu";
+		this.fileMenu.Text = "&File";
+
+		this.exitMenuItem.Name = "exitMenuItem";
+		this.exitMenuItem.Text = "E&xit";
+		this.exitMenuItem.Click += (s, e) => this.Close();
+
+		this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.Ok });
+		this.helpMenu.Name = "helpMenu";
+		this.helpMenu.Text = "&Help";
+
+		this.Ok.Name = "registerMenuItem";
+		this.Ok.Text = "&Register...";
+		this.Ok.Visible = false;
+		this.Ok.Click += (s, e) => LicenseGuard.ShowActivationForm();
+
+		this.statusStrip.Items.AddRange(new ToolStripItem[] { this.statusLabel });
+		this.statusStrip.Name = "statusStrip";
+		this.statusLabel.Name = "statusLabel";
+
+		this.skyArea.Dock = DockStyle.Fill;
+		this.skyArea.BackColor = System.Drawing.Color.Black;
+		this.skyArea.Name = "skyArea";
+
+		this.ClientSize = new System.Drawing.Size(1000, 700);
+		this.Controls.Add(this.skyArea);
+		this.Controls.Add(this.statusStrip);
+		this.Controls.Add(this.mainMenu);
+		this.MainMenuStrip = this.mainMenu;
+		this.Name = "MainForm";
+		this.Text = "SelraVia";
+		this.StartPosition = FormStartPosition.CenterScreen;
+
+		this.mainMenu.ResumeLayout(false);
+		this.mainMenu.PerformLayout();
+		this.statusStrip.ResumeLayout(false);
+		this.statusStrip.PerformLayout();
+		this.ResumeLayout(false);
+		this.PerformLayout();
+	}
+}

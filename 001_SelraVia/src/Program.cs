@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+static class Program
+{
+	/// <summary>
+	/// Sets the shared objects going in the order the code needs them, runs the licence check and
+	/// then the main window.
+	/// </summary>
+	[STAThread]
+	static void Main()
+	{
+		Application.EnableVisualStyles();
+		Application.SetCompatibleTextRenderingDefault(false);
+
+		AppContext.ApplicationPath = Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar);
+		AppContext.ApplicationDirectory = AppContext.ApplicationPath + Path.DirectorySeparatorChar;
+		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
+
+		AppContext.Translator = new Translator();
+
+		AppContext.MainForm = new MainForm();
+
+		LicenseGuard.CheckLicense();
+		// Application.Exit() before Application.Run does nothing, so an expired state ends here.
+		if (LicenseGuard.GetLicenseState() == LicenseMode.LICT_EXPIRED)
+			return;
+
+		Application.Run(AppContext.MainForm);
+	}
+}

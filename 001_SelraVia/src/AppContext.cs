@@ -1,7 +1,7 @@
 /// <summary>
 /// The program's shared objects, set by Main. It is a global class and shadows System.AppContext.
 /// </summary>
-public static class AppContext
+public static partial class AppContext
 {
 	/// <summary>The program's folder, without a trailing separator.</summary>
 	public static string ApplicationPath;

@@ -67,7 +67,8 @@ namespace ASCOM.DriverAccess
             get { return this.pollsLeft > 0; }
         }
 
-        /// <summary>Right ascension in hours; each read while slewing steps toward the target.</summary>
+        /// <summary>Right ascension in hours; while slewing, each read (one per poll, before
+        /// Declination) steps both axes toward the target.</summary>
         public double RightAscension
         {
             get
@@ -79,11 +80,7 @@ namespace ASCOM.DriverAccess
 
         public double Declination
         {
-            get
-            {
-                this.Step();
-                return this.declination;
-            }
+            get { return this.declination; }
         }
 
         public void SetupDialog()

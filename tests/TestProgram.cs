@@ -17,6 +17,7 @@ static class TestProgram
 		AppContext.ApplicationDirectory = folder + Path.DirectorySeparatorChar;
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
 		AppContext.Translator = new Translator();
+		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.MainForm = new MainForm();
 	}
 }

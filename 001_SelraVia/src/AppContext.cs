@@ -15,4 +15,7 @@ public static partial class AppContext
 	public static Translator Translator;
 
 	public static MainForm MainForm;
+
+	/// <summary>The telescope driver proxy; RA and Dec in degrees.</summary>
+	public static ASCOMProxyDLL.IASCOMProxy Telescope;
 }

@@ -9,6 +9,7 @@ public sealed class MainForm : Form
 	private MenuStrip mainMenu;
 	private ToolStripMenuItem fileMenu;
 	private ToolStripMenuItem exitMenuItem;
+	private ToolStripMenuItem telescopeMenu;
 	private ToolStripMenuItem helpMenu;
 	private StatusStrip statusStrip;
 	private ToolStripStatusLabel statusLabel;
@@ -21,6 +22,8 @@ public sealed class MainForm : Form
 	{
 		InitializeComponent();
 		AppContext.Translator.Translate(this);
+		AppContext.Telescope.OnTelescopeMoving += (ra, dec) => this.skyArea.Invalidate(true);
+		AppContext.Telescope.OnMessageThrown += message => MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	}
 
 	/// <summary>Opens an address in the system's browser.</summary>
@@ -47,6 +50,7 @@ public sealed class MainForm : Form
 		this.mainMenu = new MenuStrip();
 		this.fileMenu = new ToolStripMenuItem();
 		this.exitMenuItem = new ToolStripMenuItem();
+		this.telescopeMenu = new ToolStripMenuItem();
 		this.helpMenu = new ToolStripMenuItem();
 		this.Ok = new ToolStripMenuItem();
 		this.statusStrip = new StatusStrip();
@@ -56,7 +60,7 @@ public sealed class MainForm : Form
 		this.statusStrip.SuspendLayout();
 		this.SuspendLayout();
 
-		this.mainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.helpMenu });
+		this.mainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.telescopeMenu, this.helpMenu });
 		this.mainMenu.Name = "mainMenu";
 
 		this.fileMenu.DropDownItems.AddRange(new ToolStripItem[] { this.exitMenuItem });
@@ -66,6 +70,15 @@ public sealed class MainForm : Form
 		this.exitMenuItem.Name = "exitMenuItem";
 		this.exitMenuItem.Text = "E&xit";
 		this.exitMenuItem.Click += (s, e) => this.Close();
+
+		this.telescopeMenu.Name = "telescopeMenu";
+		this.telescopeMenu.Text = "&Telescope";
+		this.telescopeMenu.DropDownItems.Add("&Choose...", null, (s, e) => AppContext.Telescope.ChooseTelescope()).Name = "telescopeChooseMenuItem";
+		this.telescopeMenu.DropDownItems.Add("C&onnect", null, (s, e) => AppContext.Telescope.Connect()).Name = "telescopeConnectMenuItem";
+		this.telescopeMenu.DropDownItems.Add("&Disconnect", null, (s, e) => AppContext.Telescope.Disconnect()).Name = "telescopeDisconnectMenuItem";
+		this.telescopeMenu.DropDownItems.Add("&Setup...", null, (s, e) => AppContext.Telescope.ShowTelescopeOptions()).Name = "telescopeSetupMenuItem";
+		this.telescopeMenu.DropDownItems.Add("&Abort slew", null, (s, e) => AppContext.Telescope.AbortSlewing()).Name = "telescopeAbortMenuItem";
+		this.telescopeMenu.DropDownItems.Add("&Information...", null, (s, e) => { using (TelescopeInfoForm form = new TelescopeInfoForm()) form.ShowDialog(this); }).Name = "telescopeInfoMenuItem";
 
 		this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.Ok });
 		this.helpMenu.Name = "helpMenu";

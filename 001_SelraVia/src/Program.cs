@@ -20,6 +20,8 @@ static class Program
 
 		AppContext.Translator = new Translator();
 
+		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
+
 		AppContext.MainForm = new MainForm();
 
 		LicenseGuard.CheckLicense();

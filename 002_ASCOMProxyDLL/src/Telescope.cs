@@ -182,6 +182,10 @@ namespace ASCOMProxyDLL
         {
             try
             {
+                // A driver id kept from an earlier session gets its driver object here.
+                if ((telescopeLX200 == null) && !string.IsNullOrEmpty(TelescopeID))
+                    telescopeLX200 = new Telescope(TelescopeID);
+
                 //Check that the driver exists. Otherwise return.
                 if ((telescopeLX200 != null))
                 {

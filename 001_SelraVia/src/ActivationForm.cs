@@ -81,7 +81,8 @@ public sealed class ActivationForm : System.Windows.Forms.Form {
   /// ends the application. ControlBox is false, so the dialog has no title-bar close button.
   /// </summary>
   private void ActivationForm_FormClosing(object sender, FormClosingEventArgs e) {
-    if (LicenseGuard.GetLicenseState() == LicenseMode.Expired) {
+    // A close that Application.Exit itself makes is already ending the application.
+    if (LicenseGuard.GetLicenseState() == LicenseMode.Expired && e.CloseReason != CloseReason.ApplicationExitCall) {
       System.Windows.Forms.Application.Exit();
     }
   }

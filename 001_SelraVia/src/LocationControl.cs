@@ -64,7 +64,7 @@ public sealed class LocationControl : ActionLinkControl
 
             Interval current = GetLocation();
             return current != null
-                   ? current.GetStart().ToString()
+                   ? current.GetAmount().ToString()
                    : string.Empty;
         }
     }

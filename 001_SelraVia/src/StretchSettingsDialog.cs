@@ -36,9 +36,9 @@ public sealed class StretchSettingsDialog : Form
 
   public void SetSettings(Interval c)
   {
-    unit.SelectedIndex=(int)c.DistanceUnit;
+    unit.SelectedIndex=(int)c.GetUnit();
     // The value must lie in 0 to 1000, the control's range, or NumericUpDown throws.
-    value.Value=(decimal)c.Distance;
+    value.Value=(decimal)c.GetAmount();
   }
 
   private void onOk(object sender, EventArgs e)

@@ -18,7 +18,7 @@ public sealed class TimeDisplayControl : ActionLinkControl
     {
         var window = new TimeDialog(GetJulianDate(), GetTimeFormat());
         if (window.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
-            SetJulianDate(window.GetJulianDate());
+            SetJulianDate(window.GetJulianDay());
     }
 
     [System.ComponentModel.Browsable(false)]

@@ -43,9 +43,9 @@ public sealed partial class CelestialInfoForm : Form
         // shows the same placeholder text that later fills missing position angles and radiant
         // drift.
         string
-            riseTime = riseDate.IsEmpty() || riseDate.IsNever() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(riseDate),
-            setTime = setDate.IsEmpty() || setDate.IsNever() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(setDate),
-            transitTime = transitDate.IsEmpty() || transitDate.IsNever() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(transitDate);
+            riseTime = riseDate.IsUndefined() || riseDate.IsInfinite() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(riseDate),
+            setTime = setDate.IsUndefined() || setDate.IsInfinite() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(setDate),
+            transitTime = transitDate.IsUndefined() || transitDate.IsInfinite() ? StringResources.Lookup(-53522204) : AppContext.FormatTime(transitDate);
 
         // These type checks are separate if statements, not else-if. A type that derives from more
         // than one of the checked classes would get every matching section appended, in the order

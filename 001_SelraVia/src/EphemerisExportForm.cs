@@ -597,14 +597,14 @@ public sealed partial class EphemerisExportForm : Form
 				CalendarDate rise = new CalendarDate(riseSet.SemiMajorAxis);
 				rise = AppContext.ApplicationTime.UniversalToLocalTime(rise);
 				// Undefined or out-of-range times are replaced by a fixed placeholder string.
-				string riseString = rise.IsUndefined() || rise.IsOutOfRange()
+				string riseString = rise.IsUndefined() || rise.IsInfinite()
 					? StringResources.Lookup(-53514512)
 					: AppContext.TimeToString(rise);
 				spaceObjectInfo.Add(riseString);
 
 				CalendarDate set = new CalendarDate(riseSet.Inclination);
 				set = AppContext.ApplicationTime.UniversalToLocalTime(set);
-				string setString = set.IsUndefined() || set.IsOutOfRange()
+				string setString = set.IsUndefined() || set.IsInfinite()
 					? StringResources.Lookup(-53514512)
 					: AppContext.TimeToString(set);
 				spaceObjectInfo.Add(setString);
@@ -614,7 +614,7 @@ public sealed partial class EphemerisExportForm : Form
 			{
 				CalendarDate transit = new CalendarDate(riseSet.Eccentricity);
 				transit = AppContext.ApplicationTime.UniversalToLocalTime(transit);
-				string transitString = transit.IsUndefined() || transit.IsOutOfRange()
+				string transitString = transit.IsUndefined() || transit.IsInfinite()
 					? StringResources.Lookup(-53514512)
 					: AppContext.TimeToString(transit);
 				spaceObjectInfo.Add(transitString);

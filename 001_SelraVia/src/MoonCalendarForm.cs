@@ -309,11 +309,11 @@ public sealed class MoonCalendarForm : Form
         CalendarDate rise = new CalendarDate(point.SemiMajorAxis);
         rise = AppContext.Locale.UniversalToLocalTime(rise);
 
-        string surriseTime = rise.IsInvalid() || rise.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(rise);
+        string surriseTime = rise.IsUndefined() || rise.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(rise);
 
         CalendarDate set = new CalendarDate(point.Inclination);
         set = AppContext.Locale.UniversalToLocalTime(set);
-        string surriseTime2 = set.IsInvalid() || set.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(set);
+        string surriseTime2 = set.IsUndefined() || set.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(set);
 
         canvas.DrawString(AppContext.Translator.Translate("Rise"), fontEvents, penInMonth.Brush, (drawPoint.X + 5), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))));
         canvas.DrawString(surriseTime, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))), format);

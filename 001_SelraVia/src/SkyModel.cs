@@ -473,7 +473,7 @@ public static class SkyModel
 			moon.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
 			moon.Equatorial0 = AstronomyMath.EclipticalToEquatorial(moon.Ecliptical, obliquity);
 			moon.Distance = moon.Ecliptical.Distance;
-			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.ahp.Location.sp(), moon.Equatorial0.Alpha);
+			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.ahp.Location.GetLongitude(), moon.Equatorial0.Alpha);
 			// The Moon's distance in km is divided by Earth's equatorial radius in km, so
 			// distanceInRadii is about 60 at a mean distance of 384400 km.
 			double distanceInRadii = moon.Distance / 6378.14;
@@ -615,7 +615,7 @@ public static class SkyModel
 		{
 			Meteor meteor = body as Meteor;
 			// The begin, end and maximum dates are all built in the calendar year of jd.
-			int year = new CalendarDate(jd).awp();
+			int year = new CalendarDate(jd).GetYear();
 			double beginDate = AstronomyMath.JulianDayFromCalendar((double)meteor.BeginDate_Day, meteor.BeginDate_Month, year);
 			double endDate = AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, year);
 			double maxDate = AstronomyMath.JulianDayFromCalendar((double)meteor.MaxDate_Day, meteor.MaxDate_Month, year);
@@ -696,10 +696,10 @@ public static class SkyModel
 			// The point opposite the Sun is alpha minus 180 and declination negated, taken from
 			// the geocentric Sun.
 			antiSolar.Set(SkyModel.Sun.Equatorial0.Alpha - 180.0, -SkyModel.Sun.Equatorial0.Delta);
-			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.sp(), antiSolar.Alpha);
+			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.GetLongitude(), antiSolar.Alpha);
 			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.ahp.Location.ss(), AppContext.ahp.Location.st());
-			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.sp(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
-			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.ahp.Location.so(), SkyModel.AntiSolarPoint.Equatorial.Delta);
+			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.GetLongitude(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
+			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.ahp.Location.GetLatitude(), SkyModel.AntiSolarPoint.Equatorial.Delta);
 		}
 		// Index 3 is Earth and is skipped. It is already placed by SetJulianDay. Index 0 is never
 		// updated by this loop.
@@ -827,10 +827,10 @@ public static class SkyModel
 		CrdsEcliptical polePosition = default(CrdsEcliptical);
 		// 89.999 rather than 90 keeps the pole off the exact singular point of the conversions.
 		// The pole shown is the one on the observer's hemisphere side.
-		polePosition.Set(0.0, (AppContext.ahp.Location.so() > 0.0) ? 89.999 : -89.999);
+		polePosition.Set(0.0, (AppContext.ahp.Location.GetLatitude() > 0.0) ? 89.999 : -89.999);
 		SkyModel.EclipticPole.Equatorial = AstronomyMath.EclipticalToEquatorial(polePosition, SkyModel.currentObliquity);
 		SkyModel.EclipticPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EclipticPole.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
-		SkyModel.CelestialPole.Equatorial.Set(0.0, (AppContext.ahp.Location.so() > 0.0) ? 89.999 : -89.999);
+		SkyModel.CelestialPole.Equatorial.Set(0.0, (AppContext.ahp.Location.GetLatitude() > 0.0) ? 89.999 : -89.999);
 		SkyModel.CelestialPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.CelestialPole.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
 		// These are points on the galactic equator every 15 degrees of galactic longitude,
 		// precessed with the B1950 angles.
@@ -963,7 +963,7 @@ public static class SkyModel
 		// converted back to UT. The three samples are then local midnight, noon and the next
 		// midnight.
 		date = AppContext.ahp.UniversalToLocalTime(date);
-		date.bsm(Math.Floor((double)date.bsn()));
+		date.SetDay(Math.Floor((double)date.GetDay()));
 		date = AppContext.ahp.LocalToUniversalTime(date);
 		times[0] = AstronomyMath.JulianDayOfDate(date);
 		times[1] = times[0] + 0.5;
@@ -1109,7 +1109,7 @@ public static class SkyModel
 		List<LabeledValue> list = new List<LabeledValue>();
 		CalendarDate date = new CalendarDate(julianDay);
 		date = AppContext.ahp.UniversalToLocalTime(date);
-		date.bsm(Math.Floor((double)date.bsn()));
+		date.SetDay(Math.Floor((double)date.GetDay()));
 		date = AppContext.ahp.LocalToUniversalTime(date);
 		double dayStart = AstronomyMath.JulianDayOfDate(date);
 		// The Moon is sampled at quarter days (five points, 0 to 1) and the Sun at half days
@@ -1481,8 +1481,8 @@ public static class SkyModel
 			// Local noon fixes the calendar date, which avoids edge effects at midnight. Meteor
 			// showers are matched on day and month only, so they repeat every year.
 			CalendarDate localDate = AppContext.ahp.UniversalToLocalTime(new CalendarDate(dayStart + 0.5));
-			int day = (int)localDate.bsn();
-			int month = localDate.awq();
+			int day = (int)localDate.GetDay();
+			int month = localDate.GetMonth();
 			foreach (Meteor current in SkyModel.Meteors)
 			{
 				if (current.BeginDate_Month == month && current.BeginDate_Day == day)
@@ -1970,7 +1970,7 @@ public static class SkyModel
 				int year = Convert.ToInt32(text.Substring(47, 4).Trim());
 				int month = Convert.ToInt32(text.Substring(52, 2).Trim());
 				double day = Convert.ToDouble(text.Substring(55, 4).Trim(), SkyModel.InvariantFormat);
-				asteroid.OrbElements0.MeanAnomalyEpoch = AstronomyMath.JulianDayWithTimeOfDay(new CalendarDate(day, month, year));
+				asteroid.OrbElements0.MeanAnomalyEpoch = AstronomyMath.JulianDayOfDate(new CalendarDate(day, month, year));
 				asteroid.OrbElements0.MeanAnomaly = Convert.ToDouble(text.Substring(59, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.SemiMajorAxis = Convert.ToDouble(text.Substring(68, 10).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Eccentricity = Convert.ToDouble(text.Substring(78, 9).Trim(), SkyModel.InvariantFormat);
@@ -2005,7 +2005,7 @@ public static class SkyModel
 				int year = Convert.ToInt32(text.Substring(47, 4).Trim());
 				int month = Convert.ToInt32(text.Substring(52, 2).Trim());
 				double day = Convert.ToDouble(text.Substring(55, 7).Trim(), SkyModel.InvariantFormat);
-				comet.OrbElements0.MeanAnomalyEpoch = AstronomyMath.JulianDayWithTimeOfDay(new CalendarDate(day, month, year));
+				comet.OrbElements0.MeanAnomalyEpoch = AstronomyMath.JulianDayOfDate(new CalendarDate(day, month, year));
 				// A mean anomaly of 0 makes the stored epoch the perihelion time. The semi-major
 				// axis is derived only for closed orbits, as q/(1-e). For example, q=0.5 and
 				// e=0.75 give a=2.0.

@@ -9,7 +9,7 @@ public static class RateCalculator
 	{
 		if((Dev != null) && (Scope != null))
 		{
-			return Dev.Dimension() / Scope.CameraPixel() * (double)dd;
+			return Dev.GetFocalLengthMM() / Scope.GetFocalLengthMM() * (double)dd;
 		}
 		return 1.0;
 	}

@@ -2152,9 +2152,9 @@ public static class SkyModel
 						';'
 					});
 					ObjectRecord objectRecord = new ObjectRecord();
-					objectRecord.rg = array[0].Trim();
-					objectRecord.rf = AstronomyMath.NormalizeDegrees(Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat));
-					objectRecord.re = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
+					objectRecord.Name = array[0].Trim();
+					objectRecord.Longitude = AstronomyMath.NormalizeDegrees(Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat));
+					objectRecord.Latitude = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
 					SkyModel.Radiants.Add(objectRecord);
 				}
 			}
@@ -2185,10 +2185,10 @@ public static class SkyModel
 						';'
 					});
 					ObjectRecord objectRecord = new ObjectRecord();
-					objectRecord.ri = array[0].Trim();
-					objectRecord.rg = array[1].Trim();
-					objectRecord.rf = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-					objectRecord.re = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
+					objectRecord.Kind = array[0].Trim();
+					objectRecord.Name = array[1].Trim();
+					objectRecord.Longitude = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
+					objectRecord.Latitude = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
 					SkyModel.ShowerStreams.Add(objectRecord);
 				}
 			}

@@ -152,7 +152,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Inclination - astroSituation.SemiMajorAxis));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.EclipseCycleNumber(SkyModel.GetJulianDay()).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523432)));
 
@@ -220,7 +220,7 @@ public sealed partial class CelestialInfoForm : Form
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.LongitudeDifferenceDays(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(lunar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522661)), AppContext.FormatAngle(lunar.Parallax));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522493)), AppContext.FormatElongation(lunar.Elongation));
 			// Libration needs the nutation in longitude of the same instant as the lunar ecliptic
 			// position.
@@ -374,7 +374,7 @@ public sealed partial class CelestialInfoForm : Form
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(planet.Magnitude));
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523468)), AppContext.FormatDistance(planet.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523492)), AppContext.FormatDistance(planet.Ecliptical.Distance));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcSeconds(planet.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcSeconds(planet.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522493)), AppContext.FormatElongation(planet.Elongation));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523526)));
 

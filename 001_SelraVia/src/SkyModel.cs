@@ -678,10 +678,10 @@ public static class SkyModel
 		// illumination read the Sun's new position.
 		MagnitudePoint point = SkyModel.Sun;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Sun.amz = AstronomyMath.ParallaxFromDistance(SkyModel.Sun.Distance);
+		SkyModel.Sun.Semidiameter = AstronomyMath.ParallaxFromDistance(SkyModel.Sun.Distance);
 		point = SkyModel.Moon;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Moon.amz = AstronomyMath.LightTravelTime(SkyModel.Moon.Distance);
+		SkyModel.Moon.Semidiameter = AstronomyMath.LightTravelTime(SkyModel.Moon.Distance);
 		SkyModel.Moon.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, SkyModel.Moon.Equatorial);
 		// 149597870.691 converts Earth's distance from the Sun in AU to km, to match the Moon's
 		// distance in km.
@@ -712,7 +712,7 @@ public static class SkyModel
 				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
 				planet.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, planet.Equatorial);
 				planet.Phase = AstronomyMath.IlluminatedFraction(planet.PhaseAngle, planet.Elongation);
-				planet.amz = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, planet.Distance);
+				planet.Semidiameter = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, planet.Distance);
 				if (planet is Mars)
 				{
 					Mars mars = planet as Mars;
@@ -764,14 +764,14 @@ public static class SkyModel
 			Asteroid asteroid = SkyModel.Asteroids[i];
 			point = asteroid;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-			asteroid.amz = AstronomyMath.SatelliteVisibilityFactor(asteroid.Number, asteroid.DistanceFromEarth);
+			asteroid.Semidiameter = AstronomyMath.SatelliteVisibilityFactor(asteroid.Number, asteroid.DistanceFromEarth);
 		}
 		for (int i = 0; i < SkyModel.Comets.Count; i++)
 		{
 			Comet comet = SkyModel.Comets[i];
 			point = comet;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-			comet.amz = comet.VisualParameters.ComaSize / 2.0;
+			comet.Semidiameter = comet.VisualParameters.ComaSize / 2.0;
 		}
 		for (int i = 0; i < SkyModel.Meteors.Count; i++)
 		{
@@ -1977,8 +1977,8 @@ public static class SkyModel
 				asteroid.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
-				asteroid.MagParameters.H = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
-				asteroid.MagParameters.G = Convert.ToDouble(text.Substring(121, 6).Trim(), SkyModel.InvariantFormat);
+				asteroid.MagParameters.AbsoluteMagnitude = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
+				asteroid.MagParameters.SlopeParameter = Convert.ToDouble(text.Substring(121, 6).Trim(), SkyModel.InvariantFormat);
 				SkyModel.Asteroids.Add(asteroid);
 			}
 			streamReader.Close();
@@ -2019,8 +2019,8 @@ public static class SkyModel
 				comet.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
 				comet.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				comet.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
-				comet.MagParameters.g = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
-				comet.MagParameters.k = Convert.ToDouble(text.Substring(121).Trim(), SkyModel.InvariantFormat);
+				comet.MagParameters.TotalMagnitudeSlope = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
+				comet.MagParameters.NuclearMagnitudeSlope = Convert.ToDouble(text.Substring(121).Trim(), SkyModel.InvariantFormat);
 				SkyModel.Comets.Add(comet);
 			}
 			streamReader.Close();

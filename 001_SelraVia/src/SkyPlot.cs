@@ -20,7 +20,8 @@ using SelraVia.Core.Points;
 
 public class CelestialBody : MagnitudePoint
 {
-	public double ExtraValue;
+	/// <summary>Apparent semidiameter in arcseconds.</summary>
+	public double Semidiameter;
 	public CelestialBody()
 	{
 	}

@@ -148,7 +148,7 @@ public static class Tycho2Catalog
 
     /// <summary>
     /// One 33-byte record: Tyc1 (2 bytes), Tyc2 (2), Tyc3 (1), alpha (8), delta (8), two
-    /// proper-motion floats (4 each) and ko (4). BitConverter reads in the machine's byte order.
+    /// proper-motion floats (4 each) and the magnitude (4). BitConverter reads in the machine's byte order.
     /// </summary>
     private static Tycho2Star ReadStar(byte[] bytes, int offset, long id)
     {
@@ -166,7 +166,7 @@ public static class Tycho2Catalog
         star.ProperMotion.Alpha = BitConverter.ToSingle(bytes, offset + 21);
         star.ProperMotion.Delta = BitConverter.ToSingle(bytes, offset + 25);
 
-        star.ko = BitConverter.ToSingle(bytes, offset + 29);
+        star.Magnitude = BitConverter.ToSingle(bytes, offset + 29);
 
         return star;
     }

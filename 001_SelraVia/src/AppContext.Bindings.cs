@@ -1,0 +1,36 @@
+using System.ComponentModel;
+using System.Windows.Forms;
+
+public static partial class AppContext
+{
+	/// <summary>
+	/// Binds property of target (a control or a bindable tool strip item) to member of source (the
+	/// options or another control). Checked, Text and Value go both ways and reach the source as they
+	/// change; other properties (Visible, Enabled) only follow the source.
+	/// A name hidden behind StringResources does not resolve here, so its pair is left out.
+	/// </summary>
+	public static void AddBinding(IBindableComponent target, string property, object source, string member)
+	{
+		if (TypeDescriptor.GetProperties(target).Find(property, false) == null
+			|| TypeDescriptor.GetProperties(source).Find(member, false) == null)
+			return;
+		bool twoWay = property == "Checked" || property == "Text" || property == "Value";
+		target.DataBindings.Add(property, source, member, true,
+			twoWay ? DataSourceUpdateMode.OnPropertyChanged : DataSourceUpdateMode.Never);
+	}
+
+	public static void Bind(IBindableComponent target, string property, object source, string member)
+	{
+		AddBinding(target, property, source, member);
+	}
+
+	public static void BindObjectField(IBindableComponent target, string property, object source, string member)
+	{
+		AddBinding(target, property, source, member);
+	}
+
+	public static void BindProperty(IBindableComponent target, string property, object source, string member)
+	{
+		AddBinding(target, property, source, member);
+	}
+}

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Windows.Forms;
 using SelraVia;
 
@@ -27,5 +28,21 @@ public sealed partial class ConnectionPanel : BasePanel
 			components.Dispose();
 		}
 		base.Dispose(disposing);
+	}
+
+	private void InitializeComponent()
+	{
+		this.headerPanel.SuspendLayout();
+		this.detailsGroup.SuspendLayout();
+		this.SuspendLayout();
+		this.AutoScaleDimensions = new SizeF(6F, 13F);
+		this.AutoScaleMode = AutoScaleMode.Font;
+		this.Name = "ConnectionPanel";
+		this.headerPanel.ResumeLayout(false);
+		this.headerPanel.PerformLayout();
+		this.detailsGroup.ResumeLayout(false);
+		this.detailsGroup.PerformLayout();
+		this.ResumeLayout(false);
+		this.PerformLayout();
 	}
 }

@@ -18,18 +18,18 @@ public sealed class DisplayOptionsPage : UserControl
 	private CheckBox checkBoxCometsVisible;
 
 	/// <summary>
-	/// The master checkbox and panel share ObjectsDrawingVisible, so clearing it hides the per-kind
+	/// The master checkbox and panel share Moon, so clearing it hides the per-kind
 	/// checkboxes.
 	/// </summary>
 	public DisplayOptionsPage(Options options)
 	{
 		this.InitializeComponent();
 		this.Text = "ObjectsDrawingVisible";
-		AppContext.Bind(this.checkBoxObjectsVisible, "Checked", options, "ObjectsDrawingVisible");
-		AppContext.Bind(this.panel1, "Visible", options, "ObjectsDrawingVisible");
-		AppContext.Bind(this.checkBoxCometsVisible, "Checked", options, "ObjectsComets");
-		AppContext.Bind(this.checkBoxStarsVisible, "Checked", options, "ObjectsStars");
-		AppContext.Bind(this.checkBoxPlanetsVisible, "Checked", options, "ObjectsPlanets");
+		AppContext.Bind(this.checkBoxObjectsVisible, "Checked", options, "Moon");
+		AppContext.Bind(this.panel1, "Visible", options, "Moon");
+		AppContext.Bind(this.checkBoxCometsVisible, "Checked", options, "EarthShadow");
+		AppContext.Bind(this.checkBoxStarsVisible, "Checked", options, "MoonLabel");
+		AppContext.Bind(this.checkBoxPlanetsVisible, "Checked", options, "MoonTopography");
 	}
 
 	protected override void Dispose(bool disposing)

@@ -28,10 +28,10 @@ public sealed class ConstellationOptionsView : UserControl
     this.InitializeComponent();
     this.m_Settings = settings;
     this.Text = "Constellation";
-    AppContext.BindObjectField(this.chkShowConstellLabel, "Checked", settings, "ShowConstellationLabels");
+    AppContext.BindObjectField(this.chkShowConstellLabel, "Checked", settings, "ConstellLabels");
     // Bound to the same field as the check box, so the label-type choices are disabled whenever
     // labels are hidden.
-    AppContext.BindObjectField(this.pnlType, "Enabled", settings, "ShowConstellationLabels");
+    AppContext.BindObjectField(this.pnlType, "Enabled", settings, "ConstellLabels");
     AppContext.BindObjectField(this.chkAlwaysShowLabel, "Checked", settings, StringResources.Lookup(-53512452));
     AppContext.BindObjectField(this.chkShowSnowflake, "Checked", settings, StringResources.Lookup(-53512504));
     // 1 is full name and 2 is scientific, and anything else shows abbreviated. Setting Checked

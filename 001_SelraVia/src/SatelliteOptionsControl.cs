@@ -17,20 +17,19 @@ public sealed class SatelliteOptionsControl : UserControl
     initializeComponent();
     Text="IopenCDC";
     opt=o;
-    AppContext.Bind(showSatellitesCheckBox,"Checked",o,"ShowSatellites");
-    // The whole panel turns on and off with ShowSatellites.
-    AppContext.Bind(satellitesPanel,"Enabled",o,"ShowSatellites");
-    AppContext.Bind(useSatellitesInformation,"Checked",o,"UseSatellitesInformation");
-    AppContext.Bind(showCustomCDCBrightnessLimit,"Checked",o,"SatellitesCustomBrightnessLimit");
-    AppContext.Bind(customCDCBrightnessLimit,"Value",o,"SatellitesBrightnessLimit");
-    AppContext.Bind(useBrightnessLimit,"Checked",o,"UseSatellitesBrightnessLimit");
-    AppContext.Bind(customCDCBrightnessLimit,"Enabled",o,"UseSatellitesBrightnessLimit");
-    AppContext.Bind(useSatellitesTleForIdentification,"Checked",o,"UseTleForSatellitesIdentification");
-    AppContext.Bind(satelliteOrbitalElementsOption,"Enabled",o,"UseTleForSatellitesIdentification");
+    AppContext.Bind(showSatellitesCheckBox,"Checked",o,"Satellites");
+    // The whole panel turns on and off with Satellites.
+    AppContext.Bind(satellitesPanel,"Enabled",o,"Satellites");
+    AppContext.Bind(useSatellitesInformation,"Checked",o,"SatellitesLabels");
+    AppContext.Bind(showCustomCDCBrightnessLimit,"Checked",o,"SatellitesEclipsed");
+    AppContext.Bind(customCDCBrightnessLimit,"Value",o,"SatellitesMagFilter");
+    AppContext.Bind(useBrightnessLimit,"Checked",o,"SatellitesUseMagFilter");
+    AppContext.Bind(customCDCBrightnessLimit,"Enabled",o,"SatellitesUseMagFilter");
+    AppContext.Bind(useSatellitesTleForIdentification,"Checked",o,"SatellitesOrbitalElementsDownload");
+    AppContext.Bind(satelliteOrbitalElementsOption,"Enabled",o,"SatellitesOrbitalElementsDownload");
     AppContext.Bind(uriTextBox,"Text",o,"SatellitesOrbitalElementsUri");
     AppContext.Bind(fileTextBox,"Text",o,StringResources.Lookup(-53512257));
-    // This binds the numeric box to SatellitesOrbitalElementsLoaded.
-    AppContext.Bind(brightnessThreshold,"Value",o,"SatellitesOrbitalElementsLoaded");
+    AppContext.Bind(brightnessThreshold,"Value",o,"SatellitesOrbitalElementsUpdateInterval");
     // Set once at construction, so the warning does not update if loading finishes while the page
     // is open.
     satellitesNotLoaded.Visible=!o.SatellitesOrbitalElementsLoaded;

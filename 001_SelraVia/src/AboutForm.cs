@@ -222,7 +222,7 @@ public sealed class AboutForm : Form
 
 	private void GoToProductWebsite(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		AppContext.CommandCallback.Browse(lblProductInternet.Text);
+		AppContext.MainForm.OpenInInternetBrowser(lblProductInternet.Text);
 	}
 
 	private void HandleOkClick(object sender, EventArgs e)
@@ -232,6 +232,6 @@ public sealed class AboutForm : Form
 
 	private static void HandleLinkClicked(object sender, LinkClickedEventArgs e)
 	{
-		AppContext.CommandCallback.Browse(e.LinkText);
+		AppContext.MainForm.OpenInInternetBrowser(e.LinkText);
 	}
 }

@@ -30,11 +30,11 @@ public sealed class AboutForm2 : Form
 	public AboutForm2(ProgramUpdate programUpdate)
 	{
 		this.InitializeComponent();
-		this.checkBoxCheckUpdatesOnStart.Checked = AppContext.Options.CheckUpdatesOnStart;
+		this.checkBoxCheckUpdatesOnStart.Checked = AppContext.Settings.CheckUpdatesOnStart;
 
 		// Инициализируем локализованный текст.
 		AppContext.Translator.Translate(this);
-		this.pictureBox.Image = AppContext.ProgramUri.Icon.ToBitmap();
+		this.pictureBox.Image = AppContext.MainForm.Icon.ToBitmap();
 		this.labelInfo.Text = (System.Windows.Forms.Application.ProductName + " v" + programUpdate.ProgramVersion);
 		this.websiteLink.Text = LocalizedResources.LoadStringResource10();
 		string text = string.Empty;
@@ -65,7 +65,7 @@ public sealed class AboutForm2 : Form
 
 	private void websiteLink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		AppContext.ProgramUri.OpenInInternetBrowser(LocalizedResources.LoadStringResource10());
+		AppContext.MainForm.OpenInInternetBrowser(LocalizedResources.LoadStringResource10());
 	}
 
 	/// <summary>
@@ -83,10 +83,10 @@ public sealed class AboutForm2 : Form
 	/// </summary>
 	private void AboutForm2_FormClosing(object sender, FormClosingEventArgs e)
 	{
-		if (AppContext.Options.CheckUpdatesOnStart != this.checkBoxCheckUpdatesOnStart.Checked)
+		if (AppContext.Settings.CheckUpdatesOnStart != this.checkBoxCheckUpdatesOnStart.Checked)
 		{
-			AppContext.Options.CheckUpdatesOnStart = this.checkBoxCheckUpdatesOnStart.Checked;
-			AppContext.Options.Save();
+			AppContext.Settings.CheckUpdatesOnStart = this.checkBoxCheckUpdatesOnStart.Checked;
+			AppContext.Settings.Save();
 		}
 	}
 

@@ -64,7 +64,7 @@ public sealed class ActivationForm : System.Windows.Forms.Form {
         return;
       }
     } else {
-      // Successful activation hides the element shown through AppContext.ahr before confirming and
+      // Successful activation hides the element shown through AppContext.MainForm.Ok before confirming and
       // closing.
       AppContext.MainForm.Ok.Visible = false;
       System.Windows.Forms.MessageBox.Show(

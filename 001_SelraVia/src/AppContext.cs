@@ -15,4 +15,21 @@ public static partial class AppContext
 	public static Translator Translator;
 
 	public static MainForm MainForm;
+
+	/// <summary>The telescope the program drives; its own issue sets it in Main.</summary>
+	public static ASCOMProxyDLL.IASCOMProxy Telescope;
+
+	/// <summary>
+	/// Adds a rectangle with rounded corners of the given radius to a path, as one closed figure.
+	/// </summary>
+	public static void AddRoundedRectangle(System.Drawing.Drawing2D.GraphicsPath path, float x, float y, float width, float height, float radius)
+	{
+		float d = radius * 2f;
+		path.StartFigure();
+		path.AddArc(x, y, d, d, 180f, 90f);
+		path.AddArc(x + width - d, y, d, d, 270f, 90f);
+		path.AddArc(x + width - d, y + height - d, d, d, 0f, 90f);
+		path.AddArc(x, y + height - d, d, d, 90f, 90f);
+		path.CloseFigure();
+	}
 }

@@ -36,9 +36,9 @@ public sealed partial class CelestialInfoForm : Form
         var transitDate = new CalendarDate(astroSituation.Eccentricity);
         // Only the CalendarDate copies are moved to local time. The raw Julian days passed to
         // SetFlipper further down stay in universal time.
-        riseDate = AppContext.Options.UniversalToLocalTime(riseDate);
-        setDate = AppContext.Options.UniversalToLocalTime(setDate);
-        transitDate = AppContext.Options.UniversalToLocalTime(transitDate);
+        riseDate = AppContext.Settings.UniversalToLocalTime(riseDate);
+        setDate = AppContext.Settings.UniversalToLocalTime(setDate);
+        transitDate = AppContext.Settings.UniversalToLocalTime(transitDate);
         // An empty date or a "never" date, such as a body that does not rise or set that day,
         // shows the same placeholder text that later fills missing position angles and radiant
         // drift.
@@ -169,10 +169,10 @@ public sealed partial class CelestialInfoForm : Form
             var autumnDate = new CalendarDate(autumnJd);
             var winterDate = new CalendarDate(winterJd);
 
-            springDate = AppContext.Options.UniversalToLocalTime(springDate);
-            summerDate = AppContext.Options.UniversalToLocalTime(summerDate);
-            autumnDate = AppContext.Options.UniversalToLocalTime(autumnDate);
-            winterDate = AppContext.Options.UniversalToLocalTime(winterDate);
+            springDate = AppContext.Settings.UniversalToLocalTime(springDate);
+            summerDate = AppContext.Settings.UniversalToLocalTime(summerDate);
+            autumnDate = AppContext.Settings.UniversalToLocalTime(autumnDate);
+            winterDate = AppContext.Settings.UniversalToLocalTime(winterDate);
 
             string
                 springFormatted = AppContext.FormatDateTime(springDate),
@@ -241,10 +241,10 @@ public sealed partial class CelestialInfoForm : Form
             var firstQuarterDate = new CalendarDate(firstQuarterJd);
             var fullMoonDate = new CalendarDate(fullMoonJd);
             var lastQuarterDate = new CalendarDate(lastQuarterJd);
-            newMoonDate = AppContext.Options.UniversalToLocalTime(newMoonDate);
-            firstQuarterDate = AppContext.Options.UniversalToLocalTime(firstQuarterDate);
-            fullMoonDate = AppContext.Options.UniversalToLocalTime(fullMoonDate);
-            lastQuarterDate = AppContext.Options.UniversalToLocalTime(lastQuarterDate);
+            newMoonDate = AppContext.Settings.UniversalToLocalTime(newMoonDate);
+            firstQuarterDate = AppContext.Settings.UniversalToLocalTime(firstQuarterDate);
+            fullMoonDate = AppContext.Settings.UniversalToLocalTime(fullMoonDate);
+            lastQuarterDate = AppContext.Settings.UniversalToLocalTime(lastQuarterDate);
 
             string
                 newMoonFormatted = AppContext.FormatDateTime(newMoonDate),
@@ -265,8 +265,8 @@ public sealed partial class CelestialInfoForm : Form
 
             var perigeeDate = new CalendarDate(perigeeJd);
             var apogeeDate = new CalendarDate(apogeeJd);
-            perigeeDate = AppContext.Options.UniversalToLocalTime(perigeeDate);
-            apogeeDate = AppContext.Options.UniversalToLocalTime(apogeeDate);
+            perigeeDate = AppContext.Settings.UniversalToLocalTime(perigeeDate);
+            apogeeDate = AppContext.Settings.UniversalToLocalTime(apogeeDate);
 
             string
                 perigeeFormatted = AppContext.FormatDateTime(perigeeDate),
@@ -302,7 +302,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524183)), AppContext.FormatSize(deepSky.SizeA) + (deepSky.SizeB != 0f ? StringResources.Lookup(-53524216) + AppContext.FormatSize(deepSky.SizeB) : string.Empty));
             // A position angle of exactly zero is treated as unknown and shows the placeholder, so
             // a true zero angle cannot be displayed.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524206)), deepSky.PA == 0f ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(deepSky.PA));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524206)), deepSky.PA == 0f ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(deepSky.PA));
         }
         if (skyObject is Meteor)
         {
@@ -337,9 +337,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524227)), AppContext.FormatDate(maxDate));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524261)), AppContext.FormatDate(endDate));
             // Zero drift in either axis is shown as the placeholder instead of 0°.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524347)), meteor.RadiantDrift.Alpha == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(meteor.RadiantDrift.Alpha));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524325)), meteor.RadiantDrift.Delta == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(meteor.RadiantDrift.Delta));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523592)), AppContext.FormatDegrees(meteor.SolarLongitude));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524347)), meteor.RadiantDrift.Alpha == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(meteor.RadiantDrift.Alpha));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524325)), meteor.RadiantDrift.Delta == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(meteor.RadiantDrift.Delta));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523592)), AppContext.FormatAngle(meteor.SolarLongitude));
             // Rating and velocity use the invariant format, unlike the culture-dependent values
             // formatted elsewhere.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523665)), meteor.Rating.ToString(SkyModel.InvariantFormat));
@@ -394,10 +394,10 @@ public sealed partial class CelestialInfoForm : Form
                 var inferiorConjunctionDate = new CalendarDate(inferiorConjunctionJd);
                 var superiorConjunctionDate = new CalendarDate(superiorConjunctionJd);
 
-                eastElongationDate = AppContext.Options.UniversalToLocalTime(eastElongationDate);
-                westElongationDate = AppContext.Options.UniversalToLocalTime(westElongationDate);
-                inferiorConjunctionDate = AppContext.Options.UniversalToLocalTime(inferiorConjunctionDate);
-                superiorConjunctionDate = AppContext.Options.UniversalToLocalTime(superiorConjunctionDate);
+                eastElongationDate = AppContext.Settings.UniversalToLocalTime(eastElongationDate);
+                westElongationDate = AppContext.Settings.UniversalToLocalTime(westElongationDate);
+                inferiorConjunctionDate = AppContext.Settings.UniversalToLocalTime(inferiorConjunctionDate);
+                superiorConjunctionDate = AppContext.Settings.UniversalToLocalTime(superiorConjunctionDate);
 
                 string
                     eastElongationFormatted = AppContext.FormatDateTime(eastElongationDate),
@@ -421,8 +421,8 @@ public sealed partial class CelestialInfoForm : Form
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);
 
-                oppositionDate = AppContext.Options.UniversalToLocalTime(oppositionDate);
-                conjunctionDate = AppContext.Options.UniversalToLocalTime(conjunctionDate);
+                oppositionDate = AppContext.Settings.UniversalToLocalTime(oppositionDate);
+                conjunctionDate = AppContext.Settings.UniversalToLocalTime(conjunctionDate);
 
                 string
                     oppositionFormatted = AppContext.FormatDateTime(oppositionDate),
@@ -511,7 +511,7 @@ public sealed partial class CelestialInfoForm : Form
             // A satellite's equatorial position is rebuilt from its horizontal one for the current
             // location and sidereal time. This overwrites the field on the shared object and must
             // precede FindNearestPoint and the coordinate rows below, which read it.
-            satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Options.Location, SkyModel.GetSiderealTime());
+            satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, SkyModel.GetSiderealTime());
 
             AddHeader(satellite, AppContext.Translator.Translate(StringResources.Lookup(-53525001)));
 
@@ -526,7 +526,7 @@ public sealed partial class CelestialInfoForm : Form
             // While eclipsed, the satellite shows a fixed text instead of its magnitude.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), satellite.IsEclipsed ? StringResources.Lookup(-53525049) : AppContext.FormatMagnitude(satellite.Magnitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(satellite.Range));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525040)), AppContext.FormatDegrees(satellite.SSOAngle));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525040)), AppContext.FormatAngle(satellite.SSOAngle));
             // The TLE period is in minutes, and dividing by 1440 gives days. For example, 92.7
             // minutes becomes about 0.0644 days.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525066)), AppContext.FormatDays(satellite.Tle.Period / 1440d));

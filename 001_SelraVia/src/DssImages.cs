@@ -24,17 +24,17 @@ public static class DssImages
     /// </summary>
     public static void LoadDssImages()
     {
-        var dir = new System.IO.DirectoryInfo(AppContext.Options.DSSImagesPath);
+        var dir = new System.IO.DirectoryInfo(AppContext.Settings.DSSImagesPath);
         if (dir.Exists)
         {
             System.IO.FileInfo[] files = dir.GetFiles(StringResources.Lookup(-53490337));
             foreach (System.IO.FileInfo file in files)
             {
                 images.Add(new FitsImage(file.FullName,
-                                         AppContext.Options.DSSImagesDisplayAllOnStart));
+                                         AppContext.Settings.DSSImagesDisplayAllOnStart));
             }
         }
-        else System.IO.Directory.CreateDirectory(AppContext.Options.DSSImagesPath);
+        else System.IO.Directory.CreateDirectory(AppContext.Settings.DSSImagesPath);
     }
 
     /// <summary>
@@ -75,7 +75,7 @@ public static class DssImages
                                        size.Height,
                                        survey);
         // The name passed in is replaced by the full path, which is the path stored on the image.
-        fileName = System.IO.Path.Combine(AppContext.Options.DSSImagesPath, fileName);
+        fileName = System.IO.Path.Combine(AppContext.Settings.DSSImagesPath, fileName);
 
         var cmd = new ConversionJob(cmdLine,
                                     fileName,

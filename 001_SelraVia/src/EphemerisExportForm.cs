@@ -416,11 +416,11 @@ public sealed partial class EphemerisExportForm : Form
 		var timeEnd = jdTime2.GetJulianDate();
 
 		var destinationTimeBegin = new CalendarDate(timeBegin);
-		var timeBeginStr = AppContext.DateTimeToString(
-			AppContext.ApplicationTime.UniversalToLocalTime(destinationTimeBegin));
+		var timeBeginStr = AppContext.FormatDateTime(
+			AppContext.Settings.UniversalToLocalTime(destinationTimeBegin));
 		var destinationTimeEnd = new CalendarDate(timeEnd);
-		var timeEndStr = AppContext.DateTimeToString(
-			AppContext.ApplicationTime.UniversalToLocalTime(destinationTimeEnd));
+		var timeEndStr = AppContext.FormatDateTime(
+			AppContext.Settings.UniversalToLocalTime(destinationTimeEnd));
 
 		// The step is in days, so the default one-hour step is 1/24; over a 1-day span that gives
 		// 24 rows.
@@ -499,7 +499,7 @@ public sealed partial class EphemerisExportForm : Form
 		double jd = timeBegin;
 		while (jd < timeEnd)
 		{
-			CalendarDate destinationTime = AppContext.ApplicationTime.UniversalToLocalTime(
+			CalendarDate destinationTime = AppContext.Settings.UniversalToLocalTime(
 				new CalendarDate(jd));
 
 			// Both objects are updated for each step before any value is read from them.
@@ -589,80 +589,80 @@ public sealed partial class EphemerisExportForm : Form
 
 			LineBuffer spaceObjectInfo = new LineBuffer();
 
-			spaceObjectInfo.Add(AppContext.DateTimeToString(destinationTime));
+			spaceObjectInfo.Add(AppContext.FormatDateTime(destinationTime));
 			if (IsSettingsType(settings, ExportField.RiseSet))
 			{
 				// The rise, set and transit times, and their azimuths and altitudes, are read from
 				// the fields of the structure returned by ComputeRiseSet.
 				CalendarDate rise = new CalendarDate(riseSet.SemiMajorAxis);
-				rise = AppContext.ApplicationTime.UniversalToLocalTime(rise);
+				rise = AppContext.Settings.UniversalToLocalTime(rise);
 				// Undefined or out-of-range times are replaced by a fixed placeholder string.
 				string riseString = rise.IsUndefined() || rise.IsOutOfRange()
 					? StringResources.Lookup(-53514512)
-					: AppContext.TimeToString(rise);
+					: AppContext.FormatTime(rise);
 				spaceObjectInfo.Add(riseString);
 
 				CalendarDate set = new CalendarDate(riseSet.Inclination);
-				set = AppContext.ApplicationTime.UniversalToLocalTime(set);
+				set = AppContext.Settings.UniversalToLocalTime(set);
 				string setString = set.IsUndefined() || set.IsOutOfRange()
 					? StringResources.Lookup(-53514512)
-					: AppContext.TimeToString(set);
+					: AppContext.FormatTime(set);
 				spaceObjectInfo.Add(setString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Transit))
 			{
 				CalendarDate transit = new CalendarDate(riseSet.Eccentricity);
-				transit = AppContext.ApplicationTime.UniversalToLocalTime(transit);
+				transit = AppContext.Settings.UniversalToLocalTime(transit);
 				string transitString = transit.IsUndefined() || transit.IsOutOfRange()
 					? StringResources.Lookup(-53514512)
-					: AppContext.TimeToString(transit);
+					: AppContext.FormatTime(transit);
 				spaceObjectInfo.Add(transitString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Equatorial))
 			{
 				// A fixed substring is removed from the formatted coordinates.
-				string ra = AppContext.FormatRAHoursString(so.Equatorial.Alpha).Replace(StringResources.Lookup(-53520415), string.Empty);
+				string ra = AppContext.FormatRightAscension(so.Equatorial.Alpha).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(ra);
 
-				string de = AppContext.FormatDeclinationString(so.Equatorial.Delta).Replace(StringResources.Lookup(-53520415), string.Empty);
+				string de = AppContext.FormatDeclination(so.Equatorial.Delta).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(de);
 			}
 
 			if (IsSettingsType(settings, ExportField.Horizontal))
 			{
-				string az = AppContext.FormatDegreesString(so.Horisontal.Azimuth).Replace(StringResources.Lookup(-53520415), string.Empty);
+				string az = AppContext.FormatAngle(so.Horisontal.Azimuth).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(az);
 
-				string az2 = AppContext.FormatDegreesString(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
+				string az2 = AppContext.FormatAltitude(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(az2);
 			}
 
 			if (IsSettingsType(settings, ExportField.RiseSetAzimuth))
 			{
-				string he = AppContext.FormatDegreesString(riseSet.PerihelionArgument);
+				string he = AppContext.FormatAngle(riseSet.PerihelionArgument);
 				spaceObjectInfo.Add(he);
 
-				string he2 = AppContext.FormatDegreesString(riseSet.MeanAnomaly);
+				string he2 = AppContext.FormatAngle(riseSet.MeanAnomaly);
 				spaceObjectInfo.Add(he2);
 			}
 
 			if (IsSettingsType(settings, ExportField.TransitAltitude))
 			{
-				string transitAltitude = AppContext.FormatDegreesString(riseSet.NodeLongitude);
+				string transitAltitude = AppContext.FormatAltitude(riseSet.NodeLongitude);
 				spaceObjectInfo.Add(transitAltitude);
 			}
 
 			if (IsSettingsType(settings, ExportField.Phase))
 			{
-				string phaseString = AppContext.PhaseToString(phase);
+				string phaseString = AppContext.FormatPercent(phase);
 				spaceObjectInfo.Add(phaseString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Magnitude))
 			{
-				string brightnessString = AppContext.MagnitudeToString(brightness);
+				string brightnessString = AppContext.FormatMagnitude(brightness);
 				spaceObjectInfo.Add(brightnessString);
 			}
 
@@ -670,33 +670,33 @@ public sealed partial class EphemerisExportForm : Form
 			{
 				// The Moon and Sun use a different angular-size format from other objects.
 				string angularSizeString = (so is Moon || so is Sun)
-					? AppContext.AngularSizeToString(angularSize)
-					: AppContext.AngularSize2ToString(angularSize);
+					? AppContext.FormatArcMinutes(angularSize)
+					: AppContext.FormatArcSeconds(angularSize);
 				spaceObjectInfo.Add(angularSizeString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Elongation))
 			{
-				string elongationString = AppContext.ElongationToString(elongation);
+				string elongationString = AppContext.FormatElongation(elongation);
 				spaceObjectInfo.Add(elongationString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Distance))
 			{
 				string distanceString = so is Moon
-					? AppContext.MoonDistanceToString(distance)
-					: AppContext.DistanceToString(distance);
+					? AppContext.FormatKilometers(distance)
+					: AppContext.FormatDistance(distance);
 				spaceObjectInfo.Add(distanceString);
 			}
 
 			if (IsSettingsType(settings, ExportField.Libration))
 			{
 				string librationLongitudeString =
-					AppContext.LibrationLongitudeToString(libration.Longitude);
+					AppContext.FormatLibrationLongitude(libration.Longitude);
 				spaceObjectInfo.Add(librationLongitudeString);
 
 				string librationLatitudeString =
-					AppContext.LibrationLatitudeToString(libration.Latitude);
+					AppContext.FormatLibrationLatitude(libration.Latitude);
 				spaceObjectInfo.Add(librationLatitudeString);
 			}
 			spaceObjectInfos.AddRow(spaceObjectInfo);
@@ -706,10 +706,10 @@ public sealed partial class EphemerisExportForm : Form
 
 		String titleFormat = AppContext.Translator.Translate(StringResources.Lookup(-53485650));
 		String title = string.Format(titleFormat,
-			AppContext.GetNames(so)[0],
+			AppContext.GetObjectNames(so)[0],
 			timeBeginStr,
 			timeEndStr,
-			AppContext.ApplicationTime.Location.ToDisplayString());
+			AppContext.Settings.Location.ToDisplayString());
 		spaceObjectInfos.SetCaption(title);
 		TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetSpaceObjectInfo());
 		objectInformationForm.ShowDialog();

@@ -208,7 +208,7 @@ public sealed class EventLogForm : Form
 		// Create date/time label for the second column
 		var dateLabel = new LinkLabel();
 
-		dateLabel.Text = AppContext.DateTimeString(AppContext.Settings.UniversalToLocalTime(new CalendarDate(eventInfo.Value())));
+		dateLabel.Text = AppContext.FormatDateTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(eventInfo.Value())));
 
 		// Enabled entries, such as the "no events" placeholder, show no time link and carry no
 		// tag, so clicking them does nothing.

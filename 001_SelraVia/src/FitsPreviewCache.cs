@@ -100,7 +100,7 @@ public static class FitsPreviewCache
   /// </summary>
   static bool generateImage(FitsImage o)
   {
-    AppContext.StatusBar.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
+    AppContext.MainForm.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
     try
     {
       Fits f=new Fits(o.Uri);
@@ -183,7 +183,7 @@ public static class FitsPreviewCache
     }
     finally
     {
-      AppContext.StatusBar.SetText(null);
+      AppContext.MainForm.SetText(null);
     }
   }
 

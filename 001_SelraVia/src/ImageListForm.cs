@@ -300,11 +300,11 @@ public sealed class ImageListForm : Form
             // The check mark is set before the item is added to the list, so OnItemChecked does
             // not fire while filling.
             item.Checked = df.anj;
-            item.SubItems.Add(AppContext.ahs(file.Length));
-            item.SubItems.Add(AppContext.aht(df.ana.Alpha));
-            item.SubItems.Add(AppContext.ahu(df.ana.Delta));
+            item.SubItems.Add(AppContext.FormatFileSize(file.Length));
+            item.SubItems.Add(AppContext.FormatRightAscension(df.ana.Alpha));
+            item.SubItems.Add(AppContext.FormatDeclination(df.ana.Delta));
             // The size values are multiplied by 60 for a column headed in arcminutes.
-            item.SubItems.Add(String.Format("{0} х {1}", AppContext.aic(df.anb * 60), AppContext.aic(df.anc * 60)));
+            item.SubItems.Add(String.Format("{0} х {1}", AppContext.FormatSize(df.anb * 60), AppContext.FormatSize(df.anc * 60)));
 
             item.Tag = df;
 
@@ -343,7 +343,7 @@ public sealed class ImageListForm : Form
         (e.Item.Tag as FitsImage).anj = e.Item.Checked;
 
         // Перерисовка карты
-        AppContext.ahr.zp.Invalidate();
+        AppContext.MainForm.SkyMap.Invalidate();
 
         // Обновление состояния кнопок
         UpdateButtons(null, null);
@@ -390,7 +390,7 @@ public sealed class ImageListForm : Form
 
         // The map is moved to the image centre after precession is applied with the current
         // rotation.
-        AppContext.ahr.afd(AstronomyMath.ApplyPrecession(df.ana, SkyModel.GetPrecessionRotation()));
+        AppContext.MainForm.afd(AstronomyMath.ApplyPrecession(df.ana, SkyModel.GetPrecessionRotation()));
     }
 
     // Удаление фотоснимка
@@ -440,7 +440,7 @@ public sealed class ImageListForm : Form
             filesList.SelectedItems[0].Remove();
             filesList.EndUpdate();
 
-            AppContext.ahr.zp.Refresh();
+            AppContext.MainForm.SkyMap.Refresh();
         }
     }
 
@@ -489,7 +489,7 @@ public sealed class ImageListForm : Form
         try
         {
             // Полный путь
-            selName = Path.Combine(AppContext.ahp.DSSImagesPath, selName);
+            selName = Path.Combine(AppContext.Settings.DSSImagesPath, selName);
 
             // Переименование файла
             File.Move(df.ang, selName);
@@ -521,7 +521,7 @@ public sealed class ImageListForm : Form
     private void OnAddClick(object sender, EventArgs e)
     {
         // Открытие папки с фотоснимками
-        AppContext.ahr.afy(sender, e);
+        AppContext.MainForm.afy(sender, e);
 
         // Rebuilds the list after the folder dialog, so newly found images appear.
         FillList();

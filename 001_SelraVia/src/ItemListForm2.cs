@@ -141,11 +141,11 @@ public sealed class ItemListForm2 : Form
             // Start and end are kept as universal time and turned into local time only for
             // display.
             CalendarDate dt1 =
-                AppContext.GeoLocation.UniversalToLocalTime(
+                AppContext.Settings.UniversalToLocalTime(
                 new CalendarDate(entry.StartTime));     // start
 
             CalendarDate dt2 =
-                AppContext.GeoLocation.UniversalToLocalTime(
+                AppContext.Settings.UniversalToLocalTime(
                 new CalendarDate(entry.EndTime));       // end
 
             item.SubItems.Add(AppContext.FormatDateTime(dt1));      // start

@@ -87,7 +87,7 @@ public sealed class ItemPicker : ActionLinkControl
 			}
 
 			// Only the first entry of the description is shown.
-			return AppContext.DescribeItem(curLocation)[0];
+			return AppContext.GetObjectNames(curLocation)[0];
 		}
 	}
 

@@ -209,9 +209,9 @@ public sealed class MoonCalendarForm : Form
     {
         tabDate.Visible = false;
 
-        CalendarDate tempDate = AppContext.Locale.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth(), tempDate.GetYear());
-        double currDate = AstronomyMath.JulianDayOfDate(AppContext.Locale.LocalToUniversalTime(date));
+        double currDate = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date));
         int month = date.GetMonth();
         int year = date.GetYear();
         int daysInMonth = AstronomyMath.DaysInMonth(date);
@@ -307,13 +307,13 @@ public sealed class MoonCalendarForm : Form
         }
 
         CalendarDate rise = new CalendarDate(point.SemiMajorAxis);
-        rise = AppContext.Locale.UniversalToLocalTime(rise);
+        rise = AppContext.Settings.UniversalToLocalTime(rise);
 
-        string surriseTime = rise.IsInvalid() || rise.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(rise);
+        string surriseTime = rise.IsInvalid() || rise.IsInfinite() ? "N/A" : AppContext.FormatTime(rise);
 
         CalendarDate set = new CalendarDate(point.Inclination);
-        set = AppContext.Locale.UniversalToLocalTime(set);
-        string surriseTime2 = set.IsInvalid() || set.IsInfinite() ? "N/A" : AppContext.GetLocaleTime(set);
+        set = AppContext.Settings.UniversalToLocalTime(set);
+        string surriseTime2 = set.IsInvalid() || set.IsInfinite() ? "N/A" : AppContext.FormatTime(set);
 
         canvas.DrawString(AppContext.Translator.Translate("Rise"), fontEvents, penInMonth.Brush, (drawPoint.X + 5), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))));
         canvas.DrawString(surriseTime, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))), format);
@@ -342,35 +342,35 @@ public sealed class MoonCalendarForm : Form
 
         if (SkyModel.IsInDay(currDate, syzygyNew))
         {
-            CalendarDate date = AppContext.Locale.UniversalToLocalTime(new CalendarDate(syzygyNew));
-            canvas.DrawString(AppContext.GetLocaleTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
+            CalendarDate date = AppContext.Settings.UniversalToLocalTime(new CalendarDate(syzygyNew));
+            canvas.DrawString(AppContext.FormatTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
 
         }
 
         if (SkyModel.IsInDay(currDate, syzygyFirstQuarter))
         {
-            CalendarDate date = AppContext.Locale.UniversalToLocalTime(new CalendarDate(syzygyFirstQuarter));
+            CalendarDate date = AppContext.Settings.UniversalToLocalTime(new CalendarDate(syzygyFirstQuarter));
 
 
-            canvas.DrawString(AppContext.GetLocaleTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
+            canvas.DrawString(AppContext.FormatTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
 
         }
 
         if (SkyModel.IsInDay(currDate, syzygyFull))
         {
-            CalendarDate date = AppContext.Locale.UniversalToLocalTime(new CalendarDate(syzygyFull));
+            CalendarDate date = AppContext.Settings.UniversalToLocalTime(new CalendarDate(syzygyFull));
 
 
-            canvas.DrawString(AppContext.GetLocaleTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
+            canvas.DrawString(AppContext.FormatTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
 
         }
 
         if (SkyModel.IsInDay(currDate, syzygyThirdQuarter))
         {
-            CalendarDate date = AppContext.Locale.UniversalToLocalTime(new CalendarDate(syzygyThirdQuarter));
+            CalendarDate date = AppContext.Settings.UniversalToLocalTime(new CalendarDate(syzygyThirdQuarter));
 
 
-            canvas.DrawString(AppContext.GetLocaleTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
+            canvas.DrawString(AppContext.FormatTime(date), fontEvents2, penEvents.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * 3)), format);
 
         }
 
@@ -446,17 +446,17 @@ public sealed class MoonCalendarForm : Form
 
     private void button1_Click(object sender, EventArgs e)
     {
-        CalendarDate tempDate = AppContext.Locale.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() - 1, tempDate.GetYear());
-        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Locale.LocalToUniversalTime(date)));
+        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
     }
 
 
     private void button3_Click(object sender, EventArgs e)
     {
-        CalendarDate tempDate = AppContext.Locale.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() + 1, tempDate.GetYear());
-        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Locale.LocalToUniversalTime(date)));
+        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
     }
 
     private void Form1_Resize(object sender, EventArgs e)

@@ -58,12 +58,12 @@ public sealed class MoonChartForm : Form
 
 		Graphics.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
 
-		CalendarDate hereAndNow = AppContext.TimeZone.UniversalToLocalTime(new CalendarDate(SkyModel.GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(SkyModel.GetJulianDay()));
 
 		// The chart always starts on day 1 of the local month containing the current time.
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth(), hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.TimeZone.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
 		txtDate.GetHostedControl().SetDateKind(DateKind.ShortDate);
 
 		// The handler is attached after the first date is set, so setting it here does not trigger
@@ -87,20 +87,20 @@ public sealed class MoonChartForm : Form
     /// </summary>
     private void HandlePrevClick(object sender, EventArgs e)
 	{
-		CalendarDate hereAndNow = AppContext.TimeZone.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
 		// Month 0 or 13 is passed to CalendarDate as it is at the turn of the year; the year is
 		// not adjusted here.
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth() - 1, hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.TimeZone.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
 	}
 
 	private void HandleNextClick(object sender, EventArgs e)
 	{
-		CalendarDate hereAndNow = AppContext.TimeZone.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth() + 1, hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.TimeZone.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
 	}
 
 	private void HandleResize(object sender, EventArgs e)
@@ -132,13 +132,13 @@ public sealed class MoonChartForm : Form
 	/// </summary>
 	private void RedrawDiagram()
 	{
-		CalendarDate hereAndNow = AppContext.TimeZone.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
 
 		// Any day in the picker is snapped to day 1, so every date in one month draws the same
 		// chart.
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth(), hereAndNow.GetYear());
 		// Moon positions are computed from universal time, while the row labels use local dates.
-		double beginDateUt = AstronomyMath.JulianDayOfDate(AppContext.TimeZone.LocalToUniversalTime(beginDate));
+		double beginDateUt = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate));
 		int days = AstronomyMath.DaysInMonth(beginDate);
 
 		bool isTransit = toolBtnTransit.Checked;
@@ -193,7 +193,7 @@ public sealed class MoonChartForm : Form
 
 		// Substring(3) cuts the first three characters of the formatted period and assumes it is
 		// at least that long.
-		Graphics.DrawString(AppContext.FormatDatePeriod(beginDate).Substring(3), boldFont, textPen2.Brush, new RectangleF((float)_laxisLeft, 5, pBox.Width - (float)_laxisLeft, (float)_taxisTop), sfTop);
+		Graphics.DrawString(AppContext.FormatDate(beginDate).Substring(3), boldFont, textPen2.Brush, new RectangleF((float)_laxisLeft, 5, pBox.Width - (float)_laxisLeft, (float)_taxisTop), sfTop);
 		Graphics.DrawString(isTransit ? AppContext.Translator.Translate("m71a1t") : AppContext.Translator.Translate("m71a1"), smallRegularFont, textPen.Brush, new RectangleF((float)_laxisLeft, (float)(_taxisTop / 2 - 3), (float)(2 * _hSampleWidth * SampleWigth), (float)(_taxisTop / 2)), sfBottom);
 		
 		string[] cP = new string[4] { StringResources.Lookup(-53539633), StringResources.Lookup(-53538973), StringResources.Lookup(-53492009), StringResources.Lookup(-53492007) };

@@ -663,7 +663,7 @@ public sealed class SkyChartForm : Form
     {
         // The address is built from the local calendar date of the shown time, not the universal
         // one, so near midnight the day can differ from the universal day.
-        CalendarDate localDate = AppContext.Observer.UniversalToLocalTime(
+        CalendarDate localDate = AppContext.Settings.UniversalToLocalTime(
             new CalendarDate(timeDisplay.GetJulianDate()));
 
         int day;

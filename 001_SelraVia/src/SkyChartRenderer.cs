@@ -94,7 +94,7 @@ public sealed class SkyChartRenderer
 		g.DrawEllipse(pen, viewWidth / 2 - num2 / 2f, viewHeight / 2 - num2 / 2f, num2, num2);
 		if (AppContext.Settings.FieldCircleLabel)
 		{
-			var text = AppContext.FormatAngle(3600.0 * num);
+			var text = AppContext.FormatArcSeconds(3600.0 * num);
 			g.DrawString(text, new Font("Tahoma", 8f, FontStyle.Regular), pen.Brush, viewWidth / 2 + num2 / 2f * 0.7f, viewHeight / 2 + num2 / 2f * 0.7f);
 		}
 	}
@@ -2123,7 +2123,7 @@ public sealed class SkyChartRenderer
 		var pointF = (PointF)ToScreenPoint(SkyModel.SecondFocusPoint.Horisontal);
 		var pen = new Pen(GetSchemaColor("colorLabel"));
 		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
-		g.DrawString(AppContext.Format(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
+		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
 		g.FillEllipse(pen.Brush, pointF.X - 1f, pointF.Y - 1f, 3f, 3f);
 		g.DrawEllipse(pen, point.X - 3f, point.Y - 3f, 7f, 7f);
@@ -3146,7 +3146,7 @@ public sealed class SkyChartRenderer
 							4f);
 						if (SkyModel.Tracks[i].DrawLabels)
 						{
-							g.DrawString(AppContext.Format(universalTime), font, pen.Brush,
+							g.DrawString(AppContext.FormatDateTime(universalTime), font, pen.Brush,
 								(float)(point.X + 2.0), (float)(point.Y + 2.0));
 						}
 					}
@@ -3158,7 +3158,7 @@ public sealed class SkyChartRenderer
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
 						if (SkyModel.Tracks[i].DrawLabels)
 						{
-							g.DrawString(AppContext.Format(universalTime2), font, pen.Brush,
+							g.DrawString(AppContext.FormatDateTime(universalTime2), font, pen.Brush,
 								(float)(point2.X + 2.0), (float)(point2.Y + 2.0));
 						}
 					}

@@ -195,11 +195,11 @@ public static class SkyModel
 		}
 		else
 		{
-			if (types.Contains(typeof(Sun)) && AppContext.ahs((MagnitudePoint)SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
+			if (types.Contains(typeof(Sun)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
 			{
 				list.Add(SkyModel.Sun);
 			}
-			if (types.Contains(typeof(Moon)) && AppContext.ahs((MagnitudePoint)SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
+			if (types.Contains(typeof(Moon)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
 			{
 				list.Add(SkyModel.Moon);
 			}
@@ -207,7 +207,7 @@ public static class SkyModel
 			{
 				foreach (Planet current in SkyModel.Planets)
 				{
-					if (AppContext.ahs((MagnitudePoint)current)[0].ToLower().Contains(query) && !list.Contains(current))
+					if (AppContext.GetObjectNames((MagnitudePoint)current)[0].ToLower().Contains(query) && !list.Contains(current))
 					{
 						list.Add(current);
 					}
@@ -285,7 +285,7 @@ public static class SkyModel
 					// Bright stars and satellites are matched on every name returned, including
 					// the alternative names. Asteroids, comets and meteors use only the first
 					// name.
-					string[] names = AppContext.ahs((MagnitudePoint)star, false);
+					string[] names = AppContext.GetObjectNames((MagnitudePoint)star, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -309,7 +309,7 @@ public static class SkyModel
 			{
 				foreach (DeepSky deepSky in SkyModel.DeepSkyObjects)
 				{
-					string[] names = AppContext.ahs((MagnitudePoint)deepSky);
+					string[] names = AppContext.GetObjectNames((MagnitudePoint)deepSky);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -329,7 +329,7 @@ public static class SkyModel
 			{
 				foreach (Asteroid asteroid in SkyModel.Asteroids)
 				{
-					string name = AppContext.ahs((MagnitudePoint)asteroid)[0];
+					string name = AppContext.GetObjectNames((MagnitudePoint)asteroid)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(asteroid))
 					{
 						list.Add(asteroid);
@@ -345,7 +345,7 @@ public static class SkyModel
 			{
 				foreach (Comet comet in SkyModel.Comets)
 				{
-					string name = AppContext.ahs((MagnitudePoint)comet)[0];
+					string name = AppContext.GetObjectNames((MagnitudePoint)comet)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(comet))
 					{
 						list.Add(comet);
@@ -361,7 +361,7 @@ public static class SkyModel
 			{
 				foreach (Meteor meteor in SkyModel.Meteors)
 				{
-					string name = AppContext.ahs((MagnitudePoint)meteor)[0];
+					string name = AppContext.GetObjectNames((MagnitudePoint)meteor)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(meteor))
 					{
 						list.Add(meteor);
@@ -377,7 +377,7 @@ public static class SkyModel
 			{
 				foreach (Satellite satellite in SkyModel.Satellites)
 				{
-					string[] names = AppContext.ahs((MagnitudePoint)satellite, false);
+					string[] names = AppContext.GetObjectNames((MagnitudePoint)satellite, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -447,7 +447,7 @@ public static class SkyModel
 			// Order matters: precession from the catalogue epoch first, then nutation and annual
 			// aberration, both computed on the precessed position.
 			star.Equatorial += AstronomyMath.OffsetEquatorialPosition(star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
-			star.Horisontal = AstronomyMath.EquatorialToHorizontal(star.Equatorial, AppContext.ahp.Location, siderealTime);
+			star.Horisontal = AstronomyMath.EquatorialToHorizontal(star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Sun)
 		{
@@ -463,8 +463,8 @@ public static class SkyModel
 			sun.Distance = sun.Ecliptical.Distance;
 			// Equatorial0 stays geocentric. Equatorial adds topocentric parallax for the observer,
 			// and the horizontal coordinates are taken from the topocentric value.
-			sun.Equatorial = sun.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(sun.Equatorial0, sun.Distance, siderealTime, AppContext.ahp.Location);
-			sun.Horisontal = AstronomyMath.EquatorialToHorizontal(sun.Equatorial, AppContext.ahp.Location, siderealTime);
+			sun.Equatorial = sun.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(sun.Equatorial0, sun.Distance, siderealTime, AppContext.Settings.Location);
+			sun.Horisontal = AstronomyMath.EquatorialToHorizontal(sun.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Moon)
 		{
@@ -473,18 +473,18 @@ public static class SkyModel
 			moon.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
 			moon.Equatorial0 = AstronomyMath.EclipticalToEquatorial(moon.Ecliptical, obliquity);
 			moon.Distance = moon.Ecliptical.Distance;
-			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.ahp.Location.sp(), moon.Equatorial0.Alpha);
+			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.Settings.Location.sp(), moon.Equatorial0.Alpha);
 			// The Moon's distance in km is divided by Earth's equatorial radius in km, so
 			// distanceInRadii is about 60 at a mean distance of 384400 km.
 			double distanceInRadii = moon.Distance / 6378.14;
 			// This is the topocentric parallax correction in right ascension, done inline for the
 			// Moon instead of with ApplyTopocentricParallax, because the Moon's parallax is large.
-			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.ahp.Location.ss() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.ahp.Location.ss() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
+			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.Settings.Location.ss() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.ss() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
 			double topocentricHourAngle = hourAngle + deltaAlpha;
 			// The declination uses the hour angle corrected by deltaAlpha, while the denominator
 			// still uses the uncorrected hour angle.
-			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.ahp.Location.st()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.ahp.Location.ss()))));
-			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.ahp.Location, siderealTime);
+			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.st()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.Settings.Location.ss()))));
+			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		// Index 9 goes through the separate branch below, which takes its ecliptic position from
 		// am.sg rather than from HeliocentricCalculator.
@@ -506,8 +506,8 @@ public static class SkyModel
 			planet.Ecliptical.Distance = planet.Heliocentrical.Radius;
 			planet.Ecliptical += AstronomyMath.ApplyAnnualAberrationEcliptical(planet.Ecliptical, jd, earth.HeliocentricLongitude) + AstronomyMath.Fk5Correction(planet.Ecliptical, jd) + AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
 			planet.Equatorial0 = AstronomyMath.EclipticalToEquatorial(planet.Ecliptical, obliquity);
-			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.ahp.Location);
-			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.ahp.Location, siderealTime);
+			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.Settings.Location);
+			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.Settings.Location, siderealTime);
 			// Sides are Sun-planet, Sun-Earth and Earth-planet, so the angle found is the phase
 			// angle at the planet.
 			planet.PhaseAngle = AstronomyMath.AngleOppositeSideB(planet.Ecliptical.Distance, earth.Radius, planet.Distance);
@@ -542,8 +542,8 @@ public static class SkyModel
 			planet.Rectangular = AstronomyMath.EclipticalToRectangular(planet.Ecliptical, obliquity, planet.Ecliptical.Distance);
 			planet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, planet.Rectangular);
 			planet.Distance = AstronomyMath.DistanceBetween(earthRectangular, planet.Rectangular);
-			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.ahp.Location);
-			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.ahp.Location, siderealTime);
+			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.Settings.Location);
+			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.Settings.Location, siderealTime);
 			planet.PhaseAngle = AstronomyMath.AngleOppositeSideB(planet.Ecliptical.Distance, earth.Radius, planet.Distance);
 			planet.Magnitude = AstronomyMath.PlanetaryApparentMagnitude((PlanetId)planet.Index, planet.Distance, planet.Ecliptical.Distance, planet.PhaseAngle);
 		}
@@ -552,7 +552,7 @@ public static class SkyModel
 			DeepSky deepSky = body as DeepSky;
 			deepSky.Equatorial = AstronomyMath.ApplyPrecession(deepSky.Equatorial0, precession);
 			deepSky.Equatorial += AstronomyMath.OffsetEquatorialPosition(deepSky.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(deepSky.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
-			deepSky.Horisontal = AstronomyMath.EquatorialToHorizontal(deepSky.Equatorial, AppContext.ahp.Location, siderealTime);
+			deepSky.Horisontal = AstronomyMath.EquatorialToHorizontal(deepSky.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Asteroid)
 		{
@@ -570,7 +570,7 @@ public static class SkyModel
 			asteroid.DistanceFromEarth = AstronomyMath.DistanceBetween(earthRectangular, asteroidRectangular);
 			asteroid.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, asteroidRectangular);
 			asteroid.Equatorial = asteroid.Equatorial0 + AstronomyMath.OffsetEquatorialPosition(asteroid.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(asteroid.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
-			asteroid.Horisontal = AstronomyMath.EquatorialToHorizontal(asteroid.Equatorial, AppContext.ahp.Location, siderealTime);
+			asteroid.Horisontal = AstronomyMath.EquatorialToHorizontal(asteroid.Equatorial, AppContext.Settings.Location, siderealTime);
 			asteroid.PhaseAngle = AstronomyMath.AngleOppositeSideB(asteroid.DistanceFromSun, earth.Radius, asteroid.DistanceFromEarth);
 			asteroid.Magnitude = (float)AstronomyMath.AsteroidApparentMagnitude(asteroid.MagParameters, asteroid.PhaseAngle, asteroid.DistanceFromSun, asteroid.DistanceFromEarth);
 		}
@@ -607,8 +607,8 @@ public static class SkyModel
 			orbitalElements.RadiusVector += comet.VisualParameters.TailLength;
 			tailRectangular = AstronomyMath.OrbitalPositionRectangular(orbitalElements, obliquity);
 			comet.Tail.Equatorial = AstronomyMath.RectangularToEquatorial(earthRectangular, tailRectangular);
-			comet.Horisontal = AstronomyMath.EquatorialToHorizontal(comet.Equatorial, AppContext.ahp.Location, siderealTime);
-			comet.Tail.Horisontal = AstronomyMath.EquatorialToHorizontal(comet.Tail.Equatorial, AppContext.ahp.Location, siderealTime);
+			comet.Horisontal = AstronomyMath.EquatorialToHorizontal(comet.Equatorial, AppContext.Settings.Location, siderealTime);
+			comet.Tail.Horisontal = AstronomyMath.EquatorialToHorizontal(comet.Tail.Equatorial, AppContext.Settings.Location, siderealTime);
 			comet.Magnitude = AstronomyMath.CometApparentMagnitude(comet.MagParameters, comet.DistanceFromSun, comet.DistanceFromEarth);
 		}
 		if (body is Meteor)
@@ -634,17 +634,17 @@ public static class SkyModel
 				meteor.Active = false;
 			}
 			meteor.Equatorial += AstronomyMath.OffsetEquatorialPosition(meteor.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(meteor.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
-			meteor.Horisontal = AstronomyMath.EquatorialToHorizontal(meteor.Equatorial, AppContext.ahp.Location, siderealTime);
+			meteor.Horisontal = AstronomyMath.EquatorialToHorizontal(meteor.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Satellite)
 		{
 			// Satellites skip precession, nutation and aberration. Their position comes directly
 			// from propagating the TLE and subtracting the observer's geocentric vector.
-			Vector3D observerPosition = OrbitCalculator.GetObserverPosition(AppContext.ahp.Location, siderealTime);
+			Vector3D observerPosition = OrbitCalculator.GetObserverPosition(AppContext.Settings.Location, siderealTime);
 			Satellite satellite = body as Satellite;
 			satellite.PositionGeocentric = OrbitCalculator.PropagateSatellite(satellite.Tle, jd);
 			satellite.PositionTopocentric = OrbitCalculator.Subtract(observerPosition, satellite.PositionGeocentric);
-			satellite.Horisontal = OrbitCalculator.ToHorizontal(AppContext.ahp.Location, satellite.PositionTopocentric, siderealTime);
+			satellite.Horisontal = OrbitCalculator.ToHorizontal(AppContext.Settings.Location, satellite.PositionTopocentric, siderealTime);
 		}
 		if (body is SAOStar)
 		{
@@ -654,7 +654,7 @@ public static class SkyModel
 			saoStar.Equatorial = saoStar.Equatorial0 + AstronomyMath.ApplyProperMotion(jd, saoStar.ProperMotion.Alpha, saoStar.ProperMotion.Delta);
 			saoStar.Equatorial = AstronomyMath.ApplyPrecession(saoStar.Equatorial, precessionB1950);
 			saoStar.Equatorial += AstronomyMath.OffsetEquatorialPosition(saoStar.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(saoStar.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
-			saoStar.Horisontal = AstronomyMath.EquatorialToHorizontal(saoStar.Equatorial, AppContext.ahp.Location, siderealTime);
+			saoStar.Horisontal = AstronomyMath.EquatorialToHorizontal(saoStar.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Tycho2Star)
 		{
@@ -665,7 +665,7 @@ public static class SkyModel
 			tycho2Star.Equatorial.Delta = tycho2Star.Equatorial0.Delta;
 			tycho2Star.Equatorial = AstronomyMath.ApplyPrecession(tycho2Star.Equatorial, precession);
 			tycho2Star.Equatorial += AstronomyMath.OffsetEquatorialPosition(tycho2Star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(tycho2Star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
-			tycho2Star.Horisontal = AstronomyMath.EquatorialToHorizontal(tycho2Star.Equatorial, AppContext.ahp.Location, siderealTime);
+			tycho2Star.Horisontal = AstronomyMath.EquatorialToHorizontal(tycho2Star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 	}
 	/// <summary>
@@ -696,10 +696,10 @@ public static class SkyModel
 			// The point opposite the Sun is alpha minus 180 and declination negated, taken from
 			// the geocentric Sun.
 			antiSolar.Set(SkyModel.Sun.Equatorial0.Alpha - 180.0, -SkyModel.Sun.Equatorial0.Delta);
-			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.sp(), antiSolar.Alpha);
-			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.ahp.Location.ss(), AppContext.ahp.Location.st());
-			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.ahp.Location.sp(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
-			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.ahp.Location.so(), SkyModel.AntiSolarPoint.Equatorial.Delta);
+			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.sp(), antiSolar.Alpha);
+			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.Settings.Location.ss(), AppContext.Settings.Location.st());
+			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.sp(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
+			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.Settings.Location.so(), SkyModel.AntiSolarPoint.Equatorial.Delta);
 		}
 		// Index 3 is Earth and is skipped. It is already placed by SetJulianDay. Index 0 is never
 		// updated by this loop.
@@ -727,7 +727,7 @@ public static class SkyModel
 					jupiter.CentralMeridian2 = AstronomyMath.JupiterCentralMeridianLongitude(SkyModel.currentJulianDay, 2);
 					// The Great Red Spot longitude is either computed or taken from the user's
 					// fixed setting.
-					jupiter.GRSLongitude = (AppContext.ahp.GRSLongitudeAuto ? AstronomyMath.PerihelionLongitude(SkyModel.currentJulianDay) : (double)AppContext.ahp.GRSLongitude);
+					jupiter.GRSLongitude = (AppContext.Settings.GRSLongitudeAuto ? AstronomyMath.PerihelionLongitude(SkyModel.currentJulianDay) : (double)AppContext.Settings.GRSLongitude);
 					jupiter.Moons = MoonPositions.GetGalileanMoonPositions(SkyModel.currentJulianDay, AstronomyMath.LightTimeCorrection(jupiter.Distance), SkyModel.Planets[3].Heliocentrical, jupiter.Heliocentrical);
 				}
 				if (planet is Saturn)
@@ -806,7 +806,7 @@ public static class SkyModel
 			while (column < 25)
 			{
 				SkyModel.EquatorialGrid[row, column].Equatorial.Set((double)rightAscension, (double)declination);
-				SkyModel.EquatorialGrid[row, column].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorialGrid[row, column].Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+				SkyModel.EquatorialGrid[row, column].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorialGrid[row, column].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 				SkyModel.HorizontalGrid[row, column].Horisontal.Altitude = (double)declination;
 				SkyModel.HorizontalGrid[row, column].Horisontal.Azimuth = (double)rightAscension;
 				column++;
@@ -822,16 +822,16 @@ public static class SkyModel
 			CrdsEcliptical ecliptical = default(CrdsEcliptical);
 			ecliptical.Set((double)i * 15.0, 0.0);
 			SkyModel.HourCircles[i].Equatorial = AstronomyMath.EclipticalToEquatorial(ecliptical, SkyModel.currentObliquity);
-			SkyModel.HourCircles[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.HourCircles[i].Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.HourCircles[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.HourCircles[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		CrdsEcliptical polePosition = default(CrdsEcliptical);
 		// 89.999 rather than 90 keeps the pole off the exact singular point of the conversions.
 		// The pole shown is the one on the observer's hemisphere side.
-		polePosition.Set(0.0, (AppContext.ahp.Location.so() > 0.0) ? 89.999 : -89.999);
+		polePosition.Set(0.0, (AppContext.Settings.Location.so() > 0.0) ? 89.999 : -89.999);
 		SkyModel.EclipticPole.Equatorial = AstronomyMath.EclipticalToEquatorial(polePosition, SkyModel.currentObliquity);
-		SkyModel.EclipticPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EclipticPole.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
-		SkyModel.CelestialPole.Equatorial.Set(0.0, (AppContext.ahp.Location.so() > 0.0) ? 89.999 : -89.999);
-		SkyModel.CelestialPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.CelestialPole.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+		SkyModel.EclipticPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EclipticPole.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+		SkyModel.CelestialPole.Equatorial.Set(0.0, (AppContext.Settings.Location.so() > 0.0) ? 89.999 : -89.999);
+		SkyModel.CelestialPole.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.CelestialPole.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		// These are points on the galactic equator every 15 degrees of galactic longitude,
 		// precessed with the B1950 angles.
 		for (int i = 0; i <= 24; i++)
@@ -840,7 +840,7 @@ public static class SkyModel
 			galactic.Set((double)(i * 15), 0.0);
 			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.GalacticToEquatorial(galactic);
 			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.EquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
-			SkyModel.EquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorPoints[i].Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.EquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.NamedPoints.Count; i++)
 		{
@@ -848,7 +848,7 @@ public static class SkyModel
 			// update, so corrections never accumulate.
 			SkyModel.NamedPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.NamedPoints[i].Position, SkyModel.currentPrecession);
 			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
 		{
@@ -856,17 +856,17 @@ public static class SkyModel
 			// to compute Horisontal.
 			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.MarkedPoints[i].Equatorial, SkyModel.currentPrecession);
 			markedPosition += AstronomyMath.OffsetEquatorialPosition(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		double longitude = AstronomyMath.LunarLongitude(SkyModel.currentJulianDay);
-		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.ahp.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
+		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
 		// Latitude is forced to 0 so both apex points lie on the ecliptic. The anti-apex is 180
 		// degrees from the apex.
 		apex.Beta = 0.0;
 		SkyModel.ApexPoint.Equatorial = AstronomyMath.EclipticalToEquatorial(apex, SkyModel.currentObliquity);
-		SkyModel.ApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.ApexPoint.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+		SkyModel.ApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.ApexPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		SkyModel.AntiApexPoint.Equatorial = AstronomyMath.EclipticalToEquatorial(new CrdsEcliptical(apex.Lambda + 180.0, 0.0), SkyModel.currentObliquity);
-		SkyModel.AntiApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.AntiApexPoint.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+		SkyModel.AntiApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.AntiApexPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		for (int i = 0; i < 11; i++)
 		{
 			// PointGroups entries must have been created by LoadPointGroups. A null slot throws
@@ -875,7 +875,7 @@ public static class SkyModel
 			{
 				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.PointGroups[i][k].Equatorial, SkyModel.currentPrecession);
 				groupPosition += AstronomyMath.OffsetEquatorialPosition(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 		for (int i = 0; i < SkyModel.Tracks.Count; i++)
@@ -884,16 +884,16 @@ public static class SkyModel
 			{
 				// Track points are not recomputed here. Only their horizontal coordinates follow
 				// the current sidereal time and location.
-				SkyModel.Tracks[i].Bodies[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Bodies[k].Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+				SkyModel.Tracks[i].Bodies[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Bodies[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 		if (SkyModel.FocusPoint != null)
 		{
-			SkyModel.FocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.FocusPoint.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.FocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.FocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		if (SkyModel.SecondFocusPoint != null)
 		{
-			SkyModel.SecondFocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.SecondFocusPoint.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			SkyModel.SecondFocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.SecondFocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 	}
 	/// <summary>
@@ -908,7 +908,7 @@ public static class SkyModel
 			{
 				CrdsEquatorial crdsEquatorial = AstronomyMath.ApplyPrecession(SkyModel.MultipleStars[i].anu[j].Equatorial, SkyModel.currentPrecession);
 				crdsEquatorial += AstronomyMath.OffsetEquatorialPosition(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-				SkyModel.MultipleStars[i].anu[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+				SkyModel.MultipleStars[i].anu[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 	}
@@ -934,7 +934,7 @@ public static class SkyModel
 			annotatedPoint.Equatorial.Delta = track.Observer.Equatorial.Delta;
 			// Horizontal coordinates use the current sidereal time, not the sample's, so the track
 			// is drawn against the sky as it is now.
-			annotatedPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(annotatedPoint.Equatorial, AppContext.ahp.Location, SkyModel.currentSiderealTime);
+			annotatedPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(annotatedPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			track.Bodies.Add(annotatedPoint);
 			jd += track.StepDays;
 		}
@@ -962,9 +962,9 @@ public static class SkyModel
 		// The time is converted to local time, cut back to the start of the local day, and
 		// converted back to UT. The three samples are then local midnight, noon and the next
 		// midnight.
-		date = AppContext.ahp.UniversalToLocalTime(date);
+		date = AppContext.Settings.UniversalToLocalTime(date);
 		date.bsm(Math.Floor((double)date.bsn()));
-		date = AppContext.ahp.LocalToUniversalTime(date);
+		date = AppContext.Settings.LocalToUniversalTime(date);
 		times[0] = AstronomyMath.JulianDayOfDate(date);
 		times[1] = times[0] + 0.5;
 		times[2] = times[0] + 1.0;
@@ -976,7 +976,7 @@ public static class SkyModel
 			index++;
 		}
 		point = null;
-		return AstronomyMath.FindRiseSetEvents(times[0], positions[0], positions[1], positions[2], AppContext.ahp.Location, altitude);
+		return AstronomyMath.FindRiseSetEvents(times[0], positions[0], positions[1], positions[2], AppContext.Settings.Location, altitude);
 	}
 	public static JulianDate GetPrecessionRotation()
 	{
@@ -1034,7 +1034,7 @@ public static class SkyModel
 	}
 	public static CalendarDate GetLocalDate()
 	{
-		return AppContext.ahp.UniversalToLocalTime(new CalendarDate(SkyModel.currentJulianDay));
+		return AppContext.Settings.UniversalToLocalTime(new CalendarDate(SkyModel.currentJulianDay));
 	}
 	public static double GetSiderealTime()
 	{
@@ -1108,9 +1108,9 @@ public static class SkyModel
 	{
 		List<LabeledValue> list = new List<LabeledValue>();
 		CalendarDate date = new CalendarDate(julianDay);
-		date = AppContext.ahp.UniversalToLocalTime(date);
+		date = AppContext.Settings.UniversalToLocalTime(date);
 		date.bsm(Math.Floor((double)date.bsn()));
-		date = AppContext.ahp.LocalToUniversalTime(date);
+		date = AppContext.Settings.LocalToUniversalTime(date);
 		double dayStart = AstronomyMath.JulianDayOfDate(date);
 		// The Moon is sampled at quarter days (five points, 0 to 1) and the Sun at half days
 		// (three points). The planet arrays use index 1 to 8 without 3. The slots for index 9 and
@@ -1181,12 +1181,12 @@ public static class SkyModel
 			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Perigee, out perigeeValue);
 			if (SkyModel.IsInDay(dayStart, perigee))
 			{
-				list.Add(new LabeledValue(perigee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535942)), AppContext.aia(perigeeValue))));
+				list.Add(new LabeledValue(perigee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535942)), AppContext.FormatKilometers(perigeeValue))));
 			}
 			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Apogee, out apogeeValue);
 			if (SkyModel.IsInDay(dayStart, apogee))
 			{
-				list.Add(new LabeledValue(apogee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535972)), AppContext.aia(apogeeValue))));
+				list.Add(new LabeledValue(apogee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535972)), AppContext.FormatKilometers(apogeeValue))));
 			}
 		}
 		if (Convert.ToBoolean(eventFlags & 16))
@@ -1203,13 +1203,13 @@ public static class SkyModel
 			string longitudeText = (longitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535786)) : AppContext.Translator.Translate(StringResources.Lookup(-53535753));
 			if (SkyModel.IsInDay(dayStart, longitudeTime))
 			{
-				list.Add(new LabeledValue(longitudeTime, string.Format(longitudeText, AppContext.aid(Math.Abs(longitudeExtreme)))));
+				list.Add(new LabeledValue(longitudeTime, string.Format(longitudeText, AppContext.FormatAngle(Math.Abs(longitudeExtreme)))));
 			}
 			double latitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.rk, libration1.rk, libration2.rk, out latitudeExtreme);
 			string latitudeText = (latitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535853)) : AppContext.Translator.Translate(StringResources.Lookup(-53535823));
 			if (SkyModel.IsInDay(dayStart, latitudeTime))
 			{
-				list.Add(new LabeledValue(latitudeTime, string.Format(latitudeText, AppContext.aid(Math.Abs(latitudeExtreme)))));
+				list.Add(new LabeledValue(latitudeTime, string.Format(latitudeText, AppContext.FormatAngle(Math.Abs(latitudeExtreme)))));
 			}
 		}
 		if (Convert.ToBoolean(eventFlags & 4))
@@ -1258,7 +1258,7 @@ public static class SkyModel
 						{
 							text = AppContext.Translator.Translate(StringResources.Lookup(-53536251));
 						}
-						list.Add(new LabeledValue(eventTime, string.Format(text, AppContext.aid(Math.Abs(separation)), AppContext.ahs(SkyModel.Planets[i]))));
+						list.Add(new LabeledValue(eventTime, string.Format(text, AppContext.FormatAngle(Math.Abs(separation)), string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(SkyModel.Planets[i])))));
 					}
 				}
 			}
@@ -1310,7 +1310,7 @@ public static class SkyModel
 					{
 						text = AppContext.Translator.Translate(StringResources.Lookup(-53536078));
 					}
-					string[] names = AppContext.ahs(point);
+					string[] names = AppContext.GetObjectNames(point);
 					string starName = names[0];
 					// A second name, when present, is appended in the separators shown.
 					if (names.Length > 1)
@@ -1323,7 +1323,7 @@ public static class SkyModel
 							StringResources.Lookup(-53537434)
 						});
 					}
-					list.Add(new LabeledValue(eventTime, string.Format(text, AppContext.aid(Math.Abs(separation)), starName)));
+					list.Add(new LabeledValue(eventTime, string.Format(text, AppContext.FormatAngle(Math.Abs(separation)), starName)));
 				}
 				point = null;
 			}
@@ -1344,19 +1344,19 @@ public static class SkyModel
 					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
-						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, superiorConjunction))
 					{
-						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, eastElongationTime))
 					{
-						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.aid(eastElongation))));
+						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(eastElongation))));
 					}
 					if (SkyModel.IsInDay(dayStart, westElongationTime))
 					{
-						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.aid(westElongation))));
+						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(westElongation))));
 					}
 				}
 				if (i > 3)
@@ -1365,11 +1365,11 @@ public static class SkyModel
 					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
-						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, opposition))
 					{
-						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
 					}
 				}
 			}
@@ -1393,7 +1393,7 @@ public static class SkyModel
 					string motion = direct ? StringResources.Lookup(-53537368) : StringResources.Lookup(-53537371);
 					if (SkyModel.IsInDay(dayStart, stationTime))
 					{
-						list.Add(new LabeledValue(stationTime, string.Format(AppContext.Translator.Translate(string.Format(StringResources.Lookup(-53537346), motion)), AppContext.ahs(SkyModel.Planets[i]))));
+						list.Add(new LabeledValue(stationTime, string.Format(AppContext.Translator.Translate(string.Format(StringResources.Lookup(-53537346), motion)), string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(SkyModel.Planets[i])))));
 					}
 				}
 			}
@@ -1409,7 +1409,7 @@ public static class SkyModel
 					double magnitude = AstronomyMath.ParabolicInterpolationNegated(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
 					if (!double.IsNaN(magnitude))
 					{
-						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.ahs((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.aim(magnitude)), true));
+						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
 					}
 				}
 			}
@@ -1456,11 +1456,11 @@ public static class SkyModel
 			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, ApsisType.Lunar);
 			if (solarEclipse.xw && SkyModel.IsInDay(dayStart, solarEclipse.xv))
 			{
-				list.Add(new LabeledValue(solarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.xx.ToString().ToLower()), AppContext.ail(solarEclipse.xz))));
+				list.Add(new LabeledValue(solarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.xx.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.xz))));
 			}
 			if (lunarEclipse.xw && SkyModel.IsInDay(dayStart, lunarEclipse.xv))
 			{
-				list.Add(new LabeledValue(lunarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + lunarEclipse.xx.ToString().ToLower()), AppContext.ail(lunarEclipse.xz), AppContext.Translator.Translate(StringResources.Lookup(-53537604) + lunarEclipse.xy.ToString().ToLower()))));
+				list.Add(new LabeledValue(lunarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + lunarEclipse.xx.ToString().ToLower()), AppContext.FormatNumber(lunarEclipse.xz), AppContext.Translator.Translate(StringResources.Lookup(-53537604) + lunarEclipse.xy.ToString().ToLower()))));
 			}
 		}
 		if (Convert.ToBoolean(eventFlags & 2048))
@@ -1472,7 +1472,7 @@ public static class SkyModel
 				double eventTime = AstronomyMath.RoundUpToStep(current.biy, current.biz, dayStart);
 				if (SkyModel.IsInDay(dayStart, eventTime))
 				{
-					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.aim(current.biw), AppContext.ahs(current))));
+					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.biw), string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(current)))));
 				}
 			}
 		}
@@ -1480,22 +1480,22 @@ public static class SkyModel
 		{
 			// Local noon fixes the calendar date, which avoids edge effects at midnight. Meteor
 			// showers are matched on day and month only, so they repeat every year.
-			CalendarDate localDate = AppContext.ahp.UniversalToLocalTime(new CalendarDate(dayStart + 0.5));
+			CalendarDate localDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dayStart + 0.5));
 			int day = (int)localDate.bsn();
 			int month = localDate.awq();
 			foreach (Meteor current in SkyModel.Meteors)
 			{
 				if (current.BeginDate_Month == month && current.BeginDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.ahs((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
 				}
 				if (current.MaxDate_Month == month && current.MaxDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.ahs((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
 				}
 				if (current.EndDate_Month == month && current.EndDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.ahs((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
 				}
 			}
 		}
@@ -1523,11 +1523,11 @@ public static class SkyModel
 				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
-					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.ahs((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
 				}
 				if (SkyModel.IsInDay(dayStart, opposition))
 				{
-					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.ahs((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
 				}
 				point = null;
 			}
@@ -1540,7 +1540,7 @@ public static class SkyModel
 				double perihelionTime = AstronomyMath.NextOrbitalPeriodAfter(dayStart, current.OrbElements0);
 				if (SkyModel.IsInDay(dayStart, perihelionTime))
 				{
-					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.ahs((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
 				}
 			}
 		}
@@ -2125,7 +2125,7 @@ public static class SkyModel
 					}
 				}
 			}
-			AppContext.ahp.SatellitesOrbitalElementsLoaded = true;
+			AppContext.Settings.SatellitesOrbitalElementsLoaded = true;
 			result = true;
 		}
 		catch
@@ -2401,29 +2401,29 @@ public static class SkyModel
 		bool result;
 		try
 		{
-			if (!AppContext.ahp.SatellitesOrbitalElementsDownload)
+			if (!AppContext.Settings.SatellitesOrbitalElementsDownload)
 			{
 				result = true;
 			}
 			else
 			{
-				if ((DateTime.Now - AppContext.ahp.SatellitesOrbitalElementsDate).TotalDays <= AppContext.ahp.SatellitesOrbitalElementsUpdateInterval)
+				if ((DateTime.Now - AppContext.Settings.SatellitesOrbitalElementsDate).TotalDays <= AppContext.Settings.SatellitesOrbitalElementsUpdateInterval)
 				{
 					result = true;
 				}
 				else
 				{
-					string uri = AppContext.ahp.SatellitesOrbitalElementsUri;
+					string uri = AppContext.Settings.SatellitesOrbitalElementsUri;
 					if (!uri.StartsWith(StringResources.Lookup(-53536866)))
 					{
 						uri = StringResources.Lookup(-53536866) + uri;
 					}
 					Uri address = new Uri(uri);
 					WebClient webClient = new WebClient();
-					webClient.DownloadFile(address, AppContext.ahp.SatellitesOrbitalElementsFile);
-					AppContext.ahp.SatellitesOrbitalElementsDate = DateTime.Now;
-					AppContext.ahp.Save(StringResources.Lookup(-53512388));
-					AppContext.ahp.SatellitesOrbitalElementsLoaded = true;
+					webClient.DownloadFile(address, AppContext.Settings.SatellitesOrbitalElementsFile);
+					AppContext.Settings.SatellitesOrbitalElementsDate = DateTime.Now;
+					AppContext.Settings.Save(StringResources.Lookup(-53512388));
+					AppContext.Settings.SatellitesOrbitalElementsLoaded = true;
 					result = true;
 				}
 			}

@@ -34,13 +34,13 @@ public sealed class TelescopeInfoForm : Form
         // Translate(this) above covers only the controls, so the label strings here are translated
         // one by one.
         descriptionText.Text += AppContext.Translator.Translate("Telescope: ") + dreturn;
-        descriptionText.Text += AppContext.ahq.TelescopeName + dreturn + dreturn;
+        descriptionText.Text += AppContext.Telescope.TelescopeName + dreturn + dreturn;
         descriptionText.Text += AppContext.Translator.Translate("Description: ") + dreturn;
-        descriptionText.Text += AppContext.ahq.TelescopeDescription + dreturn + dreturn;
+        descriptionText.Text += AppContext.Telescope.TelescopeDescription + dreturn + dreturn;
         descriptionText.Text += AppContext.Translator.Translate("Driver Version: ") + dreturn;
-        descriptionText.Text += AppContext.ahq.DriverVersion + dreturn + dreturn;
+        descriptionText.Text += AppContext.Telescope.DriverVersion + dreturn + dreturn;
         descriptionText.Text += AppContext.Translator.Translate("Driver Description: ") + dreturn;
-        descriptionText.Text += AppContext.ahq.DriverDescription;
+        descriptionText.Text += AppContext.Telescope.DriverDescription;
     }
     #endregion Constructors 
     #region Methods (2) 

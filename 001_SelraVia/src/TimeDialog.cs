@@ -81,7 +81,7 @@ using System.ComponentModel;
     private void lnkNow_LinkClicked(object sender,
         LinkLabelLinkClickedEventArgs e)
     {
-      this.SetJulianDay(AppContext.Clock.SystemJulianDay);
+      this.SetJulianDay(AppContext.Settings.SystemJulianDay);
       this.ResetDisplay();
     }
 
@@ -89,7 +89,7 @@ using System.ComponentModel;
     {
       // The date is read once, before any control changes. Each change below raises update, which
       // overwrites the stored Julian day.
-      CalendarDate when = AppContext.Clock.UniversalToLocalTime(new
+      CalendarDate when = AppContext.Settings.UniversalToLocalTime(new
            CalendarDate(this.GetJulianDay()));
       // Index 0 is month 1.
       this.cboDateMonth.SelectedIndex = when.GetMonth()
@@ -178,7 +178,7 @@ using System.ComponentModel;
       date.SetMonth(this.cboDateMonth.SelectedIndex + 1);
       date.SetYear(Convert.ToInt32(this.numDateYear.Value));
       // The fields are local time, while the stored Julian day is universal time.
-      date = AppContext.Clock.LocalToUniversalTime(date);
+      date = AppContext.Settings.LocalToUniversalTime(date);
       this.SetJulianDay(AstronomyMath.JulianDayOfDate(date));
     }
 

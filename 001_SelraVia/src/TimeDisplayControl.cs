@@ -42,7 +42,7 @@ public sealed class TimeDisplayControl : ActionLinkControl
 
             // The value is stored in UT and converted to local time only for display.
             CalendarDate date
-                = AppContext.Options.UniversalToLocalTime(new CalendarDate(this.julianDate));
+                = AppContext.Settings.UniversalToLocalTime(new CalendarDate(this.julianDate));
 
             switch (GetTimeFormat())
             {

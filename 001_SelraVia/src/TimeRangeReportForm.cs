@@ -130,13 +130,13 @@ public sealed class TimeRangeReportForm : Form
             {
                 // date in local time
                 CalendarDate tlocal = new CalendarDate(jd);
-                tlocal = AppContext.GeoLocation.UniversalToLocalTime(tlocal);
+                tlocal = AppContext.Settings.UniversalToLocalTime(tlocal);
                 str += AppContext.FormatDate(tlocal) + nl;
 
                 foreach (LabeledValue entry in eventsList)
                 {
                     CalendarDate tt = new CalendarDate(entry.Value());
-                    tt = AppContext.GeoLocation.UniversalToLocalTime(tt);
+                    tt = AppContext.Settings.UniversalToLocalTime(tt);
 
                     str += StringResources.Lookup(-53518319)
                         + (entry.IsEnabled() ? string.Empty : AppContext.FormatTime(tt) + StringResources.Lookup(-53520415))

@@ -126,6 +126,24 @@ public static partial class AppContext
 		return string.Format(Invariant, "{0:0.0} MB", bytes / (1024.0 * 1024.0));
 	}
 
+	/// <summary>A date as day, month and year: "05.03.2024". Callers pass it already in local time.</summary>
+	public static string FormatDate(CalendarDate date)
+	{
+		return string.Format(Invariant, "{0:00}.{1:00}.{2:0000}", (int)Math.Floor(date.GetDay()), date.GetMonth(), date.GetYear());
+	}
+
+	/// <summary>A time of day as hours and minutes: "06:30".</summary>
+	public static string FormatTime(CalendarDate date)
+	{
+		return string.Format(Invariant, "{0:00}:{1:00}", date.GetHour(), date.GetMinute());
+	}
+
+	/// <summary>A date with its time of day to the second: "05.03.2024 06:30:00".</summary>
+	public static string FormatDateTime(CalendarDate date)
+	{
+		return string.Format(Invariant, "{0} {1:00}:{2:00}:{3:00}", FormatDate(date), date.GetHour(), date.GetMinute(), date.GetSecond());
+	}
+
 	private static string FormatSignedDms(double degrees)
 	{
 		int d, m, s;

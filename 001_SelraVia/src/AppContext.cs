@@ -16,6 +16,9 @@ public static partial class AppContext
 
 	public static MainForm MainForm;
 
+	/// <summary>The settings, the observer's place and time zone among them; Main makes it after the paths.</summary>
+	public static SelraVia.Options Settings;
+
 	/// <summary>The telescope the program drives; its own issue sets it in Main.</summary>
 	public static ASCOMProxyDLL.IASCOMProxy Telescope;
 

@@ -17,6 +17,8 @@ static class Program
 		AppContext.ApplicationPath = Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar);
 		AppContext.ApplicationDirectory = AppContext.ApplicationPath + Path.DirectorySeparatorChar;
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
+		// Options' field initialisers read ApplicationPath, so the settings come after the paths.
+		AppContext.Settings = new SelraVia.Options();
 
 		AppContext.Translator = new Translator();
 

@@ -1472,7 +1472,7 @@ public static class SkyModel
 				double eventTime = AstronomyMath.RoundUpToStep(current.biy, current.biz, dayStart);
 				if (SkyModel.IsInDay(dayStart, eventTime))
 				{
-					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.biw), string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(current)))));
+					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.biw), current.biu)));
 				}
 			}
 		}

@@ -1,5 +1,7 @@
 namespace SelraVia {
 using System;
+// System.AppContext would hide the program's own AppContext inside this namespace.
+using AppContext = global::AppContext;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.IO;

@@ -252,7 +252,7 @@ public sealed class EventLogForm : Form
 			SkyModel.SetJulianDay(eventInfo.Value());
 
 			if (eventInfo.Target() != null)
-				AppContext.SkyView.ShowObject(eventInfo.Target());
+				AppContext.MainForm.SkyMap.ShowObject(eventInfo.Target());
 
 			// Closing follows the time change, so the dialog disappears only after a real jump.
 			Close();

@@ -16,6 +16,7 @@ static class TestProgram
 		AppContext.ApplicationPath = folder;
 		AppContext.ApplicationDirectory = folder + Path.DirectorySeparatorChar;
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
+		AppContext.Settings = new SelraVia.Options();
 		AppContext.Translator = new Translator();
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.MainForm = new MainForm();

@@ -12,6 +12,9 @@ public static partial class AppContext
 	/// <summary>The program's folder as the licence code reads it (with its trailing separator).</summary>
 	public static string s_szApplicationPath;
 
+	/// <summary>The program's settings, loaded by Main.</summary>
+	public static SelraVia.Options Settings;
+
 	public static Translator Translator;
 
 	public static MainForm MainForm;

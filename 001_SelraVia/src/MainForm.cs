@@ -39,6 +39,14 @@ public sealed class MainForm : Form
 		}
 	}
 
+	/// <summary>Connects the telescope and gives it the observer's place (the driver counts longitude east-positive).</summary>
+	private void ConnectTelescope()
+	{
+		AppContext.Telescope.Connect();
+		Observer location = AppContext.Settings.Location;
+		AppContext.Telescope.SetLocation(location.GetLatitude(), -location.GetLongitude(), location.GetHeight());
+	}
+
 	/// <summary>Shows a text in the status strip.</summary>
 	public void SetText(string text)
 	{
@@ -74,7 +82,7 @@ public sealed class MainForm : Form
 		this.telescopeMenu.Name = "telescopeMenu";
 		this.telescopeMenu.Text = "&Telescope";
 		this.telescopeMenu.DropDownItems.Add("&Choose...", null, (s, e) => AppContext.Telescope.ChooseTelescope()).Name = "telescopeChooseMenuItem";
-		this.telescopeMenu.DropDownItems.Add("C&onnect", null, (s, e) => AppContext.Telescope.Connect()).Name = "telescopeConnectMenuItem";
+		this.telescopeMenu.DropDownItems.Add("C&onnect", null, (s, e) => this.ConnectTelescope()).Name = "telescopeConnectMenuItem";
 		this.telescopeMenu.DropDownItems.Add("&Disconnect", null, (s, e) => AppContext.Telescope.Disconnect()).Name = "telescopeDisconnectMenuItem";
 		this.telescopeMenu.DropDownItems.Add("&Setup...", null, (s, e) => AppContext.Telescope.ShowTelescopeOptions()).Name = "telescopeSetupMenuItem";
 		this.telescopeMenu.DropDownItems.Add("&Abort slew", null, (s, e) => AppContext.Telescope.AbortSlewing()).Name = "telescopeAbortMenuItem";

@@ -18,9 +18,14 @@ static class Program
 		AppContext.ApplicationDirectory = AppContext.ApplicationPath + Path.DirectorySeparatorChar;
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
 
+		// The settings' field initialisers read ApplicationPath, so it is set before them.
+		AppContext.Settings = new SelraVia.Options();
+		AppContext.Settings.Load();
+
 		AppContext.Translator = new Translator();
 
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
+		AppContext.Telescope.TelescopeID = AppContext.Settings.TelescopeID;
 
 		AppContext.MainForm = new MainForm();
 
@@ -30,5 +35,9 @@ static class Program
 			return;
 
 		Application.Run(AppContext.MainForm);
+
+		AppContext.Settings.TelescopeID = AppContext.Telescope.TelescopeID;
+		AppContext.Settings.Save();
+		AppContext.Telescope.Disconnect();
 	}
 }

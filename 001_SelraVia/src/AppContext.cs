@@ -12,12 +12,12 @@ public static partial class AppContext
 	/// <summary>The program's folder as the licence code reads it (with its trailing separator).</summary>
 	public static string s_szApplicationPath;
 
+	/// <summary>The program's settings, loaded by Main.</summary>
+	public static SelraVia.Options Settings;
+
 	public static Translator Translator;
 
 	public static MainForm MainForm;
-
-	/// <summary>The settings, the observer's place and time zone among them; Main makes it after the paths.</summary>
-	public static SelraVia.Options Settings;
 
 	/// <summary>The telescope the program drives; its own issue sets it in Main.</summary>
 	public static ASCOMProxyDLL.IASCOMProxy Telescope;

@@ -17,6 +17,7 @@ static class Program
 		AppContext.ApplicationPath = Application.StartupPath.TrimEnd(Path.DirectorySeparatorChar);
 		AppContext.ApplicationDirectory = AppContext.ApplicationPath + Path.DirectorySeparatorChar;
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
+
 		// The settings' field initialisers read ApplicationPath, so it is set before them.
 		AppContext.Settings = new SelraVia.Options();
 		AppContext.Settings.Load();

@@ -72,7 +72,7 @@ public sealed partial class CoordinateEditDialog : Form
 		NumAzimuthMin.Value = (decimal)minutes;
 		NumAzimuthDeg.Value = (decimal)(int)seconds;
 		
-		AstronomyMath.DegreesToDmsWithSign(CrdsHorAndSpherical.Altitude,out units, out minutes, out seconds, out negative);
+		AstronomyMath.DegreesToSignedDms(CrdsHorAndSpherical.Altitude,out units, out minutes, out seconds, out negative);
 		NumAltitudeSec.Value = units * (negative ? -1 : 1);
 		NumAltitudeMin.Value = minutes;
 		NumAltitudeDeg.Value = (decimal)(int)seconds;
@@ -104,7 +104,7 @@ public sealed partial class CoordinateEditDialog : Form
 			
 			CrdsHorizontal crdsHor = new CrdsHorizontal();
 			
-			crdsHor.Altitude = AstronomyMath.SignedDmsToDegrees(Math.Abs(s), m, h, (s<0));
+			crdsHor.Altitude = AstronomyMath.DmsToDegrees(Math.Abs(s), m, h, (s<0));
 			crdsHor.Azimuth  = AstronomyMath.DmsToNormalizedDegrees(mD, sD, d);
 			
 			InDegree(crdsHor);

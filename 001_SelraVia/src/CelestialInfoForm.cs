@@ -36,9 +36,9 @@ public sealed partial class CelestialInfoForm : Form
         var transitDate = new CalendarDate(astroSituation.Eccentricity);
         // Only the CalendarDate copies are moved to local time. The raw Julian days passed to
         // SetFlipper further down stay in universal time.
-        riseDate = AppContext.Options.UniversalToLocalTime(riseDate);
-        setDate = AppContext.Options.UniversalToLocalTime(setDate);
-        transitDate = AppContext.Options.UniversalToLocalTime(transitDate);
+        riseDate = AppContext.Settings.UniversalToLocalTime(riseDate);
+        setDate = AppContext.Settings.UniversalToLocalTime(setDate);
+        transitDate = AppContext.Settings.UniversalToLocalTime(transitDate);
         // An empty date or a "never" date, such as a body that does not rise or set that day,
         // shows the same placeholder text that later fills missing position angles and radiant
         // drift.
@@ -56,7 +56,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(star.Equatorial).Name);
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(star.Equatorial0.Delta));
@@ -82,7 +82,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(saoStar, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(saoStar.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(saoStar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(saoStar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(saoStar.Equatorial0.Delta));
@@ -106,7 +106,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(tycho2Star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(tycho2Star.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(tycho2Star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(tycho2Star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(tycho2Star.Equatorial0.Delta));
@@ -129,7 +129,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(solar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(solar.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(solar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(solar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(solar.Equatorial0.Delta));
@@ -152,7 +152,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Inclination - astroSituation.SemiMajorAxis));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.EclipseCycleNumber(SkyModel.GetJulianDay()).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523432)));
 
@@ -169,10 +169,10 @@ public sealed partial class CelestialInfoForm : Form
             var autumnDate = new CalendarDate(autumnJd);
             var winterDate = new CalendarDate(winterJd);
 
-            springDate = AppContext.Options.UniversalToLocalTime(springDate);
-            summerDate = AppContext.Options.UniversalToLocalTime(summerDate);
-            autumnDate = AppContext.Options.UniversalToLocalTime(autumnDate);
-            winterDate = AppContext.Options.UniversalToLocalTime(winterDate);
+            springDate = AppContext.Settings.UniversalToLocalTime(springDate);
+            summerDate = AppContext.Settings.UniversalToLocalTime(summerDate);
+            autumnDate = AppContext.Settings.UniversalToLocalTime(autumnDate);
+            winterDate = AppContext.Settings.UniversalToLocalTime(winterDate);
 
             string
                 springFormatted = AppContext.FormatDateTime(springDate),
@@ -193,7 +193,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(lunar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(lunar.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(lunar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(lunar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(lunar.Equatorial0.Delta));
@@ -220,7 +220,7 @@ public sealed partial class CelestialInfoForm : Form
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.LongitudeDifferenceDays(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(lunar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522661)), AppContext.FormatAngle(lunar.Parallax));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522493)), AppContext.FormatElongation(lunar.Elongation));
 			// Libration needs the nutation in longitude of the same instant as the lunar ecliptic
 			// position.
@@ -241,10 +241,10 @@ public sealed partial class CelestialInfoForm : Form
             var firstQuarterDate = new CalendarDate(firstQuarterJd);
             var fullMoonDate = new CalendarDate(fullMoonJd);
             var lastQuarterDate = new CalendarDate(lastQuarterJd);
-            newMoonDate = AppContext.Options.UniversalToLocalTime(newMoonDate);
-            firstQuarterDate = AppContext.Options.UniversalToLocalTime(firstQuarterDate);
-            fullMoonDate = AppContext.Options.UniversalToLocalTime(fullMoonDate);
-            lastQuarterDate = AppContext.Options.UniversalToLocalTime(lastQuarterDate);
+            newMoonDate = AppContext.Settings.UniversalToLocalTime(newMoonDate);
+            firstQuarterDate = AppContext.Settings.UniversalToLocalTime(firstQuarterDate);
+            fullMoonDate = AppContext.Settings.UniversalToLocalTime(fullMoonDate);
+            lastQuarterDate = AppContext.Settings.UniversalToLocalTime(lastQuarterDate);
 
             string
                 newMoonFormatted = AppContext.FormatDateTime(newMoonDate),
@@ -265,8 +265,8 @@ public sealed partial class CelestialInfoForm : Form
 
             var perigeeDate = new CalendarDate(perigeeJd);
             var apogeeDate = new CalendarDate(apogeeJd);
-            perigeeDate = AppContext.Options.UniversalToLocalTime(perigeeDate);
-            apogeeDate = AppContext.Options.UniversalToLocalTime(apogeeDate);
+            perigeeDate = AppContext.Settings.UniversalToLocalTime(perigeeDate);
+            apogeeDate = AppContext.Settings.UniversalToLocalTime(apogeeDate);
 
             string
                 perigeeFormatted = AppContext.FormatDateTime(perigeeDate),
@@ -281,7 +281,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(deepSky, AppContext.FormatObjectType(deepSky));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(deepSky.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(deepSky.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(deepSky.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(deepSky.Equatorial0.Delta));
@@ -302,7 +302,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524183)), AppContext.FormatSize(deepSky.SizeA) + (deepSky.SizeB != 0f ? StringResources.Lookup(-53524216) + AppContext.FormatSize(deepSky.SizeB) : string.Empty));
             // A position angle of exactly zero is treated as unknown and shows the placeholder, so
             // a true zero angle cannot be displayed.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524206)), deepSky.PA == 0f ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(deepSky.PA));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524206)), deepSky.PA == 0f ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(deepSky.PA));
         }
         if (skyObject is Meteor)
         {
@@ -310,7 +310,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(meteor, AppContext.Translator.Translate(StringResources.Lookup(-53523969)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(meteor.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(meteor.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524030)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(meteor.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(meteor.Equatorial0.Delta));
@@ -337,9 +337,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524227)), AppContext.FormatDate(maxDate));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524261)), AppContext.FormatDate(endDate));
             // Zero drift in either axis is shown as the placeholder instead of 0°.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524347)), meteor.RadiantDrift.Alpha == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(meteor.RadiantDrift.Alpha));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524325)), meteor.RadiantDrift.Delta == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatDegrees(meteor.RadiantDrift.Delta));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523592)), AppContext.FormatDegrees(meteor.SolarLongitude));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524347)), meteor.RadiantDrift.Alpha == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(meteor.RadiantDrift.Alpha));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524325)), meteor.RadiantDrift.Delta == 0 ? StringResources.Lookup(-53522204) : AppContext.FormatAngle(meteor.RadiantDrift.Delta));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523592)), AppContext.FormatAngle(meteor.SolarLongitude));
             // Rating and velocity use the invariant format, unlike the culture-dependent values
             // formatted elsewhere.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523665)), meteor.Rating.ToString(SkyModel.InvariantFormat));
@@ -351,7 +351,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(planet, AppContext.Translator.Translate(StringResources.Lookup(-53523487)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(planet.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(planet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(planet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(planet.Equatorial0.Delta));
@@ -374,7 +374,7 @@ public sealed partial class CelestialInfoForm : Form
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(planet.Magnitude));
 			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523468)), AppContext.FormatDistance(planet.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523492)), AppContext.FormatDistance(planet.Ecliptical.Distance));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcSeconds(planet.SemiDiameter * 2));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcSeconds(planet.Semidiameter * 2));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522493)), AppContext.FormatElongation(planet.Elongation));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523526)));
 
@@ -394,10 +394,10 @@ public sealed partial class CelestialInfoForm : Form
                 var inferiorConjunctionDate = new CalendarDate(inferiorConjunctionJd);
                 var superiorConjunctionDate = new CalendarDate(superiorConjunctionJd);
 
-                eastElongationDate = AppContext.Options.UniversalToLocalTime(eastElongationDate);
-                westElongationDate = AppContext.Options.UniversalToLocalTime(westElongationDate);
-                inferiorConjunctionDate = AppContext.Options.UniversalToLocalTime(inferiorConjunctionDate);
-                superiorConjunctionDate = AppContext.Options.UniversalToLocalTime(superiorConjunctionDate);
+                eastElongationDate = AppContext.Settings.UniversalToLocalTime(eastElongationDate);
+                westElongationDate = AppContext.Settings.UniversalToLocalTime(westElongationDate);
+                inferiorConjunctionDate = AppContext.Settings.UniversalToLocalTime(inferiorConjunctionDate);
+                superiorConjunctionDate = AppContext.Settings.UniversalToLocalTime(superiorConjunctionDate);
 
                 string
                     eastElongationFormatted = AppContext.FormatDateTime(eastElongationDate),
@@ -421,8 +421,8 @@ public sealed partial class CelestialInfoForm : Form
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);
 
-                oppositionDate = AppContext.Options.UniversalToLocalTime(oppositionDate);
-                conjunctionDate = AppContext.Options.UniversalToLocalTime(conjunctionDate);
+                oppositionDate = AppContext.Settings.UniversalToLocalTime(oppositionDate);
+                conjunctionDate = AppContext.Settings.UniversalToLocalTime(conjunctionDate);
 
                 string
                     oppositionFormatted = AppContext.FormatDateTime(oppositionDate),
@@ -438,7 +438,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(minorPlanet, AppContext.Translator.Translate(StringResources.Lookup(-53525132)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(minorPlanet.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(minorPlanet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(minorPlanet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(minorPlanet.Equatorial0.Delta));
@@ -477,7 +477,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(comet, AppContext.Translator.Translate(StringResources.Lookup(-53525179)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(comet.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(comet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(comet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(comet.Equatorial0.Delta));
@@ -511,11 +511,11 @@ public sealed partial class CelestialInfoForm : Form
             // A satellite's equatorial position is rebuilt from its horizontal one for the current
             // location and sidereal time. This overwrites the field on the shared object and must
             // precede FindNearestPoint and the coordinate rows below, which read it.
-            satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Options.Location, SkyModel.GetSiderealTime());
+            satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, SkyModel.GetSiderealTime());
 
             AddHeader(satellite, AppContext.Translator.Translate(StringResources.Lookup(-53525001)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(satellite.Equatorial).Name);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(satellite.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(satellite.Equatorial.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(satellite.Equatorial.Delta));
@@ -526,7 +526,7 @@ public sealed partial class CelestialInfoForm : Form
             // While eclipsed, the satellite shows a fixed text instead of its magnitude.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), satellite.IsEclipsed ? StringResources.Lookup(-53525049) : AppContext.FormatMagnitude(satellite.Magnitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(satellite.Range));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525040)), AppContext.FormatDegrees(satellite.SSOAngle));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525040)), AppContext.FormatAngle(satellite.SSOAngle));
             // The TLE period is in minutes, and dividing by 1440 gives days. For example, 92.7
             // minutes becomes about 0.0644 days.
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53525066)), AppContext.FormatDays(satellite.Tle.Period / 1440d));

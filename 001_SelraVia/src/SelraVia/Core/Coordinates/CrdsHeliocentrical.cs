@@ -5,10 +5,10 @@ namespace SelraVia.Core.Coordinates
 	/// </summary>
 	public struct CrdsHeliocentrical
 	{
-		// Гелиоцентрические сферические долгота и широта (в радианах)
+		// Гелиоцентрические сферические долгота и широта (в градусах)
 		public double HeliocentricLongitude;
 		/// <summary>
-		/// Latitude uses radians too, as the comment above the longitude states.
+		/// Latitude uses degrees too, as the comment above the longitude states.
 		/// </summary>
 		public double HeliocentricLatitude;
 		// Гелиоцентрическое расстояние (в радиусах Земной орбиты)

@@ -1,0 +1,66 @@
+using SelraVia.Core.Coordinates;
+using SelraVia.Core.Satellites;
+using Xunit;
+
+/// <summary>
+/// Positions of the bodies against the worked examples of Meeus, Astronomical Algorithms (2nd ed.).
+/// </summary>
+public class BodiesTests
+{
+	[Fact]
+	public void MoonMatchesMeeusExample47a()
+	{
+		// 1992 April 12, 0h TD.
+		CrdsEcliptical moon = MoonPositionCalculator.ComputeEclipticPosition(2448724.5);
+		Assert.InRange(moon.Lambda, 133.162655 - 0.00001, 133.162655 + 0.00001);
+		Assert.InRange(moon.Beta, -3.229126 - 0.00001, -3.229126 + 0.00001);
+		Assert.InRange(moon.Distance, 368409.7 - 0.1, 368409.7 + 0.1);
+	}
+
+	[Fact]
+	public void PlanetsAndSunMatchMeeusVsop87Values()
+	{
+		// Example 33.a, 1992 December 20, 0h TD: Venus and the Earth.
+		CrdsHeliocentrical venus = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Venus, 2448976.5);
+		Assert.InRange(venus.HeliocentricLongitude, 26.11428 - 0.01, 26.11428 + 0.01);
+		Assert.InRange(venus.HeliocentricLatitude, -2.62070 - 0.01, -2.62070 + 0.01);
+		Assert.InRange(venus.Radius, 0.724603 - 0.00005, 0.724603 + 0.00005);
+		CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, 2448976.5);
+		Assert.InRange(earth.HeliocentricLongitude, 88.35704 - 0.005, 88.35704 + 0.005);
+		Assert.InRange(earth.Radius, 0.983824 - 0.00005, 0.983824 + 0.00005);
+		// Example 25.b, 1992 October 13, 0h TD: the Sun is the Earth seen from the other side.
+		earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, 2448908.5);
+		Assert.InRange(earth.HeliocentricLongitude + 180.0, 199.907372 - 0.005, 199.907372 + 0.005);
+		Assert.InRange(earth.HeliocentricLatitude, -0.001, 0.001);
+		Assert.InRange(earth.Radius, 0.99760775 - 0.00005, 0.99760775 + 0.00005);
+	}
+
+	[Fact]
+	public void PlutoMatchesMeeusExample37aBroughtToTheDate()
+	{
+		// 1992 October 13, 0h TD: l = 232.74071, b = 14.58782 (J2000.0), r = 29.711111 AU; the
+		// equinox of the date lies 0.10084 degree (general precession) before J2000.0.
+		CrdsEcliptical pluto = am.sg(2448908.5);
+		Assert.InRange(pluto.Lambda, 232.74071 - 0.10084 - 0.002, 232.74071 - 0.10084 + 0.002);
+		Assert.InRange(pluto.Beta, 14.58782 - 0.002, 14.58782 + 0.002);
+		Assert.Equal(29.711111, pluto.Distance, 5);
+	}
+
+	[Fact]
+	public void TleIsReadFromItsColumns()
+	{
+		// The test elements of Spacetrack Report No. 3.
+		TLE tle = new TLE(
+			"1 88888U          80275.98708465  .00073094  13844-3  66816-4 0    8",
+			"2 88888  72.8435 115.9689 0086731  52.6988 110.5714 16.05824518  105");
+		Assert.Equal("88888", tle.Number);
+		Assert.Equal(2444514.48708465, tle.Epoch, 6);
+		Assert.Equal(0.66816e-4, tle.BStar, 10);
+		Assert.Equal(72.8435, tle.Inclination, 6);
+		Assert.Equal(115.9689, tle.LongitudeAscNode, 6);
+		Assert.Equal(0.0086731, tle.Eccentricity, 9);
+		Assert.Equal(52.6988, tle.ArgumentOfPerigee, 6);
+		Assert.Equal(110.5714, tle.MeanAnomaly, 6);
+		Assert.Equal(16.05824518, tle.MeanMotion, 8);
+	}
+}

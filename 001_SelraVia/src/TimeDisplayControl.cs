@@ -18,7 +18,7 @@ public sealed class TimeDisplayControl : ActionLinkControl
     {
         var window = new TimeDialog(GetJulianDate(), GetTimeFormat());
         if (window.ShowDialog(this) == System.Windows.Forms.DialogResult.OK)
-            SetJulianDate(window.GetJulianDate());
+            SetJulianDate(window.GetJulianDay());
     }
 
     [System.ComponentModel.Browsable(false)]
@@ -42,7 +42,7 @@ public sealed class TimeDisplayControl : ActionLinkControl
 
             // The value is stored in UT and converted to local time only for display.
             CalendarDate date
-                = AppContext.Options.UniversalToLocalTime(new CalendarDate(this.julianDate));
+                = AppContext.Settings.UniversalToLocalTime(new CalendarDate(this.julianDate));
 
             switch (GetTimeFormat())
             {

@@ -63,4 +63,48 @@ public class BodiesTests
 		Assert.Equal(110.5714, tle.MeanAnomaly, 6);
 		Assert.Equal(16.05824518, tle.MeanMotion, 8);
 	}
+
+	[Fact]
+	public void Sgp4MatchesSpacetrackReport3()
+	{
+		TLE tle = new TLE(
+			"1 88888U          80275.98708465  .00073094  13844-3  66816-4 0    8",
+			"2 88888  72.8435 115.9689 0086731  52.6988 110.5714 16.05824518  105");
+		double[,] expected =
+		{
+			{ 0.0, 2328.97048951, -5995.22076416, 1719.97067261 },
+			{ 360.0, 2456.10705566, -6071.93853760, 1222.89727783 },
+			{ 720.0, 2567.56195068, -6112.50384522, 713.96397400 }
+		};
+		for (int i = 0; i < 3; i++)
+		{
+			Vector3D position = OrbitCalculator.PropagateSatellite(tle, tle.Epoch + expected[i, 0] / 1440.0);
+			Assert.InRange(position.X, expected[i, 1] - 1.0, expected[i, 1] + 1.0);
+			Assert.InRange(position.Y, expected[i, 2] - 1.0, expected[i, 2] + 1.0);
+			Assert.InRange(position.Z, expected[i, 3] - 1.0, expected[i, 3] + 1.0);
+		}
+	}
+
+	[Fact]
+	public void PlanetMoonsKeepTheirOrbitalRadii()
+	{
+		// Uranus and Mars as seen from the Earth in 2024 (geocentric ecliptic, AU).
+		CrdsRectangular uranus = new CrdsRectangular { X = 11.9, Y = 14.6, Z = -0.1 };
+		CrdsRectangular mars = new CrdsRectangular { X = -0.5, Y = -1.2, Z = 0.02 };
+		double[] uranusRadii = { 129900.0, 190900.0, 266000.0, 436300.0, 583500.0 };
+		for (double jd = 2460310.5; jd < 2460330.5; jd += 0.7)
+		{
+			SelraVia.Core.Objects.UranianMoon[] moons = UranusMoonCalc.akr(jd, uranus);
+			for (int i = 0; i < 5; i++)
+			{
+				double r = System.Math.Sqrt(moons[i].Rectangular.X * moons[i].Rectangular.X + moons[i].Rectangular.Y * moons[i].Rectangular.Y + moons[i].Rectangular.Z * moons[i].Rectangular.Z);
+				Assert.InRange(r, uranusRadii[i] / 25559.0 * 0.99, uranusRadii[i] / 25559.0 * 1.01);
+			}
+			SelraVia.Core.Objects.MartianMoon[] phobosDeimos = MarsMoonsCalc.awj(jd, mars);
+			Assert.InRange(System.Math.Abs(phobosDeimos[0].Rectangular.X), 0.0, 9376.0 * 1.02 / 3396.2);
+			Assert.InRange(System.Math.Abs(phobosDeimos[1].Rectangular.X), 0.0, 23458.0 * 1.01 / 3396.2);
+		}
+		// Titania is about 0.11 arcsecond across at 19.1 AU.
+		Assert.InRange(UranusMoonCalc.GetMoonAngularSize(4, 19.1), 0.110, 0.118);
+	}
 }

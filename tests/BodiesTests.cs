@@ -107,4 +107,39 @@ public class BodiesTests
 		// Titania is about 0.11 arcsecond across at 19.1 AU.
 		Assert.InRange(UranusMoonCalc.GetMoonAngularSize(4, 19.1), 0.110, 0.118);
 	}
+
+	[Fact]
+	public void GalileanMoonsMatchMeeusExample44b()
+	{
+		// 1992 December 16, 0h UT; light time from the Earth-Jupiter distance. The example uses
+		// VSOP87 for the Earth and Jupiter; with the approximate elements the view from the Earth
+		// turns by about 0.05 degree, which moves X by up to 0.025 radius for Callisto.
+		double jd = 2448972.50068;
+		CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, jd);
+		CrdsHeliocentrical jupiter = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Jupiter, jd);
+		double lightTime = 0.0;
+		for (int i = 0; i < 2; i++)
+		{
+			jupiter = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Jupiter, jd - lightTime);
+			lightTime = 0.0057755183 * Distance(earth, jupiter);
+		}
+		SelraVia.Core.Objects.GalileanMoon[] moons = MoonPositions.GetGalileanMoonPositions(jd, lightTime, earth, jupiter);
+		double[,] expected = { { -3.4502, 0.2137 }, { 7.4418, 0.2752 }, { 1.2011, 0.5900 }, { 7.0720, 1.0291 } };
+		for (int i = 0; i < 4; i++)
+		{
+			Assert.Equal(i + 1, moons[i].Index);
+			Assert.InRange(moons[i].Rectangular.X, expected[i, 0] - 0.03, expected[i, 0] + 0.03);
+			Assert.InRange(moons[i].Rectangular.Y, expected[i, 1] - 0.01, expected[i, 1] + 0.01);
+		}
+	}
+
+	private static double Distance(CrdsHeliocentrical a, CrdsHeliocentrical b)
+	{
+		double la = a.HeliocentricLongitude * System.Math.PI / 180.0, ba = a.HeliocentricLatitude * System.Math.PI / 180.0;
+		double lb = b.HeliocentricLongitude * System.Math.PI / 180.0, bb = b.HeliocentricLatitude * System.Math.PI / 180.0;
+		double x = b.Radius * System.Math.Cos(bb) * System.Math.Cos(lb) - a.Radius * System.Math.Cos(ba) * System.Math.Cos(la);
+		double y = b.Radius * System.Math.Cos(bb) * System.Math.Sin(lb) - a.Radius * System.Math.Cos(ba) * System.Math.Sin(la);
+		double z = b.Radius * System.Math.Sin(bb) - a.Radius * System.Math.Sin(ba);
+		return System.Math.Sqrt(x * x + y * y + z * z);
+	}
 }

@@ -25,9 +25,9 @@ public static class MoonPositions
     /// </summary>
     /// <param name="JD">JD времени</param>
     /// <param name="t">Поправка времени в сутках</param>
-    /// <param name="helioJupiter">Гелиоцентрические координаты Юпитера</param>
     /// <param name="helioEarth">Гелиоцентрические координаты Земли</param>
-    public static GalileanMoon[] GetGalileanMoonPositions(double JD, double t, CrdsHeliocentrical helioJupiter, CrdsHeliocentrical helioEarth)
+    /// <param name="helioJupiter">Гелиоцентрические координаты Юпитера</param>
+    public static GalileanMoon[] GetGalileanMoonPositions(double JD, double t, CrdsHeliocentrical helioEarth, CrdsHeliocentrical helioJupiter)
     {
         var moons = new GalileanMoon[4];
         for (var i = 0; i < 4; i++)
@@ -425,27 +425,27 @@ public static class MoonPositions
             z5[j] = z4[j];
         }
 
-        // The loop runs twice with the same moon vectors. Pass 0 includes Jupiter's heliocentric
+        // The loop runs twice with the same moon vectors. Pass 0 includes the Earth's heliocentric
         // radius and fills Rectangular; pass 1 sets r to zero and fills ShadowRectangular.
         for (var rad = 0; rad <= 1; rad ++)
         {
             double r;
             if (rad == 0)
             {
-                r = helioJupiter.Radius;
+                r = helioEarth.Radius;
             }
             else
             {
                 r = 0.0;
             }
-            // dx, dy and dz are the Earth's heliocentric rectangular position plus r times a
-            // vector at Jupiter's longitude + 180 degrees, with -latitude in dz. With r = 0 only
-            // the Earth term is left.
-            var dx = helioEarth.Radius * Math.Cos(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLatitude)) * Math.Cos(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLongitude)) +
-                     r * Math.Cos(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLongitude + 180));
-            var dy = helioEarth.Radius * Math.Cos(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLatitude)) * Math.Sin(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLongitude)) +
-                     r * Math.Sin(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLongitude + 180));
-            var dz = helioEarth.Radius * Math.Sin(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLatitude)) + r * Math.Sin(AstronomyMath.DegreesToRadians(-helioJupiter.HeliocentricLatitude));
+            // dx, dy and dz are Jupiter's heliocentric rectangular position plus r times a
+            // vector at the Earth's longitude + 180 degrees, with -latitude in dz, i.e. Jupiter
+            // seen from the Earth. With r = 0 only the Jupiter term is left (the view from the Sun).
+            var dx = helioJupiter.Radius * Math.Cos(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLatitude)) * Math.Cos(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLongitude)) +
+                     r * Math.Cos(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLongitude + 180));
+            var dy = helioJupiter.Radius * Math.Cos(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLatitude)) * Math.Sin(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLongitude)) +
+                     r * Math.Sin(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLongitude + 180));
+            var dz = helioJupiter.Radius * Math.Sin(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLatitude)) + r * Math.Sin(AstronomyMath.DegreesToRadians(-helioEarth.HeliocentricLatitude));
             // dx2 is the length of that vector in AU. The scaling at 444 uses it.
             var dx2 = Math.Sqrt(dx * dx + dy * dy + dz * dz);
             var az = Math.Atan2(dy, dx);
@@ -521,10 +521,10 @@ public static class MoonPositions
         var r2 = 71492;
         var sx2 = new[]
         {
-            helioEarth.Radius * 149597870.691 - 421800,
-            helioEarth.Radius * 149597870.691 - 671100,
-            helioEarth.Radius * 149597870.691 - 1070400,
-            helioEarth.Radius * 149597870.691 - 1882700
+            helioJupiter.Radius * 149597870.691 - 421800,
+            helioJupiter.Radius * 149597870.691 - 671100,
+            helioJupiter.Radius * 149597870.691 - 1070400,
+            helioJupiter.Radius * 149597870.691 - 1882700
         };
         var mx1 = new double[]
         {

@@ -2,9 +2,9 @@ using SelraVia.Core.Coordinates;
 using SelraVia.Core.Points;
 
 /// <summary>
-/// A constellation label: scientific name (CatalogName), abbreviation (ObjectType), notes, full
-/// name (CommonName), constellation text, and its position at the catalogue epoch (Position);
-/// Equatorial and Horisontal hold it for the current date.
+/// A constellation label: the name AstronomyMath.ConstellationAt gives (CatalogName), the short
+/// label (ObjectType), notes, the full name (CommonName), the genitive (Constellation) and the
+/// label's J2000 position (Position); Equatorial and Horisontal hold it for the current date.
 /// </summary>
 public class CatalogObject : CelestialPoint
 {

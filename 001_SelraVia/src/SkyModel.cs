@@ -1194,18 +1194,18 @@ public static class SkyModel
 			// Libration is sampled at 0, 0.5 and 1 day using Moon samples 0, 2 and 4. A parabola
 			// through the three finds the extreme and its time. Its sign picks the text and its
 			// absolute value is shown.
-			LibrationAngles libration0 = AstronomyMath.uw(dayStart, moonEcliptical[0], AstronomyMath.NutationInLongitude(dayStart));
-			LibrationAngles libration1 = AstronomyMath.uw(dayStart + 0.5, moonEcliptical[2], AstronomyMath.NutationInLongitude(dayStart + 0.5));
-			LibrationAngles libration2 = AstronomyMath.uw(dayStart + 1.0, moonEcliptical[4], AstronomyMath.NutationInLongitude(dayStart + 1.0));
+			LibrationAngles libration0 = AstronomyMath.MoonLibration(dayStart, moonEcliptical[0], AstronomyMath.NutationInLongitude(dayStart));
+			LibrationAngles libration1 = AstronomyMath.MoonLibration(dayStart + 0.5, moonEcliptical[2], AstronomyMath.NutationInLongitude(dayStart + 0.5));
+			LibrationAngles libration2 = AstronomyMath.MoonLibration(dayStart + 1.0, moonEcliptical[4], AstronomyMath.NutationInLongitude(dayStart + 1.0));
 			double longitudeExtreme = 0.0;
 			double latitudeExtreme = 0.0;
-			double longitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.rj, libration1.rj, libration2.rj, out longitudeExtreme);
+			double longitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Longitude, libration1.Longitude, libration2.Longitude, out longitudeExtreme);
 			string longitudeText = (longitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535786)) : AppContext.Translator.Translate(StringResources.Lookup(-53535753));
 			if (SkyModel.IsInDay(dayStart, longitudeTime))
 			{
 				list.Add(new LabeledValue(longitudeTime, string.Format(longitudeText, AppContext.FormatAngle(Math.Abs(longitudeExtreme)))));
 			}
-			double latitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.rk, libration1.rk, libration2.rk, out latitudeExtreme);
+			double latitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Latitude, libration1.Latitude, libration2.Latitude, out latitudeExtreme);
 			string latitudeText = (latitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535853)) : AppContext.Translator.Translate(StringResources.Lookup(-53535823));
 			if (SkyModel.IsInDay(dayStart, latitudeTime))
 			{
@@ -1454,13 +1454,13 @@ public static class SkyModel
 		{
 			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, ApsisType.Solar);
 			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, ApsisType.Lunar);
-			if (solarEclipse.xw && SkyModel.IsInDay(dayStart, solarEclipse.xv))
+			if (solarEclipse.IsValid && SkyModel.IsInDay(dayStart, solarEclipse.JulianDay))
 			{
-				list.Add(new LabeledValue(solarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.xx.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.xz))));
+				list.Add(new LabeledValue(solarEclipse.JulianDay, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.Kind.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.Magnitude))));
 			}
-			if (lunarEclipse.xw && SkyModel.IsInDay(dayStart, lunarEclipse.xv))
+			if (lunarEclipse.IsValid && SkyModel.IsInDay(dayStart, lunarEclipse.JulianDay))
 			{
-				list.Add(new LabeledValue(lunarEclipse.xv, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + lunarEclipse.xx.ToString().ToLower()), AppContext.FormatNumber(lunarEclipse.xz), AppContext.Translator.Translate(StringResources.Lookup(-53537604) + lunarEclipse.xy.ToString().ToLower()))));
+				list.Add(new LabeledValue(lunarEclipse.JulianDay, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + lunarEclipse.Kind.ToString().ToLower()), AppContext.FormatNumber(lunarEclipse.Magnitude), AppContext.Translator.Translate(StringResources.Lookup(-53537604) + lunarEclipse.Reference.ToString().ToLower()))));
 			}
 		}
 		if (Convert.ToBoolean(eventFlags & 2048))

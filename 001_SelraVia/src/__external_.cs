@@ -1,7 +1,7 @@
 public struct LibrationAngles
 {
-    public double First;
-    public double Second;
+    public double Longitude;
+    public double Latitude;
 }
 
 public delegate void MessageCallback(bool success, string message);
@@ -24,11 +24,11 @@ public enum EclipseType
 
 public struct EclipseResult
 {
-    public double Magnitude;
+    public double JulianDay;
     public bool IsValid;
     public EclipseType Kind;
     public Hemisphere Reference;
-    public double Duration;
+    public double Magnitude;
 }
 
 public enum Hemisphere
@@ -43,6 +43,6 @@ public enum Hemisphere
 
 public struct ShadowGeometry
 {
-    public double X;
-    public double Y;
+    public double UmbraRadius;
+    public double PenumbraRadius;
 }

@@ -11,6 +11,7 @@ namespace SelraVia.Core {
         // Широта центра Земли относительно плоскости колец
         public double OpeningAngle;
         public double DeltaU;
-        public double Period;
+        // Позиционный угол северного полюса колец
+        public double P;
     }
 }

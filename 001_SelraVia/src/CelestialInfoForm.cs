@@ -542,8 +542,8 @@ public sealed partial class CelestialInfoForm : Form
 
         // The page is assigned once, after every row has been added. Any SetFlipper call placed
         // after this line would not appear. The template receives the stylesheet as {0} and the
-        // print script as {1}.
-        webBrowser1.DocumentText = string.Format(_templateFormat, _templateCss, _printScript);
+        // rows built by AddHeader and SetFlipper as {1}.
+        webBrowser1.DocumentText = string.Format(_templateFormat, _templateCss, _html);
     }
 
     /// <summary>

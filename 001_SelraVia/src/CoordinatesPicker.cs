@@ -23,10 +23,10 @@ public sealed class CoordinatesPicker : ActionLinkControl
 	{
 		// The dialog starts from the current value, which is null until SetCoordinates has been
 		// called.
-		EditPosition f = new EditPosition(GetCoordinates());
+		CoordinateEditDialog f = new CoordinateEditDialog(GetCoordinates());
 
 		if (f.ShowDialog() == DialogResult.OK) {
-			SetCoordinates(f.getPosition());
+			SetCoordinates(f.GetEquatorialCoords());
 		}
 	}
 

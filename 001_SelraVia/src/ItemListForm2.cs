@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
+using SelraVia;
 
 /// <summary>
 /// Lists the tracked bodies with their start and end times and edits the list through a date range

@@ -36,12 +36,12 @@ public sealed class ItemPicker : ActionLinkControl
 
 	private void btnEditLocation_Click(object sender, EventArgs e)
 	{
-		Locations f = new Locations(isEditable);
+		ObjectSearchForm f = new ObjectSearchForm(isEditable);
 
 		if (f.ShowDialog() == DialogResult.OK) {
 			// The selected item is deep-cloned so later edits inside the dialog's list do not
 			// alter the value held here.
-			SetCurrentItem(ObjectCloner.DeepClone<MagnitudePoint>(f.getSelectedLocation()));
+			SetCurrentItem(ObjectCloner.DeepClone<MagnitudePoint>(f.GetSelection()));
 		}
 	}
 

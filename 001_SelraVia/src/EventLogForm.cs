@@ -317,7 +317,7 @@ public sealed class EventLogForm : Form
 		if (AppContext.Settings.ShowEventsOnStart != showOnStartCheckBox.Checked)
 		{
 			AppContext.Settings.ShowEventsOnStart = showOnStartCheckBox.Checked;
-			AppContext.Settings.Save("UI");
+			AppContext.Settings.Save("ShowEventsOnStart");
 		}
 	}
 	#endregion

@@ -142,12 +142,12 @@ public sealed partial class ObserverLocationForm : Form
 
 	private void AcceptLocation(object sender, System.EventArgs e)
 	{
-		// Saves to both paths; the stored location is the dialog's working copy, not a fresh
-		// clone.
+		// Saves the two options it sets; the stored location is the dialog's working copy, not a
+		// fresh clone.
 		AppContext.Settings.Location = iLoc;
 		AppContext.Settings.SummerTime = summerTimeCheckBox.Checked;
-		AppContext.Settings.Save("SettingsLocationPath");
-		AppContext.Settings.Save("DefaultLocationPath");
+		AppContext.Settings.Save("Location");
+		AppContext.Settings.Save("SummerTime");
 	}
 
 	/// <summary>

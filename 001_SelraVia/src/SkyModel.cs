@@ -897,7 +897,7 @@ public static class SkyModel
 		}
 	}
 	/// <summary>
-	/// Each MultipleStar is assumed to have three entries in anu. The catalogue position is
+	/// Each MultipleStar is assumed to have three entries in vertices. The catalogue position is
 	/// corrected each time and only Horisontal is stored.
 	/// </summary>
 	public static void UpdateMultipleStars()
@@ -906,9 +906,9 @@ public static class SkyModel
 		{
 			for (int j = 0; j < 3; j++)
 			{
-				CrdsEquatorial crdsEquatorial = AstronomyMath.ApplyPrecession(SkyModel.MultipleStars[i].anu[j].Equatorial, SkyModel.currentPrecession);
+				CrdsEquatorial crdsEquatorial = AstronomyMath.ApplyPrecession(SkyModel.MultipleStars[i].vertices[j].Equatorial, SkyModel.currentPrecession);
 				crdsEquatorial += AstronomyMath.OffsetEquatorialPosition(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-				SkyModel.MultipleStars[i].anu[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+				SkyModel.MultipleStars[i].vertices[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 	}
@@ -1780,7 +1780,7 @@ public static class SkyModel
 						';'
 					});
 					MarkedPoint markedPoint = new MarkedPoint();
-					markedPoint.anw = (array[0].Trim() == StringResources.Lookup(-53536882));
+					markedPoint.IsHighlighted = (array[0].Trim() == StringResources.Lookup(-53536882));
 					// Right ascension in the file is in hours and is multiplied by 15 to give
 					// degrees. For example, 2.5 h becomes 37.5 degrees.
 					markedPoint.Equatorial.Alpha = 15.0 * Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
@@ -1815,13 +1815,13 @@ public static class SkyModel
 						';'
 					});
 					MultipleStar multipleStar = new MultipleStar();
-					multipleStar.anv = array[0].Trim();
-					multipleStar.anu[0].Equatorial.Alpha = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat) * 15.0;
-					multipleStar.anu[0].Equatorial.Delta = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-					multipleStar.anu[1].Equatorial.Alpha = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat) * 15.0;
-					multipleStar.anu[1].Equatorial.Delta = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
-					multipleStar.anu[2].Equatorial.Alpha = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat) * 15.0;
-					multipleStar.anu[2].Equatorial.Delta = Convert.ToDouble(array[6].Trim(), SkyModel.InvariantFormat);
+					multipleStar.label = array[0].Trim();
+					multipleStar.vertices[0].Equatorial.Alpha = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat) * 15.0;
+					multipleStar.vertices[0].Equatorial.Delta = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
+					multipleStar.vertices[1].Equatorial.Alpha = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat) * 15.0;
+					multipleStar.vertices[1].Equatorial.Delta = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
+					multipleStar.vertices[2].Equatorial.Alpha = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat) * 15.0;
+					multipleStar.vertices[2].Equatorial.Delta = Convert.ToDouble(array[6].Trim(), SkyModel.InvariantFormat);
 					SkyModel.MultipleStars.Add(multipleStar);
 				}
 			}

@@ -32,5 +32,10 @@ namespace SelraVia.Core.Coordinates
 		{
 			return new Vector3D(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
 		}
+
+		public static Vector3D operator -(Vector3D a)
+		{
+			return new Vector3D(-a.X, -a.Y, -a.Z);
+		}
 	}
 }

@@ -91,11 +91,12 @@ using System.ComponentModel;
       // overwrites the stored Julian day.
       CalendarDate when = AppContext.Settings.UniversalToLocalTime(new
            CalendarDate(this.GetJulianDay()));
-      // Index 0 is month 1.
+      // The year goes first, so the day limit set with the month already knows whether February
+      // has 29 days. Index 0 is month 1.
+      this.numDateYear.Value = (decimal)when.GetYear();
       this.cboDateMonth.SelectedIndex = when.GetMonth()
           - 1;
       this.numDateDay.Value = (int)when.GetDay();
-      this.numDateYear.Value = (decimal)when.GetYear();
       this.numRAH.Value = (decimal)when.GetHour();
       this.numRAM.Value = (decimal)when.GetMinute();
       this.numRAS.Value = (decimal)when.GetSecond();

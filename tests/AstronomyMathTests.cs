@@ -164,6 +164,40 @@ public class AstronomyMathTests
 		Assert.Equal("Cru", ConstellationOfJ2000(186.6496, -63.0991));
 	}
 
+	[Fact]
+	public void InterpolationFindsCrossingsExtremesAndStations()
+	{
+		// A body moving 13° a day in right ascension passes a fixed one at 0.6 day.
+		CrdsEquatorial[] moving = new CrdsEquatorial[5];
+		CrdsEquatorial[] fixedPoint = new CrdsEquatorial[5];
+		for (int i = 0; i < 5; i++)
+		{
+			double t = i * 0.25;
+			moving[i] = new CrdsEquatorial(NormalizeForTest(350.0 + 13.0 * t + 2.0 * t * t), 5.0 + t);
+			fixedPoint[i] = new CrdsEquatorial(359.0, 3.0);
+		}
+		double separation;
+		double time = AstronomyMath.InterpolateEventTime(100.5, moving, fixedPoint, out separation);
+		double expected = (-13.0 + System.Math.Sqrt(169.0 + 72.0)) / 4.0;
+		Assert.Equal(100.0 + expected, time, 6);
+		Assert.Equal(2.0 + expected, separation, 6);
+		double extreme;
+		Assert.Equal(100.3, AstronomyMath.InterpolateParabolicX(100.0, 1.09, 1.04, 1.49, out extreme), 9);
+		Assert.Equal(1.0, extreme, 9);
+		Assert.True(double.IsNaN(AstronomyMath.ParabolicInterpolationNegated(1.0, 2.0, 3.5)));
+		// Right ascension falling, then rising: a station where the motion turns direct.
+		bool direct;
+		CrdsEquatorial[] station = { new CrdsEquatorial(0.5, 0), new CrdsEquatorial(359.9, 0), new CrdsEquatorial(0.1, 0) };
+		time = AstronomyMath.InterpolateTransitOffset(100.0, station, out direct);
+		Assert.True(direct);
+		Assert.InRange(time, 100.5, 101.0);
+	}
+
+	private static double NormalizeForTest(double degrees)
+	{
+		return degrees >= 360.0 ? degrees - 360.0 : degrees;
+	}
+
 	private static string ConstellationOfJ2000(double alpha, double delta)
 	{
 		return AstronomyMath.ConstellationAt(AstronomyMath.PrecessEquatorialBetweenEpochs(2451545.0, 2405889.5, new CrdsEquatorial(alpha, delta)));

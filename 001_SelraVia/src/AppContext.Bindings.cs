@@ -15,8 +15,17 @@ public static partial class AppContext
 			|| TypeDescriptor.GetProperties(source).Find(member, false) == null)
 			return;
 		bool twoWay = property == "Checked" || property == "Text" || property == "Value";
-		target.DataBindings.Add(property, source, member, true,
+		Binding binding = target.DataBindings.Add(property, source, member, true,
 			twoWay ? DataSourceUpdateMode.OnPropertyChanged : DataSourceUpdateMode.Never);
+		// Mono's Binding does not listen to INotifyPropertyChanged, so the source's change is read in
+		// here, until the target is disposed.
+		INotifyPropertyChanged notifying = source as INotifyPropertyChanged;
+		if (notifying != null)
+		{
+			PropertyChangedEventHandler handler = (s, e) => { if (e.PropertyName == member) binding.ReadValue(); };
+			notifying.PropertyChanged += handler;
+			target.Disposed += (s, e) => notifying.PropertyChanged -= handler;
+		}
 	}
 
 	public static void Bind(IBindableComponent target, string property, object source, string member)

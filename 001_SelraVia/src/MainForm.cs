@@ -10,6 +10,7 @@ public sealed class MainForm : Form
 	private ToolStripMenuItem fileMenu;
 	private ToolStripMenuItem exitMenuItem;
 	private ToolStripMenuItem telescopeMenu;
+	private ToolStripMenuItem settingsMenu;
 	private ToolStripMenuItem helpMenu;
 	private StatusStrip statusStrip;
 	private ToolStripStatusLabel statusLabel;
@@ -22,6 +23,7 @@ public sealed class MainForm : Form
 	{
 		InitializeComponent();
 		AppContext.Translator.Translate(this);
+		AppContext.Settings.PropertyChanged += (s, e) => this.skyArea.Invalidate(true);
 		AppContext.Telescope.OnTelescopeMoving += (ra, dec) => this.skyArea.Invalidate(true);
 		AppContext.Telescope.OnMessageThrown += message => MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	}
@@ -59,6 +61,7 @@ public sealed class MainForm : Form
 		this.fileMenu = new ToolStripMenuItem();
 		this.exitMenuItem = new ToolStripMenuItem();
 		this.telescopeMenu = new ToolStripMenuItem();
+		this.settingsMenu = new ToolStripMenuItem();
 		this.helpMenu = new ToolStripMenuItem();
 		this.Ok = new ToolStripMenuItem();
 		this.statusStrip = new StatusStrip();
@@ -68,7 +71,7 @@ public sealed class MainForm : Form
 		this.statusStrip.SuspendLayout();
 		this.SuspendLayout();
 
-		this.mainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.telescopeMenu, this.helpMenu });
+		this.mainMenu.Items.AddRange(new ToolStripItem[] { this.fileMenu, this.telescopeMenu, this.settingsMenu, this.helpMenu });
 		this.mainMenu.Name = "mainMenu";
 
 		this.fileMenu.DropDownItems.AddRange(new ToolStripItem[] { this.exitMenuItem });
@@ -87,6 +90,11 @@ public sealed class MainForm : Form
 		this.telescopeMenu.DropDownItems.Add("&Setup...", null, (s, e) => AppContext.Telescope.ShowTelescopeOptions()).Name = "telescopeSetupMenuItem";
 		this.telescopeMenu.DropDownItems.Add("&Abort slew", null, (s, e) => AppContext.Telescope.AbortSlewing()).Name = "telescopeAbortMenuItem";
 		this.telescopeMenu.DropDownItems.Add("&Information...", null, (s, e) => { using (TelescopeInfoForm form = new TelescopeInfoForm()) form.ShowDialog(this); }).Name = "telescopeInfoMenuItem";
+
+		this.settingsMenu.Name = "settingsMenu";
+		this.settingsMenu.Text = "&Settings";
+		// Cancel puts the settings back without events, so the sky is repainted after the dialog.
+		this.settingsMenu.DropDownItems.Add("&Options...", null, (s, e) => { using (OptionsDialog dialog = new OptionsDialog(AppContext.Settings)) dialog.ShowDialog(this); this.skyArea.Invalidate(true); }).Name = "optionsMenuItem";
 
 		this.helpMenu.DropDownItems.AddRange(new ToolStripItem[] { this.Ok });
 		this.helpMenu.Name = "helpMenu";

@@ -1,0 +1,145 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using SelraVia;
+using Xunit;
+
+public class OptionsTests
+{
+	private static T Field<T>(object o, string name)
+	{
+		return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+	}
+
+	private static object LicenceValue()
+	{
+		return Registry.GetValue(LocalizedResources.LoadStringResource07(), "rs", null);
+	}
+
+	[Fact]
+	public void SavedOptionsLoadBackAndSaveOfOneNameWritesOnlyThatProperty()
+	{
+		TestProgram.Start();
+		object licence = LicenceValue();
+		Options saved = new Options();
+		saved.Comets = false;
+		saved.SatellitesMagFilter = 5;
+		saved.GRSLongitude = 123.5m;
+		saved.SchemaType = SchemaKind.Press;
+		saved.SunSohoImageDate = new DateTime(2024, 4, 8, 18, 17, 0);
+		saved.Location = new Observer("Kranj", 46.24, -14.36, 1);
+		saved.Save();
+
+		Options loaded = new Options();
+		loaded.Load();
+		Assert.False(loaded.Comets);
+		Assert.Equal(5, loaded.SatellitesMagFilter);
+		Assert.Equal(123.5m, loaded.GRSLongitude);
+		Assert.Equal(SchemaKind.NightRed, loaded.SchemaType);
+		Assert.Equal(new DateTime(2024, 4, 8, 18, 17, 0), loaded.SunSohoImageDate);
+		Assert.Equal("Kranj", loaded.Location.GetName());
+		Assert.Equal(-14.36, loaded.Location.GetLongitude());
+
+		// A property name saves that property only; any other name saves the whole object.
+		saved.Comets = true;
+		saved.Stars = false;
+		saved.Save("Stars");
+		loaded.Load();
+		Assert.False(loaded.Stars);
+		Assert.False(loaded.Comets);
+		saved.Save("DefaultLocationPath");
+		loaded.Load();
+		Assert.True(loaded.Comets);
+
+		new Options().Save();
+		Assert.Equal(licence, LicenceValue());
+	}
+
+	[Fact]
+	public void BoundCheckBoxAndOptionFollowEachOtherAndAPanelOnlyFollows()
+	{
+		TestProgram.Start();
+		Options options = new Options();
+		using (Form form = new Form())
+		{
+			MeteorsLabelsPage page = new MeteorsLabelsPage(options);
+			form.Controls.Add(page);
+			form.Show();
+			CheckBox meteors = Field<CheckBox>(page, "checkBoxMeteorsVisible");
+			Panel panel = Field<Panel>(page, "panel2");
+			Assert.True(meteors.Checked);
+
+			options.Meteors = false;
+			Assert.False(meteors.Checked);
+			Assert.False(panel.Visible);
+			meteors.Checked = true;
+			Assert.True(options.Meteors);
+			Assert.True(panel.Visible);
+
+			// Hiding the window makes the panel's Visible read false; that is not written back.
+			form.Hide();
+			Assert.False(panel.Visible);
+			Assert.True(options.Meteors);
+		}
+	}
+
+	[Fact]
+	public void SchemaRadioButtonsWriteTheSchemaType()
+	{
+		TestProgram.Start();
+		Options options = new Options();
+		options.SchemaType = SchemaKind.Http;
+		using (RadioOptionsPanel page = new RadioOptionsPanel(options))
+		{
+			Assert.True(Field<RadioButton>(page, "radioButton3").Checked);
+			Field<RadioButton>(page, "radioButton2").Checked = true;
+			Assert.Equal(SchemaKind.NightRed, options.SchemaType);
+			Field<RadioButton>(page, "radioButton1").Checked = true;
+			Assert.Equal(SchemaKind.Day, options.SchemaType);
+		}
+	}
+
+	[Fact]
+	public void OptionsDialogSavesOnOkAndRestoresOnCancel()
+	{
+		TestProgram.Start();
+		Options options = new Options();
+		options.Meteors = true;
+		using (OptionsDialog dialog = new OptionsDialog(options))
+		{
+			dialog.Show();
+			options.Meteors = false;
+			dialog.DialogResult = DialogResult.Cancel;
+			dialog.Close();
+		}
+		Assert.True(options.Meteors);
+
+		using (OptionsDialog dialog = new OptionsDialog(options))
+		{
+			dialog.Show();
+			options.Meteors = false;
+			dialog.DialogResult = DialogResult.OK;
+			dialog.Close();
+		}
+		Options loaded = new Options();
+		loaded.Load();
+		Assert.False(loaded.Meteors);
+		new Options().Save();
+	}
+
+	[Fact]
+	public void OpticsFiguresOfATelescopeAndEyepiece()
+	{
+		RecordEntry telescope = new RecordEntry();
+		telescope.sa(200);
+		telescope.sb(1000);
+		Eyepiece eyepiece = new Eyepiece();
+		eyepiece.FocalLength = 25;
+		// Magnification = focal length / eyepiece focal length, times the Barlow lens.
+		Assert.Equal(40.0, RateCalculator.ComputeFactor(telescope, eyepiece, 1m), 9);
+		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece, 2m), 9);
+		// True field = the 2000' apparent field / magnification, in degrees.
+		Assert.Equal(2000.0 / 80.0 / 60.0, RateCalculator.ComputeCycleRate(telescope, eyepiece, 2m), 9);
+	}
+}

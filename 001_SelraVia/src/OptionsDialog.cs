@@ -26,6 +26,8 @@ public sealed class OptionsDialog : Form
 		this.copy = (Options)options.Clone();
 		this.pages = new Control[]
 		{
+			new CometsPage(options),
+			new ConnectionPanel(options),
 			new DisplayOptionsPage(options),
 			new DisplayOptionsPanel(options),
 			new MeteorsLabelsPage(options),

@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using System.Windows.Forms;
+using SelraVia.Core.Objects;
 using Xunit;
 
 /// <summary>
@@ -50,5 +52,25 @@ public class InfoFormsTests
 		Assert.Null(picker.GetSelectedEntry());
 		Assert.True(all > 2);
 		picker.Dispose();
+	}
+
+	[Fact]
+	public void ItemListFormListsThePointsAndGivesThePickedOne()
+	{
+		TestProgram.Start();
+		var sun = new Sun();
+		sun.Equatorial.Alpha = 15.0;
+		var moon = new Moon();
+		var form = new ItemListForm(new List<MagnitudePoint> { sun, moon });
+		var list = form.Controls.OfType<ListView>().Single();
+		form.Show();
+
+		Assert.Equal(new[] { "Sun", "Moon" }, list.Items.Cast<ListViewItem>().Select(i => i.Text));
+		Assert.Equal(AppContext.FormatRightAscension(15.0), list.Items[0].SubItems[2].Text);
+		Assert.Same(sun, form.GetSelectedPoint());
+
+		list.Items[1].Selected = true;
+		Assert.Same(moon, form.GetSelectedPoint());
+		form.Dispose();
 	}
 }

@@ -91,6 +91,16 @@ public class Observer : ICloneable
 		return 0.99664719 * Math.Sin(u) + this.Height / 6378140.0 * Math.Sin(phi);
 	}
 
+	/// <summary>
+	/// The place as a title shows it: its name, then latitude and longitude with their hemisphere
+	/// letters, e.g. "Ljubljana, 46° 3' 25" N, 14° 30' 21" E".
+	/// </summary>
+	public string ToDisplayString()
+	{
+		return this.Name + ", " + AppContext.FormatAngle(Math.Abs(this.Latitude)) + (this.Latitude < 0.0 ? " S, " : " N, ")
+			+ AppContext.FormatAngle(Math.Abs(this.Longitude)) + (this.Longitude > 0.0 ? " W" : " E");
+	}
+
 	public object Clone()
 	{
 		return this.MemberwiseClone();

@@ -18,6 +18,7 @@ static class TestProgram
 		AppContext.s_szApplicationPath = AppContext.ApplicationDirectory;
 		AppContext.Settings = new SelraVia.Options();
 		AppContext.Translator = new Translator();
+		Program.LoadSky();
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.MainForm = new MainForm();
 	}

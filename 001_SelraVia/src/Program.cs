@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-static class Program
+public static class Program
 {
 	/// <summary>
 	/// Sets the shared objects going in the order the code needs them, runs the licence check and
@@ -24,6 +24,8 @@ static class Program
 
 		AppContext.Translator = new Translator();
 
+		LoadSky();
+
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.Telescope.TelescopeID = AppContext.Settings.TelescopeID;
 
@@ -39,5 +41,40 @@ static class Program
 		AppContext.Settings.TelescopeID = AppContext.Telescope.TelescopeID;
 		AppContext.Settings.Save();
 		AppContext.Telescope.Disconnect();
+	}
+
+	/// <summary>
+	/// Builds the sky: SkyModel first, then its loaders in the order the code needs them (the point
+	/// groups and the star catalogue before the rest), then the positions for now. The paths come
+	/// from the options where they name them, else from the Data folder.
+	/// </summary>
+	public static void LoadSky()
+	{
+		SelraVia.Options settings = AppContext.Settings;
+		string data = AppContext.ApplicationPath + @"\Data\";
+
+		SkyModel.Initialize();
+		SkyModel.LoadPointGroups(data + "milkyway.txt");
+		SkyModel.LoadStarCatalog(data + "bsc5.dat");
+		SkyModel.LoadNameTables(data + "greek.txt");
+		SkyModel.LoadNamesById(data + "starnames.txt");
+		SkyModel.LoadPairs(data + "conlines.txt");
+		SkyModel.LoadNamedPoints(data + "constellations.txt");
+		SkyModel.LoadMarkedPoints(data + "borders.txt");
+		SkyModel.LoadMultipleStars(data + "multiple.txt");
+		SkyModel.LoadDeepSky(data + "ngc.dat", data + "ic.dat");
+		SkyModel.LoadLabels(data + "ngcnames.txt");
+		SkyModel.LoadAsteroids(settings.AsteroidsOrbitalElementsFile);
+		SkyModel.LoadComets(settings.CometsOrbitalElementsFile);
+		SkyModel.LoadMeteors(data + "meteors.txt");
+		SkyModel.UpdateSatelliteElements();
+		SkyModel.LoadSatellites(settings.SatellitesOrbitalElementsFile, data + "satmag.txt");
+		SkyModel.LoadRadiants(data + "marsfeatures.txt");
+		SkyModel.LoadShowers(data + "moonfeatures.txt");
+		SkyModel.LoadHorizonProfile(settings.LocalHorizonFile);
+		SkyModel.LoadBoundaries(data + "periodic.csv");
+		SkyModel.LoadObservatories(data + "telescopes.txt");
+		SkyModel.LoadLocations(data + "eyepieces.txt");
+		SkyModel.SetJulianDay(settings.SystemJulianDay);
 	}
 }

@@ -807,11 +807,34 @@ public sealed class SkyChartRenderer
 		return Color.FromArgb(num, color);
 	}
 	/// <summary>
-	/// The colour is read by property name through reflection, so a misspelled name makes
-	/// GetProperty return null and throws.
+	/// The drawing code's colour names, each with the ViewSchema property (a schema-file key) that
+	/// holds its colour.
 	/// </summary>
-	public Color GetSchemaColor(string propertyName)
+	private static readonly Dictionary<string, string> schemaColorNames = new Dictionary<string, string>
 	{
+		{ "colorApertureModeEditText", "ColorStarLabel" }, { "colorAsteroid", "ColorAsteroid" },
+		{ "colorAsteroidLabel", "ColorAsteroidLabel" }, { "colorBorder", "ColorGround" },
+		{ "colorComaCore", "ColorCometComa" }, { "colorComets", "ColorCometLabel" },
+		{ "colorConstBorder", "ColorConstellationBorder" }, { "colorConstLabel", "ColorConstellationLabel" },
+		{ "colorConstLine", "ColorConstellationLine" }, { "colorDeepSky", "ColorDeepSkyDark" },
+		{ "colorDeepSkyLabel", "ColorDeepSkyLabel" }, { "colorGalacticEquator", "ColorGalacticEquator" },
+		{ "colorGrid", "ColorGridHorizontal" }, { "colorGridEquatorial", "ColorGridEquatorial" },
+		{ "colorHorison", "ColorDeepSkyLight" }, { "colorHorizon", "ColorEcliptic" },
+		{ "colorHorizonCompass", "ColorDirectionLabel" }, { "colorHorizonFon", "ColorHorizon" },
+		{ "colorLabel", "ColorMeasureTool" }, { "colorMeteorLabel", "ColorMeteor" },
+		{ "colorMilkyWay", "ColorMilkyWay" }, { "colorMoonFon", "ColorMoon" },
+		{ "colorMoonLabel", "ColorSolarSystemLabel" }, { "colorSatellite", "ColorSatellite" },
+		{ "colorSatelliteLabelEclipsed", "ColorSatelliteLabelEclipsed" }, { "colorSky", "ColorSky" },
+		{ "colorStar", "ColorFieldCircle" }, { "colorStarFon", "ColorComet" }, { "colorSun", "ColorSun" },
+		{ "colorTelescope", "ColorTelescopeAim" }, { "colorTrajectory", "ColorTrack" }
+	};
+	/// <summary>
+	/// The colour is read by property name through reflection, so a name missing from
+	/// schemaColorNames throws.
+	/// </summary>
+	public Color GetSchemaColor(string colorName)
+	{
+		var propertyName = schemaColorNames[colorName];
 		var color = (Color)typeof(ViewSchema).GetProperty(propertyName).GetValue(schemas[AppContext.Settings.SchemaType], null);
 		if (AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -2836,7 +2859,7 @@ public sealed class SkyChartRenderer
 		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
 		{
 			// StartsNewLine marks a break between border polylines, so no segment joins across it.
-			if (SkyModel.MarkedPoints[i + 1].StartsNewLine || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
+			if (SkyModel.MarkedPoints[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
@@ -3126,37 +3149,37 @@ public sealed class SkyChartRenderer
 			var pen = new Pen(GetSchemaColor("colorTrajectory"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
-			// num is the number of steps between time marks. A LabelInterval shorter than Step
+			// num is the number of steps between time marks. A Step shorter than StepDays
 			// makes it 0, and j % num then throws.
-			var num = (int)(SkyModel.Tracks[i].LabelInterval.GetTotalDays() / SkyModel.Tracks[i].Step);
-			for (var j = 0; j < SkyModel.Tracks[i].Points.Count - 1; j++)
+			var num = (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays);
+			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)
 			{
-				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j].Horisontal, centerPoint.Horisontal);
-				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j + 1].Horisontal, centerPoint.Horisontal);
+				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j].Horisontal, centerPoint.Horisontal);
+				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j + 1].Horisontal, centerPoint.Horisontal);
 				if (num2 < GetFieldOfView() * 1.2 || num3 < GetFieldOfView() * 1.2)
 				{
-					var point = ToScreenPoint(SkyModel.Tracks[i].Points[j].Horisontal);
-					var point2 = ToScreenPoint(SkyModel.Tracks[i].Points[j + 1].Horisontal);
+					var point = ToScreenPoint(SkyModel.Tracks[i].Bodies[j].Horisontal);
+					var point2 = ToScreenPoint(SkyModel.Tracks[i].Bodies[j + 1].Horisontal);
 					g.DrawLine(pen, point, point2);
 					if (j % num == 0)
 					{
-						var universalTime = new CalendarDate(SkyModel.Tracks[i].Points[j].JulianDay);
+						var universalTime = new CalendarDate(SkyModel.Tracks[i].Bodies[j].Value);
 						universalTime = AppContext.Settings.UniversalToLocalTime(universalTime);
 						g.FillEllipse(pen.Brush, (float)(point.X - 2.0), (float)(point.Y - 2.0), 4f,
 							4f);
-						if (SkyModel.Tracks[i].DrawLabels)
+						if (SkyModel.Tracks[i].IsActive)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime), font, pen.Brush,
 								(float)(point.X + 2.0), (float)(point.Y + 2.0));
 						}
 					}
 					// The last point gets a square marker and its own label.
-					if (j == SkyModel.Tracks[i].Points.Count - 2)
+					if (j == SkyModel.Tracks[i].Bodies.Count - 2)
 					{
-						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Points[j + 1].JulianDay);
+						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Bodies[j + 1].Value);
 						universalTime2 = AppContext.Settings.UniversalToLocalTime(universalTime2);
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
-						if (SkyModel.Tracks[i].DrawLabels)
+						if (SkyModel.Tracks[i].IsActive)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime2), font, pen.Brush,
 								(float)(point2.X + 2.0), (float)(point2.Y + 2.0));

@@ -920,6 +920,7 @@ public static class SkyModel
 	public static void UpdateTrack(ref EphemerisOptions track)
 	{
 		track.Bodies.Clear();
+		track.StepDays = track.Step.ToDays();
 		if (track.Observer is Moon)
 		{
 			track.StepDays = 0.041666666666666664;

@@ -4,9 +4,9 @@
 public struct BodyRecord
 {
 	/// <summary>
-	/// A default instance holds zero for year, month and day.
+	/// A default instance holds zero in every field.
 	/// </summary>
-	public int Year;
-	public int Month;
-	public int Day;
+	public int Number;
+	public int Latitude;
+	public int Value;
 }

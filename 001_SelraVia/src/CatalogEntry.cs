@@ -4,14 +4,14 @@
 public struct CatalogEntry
 {
 	/// <summary>
-	/// Title and Label are strings, so both are null in a default entry.
+	/// Flags and Remark are strings, so both are null in a default entry.
 	/// </summary>
 	public int Identifier;
-	public SkyPosition Category;
-	public int Level;
-	public int Order;
-	public string Title;
-	public int Code;
-	public int Index;
-	public string Label;
+	public SkyPosition Position;
+	public int GroupId;
+	public int SourceId;
+	public string Flags;
+	public int Rank;
+	public int Points;
+	public string Remark;
 }

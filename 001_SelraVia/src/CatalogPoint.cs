@@ -7,6 +7,6 @@ public struct CatalogPoint
 	/// This is copied by value on assignment, so changing a copy leaves the stored point unchanged.
 	/// </summary>
 	public int Number;
-	public SkyPosition Category;
-	public int Rank;
+	public SkyPosition Position;
+	public int Size;
 }

@@ -58,18 +58,18 @@ public sealed class CatalogReader
 					// Fields are split on single spaces, so runs of spaces must already be
 					// collapsed by the cleanup regex, or empty fields shift the columns.
 					string[] parts = line.Split(' ');
-					entry.Id = Convert.ToInt32(parts[0].Trim());
+					entry.Identifier = Convert.ToInt32(parts[0].Trim());
 					// The position field holds a hemisphere letter and two digits for each axis,
 					// e.g. "N12E34" gives latitude 12 and longitude 34; 'S' and 'W' make them
 					// negative.
-					entry.Location.Latitude = Convert.ToInt32(parts[1].Substring(1, 2)) * (parts[1][0] == 'S' ? -1 : 1);
-					entry.Location.Longitude = Convert.ToInt32(parts[1].Substring(4, 2)) * (parts[1][3] == 'W' ? -1 : 1);
-					entry.Height = Convert.ToInt32(parts[2].Trim());
-					entry.Width = Convert.ToInt32(parts[3].Trim());
-					entry.Name = parts[4].Trim();
+					entry.Position.Latitude = Convert.ToInt32(parts[1].Substring(1, 2)) * (parts[1][0] == 'S' ? -1 : 1);
+					entry.Position.Longitude = Convert.ToInt32(parts[1].Substring(4, 2)) * (parts[1][3] == 'W' ? -1 : 1);
+					entry.GroupId = Convert.ToInt32(parts[2].Trim());
+					entry.SourceId = Convert.ToInt32(parts[3].Trim());
+					entry.Flags = parts[4].Trim();
 					entry.Rank = Convert.ToInt32(parts[5].Trim());
 					entry.Points = Convert.ToInt32(parts[6].Trim());
-					entry.Kind = parts[7].Trim().ToLower();
+					entry.Remark = parts[7].Trim().ToLower();
 					// Entries are structs, so each Add stores a copy and reusing entry does not
 					// change earlier items.
 					Stars.Add(entry);
@@ -78,9 +78,9 @@ public sealed class CatalogReader
 				if (section == 2)
 				{
 					string[] parts = line.Split(' ');
-					point.Id = Convert.ToInt32(parts[0].Trim());
-					point.Location.Latitude = Convert.ToInt32(parts[1].Substring(1, 2)) * (parts[1][0] == 'S' ? -1 : 1);
-					point.Location.Longitude = Convert.ToInt32(parts[1].Substring(4, 2)) * (parts[1][3] == 'W' ? -1 : 1);
+					point.Number = Convert.ToInt32(parts[0].Trim());
+					point.Position.Latitude = Convert.ToInt32(parts[1].Substring(1, 2)) * (parts[1][0] == 'S' ? -1 : 1);
+					point.Position.Longitude = Convert.ToInt32(parts[1].Substring(4, 2)) * (parts[1][3] == 'W' ? -1 : 1);
 					point.Size = Convert.ToInt32(parts[2].Trim());
 					Markers.Add(point);
 				}
@@ -89,7 +89,7 @@ public sealed class CatalogReader
 				{
 					string[] parts = line.Split(' ');
 					BodyRecord body = default(BodyRecord);
-					body.Id = Convert.ToInt32(parts[0].Trim());
+					body.Number = Convert.ToInt32(parts[0].Trim());
 					body.Latitude = Convert.ToInt32(parts[1].Substring(1, 2)) * (parts[1][0] == 'S' ? -1 : 1);
 					body.Value = Convert.ToInt32(parts[2].Trim());
 					Bodies.Add(body);

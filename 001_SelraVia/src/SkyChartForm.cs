@@ -394,7 +394,7 @@ public sealed class SkyChartForm : Form
                 // A marker is ringed when its entry is the Tag of the single selected row. This
                 // relies on each row's Tag being the catalog object itself, as the download
                 // handler sets it.
-                DrawMarker(graphics, skyArea.Position, skyArea.Id, true,
+                DrawMarker(graphics, skyArea.Position, skyArea.Identifier, true,
                     ((listView.SelectedItems.Count > 0) &&
                     (listView.SelectedItems[0].Tag.Equals(skyArea))));
             }
@@ -404,7 +404,7 @@ public sealed class SkyChartForm : Form
             //
             foreach (CatalogPoint skyAreaA in catalog.Markers)
             {
-                DrawMarker(graphics, skyAreaA.Position, skyAreaA.Id, false,
+                DrawMarker(graphics, skyAreaA.Position, skyAreaA.Number, false,
                     ((listView.SelectedItems.Count > 0) &&
                     (listView.SelectedItems[0].Tag.Equals(skyAreaA))));
             }
@@ -423,11 +423,11 @@ public sealed class SkyChartForm : Form
         // Horizontal offset is sin(azimuth) scaled by cos(altitude), so points near the zenith
         // pull toward the centre. For azimuth 90 and altitude 0, x = 123 - 118 = 5, the left rim.
         float x = Convert.ToSingle(5 +
-            radius - Math.Sin(AstronomyMath.DegreesToRadians(position.Azimuth)) * radius * Math.Cos(AstronomyMath.DegreesToRadians(position.Altitude)));
+            radius - Math.Sin(AstronomyMath.DegreesToRadians(position.Longitude)) * radius * Math.Cos(AstronomyMath.DegreesToRadians(position.Latitude)));
         // Altitude alone sets the height. Altitude 90 gives y = 5, the top of the disc; altitude 0
         // gives y = 123, the centre line.
         float y = Convert.ToSingle(5 +
-            radius - Math.Sin(AstronomyMath.DegreesToRadians(position.Altitude)) * radius);
+            radius - Math.Sin(AstronomyMath.DegreesToRadians(position.Latitude)) * radius);
 
         if (filled == true)
         {
@@ -592,7 +592,7 @@ public sealed class SkyChartForm : Form
             entryItem.Group = listView.Groups[StringResources.Lookup(-53539633)];
             entryItem.Tag = skyArea;
 
-            entryItem.Text = skyArea.Id.ToString();
+            entryItem.Text = skyArea.Identifier.ToString();
 
             entryItem.SubItems.Add(skyArea.Position.ToString());
             entryItem.SubItems.Add(skyArea.GroupId.ToString());
@@ -605,8 +605,8 @@ public sealed class SkyChartForm : Form
             flagsItem.ForeColor = Color.RoyalBlue;
 
             entryItem.SubItems.Add(flagsItem);
-            entryItem.SubItems.Add(skyArea.RangeStart.ToString());
-            entryItem.SubItems.Add(skyArea.RangeEnd.ToString());
+            entryItem.SubItems.Add(skyArea.Rank.ToString());
+            entryItem.SubItems.Add(skyArea.Points.ToString());
 
             ListViewItem.ListViewSubItem remarkItem = new ListViewItem.ListViewSubItem();
             remarkItem.Text = skyArea.Remark;
@@ -625,10 +625,10 @@ public sealed class SkyChartForm : Form
             pointItem.Group = listView.Groups[StringResources.Lookup(-53539662)];
             pointItem.Tag = skyAreaA;
 
-            pointItem.Text = skyAreaA.Id.ToString();
+            pointItem.Text = skyAreaA.Number.ToString();
 
             pointItem.SubItems.Add(skyAreaA.Position.ToString());
-            pointItem.SubItems.Add(skyAreaA.Value.ToString());
+            pointItem.SubItems.Add(skyAreaA.Size.ToString());
 
             listView.Items.Add(pointItem);
         }
@@ -641,12 +641,12 @@ public sealed class SkyChartForm : Form
 
             bodyItem.Text = update.Number.ToString();
 
-            // The sign of Offset is shown as a suffix picked by sign, with the absolute value as
+            // The sign of Latitude is shown as a suffix picked by sign, with the absolute value as
             // the number. For example, -3 and 3 show the same digits with different suffixes.
             bodyItem.SubItems.Add(string.Format(StringResources.Lookup(-53540518),
-                Math.Abs(update.Offset),
-                (update.Offset < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
-            bodyItem.SubItems.Add(update.Order.ToString());
+                Math.Abs(update.Latitude),
+                (update.Latitude < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
+            bodyItem.SubItems.Add(update.Value.ToString());
 
             listView.Items.Add(bodyItem);
         }

@@ -22,6 +22,11 @@ static class Program
 		AppContext.Settings = new SelraVia.Options();
 		AppContext.Settings.Load();
 
+		if (AppContext.Settings.SAOCatalog)
+			SaoCatalog.LoadIndex(AppContext.Settings.SAOCatalogPath);
+		if (AppContext.Settings.Tycho2Catalog)
+			Tycho2Catalog.LoadIndex(AppContext.Settings.Tycho2CatalogPath);
+
 		AppContext.Translator = new Translator();
 
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();

@@ -46,7 +46,7 @@ public static class SaoCatalog
 
             // The binary file stays open for the rest of the run, and every later read goes
             // through this reader.
-            dataReader = new System.IO.BinaryReader(System.IO.File.Open(fileNameII, System.IO.FileMode.Open));
+            dataReader = new System.IO.BinaryReader(System.IO.File.Open(fileNameII, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
 
             return true;
         }

@@ -70,7 +70,7 @@ public static class Tycho2Catalog
 
             // The file stays open for the life of the program. Every zone read seeks on this one
             // shared reader.
-            catalogReader = new BinaryReader(System.IO.File.Open(catBinFile, FileMode.Open));
+            catalogReader = new BinaryReader(System.IO.File.Open(catBinFile, FileMode.Open, FileAccess.Read, FileShare.Read));
 
             return true;
         }

@@ -9,7 +9,7 @@ using Xunit;
 public class FitsTests
 {
 	/// <summary>Writes a FITS file: 80-character cards, END, blank-padded to 2880 bytes, then the big-endian data zero-padded.</summary>
-	private static string WriteFits(string[] cards, byte[] data)
+	internal static string WriteFits(string[] cards, byte[] data)
 	{
 		string file = Path.GetTempFileName();
 		StringBuilder header = new StringBuilder();

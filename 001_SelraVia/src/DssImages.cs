@@ -87,7 +87,7 @@ public static class DssImages
         {
             var image = new FitsImage(fileName);
             image.Center = coordinates;
-            image.FileName = fileName;
+            image.FilePath = fileName;
             // The size is treated as arc-seconds: 1800 x 1800 gives 0.5 x 0.5 degrees.
             image.WidthDegrees = size.Width / 3600.0d;
             image.HeightDegrees = size.Height / 3600.0d;
@@ -111,14 +111,12 @@ public static class DssImages
 
         var eligibileImages
             = images.Where(image =>
-                       ((Math.Abs(image.Coordinates.Alpha - center.Alpha)
-                             -image.Center.Alpha
+                       ((Math.Abs(image.Center.Alpha - center.Alpha)
                              -image.WidthDegrees <= radius)
-                        && (Math.Abs(image.Coordinates.Delta - center.Delta)
-                               -image.Center.Delta
+                        && (Math.Abs(image.Center.Delta - center.Delta)
                                -image.HeightDegrees <= radius)));
         var eligibilePaths
-            = eligibileImages.Select(image => image.FileName);
+            = eligibileImages.Select(image => image.FilePath);
 
         return eligibilePaths.ToArray();
     }

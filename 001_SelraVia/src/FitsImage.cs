@@ -10,7 +10,7 @@ public sealed class FitsImage
     /// <summary>
     /// Координаты центра области
     /// </summary>
-    public CrdsEquatorial Center;
+    public CrdsEquatorial Center = new CrdsEquatorial();
 
     /// <summary>
     /// Ширина области (в градусах)
@@ -51,6 +51,11 @@ public sealed class FitsImage
     /// true, если центр области задан
     /// </summary>
     public bool CenterSet;
+
+    /// <summary>
+    /// Путь к готовому PNG-изображению предпросмотра
+    /// </summary>
+    public string PathToFile;
 
     /// <summary>
     /// Инициализирует новый экземпляр класса 

@@ -95,7 +95,7 @@ public static class FitsPreviewCache
   }
 
   /// <summary>
-  /// Writes a PNG for the first HDU to o.Path and returns false on any exception. Rows are read
+  /// Writes a PNG for the first HDU to o.PathToFile and returns false on any exception. Rows are read
   /// bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
   /// </summary>
   static bool generateImage(FitsImage o)
@@ -103,7 +103,7 @@ public static class FitsPreviewCache
     AppContext.MainForm.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
     try
     {
-      Fits f=new Fits(o.Uri);
+      Fits f=new Fits(o.FilePath);
       ImageHDU image=(ImageHDU)f.ReadHDU();
 
       Array[] rows=(Array[])image.Tiler.CompleteImage;
@@ -118,17 +118,17 @@ public static class FitsPreviewCache
         bitsPerPix=Convert.ToInt32(bitsPerPixCard.Value);
 
       // create a temporary image on disk with the generated name
-      Bitmap image2=new Bitmap(o.ImageWidth,o.ImageHeight);
+      Bitmap image2=new Bitmap(o.WidthPixels,o.HeightPixels);
       image2.MakeTransparent(Color.Transparent);
 
       Color color=Color.Black;
 
       int val=0;
 
-      for (int y=0; y<o.ImageHeight; y++)
-        for (int x=0; x<o.ImageWidth; x++)
+      for (int y=0; y<o.HeightPixels; y++)
+        for (int x=0; x<o.WidthPixels; x++)
         {
-          object obj=rows[o.ImageHeight-y-1].GetValue(x);
+          object obj=rows[o.HeightPixels-y-1].GetValue(x);
           switch (bitsPerPix)
           {
             case 8:
@@ -173,7 +173,7 @@ public static class FitsPreviewCache
           image2.SetPixel(x,y,color);
         }
 
-      image2.Save(o.Path,ImageFormat.Png);
+      image2.Save(o.PathToFile,ImageFormat.Png);
 
       return true;
     }
@@ -212,7 +212,7 @@ public static class FitsPreviewCache
       string path=toBeLoaded.Peek();
       string path2=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
       FitsImage o=new FitsImage(path);
-      o.Path=path2;
+      o.PathToFile=path2;
       generateImage(o);
       string file=Path.GetFileNameWithoutExtension(path);
       if (!loadedImages.ContainsKey(file))

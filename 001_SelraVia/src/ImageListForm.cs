@@ -289,22 +289,24 @@ public sealed class ImageListForm : Form
     {
         filesList.BeginUpdate();
 
+        filesList.Items.Clear();
+
         foreach (FitsImage df in DssImages.GetPages())
         {
             // The item shows only the file name. Its Tag keeps the FitsImage that every handler
             // below reads back.
-            var item = new ListViewItem(Path.GetFileName(df.ang));
+            var item = new ListViewItem(Path.GetFileName(df.FilePath));
 
-            var file = new FileInfo(df.ang);
+            var file = new FileInfo(df.FilePath);
 
             // The check mark is set before the item is added to the list, so OnItemChecked does
             // not fire while filling.
-            item.Checked = df.anj;
+            item.Checked = df.CenterSet;
             item.SubItems.Add(AppContext.FormatFileSize(file.Length));
-            item.SubItems.Add(AppContext.FormatRightAscension(df.ana.Alpha));
-            item.SubItems.Add(AppContext.FormatDeclination(df.ana.Delta));
+            item.SubItems.Add(AppContext.FormatRightAscension(df.Center.Alpha));
+            item.SubItems.Add(AppContext.FormatDeclination(df.Center.Delta));
             // The size values are multiplied by 60 for a column headed in arcminutes.
-            item.SubItems.Add(String.Format("{0} х {1}", AppContext.FormatSize(df.anb * 60), AppContext.FormatSize(df.anc * 60)));
+            item.SubItems.Add(String.Format("{0} х {1}", AppContext.FormatSize(df.WidthDegrees * 60), AppContext.FormatSize(df.HeightDegrees * 60)));
 
             item.Tag = df;
 
@@ -340,7 +342,7 @@ public sealed class ImageListForm : Form
     // Выбор элемента в списке
     private void OnItemChecked(object sender, ItemCheckedEventArgs e)
     {
-        (e.Item.Tag as FitsImage).anj = e.Item.Checked;
+        (e.Item.Tag as FitsImage).CenterSet = e.Item.Checked;
 
         // Перерисовка карты
         AppContext.MainForm.SkyMap.Invalidate();
@@ -390,7 +392,7 @@ public sealed class ImageListForm : Form
 
         // The map is moved to the image centre after precession is applied with the current
         // rotation.
-        AppContext.MainForm.afd(AstronomyMath.ApplyPrecession(df.ana, SkyModel.GetPrecessionRotation()));
+        AppContext.MainForm.afd(AstronomyMath.ApplyPrecession(df.Center, SkyModel.GetPrecessionRotation()));
     }
 
     // Удаление фотоснимка
@@ -417,7 +419,7 @@ public sealed class ImageListForm : Form
             try
             {
                 // Изображение
-                File.Delete(df.anf);
+                File.Delete(df.PathToFile);
             }
             catch
             {
@@ -426,7 +428,7 @@ public sealed class ImageListForm : Form
             try
             {
                 // Нотация
-                File.Delete(df.ang);
+                File.Delete(df.FilePath);
             }
             catch
             {
@@ -492,11 +494,11 @@ public sealed class ImageListForm : Form
             selName = Path.Combine(AppContext.Settings.DSSImagesPath, selName);
 
             // Переименование файла
-            File.Move(df.ang, selName);
+            File.Move(df.FilePath, selName);
 
             // The path is updated only after File.Move succeeds, so a failed move leaves the entry
             // pointing at the old file.
-            df.ang = selName;
+            df.FilePath = selName;
         }
         catch (Exception ex)
         {

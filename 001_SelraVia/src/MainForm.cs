@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The program's main window: a menu, a status strip and the area that holds the sky view.
 /// </summary>
-public sealed class MainForm : Form
+public sealed partial class MainForm : Form
 {
 	private MenuStrip mainMenu;
 	private ToolStripMenuItem fileMenu;

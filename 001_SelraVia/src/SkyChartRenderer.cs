@@ -1183,9 +1183,9 @@ public sealed class SkyChartRenderer
 		}
 		if (imgInfo != null)
 		{
-			var num = Math.Max(imgInfo.Width, imgInfo.Height) / GetFieldOfView() * viewWidth / 2.0;
+			var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
 			MagnitudePoint so2 = new DeepSky();
-			((DeepSky)so2).Equatorial0 = imgInfo.Equatorial0;
+			((DeepSky)so2).Equatorial0 = imgInfo.Center;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref so2);
 			var point = ToScreenPoint(so2.Horisontal);
 			var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
@@ -1218,9 +1218,9 @@ public sealed class SkyChartRenderer
 			var imgInfo = FitsPreviewCache.GetCachedImage(path);
 			if (imgInfo != null)
 			{
-				var num = Math.Max(imgInfo.Width, imgInfo.Height) / GetFieldOfView() * viewWidth / 2.0;
+				var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
 				MagnitudePoint ds = new DeepSky();
-				((DeepSky)ds).Equatorial0 = imgInfo.Equatorial0;
+				((DeepSky)ds).Equatorial0 = imgInfo.Center;
 				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ds);
 				var point = ToScreenPoint(ds.Horisontal);
 				var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);

@@ -1,3 +1,5 @@
+using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -98,6 +100,40 @@ public class SurveyImageTests
 		finally
 		{
 			DssImages.GetPages().Clear();
+			File.Delete(file);
+		}
+	}
+
+	[Fact]
+	public void PreviewCacheMakesAPngOfAFitsFileWhenItsTurnComes()
+	{
+		TestProgram.Start();
+		string file = FitsTests.WriteFits(new[]
+		{
+			"SIMPLE  =                    T",
+			"BITPIX  =                  -32",
+			"NAXIS   =                    2",
+			"NAXIS1  =                    3",
+			"NAXIS2  =                    2",
+		}, new float[] { 0.5f, -1.25f, 3f, 1f, 0f, 2f }.SelectMany(v => BitConverter.GetBytes(v).Reverse()).ToArray());
+		bool ready = false;
+		EventHandler onReady = (s, e) => ready = true;
+		FitsPreviewCache.AddConversionCompleted(onReady);
+		try
+		{
+			Assert.Null(FitsPreviewCache.GetCachedImage(file));
+			for (int i = 0; i < 200 && !ready; i++)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+			FitsImage preview = FitsPreviewCache.GetCachedImage(file);
+			using (Bitmap png = new Bitmap(preview.PathToFile))
+				Assert.Equal(new Size(3, 2), png.Size);
+		}
+		finally
+		{
+			FitsPreviewCache.RemoveConversionCompleted(onReady);
 			File.Delete(file);
 		}
 	}

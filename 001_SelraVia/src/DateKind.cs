@@ -1,6 +1,6 @@
 /// <summary>
 /// What a time control or the time dialog shows. DateTime, DateAndTime and Local are one value
-/// (date and time, in local time), the default of a new control.
+/// (date and time, in local time), the default of a new control; ShortDate is Date (the date alone).
 /// </summary>
 public enum DateKind
 {
@@ -10,5 +10,5 @@ public enum DateKind
 	Date = 1,
 	Time = 2,
 	MonthYear = 3,
-	ShortDate = 4
+	ShortDate = 1
 }

@@ -133,6 +133,35 @@ public class BodiesTests
 		}
 	}
 
+	[Fact]
+	public void MoonDiscSizesAreFullDiameters()
+	{
+		// The sky chart draws these as the discs' widths. Io (3643 km) is 1.20 arcseconds across at
+		// 4.2 AU, Titan (5150 km) 0.79 at 9 AU.
+		Assert.InRange(MoonPositions.GetMoonAngularDiameter(1, 4.2), 1.19, 1.20);
+		Assert.InRange(SaturnMoonCalculator.SaturnMoonAngularSize(6, 9.0), 0.785, 0.795);
+	}
+
+	[Fact]
+	public void IapetusMovesSmoothlyHourByHour()
+	{
+		// Iapetus (59 Saturn radii, 79 days) moves about 0.2 radius an hour. Its node term divided by
+		// the sine of a fast argument instead of the inclination's made it jump on 2024 January 14.
+		SelraVia.Core.Objects.SaturnianMoon previous = null;
+		for (double jd = 2460310.5; jd < 2460340.5; jd += 1 / 24.0)
+		{
+			CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, jd);
+			CrdsHeliocentrical saturn = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Saturn, jd);
+			SelraVia.Core.Objects.SaturnianMoon iapetus = SaturnMoonCalculator.ComputeSaturnMoons(jd, earth, saturn)[7];
+			if (previous != null)
+			{
+				double dx = iapetus.Rectangular.X - previous.Rectangular.X, dy = iapetus.Rectangular.Y - previous.Rectangular.Y;
+				Assert.InRange(System.Math.Sqrt(dx * dx + dy * dy), 0.0, 0.25);
+			}
+			previous = iapetus;
+		}
+	}
+
 	private static double Distance(CrdsHeliocentrical a, CrdsHeliocentrical b)
 	{
 		double la = a.HeliocentricLongitude * System.Math.PI / 180.0, ba = a.HeliocentricLatitude * System.Math.PI / 180.0;

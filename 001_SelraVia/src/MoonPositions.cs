@@ -13,11 +13,11 @@ public static class MoonPositions
     public static double GetMoonAngularDiameter(int number, double distance)
     {
         var diams = new[] { 3643, 3122, 5262, 4821 };
-        // diams holds diameters in km and 149597870.691 is km per AU, so the atan2 gives the
-        // half-angle at 1 AU. Dividing by the distance in AU and multiplying by 3600 turns it into
+        // diams holds diameters in km and 149597870.691 is km per AU, so twice the atan2 gives the
+        // full angle at 1 AU. Dividing by the distance in AU and multiplying by 3600 turns it into
         // arcseconds. For example, 3643 km gives about 5.0 arcseconds at 1 AU and about 1.2 at 4.2
         // AU. The number must be 1..4; any other value throws IndexOutOfRangeException.
-        return AstronomyMath.RadiansToDegrees(Math.Atan2(diams[number - 1] / 2.0, 149597870.691)) / distance * 3600;
+        return AstronomyMath.RadiansToDegrees(2 * Math.Atan2(diams[number - 1] / 2.0, 149597870.691)) / distance * 3600;
     }
 
     /// <summary>

@@ -8,14 +8,14 @@ using SelraVia.Core.Objects;
 /// </summary>
 public static class SaturnMoonCalculator {
   /// <summary>
-  /// Returns the apparent radius in arcseconds. The moon's radius in km is divided by one AU in km,
-  /// then the result is divided by the distance in AU. Example: 5150 km gives 2575 / 1.496e8 ≈
-  /// 1.72e-5 rad ≈ 3.55″ at 1 AU, or ≈ 0.39″ at 9 AU. A moonIndex outside 1..8 throws
+  /// Returns the apparent diameter in arcseconds. Twice the angle of the moon's radius in km over one
+  /// AU in km, divided by the distance in AU. Example: 5150 km gives 2 · 2575 / 1.496e8 ≈
+  /// 3.44e-5 rad ≈ 7.10″ at 1 AU, or ≈ 0.79″ at 9 AU. A moonIndex outside 1..8 throws
   /// IndexOutOfRangeException. A distance of zero gives infinity.
   /// </summary>
   public static double SaturnMoonAngularSize(int moonIndex, double distance) {
     double[] diameters = { 400, 498, 1046, 1120, 1528, 5150, 286, 1460 };
-    return AstronomyMath.RadiansToDegrees(Math.Atan2(diameters[moonIndex - 1] / 2, 1.49597870691E+08)) / distance * 3600;
+    return AstronomyMath.RadiansToDegrees(2 * Math.Atan2(diameters[moonIndex - 1] / 2, 1.49597870691E+08)) / distance * 3600;
   }
 
   /// <summary>
@@ -280,9 +280,8 @@ public static class SaturnMoonCalculator {
     double deltaOmega8 = 0.04204 * Math.Sin(AstronomyMath.DegreesToRadians(d8l + f8b)) + 0.00235 *
                          Math.Sin(AstronomyMath.DegreesToRadians(d8a + d8c + d8f + d8g + f8d)) + 0.00358 *
                          Math.Sin(AstronomyMath.DegreesToRadians(d8i + f8d));
-    // The sine in the divisor is taken of the same argument as the terms above. If that argument
-    // is near 0° or 180°, the divisor approaches zero.
-    double omega8 = omega8Mean + deltaOmega8 / Math.Sin(AstronomyMath.DegreesToRadians(d8i + f8d));
+    // gamma8Mean stays near 18°, so the sine in the divisor is far from zero.
+    double omega8 = omega8Mean + deltaOmega8 / Math.Sin(AstronomyMath.DegreesToRadians(gamma8Mean));
     ComputeOrbitPosition(e8, l8, w8, omega8, gamma8, a8, out lambda[8], out gamma[8], out omega[8], out radius[8]);
     // Slots 1 to 8 hold the moons. Slot 9 holds a unit vector along Saturn's pole, and slot 0 is
     // unused.

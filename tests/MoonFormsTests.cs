@@ -45,6 +45,34 @@ public class MoonFormsTests
 	}
 
 	[Fact]
+	public void CalendarRiseAndSetAreWhereTheMoonCrossesTheHorizon()
+	{
+		TestProgram.Start();
+		// 2024 January 1-7 at the default place; near the last quarter the Moon rises about an hour
+		// later each night, so one local day (January 3) has no rise.
+		Observer place = AppContext.Settings.Location;
+		var noRise = new List<int>();
+		for (int day = 1; day <= 7; day++)
+		{
+			double midnight = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(new CalendarDate(day, 1, 2024)));
+			OrbitalElements2 events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
+			foreach (double jd in new[] { events.SemiMajorAxis, events.Inclination })
+			{
+				if (jd == 0.0)
+					continue;
+				Assert.InRange(jd, midnight, midnight + 1.0);
+				MagnitudePoint moon = new SelraVia.Core.Objects.Moon();
+				SkyModel.UpdatePosition(jd, ref moon);
+				double altitude = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, place, AstronomyMath.GreenwichMeanSiderealTime(jd)).Altitude;
+				Assert.InRange(altitude, -0.7 - 0.3, -0.7 + 0.3);
+			}
+			if (events.SemiMajorAxis == 0.0)
+				noRise.Add(day);
+		}
+		Assert.Equal(new[] { 3 }, noRise);
+	}
+
+	[Fact]
 	public void ChartDrawsIoWhereMoonPositionsAndMeeusPutIt()
 	{
 		TestProgram.Start();

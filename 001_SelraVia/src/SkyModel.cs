@@ -973,7 +973,8 @@ public static class SkyModel
 		while (index < 3)
 		{
 			SkyModel.UpdatePosition(times[index], ref point);
-			positions[index] = point.Equatorial;
+			// A copy: the Moon's position is updated in place, which left all three samples equal.
+			positions[index] = (CrdsEquatorial)point.Equatorial.Clone();
 			index++;
 		}
 		point = null;

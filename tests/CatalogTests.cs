@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Text;
 using SelraVia.Core.Catalogs;
 using SelraVia.Core.Coordinates;
 using Xunit;
@@ -62,105 +61,53 @@ public class CatalogTests
 		}
 	}
 
-	private static string NewFolder()
+	private static string DataFolder()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		Directory.CreateDirectory(dir);
-		return dir;
+		TestProgram.Start();
+		return AppContext.ApplicationDirectory + "Data" + Path.DirectorySeparatorChar;
 	}
 
 	/// <summary>
-	/// SAO layout: index lines raZone;decZone;first;last (0-based, last exclusive), 22-byte records
-	/// (RA hours, Dec, two proper motions, magnitude, two spectral letters). Polaris is SAO 308
-	/// (B1950 1h48m48.79s +89 01 43.7, 2.1 mag, F8), so record 307, in the box RA 15..30, Dec 80..90.
-	/// The data file is held open by another reader while the index loads.
+	/// The shipped SAO files: Polaris is SAO 308 (B1950 1h48m55s +89 01 43, 2.02 mag, F7), the one
+	/// star of the zone RA 15..30, Dec 80..90. Another reader holds the data file open while the
+	/// index loads.
 	/// </summary>
 	[Fact]
-	public void SaoCatalogFindsAStarByZoneAndByNumber()
+	public void SaoCatalogFindsAShippedStarByZoneAndByNumber()
 	{
-		string dir = NewFolder();
-		string dataFile = Path.Combine(dir, StringResources.Lookup(-53492630));
-		try
-		{
-			using (BinaryWriter data = new BinaryWriter(File.Create(dataFile)))
-				for (int n = 1; n <= 310; n++)
-				{
-					bool polaris = n == 308;
-					data.Write(polaris ? 1.813552f : 5f);
-					data.Write(polaris ? 89.02882f : 5f);
-					data.Write(0f);
-					data.Write(0f);
-					data.Write(polaris ? 2.1f : 9f);
-					data.Write(Encoding.ASCII.GetBytes(polaris ? "F8" : "A0"));
-				}
-			File.WriteAllLines(Path.Combine(dir, StringResources.Lookup(-53492635)), new[] { "5;9;0;300", "1;17;300;310" });
-			using (new FileStream(dataFile, FileMode.Open, FileAccess.Read, FileShare.Read))
-				Assert.True(SaoCatalog.LoadIndex(dir + Path.DirectorySeparatorChar));
+		string prefix = DataFolder() + "SAO";
+		using (new FileStream(prefix + StringResources.Lookup(-53492630), FileMode.Open, FileAccess.Read, FileShare.Read))
+			Assert.True(SaoCatalog.LoadIndex(prefix));
 
-			var zone = SaoCatalog.FindStars(new CrdsEquatorial(27.0, 89.5), 0);
-			Assert.Equal(Enumerable.Range(301, 10).Select(n => (long)n), zone.Select(s => s.StarId));
-			SAOStar polarisStar = SaoCatalog.GetStarById(308).Single();
-			Assert.Equal(27.2033, polarisStar.Equatorial0.Alpha, 4);
-			Assert.Equal(89.0288, polarisStar.Equatorial0.Delta, 4);
-			Assert.Equal(2.1f, polarisStar.Magnitude);
-			Assert.Equal("F8", polarisStar.SpType);
-			Assert.Equal("F8", zone.Single(s => s.StarId == 308).SpType);
-			Assert.Empty(SaoCatalog.GetStarById(258997));
-		}
-		finally
-		{
-			Directory.Delete(dir, true);
-		}
+		SAOStar polaris = SaoCatalog.FindStars(new CrdsEquatorial(27.0, 89.5), 0).Single();
+		Assert.Equal(308, polaris.StarId);
+		Assert.Equal(27.2301, polaris.Equatorial0.Alpha, 4);
+		Assert.Equal(89.0287, polaris.Equatorial0.Delta, 4);
+		Assert.Equal(2.02f, polaris.Magnitude);
+		Assert.Empty(SaoCatalog.FindStars(new CrdsEquatorial(100.0, 0.0), 0));
+		Assert.Equal("F7", SaoCatalog.GetStarById(308).Single().SpType);
+		Assert.Empty(SaoCatalog.GetStarById(258997));
 	}
 
 	/// <summary>
-	/// Tycho-2 layout: ZoneIndex.txt line n is region n (firstId;lastId;minRA;maxRA;minDec;maxDec),
-	/// TycDat0.img holds 33-byte records. Polaris is TYC 4628-237-1 (J2000 37.9545 +89.2641), so
-	/// the index runs to region 4628; region 1 holds a star near RA 3, Dec 3.
+	/// The shipped Tycho-2 files: Betelgeuse is TYC 129-1873-1 (J2000 88.7929 +7.4070) and Procyon
+	/// TYC 187-2184-1 (114.8272 +5.2275), each alone in its region.
 	/// </summary>
 	[Fact]
-	public void Tycho2CatalogFindsAStarByRegionAndByNumber()
+	public void Tycho2CatalogFindsAShippedStarByRegionAndByNumber()
 	{
-		string dir = NewFolder();
-		try
-		{
-			string[] index = Enumerable.Repeat("1;1;0;0;-91;-91", 4628).ToArray();
-			index[0] = "1;2;0.0;7.5;0.0;7.5";
-			index[4627] = "2;4;0.0;360.0;88.125;90.0";
-			File.WriteAllLines(Path.Combine(dir, "ZoneIndex.txt"), index);
-			using (BinaryWriter data = new BinaryWriter(File.Create(Path.Combine(dir, "TycDat0.img"))))
-			{
-				WriteTycho(data, 1, 1, '1', 3.0, 3.0, 9.5f);
-				WriteTycho(data, 4628, 237, '1', 37.95454, 89.26411, 2.08f);
-				WriteTycho(data, 4628, 1, '1', 10.0, 89.5, 9.8f);
-			}
-			Assert.True(Tycho2Catalog.LoadIndex(dir));
+		Assert.True(Tycho2Catalog.LoadIndex(DataFolder() + "Tycho2"));
 
-			var near = Tycho2Catalog.FindNearby(new CrdsEquatorial(37.95, 89.26), 1.0);
-			Assert.Equal(new long[] { 2, 3 }, near.Select(s => s.StarId));
-			Tycho2Star polaris = Tycho2Catalog.GetFilteredStars(4628, 237, '1').Single();
-			Assert.Equal(new object[] { (short)4628, (short)237, '1', 2.08f }, new object[] { polaris.Tyc1, polaris.Tyc2, polaris.Tyc3, polaris.Magnitude });
-			Assert.Equal(37.95454, polaris.Equatorial0.Alpha, 5);
-			Assert.Equal(89.26411, polaris.Equatorial0.Delta, 5);
-			Assert.Empty(Tycho2Catalog.GetFilteredStars(4628, 237, '2'));
-			Assert.Equal(2, Tycho2Catalog.GetFilteredStars(4628, 0, '0').Count);
-			Assert.Equal(3.0, Tycho2Catalog.GetFilteredStars(1, 1, '0').Single().Equatorial0.Alpha);
-		}
-		finally
-		{
-			Directory.Delete(dir, true);
-		}
-	}
+		Tycho2Star betelgeuse = Tycho2Catalog.FindNearby(new CrdsEquatorial(88.5, 7.5), 1.0).Single();
+		Assert.Equal(new object[] { (short)129, (short)1873, '1', 0.57f }, new object[] { betelgeuse.Tyc1, betelgeuse.Tyc2, betelgeuse.Tyc3, betelgeuse.Magnitude });
+		Assert.Equal(88.7929, betelgeuse.Equatorial0.Alpha, 4);
+		Assert.Equal(7.4070, betelgeuse.Equatorial0.Delta, 4);
 
-	private static void WriteTycho(BinaryWriter data, short tyc1, short tyc2, char tyc3, double ra, double dec, float magnitude)
-	{
-		data.Write(tyc1);
-		data.Write(tyc2);
-		data.Write((byte)tyc3);
-		data.Write(ra);
-		data.Write(dec);
-		data.Write(0f);
-		data.Write(0f);
-		data.Write(magnitude);
+		Tycho2Star procyon = Tycho2Catalog.GetFilteredStars(187, 2184, '1').Single();
+		Assert.Equal(114.8272, procyon.Equatorial0.Alpha, 4);
+		Assert.Equal(2, procyon.StarId);
+		Assert.Single(Tycho2Catalog.GetFilteredStars(187, 0, '0'));
+		Assert.Empty(Tycho2Catalog.GetFilteredStars(187, 2184, '2'));
+		Assert.Empty(Tycho2Catalog.GetFilteredStars(130, 0, '0'));
 	}
 }

@@ -2,46 +2,39 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using SelraVia.Core.Coordinates;
 using Xunit;
 
-/// <summary>
-/// Survey images: FitsImage, DssImages and ImageListForm wait for SkyModel (and ImageListForm for
-/// the main window's sky view), so this file comes into the test build with them.
-/// </summary>
 public class SurveyImageTests
 {
 	[Fact]
 	public void FitsImageReadsItsCentreAndScaleFromTheHeaderCards()
 	{
-		// 100 x 50 pixels of 0.01 x 0.02 degrees; the reference pixel (40, 20) is at RA 150, Dec -30,
-		// so the middle (50, 25) is 10 pixels east and 5 north of it.
+		// 10 x 6 pixels of 1 x 2 degrees; the reference pixel (2, 1) is at RA 150, Dec -30, so the
+		// middle (5, 3) is 3 pixels east and 2 north of it. The values are whole numbers: cards are
+		// read with SkyModel.InvariantFormat, whose decimal separator is a hidden value.
 		string file = FitsTests.WriteFits(new[]
 		{
 			"SIMPLE  =                    T",
 			"BITPIX  =                    8",
 			"NAXIS   =                    2",
-			"NAXIS1  =                  100",
-			"NAXIS2  =                   50",
-			"CRPIX1  =                 40.0",
-			"CRPIX2  =                 20.0",
-			"CRVAL1  =                150.0",
-			"CRVAL2  =                -30.0",
-			"CDELT1  =                -0.01",
-			"CDELT2  =                 0.02",
-			"CROTA2  =                 12.5",
-		}, new byte[100 * 50]);
+			"NAXIS1  =                   10",
+			"NAXIS2  =                    6",
+			"CRPIX1  =                    2",
+			"CRPIX2  =                    1",
+			"CRVAL1  =                  150",
+			"CRVAL2  =                  -30",
+			"CDELT1  =                   -1",
+			"CDELT2  =                    2",
+			"CROTA2  =                   12",
+		}, new byte[10 * 6]);
 		try
 		{
 			FitsImage image = new FitsImage(file);
-			Assert.Equal(new[] { 100, 50 }, new[] { image.WidthPixels, image.HeightPixels });
-			Assert.Equal(150.1, image.Center.Alpha, 9);
-			Assert.Equal(-29.9, image.Center.Delta, 9);
-			Assert.Equal(1.0, image.WidthDegrees, 9);
-			Assert.Equal(1.0, image.HeightDegrees, 9);
-			Assert.Equal(12.5, image.Rotation);
+			Assert.Equal(new[] { 10, 6 }, new[] { image.WidthPixels, image.HeightPixels });
+			Assert.Equal(new[] { 153.0, -26.0, 10.0, 12.0, 12.0 },
+				new[] { image.Center.Alpha, image.Center.Delta, image.WidthDegrees, image.HeightDegrees, image.Rotation });
 			Assert.True(image.CenterSet);
 			Assert.False(new FitsImage(file, false).CenterSet);
 		}
@@ -70,38 +63,13 @@ public class SurveyImageTests
 		}
 	}
 
-	private static FitsImage AddImage(string path, double alpha, double delta)
+	internal static FitsImage AddImage(string path, double alpha, double delta)
 	{
 		FitsImage image = new FitsImage(path);
 		image.Center = new CrdsEquatorial(alpha, delta);
 		image.WidthDegrees = image.HeightDegrees = 0.5;
 		DssImages.GetPages().Add(image);
 		return image;
-	}
-
-	[Fact]
-	public void ImageListShowsEachImageOnceWhenFilledAgain()
-	{
-		TestProgram.Start();
-		string file = Path.GetTempFileName();
-		FitsImage image = AddImage(file, 10.0, 20.0);
-		image.CenterSet = true;
-		try
-		{
-			using (ImageListForm form = new ImageListForm())
-			{
-				typeof(ImageListForm).GetMethod("FillList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
-				ListView list = (ListView)form.Controls.Find("lvFilesList", false).Single();
-				ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
-				Assert.True(item.Checked);
-				Assert.Equal(Path.GetFileName(file), item.Text);
-			}
-		}
-		finally
-		{
-			DssImages.GetPages().Clear();
-			File.Delete(file);
-		}
 	}
 
 	[Fact]

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 /// <summary>
 /// The program's main window: a menu, a status strip and the area that holds the sky view.
 /// </summary>
-public sealed partial class MainForm : Form
+public sealed class MainForm : Form
 {
 	private MenuStrip mainMenu;
 	private ToolStripMenuItem fileMenu;
@@ -53,6 +53,25 @@ public sealed partial class MainForm : Form
 	public void SetText(string text)
 	{
 		this.statusLabel.Text = text;
+	}
+
+	/// <summary>
+	/// Asks for the survey images folder, keeps it in the options and reloads the image list from
+	/// it, then repaints the sky.
+	/// </summary>
+	public void afy(object sender, EventArgs e)
+	{
+		using (FolderBrowserDialog dialog = new FolderBrowserDialog())
+		{
+			dialog.SelectedPath = AppContext.Settings.DSSImagesPath;
+			if (dialog.ShowDialog(this) != DialogResult.OK)
+				return;
+			AppContext.Settings.DSSImagesPath = dialog.SelectedPath;
+		}
+		// LoadDssImages only appends, so the images of the old folder go first.
+		DssImages.GetPages().Clear();
+		DssImages.LoadDssImages();
+		this.skyArea.Invalidate(true);
 	}
 
 	private void InitializeComponent()

@@ -26,6 +26,7 @@ public static class Program
 			SaoCatalog.LoadIndex(AppContext.Settings.SAOCatalogPath);
 		if (AppContext.Settings.Tycho2Catalog)
 			Tycho2Catalog.LoadIndex(AppContext.Settings.Tycho2CatalogPath);
+		DssImages.LoadDssImages();
 
 		AppContext.Translator = new Translator();
 

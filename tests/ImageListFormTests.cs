@@ -1,0 +1,37 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// ImageListForm waits for the main window's sky view (SkyMap, afd), so this file comes into the
+/// test build with it.
+/// </summary>
+public class ImageListFormTests
+{
+	[Fact]
+	public void ImageListShowsEachImageOnceWhenFilledAgain()
+	{
+		TestProgram.Start();
+		string file = Path.GetTempFileName();
+		FitsImage image = SurveyImageTests.AddImage(file, 10.0, 20.0);
+		image.CenterSet = true;
+		try
+		{
+			using (ImageListForm form = new ImageListForm())
+			{
+				typeof(ImageListForm).GetMethod("FillList", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, null);
+				ListView list = (ListView)form.Controls.Find("lvFilesList", false).Single();
+				ListViewItem item = Assert.Single(list.Items.Cast<ListViewItem>());
+				Assert.True(item.Checked);
+				Assert.Equal(Path.GetFileName(file), item.Text);
+			}
+		}
+		finally
+		{
+			DssImages.GetPages().Clear();
+			File.Delete(file);
+		}
+	}
+}

@@ -7,6 +7,9 @@ public sealed partial class CoordinateEditDialog : Form
 {
 	private CrdsEquatorial CrdsAndSpherical;
 	private CrdsHorizontal CrdsHorAndSpherical;
+	// The signs of declination and altitude, which the degree fields cannot show between -1° and 0°.
+	private bool deltaNegative;
+	private bool altitudeNegative;
 	
 	public CoordinateEditDialog(CrdsEquatorial coordinates, bool Toolstrip)
 	{
@@ -49,8 +52,10 @@ public sealed partial class CoordinateEditDialog : Form
 		NumAlphaHour.Value = (decimal)(int)seconds;
 
 		AstronomyMath.DegreesToSignedDms(CrdsAndSpherical.Delta,out units, out minutes, out seconds, out negative);
-		// The sign rides on the degree field NumDeltaSec, whose range is -89 to 89.
+		// The sign rides on the degree field NumDeltaSec, whose range is -89 to 89, and is kept
+		// apart for a zero degree part.
 		NumDeltaSec.Value  = units * (negative ? -1 : 1);
+		deltaNegative = negative;
 		NumDeltaMin.Value  = minutes;
 		NumDeltaDeg.Value  = (decimal)(int)seconds;
 	}
@@ -74,6 +79,7 @@ public sealed partial class CoordinateEditDialog : Form
 		
 		AstronomyMath.DegreesToSignedDms(CrdsHorAndSpherical.Altitude,out units, out minutes, out seconds, out negative);
 		NumAltitudeSec.Value = units * (negative ? -1 : 1);
+		altitudeNegative = negative;
 		NumAltitudeMin.Value = minutes;
 		NumAltitudeDeg.Value = (decimal)(int)seconds;
 	}
@@ -88,7 +94,7 @@ public sealed partial class CoordinateEditDialog : Form
 			CrdsEquatorial crds = new CrdsEquatorial();
 			
 			crds.Alpha = AstronomyMath.HmsToDegrees(h, m, s);
-			crds.Delta = AstronomyMath.DmsToDegrees(Math.Abs(d), mD, sD, (d<0));
+			crds.Delta = AstronomyMath.DmsToDegrees(Math.Abs(d), mD, sD, (d<0 || (d==0 && deltaNegative)));
 			
 			InDegree(crds);
 			
@@ -104,7 +110,7 @@ public sealed partial class CoordinateEditDialog : Form
 			
 			CrdsHorizontal crdsHor = new CrdsHorizontal();
 			
-			crdsHor.Altitude = AstronomyMath.DmsToDegrees(Math.Abs(s), m, h, (s<0));
+			crdsHor.Altitude = AstronomyMath.DmsToDegrees(Math.Abs(s), m, h, (s<0 || (s==0 && altitudeNegative)));
 			crdsHor.Azimuth  = AstronomyMath.DmsToNormalizedDegrees(mD, sD, d);
 			
 			InDegree(crdsHor);

@@ -392,7 +392,7 @@ public sealed class ImageListForm : Form
 
         // The map is moved to the image centre after precession is applied with the current
         // rotation.
-        AppContext.MainForm.afd(AstronomyMath.ApplyPrecession(df.Center, SkyModel.GetPrecessionRotation()));
+        AppContext.MainForm.ShowPosition(AstronomyMath.ApplyPrecession(df.Center, SkyModel.GetPrecessionRotation()));
     }
 
     // Удаление фотоснимка
@@ -523,7 +523,7 @@ public sealed class ImageListForm : Form
     private void OnAddClick(object sender, EventArgs e)
     {
         // Открытие папки с фотоснимками
-        AppContext.MainForm.afy(sender, e);
+        AppContext.MainForm.ChooseImagesFolder(sender, e);
 
         // Rebuilds the list after the folder dialog, so newly found images appear.
         FillList();

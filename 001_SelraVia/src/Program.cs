@@ -29,7 +29,12 @@ public static class Program
 
 		AppContext.Translator = new Translator();
 
+		ProgressForm splash = new ProgressForm();
+		splash.Show();
+		splash.UpdateProgress(null, AppContext.Translator.Translate("Std_Calc"), 0);
+		Application.DoEvents();
 		LoadSky();
+		splash.OnDone(null, EventArgs.Empty);
 
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.Telescope.TelescopeID = AppContext.Settings.TelescopeID;

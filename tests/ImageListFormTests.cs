@@ -4,10 +4,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
-/// <summary>
-/// ImageListForm waits for the main window's sky view (SkyMap, afd), so this file comes into the
-/// test build with it.
-/// </summary>
 public class ImageListFormTests
 {
 	[Fact]

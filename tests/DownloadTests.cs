@@ -6,7 +6,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Xunit;
 
-public class SurveyTests
+public class DownloadTests
 {
 	[Fact]
 	public void ConversionJobDownloadsFromALocalServer()

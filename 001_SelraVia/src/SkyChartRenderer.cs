@@ -3102,8 +3102,12 @@ public sealed class SkyChartRenderer
 		var num3 = num * Math.Cos(AstronomyMath.DegreesToRadians(viewRotation)) - num2 * Math.Sin(AstronomyMath.DegreesToRadians(viewRotation));
 		var num4 = num2 * Math.Cos(AstronomyMath.DegreesToRadians(viewRotation)) + num * Math.Sin(AstronomyMath.DegreesToRadians(viewRotation));
 		// This is the angular distance from the centre in radians. At the exact screen centre it
-		// is 0 and num5/sin(num5) becomes NaN.
+		// is 0, where num5/sin(num5) has no value: that point is the centre itself.
 		var num5 = Math.Sqrt(num3 * num3 + num4 * num4);
+		if (num5 == 0.0)
+		{
+			return centerPoint.Horisontal;
+		}
 		var num6 = AstronomyMath.RadiansToDegrees(Math.Asin(num4 * Math.Cos(AstronomyMath.DegreesToRadians(centerPoint.Horisontal.Altitude)) / (num5 / Math.Sin(num5)) + Math.Sin(AstronomyMath.DegreesToRadians(centerPoint.Horisontal.Altitude)) * Math.Cos(num5)));
 		result.Altitude = num6;
 		// This is a trial point 90° left or right of the centre azimuth. It is projected only to

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -129,17 +130,46 @@ public class OptionsTests
 	}
 
 	[Fact]
-	public void OpticsFiguresOfATelescopeAndEyepiece()
+	public void OpticsFiguresOfATelescopeAndEyepieceFollowTheChoice()
 	{
+		TestProgram.Start();
 		RecordEntry telescope = new RecordEntry();
+		telescope.sa("Newton 200/1000");
 		telescope.sa(200);
 		telescope.sb(1000);
-		Eyepiece eyepiece = new Eyepiece();
-		eyepiece.FocalLength = 25;
+		Eyepiece eyepiece25 = new Eyepiece();
+		eyepiece25.sf("Plössl 25");
+		eyepiece25.sf(25.0);
+		Eyepiece eyepiece10 = new Eyepiece();
+		eyepiece10.sf("Plössl 10");
+		eyepiece10.sf(10.0);
 		// Magnification = focal length / eyepiece focal length, times the Barlow lens.
-		Assert.Equal(40.0, RateCalculator.ComputeFactor(telescope, eyepiece, 1m), 9);
-		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece, 2m), 9);
-		// True field = the 2000' apparent field / magnification, in degrees.
-		Assert.Equal(2000.0 / 80.0 / 60.0, RateCalculator.ComputeCycleRate(telescope, eyepiece, 2m), 9);
+		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece25, 2m), 9);
+
+		SkyModel.Observatories.Add(telescope);
+		SkyModel.Locations.Add(eyepiece25);
+		SkyModel.Locations.Add(eyepiece10);
+		try
+		{
+			Options options = new Options();
+			options.SelectedTelescope = telescope;
+			options.SelectedEyepiece = eyepiece25;
+			options.BarlowLens = 2m;
+			using (OpticsSettingsControl page = new OpticsSettingsControl(options))
+			{
+				ListView figures = Field<ListView>(page, "lvFieldOfView");
+				// True field = the 2000' apparent field / magnification: 25' at 80x, 10' at 200x.
+				Assert.Contains(figures.Items.Cast<ListViewItem>(), item => item.SubItems[1].Text == AppContext.FormatArcSeconds(25 * 60.0));
+				Field<ComboBox>(page, "cbEyepieces").SelectedItem = eyepiece10;
+				Assert.Same(eyepiece10, options.SelectedEyepiece);
+				Assert.Contains(figures.Items.Cast<ListViewItem>(), item => item.SubItems[1].Text == AppContext.FormatArcSeconds(10 * 60.0));
+			}
+		}
+		finally
+		{
+			SkyModel.Observatories.Remove(telescope);
+			SkyModel.Locations.Remove(eyepiece25);
+			SkyModel.Locations.Remove(eyepiece10);
+		}
 	}
 }

@@ -38,6 +38,7 @@ public sealed class OptionsDialog : Form
 			new ImageSettingsControl(options),
 			new CheckOptionsPanel(options),
 			new RadioOptionsPanel(options),
+			new OpticsSettingsControl(options),
 		};
 		foreach (Control page in this.pages)
 		{

@@ -36,6 +36,7 @@ public sealed class OptionsDialog : Form
 			new SatelliteOptionsControl(options),
 			new SunSohoPage(options),
 			new ImageSettingsControl(options),
+			new FolderOptionsControl(options),
 			new CheckOptionsPanel(options),
 			new RadioOptionsPanel(options),
 			new OpticsSettingsControl(options),

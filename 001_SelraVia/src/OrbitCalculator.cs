@@ -454,8 +454,8 @@ public static class OrbitCalculator
 	/// <returns>Apogee (km)</returns>
 	public static double GetApogeeHeight(TLE tle)
 	{
-		// Uses apogee/perigee = (1 + e)/(1 - e), applied to the heights, not to the orbit radii.
-		return GetPerigeeHeight(tle) / (1.0 - tle.Eccentricity) * (1.0 + tle.Eccentricity);
+		// Uses apogee/perigee = (1 + e)/(1 - e), applied to the orbit radii.
+		return (GetPerigeeHeight(tle) + earthRadius) / (1.0 - tle.Eccentricity) * (1.0 + tle.Eccentricity) - earthRadius;
 	}
 
 	#endregion

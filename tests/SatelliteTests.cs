@@ -61,4 +61,76 @@ public class SatelliteTests
 			SkyModel.SetJulianDay(jd);
 		}
 	}
+
+	[Fact]
+	public void ElementsUpdateRunsWhenAskedAndDueAndAReadReplacesTheList()
+	{
+		TestProgram.Start();
+		SelraVia.Options settings = AppContext.Settings;
+		bool download = settings.SatellitesOrbitalElementsDownload;
+		DateTime date = settings.SatellitesOrbitalElementsDate;
+		string uri = settings.SatellitesOrbitalElementsUri, file = settings.SatellitesOrbitalElementsFile;
+		string magnitudes = AppContext.ApplicationPath + @"\Data\satmag.txt";
+		string elements = Path.GetTempFileName();
+		TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+		probe.Start();
+		int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+		probe.Stop();
+		using (HttpListener server = new HttpListener())
+		{
+			// The server has no elements to give: every request gets 404.
+			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
+			server.Start();
+			AsyncCallback answer = null;
+			answer = ar =>
+			{
+				try
+				{
+					HttpListenerContext context = server.EndGetContext(ar);
+					context.Response.StatusCode = 404;
+					context.Response.Close();
+					server.BeginGetContext(answer, null);
+				}
+				catch (Exception)
+				{
+				}
+			};
+			server.BeginGetContext(answer, null);
+			try
+			{
+				settings.SatellitesOrbitalElementsUri = "http://127.0.0.1:" + port + "/SatellitesTLE.txt";
+				settings.SatellitesOrbitalElementsFile = elements;
+				DateTime stale = DateTime.Now.AddDays(-settings.SatellitesOrbitalElementsUpdateInterval - 1);
+				settings.SatellitesOrbitalElementsDate = stale;
+				settings.SatellitesOrbitalElementsDownload = false;
+				Assert.True(SkyModel.UpdateSatelliteElements());
+				// Due, but the download fails: the stored date stays, so the next start tries again.
+				settings.SatellitesOrbitalElementsDownload = true;
+				Assert.False(SkyModel.UpdateSatelliteElements());
+				Assert.Equal(stale, settings.SatellitesOrbitalElementsDate);
+				settings.SatellitesOrbitalElementsDate = DateTime.Now;
+				Assert.True(SkyModel.UpdateSatelliteElements());
+
+				// Reading new elements replaces the list instead of adding to it.
+				File.WriteAllLines(elements, new[]
+				{
+					"TEST 88888",
+					"1 88888U          80275.98708465  .00073094  13844-3  66816-4 0    8",
+					"2 88888  72.8435 115.9689 0086731  52.6988 110.5714 16.05824518  105"
+				});
+				Assert.True(SkyModel.LoadSatellites(elements, magnitudes));
+				Assert.Equal("88888", SkyModel.Satellites.Single().Tle.Number);
+			}
+			finally
+			{
+				settings.SatellitesOrbitalElementsDownload = download;
+				settings.SatellitesOrbitalElementsDate = date;
+				settings.SatellitesOrbitalElementsUri = uri;
+				settings.SatellitesOrbitalElementsFile = file;
+				SkyModel.LoadSatellites(file, magnitudes);
+				File.Delete(elements);
+			}
+		}
+		Assert.Equal(3, SkyModel.Satellites.Count);
+	}
 }

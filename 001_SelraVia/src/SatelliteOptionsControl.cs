@@ -47,12 +47,12 @@ public sealed class SatelliteOptionsControl : UserControl
   void onSelectSatelliteOrbitalElements(object sender, EventArgs e)
   {
     OpenFileDialog ofn=new OpenFileDialog();
-    ofn.Filter="omm.xml|omm.xml";
+    ofn.Filter="TLE (*.txt)|*.txt";
     if (ofn.ShowDialog()==DialogResult.OK)
     {
       // A file under the startup folder is stored relative to it; for example
-      // "<startup>\data\omm.xml" becomes "data\omm.xml". The check includes the trailing separator
-      // so a sibling folder sharing the same prefix is not cut.
+      // "<startup>\Data\SatellitesTLE.txt" becomes "Data\SatellitesTLE.txt". The check includes the
+      // trailing separator so a sibling folder sharing the same prefix is not cut.
       if (ofn.FileName.StartsWith(Application.StartupPath+@"\"))
         ofn.FileName=ofn.FileName.Substring(Application.StartupPath.Length+1);
       fileTextBox.Text=ofn.FileName;

@@ -2076,7 +2076,8 @@ public static class SkyModel
 	/// <summary>
 	/// The element file is read as three-line records: name, then two element lines. A trailing
 	/// partial record passes null into TLE. The magnitude file is then matched on its first five
-	/// characters against each satellite number, and the first match is updated.
+	/// characters against each satellite number, and the first match is updated. The list is emptied
+	/// once the elements file is open, so reading again after a download replaces it.
 	/// </summary>
 	public static bool LoadSatellites(string elementsPath, string magnitudesPath)
 	{
@@ -2084,6 +2085,7 @@ public static class SkyModel
 		try
 		{
 			StreamReader streamReader = new StreamReader(elementsPath, Encoding.Default);
+			SkyModel.Satellites.Clear();
 			while (!streamReader.EndOfStream)
 			{
 				string name = streamReader.ReadLine();

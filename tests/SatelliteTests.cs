@@ -34,10 +34,10 @@ public class SatelliteTests
 		try
 		{
 			settings.Ground = false;
-			settings.SatellitesEclipsed = true;
-			// 2008 September 20, 12h UT: the epoch of the shipped ISS elements.
+			// 2008 September 20, 12h UT: the epoch of the shipped ISS elements. The ISS is then in
+			// sunlight, the other two in the Earth's shadow.
 			SkyModel.SetJulianDay(2454730.0);
-			Assert.Equal(3, SkyModel.Satellites.Count);
+			Assert.Equal(new[] { false, true, true }, SkyModel.Satellites.Select(u => u.IsEclipsed));
 			SkyChartRenderer renderer = new SkyChartRenderer();
 			renderer.AddViewChangedHandler((s, e) => { });
 			renderer.SetWidth(400);
@@ -47,8 +47,13 @@ public class SatelliteTests
 			{
 				Assert.False(double.IsNaN(satellite.Horisontal.Altitude));
 				renderer.CenterOnObject(satellite);
-				renderer.RenderToImage().Dispose();
-				Assert.Contains(satellite, renderer.GetObjectsAt(new System.Drawing.PointF(203, 150)));
+				// Satellites in shadow are drawn only when SatellitesEclipsed asks for them.
+				foreach (bool drawEclipsed in new[] { true, false })
+				{
+					settings.SatellitesEclipsed = drawEclipsed;
+					renderer.RenderToImage().Dispose();
+					Assert.Equal(drawEclipsed || !satellite.IsEclipsed, renderer.GetObjectsAt(new System.Drawing.PointF(203, 150)).Contains(satellite));
+				}
 				using (CelestialInfoForm form = new CelestialInfoForm(satellite))
 				{
 				}

@@ -26,10 +26,16 @@ public static class Program
 			SaoCatalog.LoadIndex(AppContext.Settings.SAOCatalogPath);
 		if (AppContext.Settings.Tycho2Catalog)
 			Tycho2Catalog.LoadIndex(AppContext.Settings.Tycho2CatalogPath);
+		DssImages.LoadDssImages();
 
 		AppContext.Translator = new Translator();
 
+		ProgressForm splash = new ProgressForm();
+		splash.Show();
+		splash.UpdateProgress(null, AppContext.Translator.Translate("Std_Calc"), 0);
+		Application.DoEvents();
 		LoadSky();
+		splash.OnDone(null, EventArgs.Empty);
 
 		AppContext.Telescope = new ASCOMProxyDLL.ASCOMProxy();
 		AppContext.Telescope.TelescopeID = AppContext.Settings.TelescopeID;

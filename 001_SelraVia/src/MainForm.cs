@@ -197,8 +197,16 @@ public sealed class MainForm : Form
 			document.PrintPage += this.SkyMap.Renderer.PrintPage;
 			dialog.Document = document;
 			dialog.UseEXDialog = true;
-			if (dialog.ShowDialog(this) == DialogResult.OK)
+			if (dialog.ShowDialog(this) != DialogResult.OK)
+				return;
+			try
+			{
 				document.Print();
+			}
+			catch (InvalidPrinterException e)
+			{
+				MessageBox.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
 		}
 	}
 

@@ -36,8 +36,10 @@ public sealed class OptionsDialog : Form
 			new SatelliteOptionsControl(options),
 			new SunSohoPage(options),
 			new ImageSettingsControl(options),
+			new FolderOptionsControl(options),
 			new CheckOptionsPanel(options),
 			new RadioOptionsPanel(options),
+			new OpticsSettingsControl(options),
 		};
 		foreach (Control page in this.pages)
 		{

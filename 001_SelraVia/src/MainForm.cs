@@ -284,6 +284,8 @@ public sealed class MainForm : Form
 		this.toolsMenu = Menu("toolsMenu", "&Tools",
 			Item("eventsMenuItem", "&Events...", (s, e) => ShowForm(new EventLogForm())),
 			Item("rangeReportMenuItem", "Events in a &range...", (s, e) => ShowForm(new TimeRangeReportForm())),
+			Item("moonCalendarMenuItem", "&Moon calendar...", (s, e) => ShowForm(new MoonCalendarForm())),
+			Item("moonChartMenuItem", "&Jupiter's moons...", (s, e) => ShowForm(new MoonChartForm())),
 			Item("tracksMenuItem", "T&racks...", (s, e) => { ShowForm(new ItemListForm2(SkyModel.Tracks)); this.SkyMap.Invalidate(); }),
 			Item("imagesMenuItem", "Survey &images...", (s, e) => { ShowForm(new ImageListForm()); this.SkyMap.Invalidate(); }),
 			Item("catalogReportMenuItem", "&Catalogue report...", (s, e) => ShowForm(new SkyChartForm())));

@@ -45,6 +45,7 @@ public sealed class MainForm : Form
 		time.AddValueChanged((s, e) => { if (time.GetJulianDate() != SkyModel.GetJulianDay()) SkyModel.SetJulianDay(time.GetJulianDate()); });
 		SkyModel.SubscribeDateChanged(this.OnDateChanged);
 
+		this.Shown += (s, e) => { if (AppContext.Settings.ShowEventsOnStart) ShowForm(new EventLogForm()); };
 		AppContext.Settings.PropertyChanged += (s, e) => this.SkyMap.Invalidate();
 		AppContext.Telescope.OnTelescopeMoving += (ra, dec) => this.SkyMap.Invalidate();
 		AppContext.Telescope.OnMessageThrown += message => MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);

@@ -3126,37 +3126,37 @@ public sealed class SkyChartRenderer
 			var pen = new Pen(GetSchemaColor("colorTrajectory"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
-			// num is the number of steps between time marks. A LabelInterval shorter than Step
+			// num is the number of steps between time marks. A label Step shorter than StepDays
 			// makes it 0, and j % num then throws.
-			var num = (int)(SkyModel.Tracks[i].LabelInterval.GetTotalDays() / SkyModel.Tracks[i].Step);
-			for (var j = 0; j < SkyModel.Tracks[i].Points.Count - 1; j++)
+			var num = (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays);
+			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)
 			{
-				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j].Horisontal, centerPoint.Horisontal);
-				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j + 1].Horisontal, centerPoint.Horisontal);
+				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j].Horisontal, centerPoint.Horisontal);
+				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j + 1].Horisontal, centerPoint.Horisontal);
 				if (num2 < GetFieldOfView() * 1.2 || num3 < GetFieldOfView() * 1.2)
 				{
-					var point = ToScreenPoint(SkyModel.Tracks[i].Points[j].Horisontal);
-					var point2 = ToScreenPoint(SkyModel.Tracks[i].Points[j + 1].Horisontal);
+					var point = ToScreenPoint(SkyModel.Tracks[i].Bodies[j].Horisontal);
+					var point2 = ToScreenPoint(SkyModel.Tracks[i].Bodies[j + 1].Horisontal);
 					g.DrawLine(pen, point, point2);
 					if (j % num == 0)
 					{
-						var universalTime = new CalendarDate(SkyModel.Tracks[i].Points[j].JulianDay);
+						var universalTime = new CalendarDate(SkyModel.Tracks[i].Bodies[j].Value);
 						universalTime = AppContext.Settings.UniversalToLocalTime(universalTime);
 						g.FillEllipse(pen.Brush, (float)(point.X - 2.0), (float)(point.Y - 2.0), 4f,
 							4f);
-						if (SkyModel.Tracks[i].DrawLabels)
+						if (SkyModel.Tracks[i].IsActive)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime), font, pen.Brush,
 								(float)(point.X + 2.0), (float)(point.Y + 2.0));
 						}
 					}
 					// The last point gets a square marker and its own label.
-					if (j == SkyModel.Tracks[i].Points.Count - 2)
+					if (j == SkyModel.Tracks[i].Bodies.Count - 2)
 					{
-						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Points[j + 1].JulianDay);
+						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Bodies[j + 1].Value);
 						universalTime2 = AppContext.Settings.UniversalToLocalTime(universalTime2);
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
-						if (SkyModel.Tracks[i].DrawLabels)
+						if (SkyModel.Tracks[i].IsActive)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime2), font, pen.Brush,
 								(float)(point2.X + 2.0), (float)(point2.Y + 2.0));

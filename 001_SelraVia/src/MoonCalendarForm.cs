@@ -180,9 +180,9 @@ public sealed class MoonCalendarForm : Form
         InitializeComponent();
         AppContext.Translator.Translate(this);
 
-        dtTime.GetHostedControl().SetTime(SkyModel.GetJulianDay());
-        dtTime.GetHostedControl().SetDateKind(DateKind.Date);
-        dtTime.GetHostedControl().AddTimeChangedHandler(new EventHandler(MoonCalendarForm_timeSelectionChanged));
+        dtTime.GetHostedControl().SetJulianDate(SkyModel.GetJulianDay());
+        dtTime.GetHostedControl().SetTimeFormat(DateKind.Date);
+        dtTime.GetHostedControl().AddValueChanged(new EventHandler(MoonCalendarForm_timeSelectionChanged));
 
         this.headerH = this.weekDaysH + this.headerH;
         tabDate.Width = borderX * 2 + tabDateW * 7;
@@ -209,7 +209,7 @@ public sealed class MoonCalendarForm : Form
     {
         tabDate.Visible = false;
 
-        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetJulianDate()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth(), tempDate.GetYear());
         double currDate = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date));
         int month = date.GetMonth();
@@ -446,17 +446,17 @@ public sealed class MoonCalendarForm : Form
 
     private void button1_Click(object sender, EventArgs e)
     {
-        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetJulianDate()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() - 1, tempDate.GetYear());
-        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
+        dtTime.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
     }
 
 
     private void button3_Click(object sender, EventArgs e)
     {
-        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetTime()));
+        CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetJulianDate()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() + 1, tempDate.GetYear());
-        dtTime.GetHostedControl().SetTime(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
+        dtTime.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
     }
 
     private void Form1_Resize(object sender, EventArgs e)

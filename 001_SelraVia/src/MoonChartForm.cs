@@ -63,12 +63,12 @@ public sealed class MoonChartForm : Form
 		// The chart always starts on day 1 of the local month containing the current time.
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth(), hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
-		txtDate.GetHostedControl().SetDateKind(DateKind.ShortDate);
+		txtDate.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetTimeFormat(DateKind.ShortDate);
 
 		// The handler is attached after the first date is set, so setting it here does not trigger
 		// a redraw before the one below.
-		txtDate.GetHostedControl().AddValueChangedHandler(new EventHandler(HandleDateChanged));
+		txtDate.GetHostedControl().AddValueChanged(new EventHandler(HandleDateChanged));
 		txtDate.GetHostedControl().Refresh();
 
 		RedrawDiagram();
@@ -87,20 +87,20 @@ public sealed class MoonChartForm : Form
     /// </summary>
     private void HandlePrevClick(object sender, EventArgs e)
 	{
-		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDate()));
 		// Month 0 or 13 is passed to CalendarDate as it is at the turn of the year; the year is
 		// not adjusted here.
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth() - 1, hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
 	}
 
 	private void HandleNextClick(object sender, EventArgs e)
 	{
-		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDate()));
 		CalendarDate beginDate = new CalendarDate(1, hereAndNow.GetMonth() + 1, hereAndNow.GetYear());
 
-		txtDate.GetHostedControl().SetJulianDay(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
+		txtDate.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(beginDate)));
 	}
 
 	private void HandleResize(object sender, EventArgs e)
@@ -132,7 +132,7 @@ public sealed class MoonChartForm : Form
 	/// </summary>
 	private void RedrawDiagram()
 	{
-		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDay()));
+		CalendarDate hereAndNow = AppContext.Settings.UniversalToLocalTime(new CalendarDate(txtDate.GetHostedControl().GetJulianDate()));
 
 		// Any day in the picker is snapped to day 1, so every date in one month draws the same
 		// chart.

@@ -807,11 +807,34 @@ public sealed class SkyChartRenderer
 		return Color.FromArgb(num, color);
 	}
 	/// <summary>
-	/// The colour is read by property name through reflection, so a misspelled name makes
-	/// GetProperty return null and throws.
+	/// The drawing code's colour names, each with the ViewSchema property (a schema-file key) that
+	/// holds its colour.
 	/// </summary>
-	public Color GetSchemaColor(string propertyName)
+	private static readonly Dictionary<string, string> schemaColorNames = new Dictionary<string, string>
 	{
+		{ "colorApertureModeEditText", "ColorStarLabel" }, { "colorAsteroid", "ColorAsteroid" },
+		{ "colorAsteroidLabel", "ColorAsteroidLabel" }, { "colorBorder", "ColorGround" },
+		{ "colorComaCore", "ColorCometComa" }, { "colorComets", "ColorCometLabel" },
+		{ "colorConstBorder", "ColorConstellationBorder" }, { "colorConstLabel", "ColorConstellationLabel" },
+		{ "colorConstLine", "ColorConstellationLine" }, { "colorDeepSky", "ColorDeepSkyDark" },
+		{ "colorDeepSkyLabel", "ColorDeepSkyLabel" }, { "colorGalacticEquator", "ColorGalacticEquator" },
+		{ "colorGrid", "ColorGridHorizontal" }, { "colorGridEquatorial", "ColorGridEquatorial" },
+		{ "colorHorison", "ColorDeepSkyLight" }, { "colorHorizon", "ColorEcliptic" },
+		{ "colorHorizonCompass", "ColorDirectionLabel" }, { "colorHorizonFon", "ColorHorizon" },
+		{ "colorLabel", "ColorMeasureTool" }, { "colorMeteorLabel", "ColorMeteor" },
+		{ "colorMilkyWay", "ColorMilkyWay" }, { "colorMoonFon", "ColorMoon" },
+		{ "colorMoonLabel", "ColorSolarSystemLabel" }, { "colorSatellite", "ColorSatellite" },
+		{ "colorSatelliteLabelEclipsed", "ColorSatelliteLabelEclipsed" }, { "colorSky", "ColorSky" },
+		{ "colorStar", "ColorFieldCircle" }, { "colorStarFon", "ColorComet" }, { "colorSun", "ColorSun" },
+		{ "colorTelescope", "ColorTelescopeAim" }, { "colorTrajectory", "ColorTrack" }
+	};
+	/// <summary>
+	/// The colour is read by property name through reflection, so a name missing from
+	/// schemaColorNames throws.
+	/// </summary>
+	public Color GetSchemaColor(string colorName)
+	{
+		var propertyName = schemaColorNames[colorName];
 		var color = (Color)typeof(ViewSchema).GetProperty(propertyName).GetValue(schemas[AppContext.Settings.SchemaType], null);
 		if (AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -1183,9 +1206,9 @@ public sealed class SkyChartRenderer
 		}
 		if (imgInfo != null)
 		{
-			var num = Math.Max(imgInfo.Width, imgInfo.Height) / GetFieldOfView() * viewWidth / 2.0;
+			var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
 			MagnitudePoint so2 = new DeepSky();
-			((DeepSky)so2).Equatorial0 = imgInfo.Equatorial0;
+			((DeepSky)so2).Equatorial0 = imgInfo.Center;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref so2);
 			var point = ToScreenPoint(so2.Horisontal);
 			var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
@@ -1218,9 +1241,9 @@ public sealed class SkyChartRenderer
 			var imgInfo = FitsPreviewCache.GetCachedImage(path);
 			if (imgInfo != null)
 			{
-				var num = Math.Max(imgInfo.Width, imgInfo.Height) / GetFieldOfView() * viewWidth / 2.0;
+				var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
 				MagnitudePoint ds = new DeepSky();
-				((DeepSky)ds).Equatorial0 = imgInfo.Equatorial0;
+				((DeepSky)ds).Equatorial0 = imgInfo.Center;
 				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ds);
 				var point = ToScreenPoint(ds.Horisontal);
 				var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
@@ -2836,7 +2859,7 @@ public sealed class SkyChartRenderer
 		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
 		{
 			// StartsNewLine marks a break between border polylines, so no segment joins across it.
-			if (SkyModel.MarkedPoints[i + 1].StartsNewLine || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
+			if (SkyModel.MarkedPoints[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
@@ -3126,7 +3149,7 @@ public sealed class SkyChartRenderer
 			var pen = new Pen(GetSchemaColor("colorTrajectory"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
-			// num is the number of steps between time marks. A label Step shorter than StepDays
+			// num is the number of steps between time marks. A Step shorter than StepDays
 			// makes it 0, and j % num then throws.
 			var num = (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays);
 			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SelraVia.Core.Objects;
@@ -72,5 +73,83 @@ public class InfoFormsTests
 		list.Items[1].Selected = true;
 		Assert.Same(moon, form.GetSelectedPoint());
 		form.Dispose();
+	}
+
+	private static T Field<T>(object form, string name)
+	{
+		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+	}
+
+	/// <summary>
+	/// Runs action, which ends in a modal TextViewerForm, and gives that viewer's text.
+	/// </summary>
+	private static string ViewerText(Action action)
+	{
+		string text = null;
+		var closer = new Timer { Interval = 100 };
+		closer.Tick += (s, e) =>
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form is TextViewerForm)
+				{
+					closer.Stop();
+					text = form.Controls.OfType<TextBox>().Single().Text;
+					form.Dispose();
+					return;
+				}
+		};
+		closer.Start();
+		action();
+		closer.Stop();
+		return text;
+	}
+
+	[Fact]
+	public void RangeReportWithOnlyThePhasesListsThePhasesOfTheWeek()
+	{
+		TestProgram.Start();
+		var form = new TimeRangeReportForm();
+		// 1977 February 15 to 22, 0h UT, holds the New Moon of February 18 (Meeus 49.a) and no other phase.
+		Field<TimeDisplayControl>(form, "timeFrom").SetJulianDate(2443189.5);
+		Field<TimeDisplayControl>(form, "timeTo").SetJulianDate(2443196.5);
+		Field<CheckBox>(form, "checkEventTypes").Checked = false;
+		Field<CheckedListBox>(form, "checkedListBoxEventTypes").SetItemChecked(0, true);
+		form.Show();
+		string text = ViewerText(() => Field<Button>(form, "btnOk").PerformClick());
+		form.Dispose();
+
+		string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+		double newMoon = AstronomyMath.MoonPhaseTime(2443190.5, MoonPhase.NewMoon);
+		CalendarDate local = AppContext.Settings.UniversalToLocalTime(new CalendarDate(newMoon));
+		Assert.Equal(new[]
+		{
+			AppContext.FormatDate(local),
+			StringResources.Lookup(-53518319) + AppContext.FormatTime(local) + StringResources.Lookup(-53520415) + StringResources.Lookup(-53536632)
+		}, lines);
+	}
+
+	[Fact]
+	public void EphemerisOfTheMoonHasARowPerStepAndLeavesTheChartsMoonAlone()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		double liveAlpha = SkyModel.Moon.Equatorial.Alpha;
+		var form = new EphemerisExportForm(SkyModel.Moon);
+		Field<TimeDisplayControl>(form, "jdTime1").SetJulianDate(2460000.5);
+		Field<TimeDisplayControl>(form, "jdTime2").SetJulianDate(2460001.5);
+		Field<LocationControl>(form, "parametersBox").SetLocation(new Interval(6, TimeUnit.Hour));
+		form.Show();
+		string text = ViewerText(() => Field<Button>(form, "calculateButton").PerformClick());
+		form.Dispose();
+
+		// Caption, column captions, then one row per step: 0, 6, 12 and 18 h.
+		string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+		Assert.Equal(6, lines.Length);
+		MagnitudePoint moon = new Moon();
+		SkyModel.UpdatePosition(2460000.5, ref moon);
+		Assert.StartsWith(AppContext.FormatDateTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(2460000.5))), lines[2]);
+		Assert.Contains(" " + AppContext.FormatRightAscension(moon.Equatorial.Alpha) + " ", lines[2]);
+		Assert.Contains(" " + AppContext.FormatDeclination(moon.Equatorial.Delta) + " ", lines[2]);
+		Assert.Equal(liveAlpha, SkyModel.Moon.Equatorial.Alpha);
 	}
 }

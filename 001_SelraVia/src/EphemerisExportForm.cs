@@ -42,7 +42,7 @@ public sealed partial class EphemerisExportForm : Form
 		jdTime1.SetJulianDate(SkyModel.GetJulianDay());
 		jdTime2.SetJulianDate(SkyModel.GetJulianDay() + 1);
 
-		spaceObjectBox.SetCurrentItem(spaceObject);
+		spaceObjectBox.SetCurrentItem(ObjectCloner.DeepClone<MagnitudePoint>(spaceObject));
 
 		parametersBox.SetLocation(
 			new Interval(

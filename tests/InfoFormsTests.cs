@@ -85,6 +85,9 @@ public class InfoFormsTests
 	/// </summary>
 	private static string ViewerText(Action action)
 	{
+		// A quit left by an earlier Application.Exit (the licence test's expired close) would end
+		// the next modal loop at once under Mono; pumping the queue takes it away first.
+		Application.DoEvents();
 		string text = null;
 		var closer = new Timer { Interval = 100 };
 		closer.Tick += (s, e) =>

@@ -155,4 +155,78 @@ public class InfoFormsTests
 		Assert.Contains(" " + AppContext.FormatDeclination(moon.Equatorial.Delta) + " ", lines[2]);
 		Assert.Equal(liveAlpha, SkyModel.Moon.Equatorial.Alpha);
 	}
+
+	[Fact]
+	public void InfoPageOfTheSunHoldsItsRiseAndSetTimes()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		var form = new CelestialInfoForm(SkyModel.Sun);
+		string page = Field<string>(form, "_html");
+		form.Dispose();
+
+		OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
+		foreach (double jd in new[] { riseSet.SemiMajorAxis, riseSet.Inclination })
+		{
+			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));
+			Assert.Contains("<a href=\"#jd" + jd.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "\">" + time + "</a>", page);
+		}
+		Assert.StartsWith("<h1>Sun</h1><table>", page);
+	}
+
+	[Fact]
+	public void EventLogOfAFullMoonDateListsThatFullMoon()
+	{
+		TestProgram.Start();
+		// Full Moon of 2000 January 21, 4h 40m UT.
+		SkyModel.SetJulianDay(2451565.0);
+		var form = new EventLogForm();
+		string[] events = Field<TableLayoutPanel>(form, "table").Controls.OfType<Label>()
+			.Where(l => !(l is LinkLabel)).Select(l => l.Text).ToArray();
+		form.Dispose();
+
+		Assert.Contains("\u2022 " + StringResources.Lookup(-53535933), events);
+	}
+
+	[Fact]
+	public void ChoosingATownSetsTheLocationAndMovesTheSun()
+	{
+		TestProgram.Start();
+		Observer before = AppContext.Settings.Location;
+		try
+		{
+			SkyModel.SetJulianDay(2451545.0);
+			double altitude = SkyModel.Sun.Horisontal.Altitude;
+			var form = new ObserverLocationForm();
+			form.Show();
+			var picker = new Timer { Interval = 100 };
+			picker.Tick += (s, e) =>
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open is ItemPickerForm && open.Visible)
+					{
+						picker.Stop();
+						((ItemPickerForm)open).SelectEntry(new Observer("Tokyo", 0, 0, 0));
+						open.DialogResult = DialogResult.OK;
+						return;
+					}
+			};
+			Application.DoEvents();
+			picker.Start();
+			form.GetType().GetMethod("ShowTown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+			picker.Stop();
+			Field<Button>(form, "label34").PerformClick();
+			form.Dispose();
+			SkyModel.SetJulianDay(2451545.0);
+
+			Assert.Equal("Tokyo", AppContext.Settings.Location.GetName());
+			Assert.Equal(9.0, AppContext.Settings.Location.GetTimeZone());
+			Assert.NotEqual(altitude, SkyModel.Sun.Horisontal.Altitude, 1);
+		}
+		finally
+		{
+			AppContext.Settings.Location = before;
+			SkyModel.SetJulianDay(2451545.0);
+		}
+	}
 }

@@ -1114,8 +1114,8 @@ public static class SkyModel
 		date = AppContext.Settings.LocalToUniversalTime(date);
 		double dayStart = AstronomyMath.JulianDayOfDate(date);
 		// The Moon is sampled at quarter days (five points, 0 to 1) and the Sun at half days
-		// (three points). The planet arrays use index 1 to 8 without 3. The slots for index 9 and
-		// 0 are never filled.
+		// (three points). The planet arrays use index 1 to 9 without 3. The slot for index 0 is
+		// never filled.
 		CrdsEquatorial[] moonEquatorial = new CrdsEquatorial[5];
 		CrdsEcliptical[] moonEcliptical = new CrdsEcliptical[5];
 		CrdsEquatorial[,] planetEquatorial = new CrdsEquatorial[10, 5];
@@ -1138,7 +1138,7 @@ public static class SkyModel
 			SkyModel.UpdatePosition(dayStart + (double)i / 2.0, ref point);
 			sunEquatorial[i] = sun.Equatorial0;
 		}
-		for (int i = 1; i < 9; i++)
+		for (int i = 1; i <= 9; i++)
 		{
 			if (i != 3)
 			{

@@ -229,4 +229,44 @@ public class InfoFormsTests
 			SkyModel.SetJulianDay(2451545.0);
 		}
 	}
+
+	[Fact]
+	public void AddingATrackInTheTrackListAddsItToTheSky()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		int count = SkyModel.Tracks.Count;
+		var form = new ItemListForm2(SkyModel.Tracks);
+		form.Show();
+		var dialogs = new Timer { Interval = 100 };
+		dialogs.Tick += (s, e) =>
+		{
+			foreach (Form open in Application.OpenForms)
+				if (open is SelraVia.DateRangeDialog && open.Visible)
+				{
+					dialogs.Stop();
+					Field<ItemPicker>(open, "objectPicker").SetCurrentItem(new Moon());
+					Field<Button>(open, "okButton").PerformClick();
+					return;
+				}
+		};
+		Application.DoEvents();
+		dialogs.Start();
+		Field<Button>(form, "btnAdd").PerformClick();
+		dialogs.Stop();
+		try
+		{
+			Assert.Equal(count + 1, SkyModel.Tracks.Count);
+			EphemerisOptions track = SkyModel.Tracks[count];
+			Assert.IsType<Moon>(track.Observer);
+			// Hourly samples from start to end, both included.
+			Assert.Equal(25, track.Bodies.Count);
+			Assert.Equal("Moon", Field<ListView>(form, "listView").Items[count].Text);
+		}
+		finally
+		{
+			form.Dispose();
+			SkyModel.Tracks.RemoveRange(count, SkyModel.Tracks.Count - count);
+		}
+	}
 }

@@ -197,8 +197,16 @@ public sealed class MainForm : Form
 			document.PrintPage += this.SkyMap.Renderer.PrintPage;
 			dialog.Document = document;
 			dialog.UseEXDialog = true;
-			if (dialog.ShowDialog(this) == DialogResult.OK)
+			if (dialog.ShowDialog(this) != DialogResult.OK)
+				return;
+			try
+			{
 				document.Print();
+			}
+			catch (InvalidPrinterException e)
+			{
+				MessageBox.Show(e.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			}
 		}
 	}
 
@@ -246,25 +254,6 @@ public sealed class MainForm : Form
 		return button;
 	}
 
-	/// <summary>
-	/// Asks for the survey images folder, keeps it in the options and reloads the image list from
-	/// it, then repaints the sky.
-	/// </summary>
-	public void afy(object sender, EventArgs e)
-	{
-		using (FolderBrowserDialog dialog = new FolderBrowserDialog())
-		{
-			dialog.SelectedPath = AppContext.Settings.DSSImagesPath;
-			if (dialog.ShowDialog(this) != DialogResult.OK)
-				return;
-			AppContext.Settings.DSSImagesPath = dialog.SelectedPath;
-		}
-		// LoadDssImages only appends, so the images of the old folder go first.
-		DssImages.GetPages().Clear();
-		DssImages.LoadDssImages();
-		this.SkyMap.Invalidate();
-	}
-
 	private void InitializeComponent()
 	{
 		this.SkyMap = new SkyView();
@@ -295,6 +284,8 @@ public sealed class MainForm : Form
 		this.toolsMenu = Menu("toolsMenu", "&Tools",
 			Item("eventsMenuItem", "&Events...", (s, e) => ShowForm(new EventLogForm())),
 			Item("rangeReportMenuItem", "Events in a &range...", (s, e) => ShowForm(new TimeRangeReportForm())),
+			Item("moonCalendarMenuItem", "&Moon calendar...", (s, e) => ShowForm(new MoonCalendarForm())),
+			Item("moonChartMenuItem", "&Jupiter's moons...", (s, e) => ShowForm(new MoonChartForm())),
 			Item("tracksMenuItem", "T&racks...", (s, e) => { ShowForm(new ItemListForm2(SkyModel.Tracks)); this.SkyMap.Invalidate(); }),
 			Item("imagesMenuItem", "Survey &images...", (s, e) => { ShowForm(new ImageListForm()); this.SkyMap.Invalidate(); }),
 			Item("catalogReportMenuItem", "&Catalogue report...", (s, e) => ShowForm(new SkyChartForm())));

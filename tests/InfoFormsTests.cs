@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using SelraVia.Core.Objects;
@@ -72,5 +73,200 @@ public class InfoFormsTests
 		list.Items[1].Selected = true;
 		Assert.Same(moon, form.GetSelectedPoint());
 		form.Dispose();
+	}
+
+	private static T Field<T>(object form, string name)
+	{
+		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+	}
+
+	/// <summary>
+	/// Runs action, which ends in a modal TextViewerForm, and gives that viewer's text.
+	/// </summary>
+	private static string ViewerText(Action action)
+	{
+		// A quit left by an earlier Application.Exit (the licence test's expired close) would end
+		// the next modal loop at once under Mono; pumping the queue takes it away first.
+		Application.DoEvents();
+		string text = null;
+		var closer = new Timer { Interval = 100 };
+		closer.Tick += (s, e) =>
+		{
+			foreach (Form form in Application.OpenForms)
+				if (form is TextViewerForm)
+				{
+					closer.Stop();
+					text = form.Controls.OfType<TextBox>().Single().Text;
+					form.Dispose();
+					return;
+				}
+		};
+		closer.Start();
+		action();
+		closer.Stop();
+		return text;
+	}
+
+	[Fact]
+	public void RangeReportWithOnlyThePhasesListsThePhasesOfTheWeek()
+	{
+		TestProgram.Start();
+		var form = new TimeRangeReportForm();
+		// 1977 February 15 to 22, 0h UT, holds the New Moon of February 18 (Meeus 49.a) and no other phase.
+		Field<TimeDisplayControl>(form, "timeFrom").SetJulianDate(2443189.5);
+		Field<TimeDisplayControl>(form, "timeTo").SetJulianDate(2443196.5);
+		Field<CheckBox>(form, "checkEventTypes").Checked = false;
+		Field<CheckedListBox>(form, "checkedListBoxEventTypes").SetItemChecked(0, true);
+		form.Show();
+		string text = ViewerText(() => Field<Button>(form, "btnOk").PerformClick());
+		form.Dispose();
+
+		string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+		double newMoon = AstronomyMath.MoonPhaseTime(2443190.5, MoonPhase.NewMoon);
+		CalendarDate local = AppContext.Settings.UniversalToLocalTime(new CalendarDate(newMoon));
+		Assert.Equal(new[]
+		{
+			AppContext.FormatDate(local),
+			StringResources.Lookup(-53518319) + AppContext.FormatTime(local) + StringResources.Lookup(-53520415) + StringResources.Lookup(-53536632)
+		}, lines);
+	}
+
+	[Fact]
+	public void EphemerisOfTheMoonHasARowPerStepAndLeavesTheChartsMoonAlone()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		double liveAlpha = SkyModel.Moon.Equatorial.Alpha;
+		var form = new EphemerisExportForm(SkyModel.Moon);
+		Field<TimeDisplayControl>(form, "jdTime1").SetJulianDate(2460000.5);
+		Field<TimeDisplayControl>(form, "jdTime2").SetJulianDate(2460001.5);
+		Field<LocationControl>(form, "parametersBox").SetLocation(new Interval(6, TimeUnit.Hour));
+		form.Show();
+		string text = ViewerText(() => Field<Button>(form, "calculateButton").PerformClick());
+		form.Dispose();
+
+		// Caption, column captions, then one row per step: 0, 6, 12 and 18 h.
+		string[] lines = text.Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries);
+		Assert.Equal(6, lines.Length);
+		MagnitudePoint moon = new Moon();
+		SkyModel.UpdatePosition(2460000.5, ref moon);
+		Assert.StartsWith(AppContext.FormatDateTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(2460000.5))), lines[2]);
+		Assert.Contains(" " + AppContext.FormatRightAscension(moon.Equatorial.Alpha) + " ", lines[2]);
+		Assert.Contains(" " + AppContext.FormatDeclination(moon.Equatorial.Delta) + " ", lines[2]);
+		Assert.Equal(liveAlpha, SkyModel.Moon.Equatorial.Alpha);
+	}
+
+	[Fact]
+	public void InfoPageOfTheSunHoldsItsRiseAndSetTimes()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		var form = new CelestialInfoForm(SkyModel.Sun);
+		string page = Field<string>(form, "_html");
+		form.Dispose();
+
+		OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
+		foreach (double jd in new[] { riseSet.SemiMajorAxis, riseSet.Inclination })
+		{
+			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));
+			Assert.Contains("<a href=\"#jd" + jd.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "\">" + time + "</a>", page);
+		}
+		Assert.StartsWith("<h1>Sun</h1><table>", page);
+	}
+
+	[Fact]
+	public void EventLogOfAFullMoonDateListsThatFullMoon()
+	{
+		TestProgram.Start();
+		// Full Moon of 2000 January 21, 4h 40m UT.
+		SkyModel.SetJulianDay(2451565.0);
+		var form = new EventLogForm();
+		string[] events = Field<TableLayoutPanel>(form, "table").Controls.OfType<Label>()
+			.Where(l => !(l is LinkLabel)).Select(l => l.Text).ToArray();
+		form.Dispose();
+
+		Assert.Contains("\u2022 " + StringResources.Lookup(-53535933), events);
+	}
+
+	[Fact]
+	public void ChoosingATownSetsTheLocationAndMovesTheSun()
+	{
+		TestProgram.Start();
+		Observer before = AppContext.Settings.Location;
+		try
+		{
+			SkyModel.SetJulianDay(2451545.0);
+			double altitude = SkyModel.Sun.Horisontal.Altitude;
+			var form = new ObserverLocationForm();
+			form.Show();
+			var picker = new Timer { Interval = 100 };
+			picker.Tick += (s, e) =>
+			{
+				foreach (Form open in Application.OpenForms)
+					if (open is ItemPickerForm && open.Visible)
+					{
+						picker.Stop();
+						((ItemPickerForm)open).SelectEntry(new Observer("Tokyo", 0, 0, 0));
+						open.DialogResult = DialogResult.OK;
+						return;
+					}
+			};
+			Application.DoEvents();
+			picker.Start();
+			form.GetType().GetMethod("ShowTown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { null, null });
+			picker.Stop();
+			Field<Button>(form, "label34").PerformClick();
+			form.Dispose();
+			SkyModel.SetJulianDay(2451545.0);
+
+			Assert.Equal("Tokyo", AppContext.Settings.Location.GetName());
+			Assert.Equal(9.0, AppContext.Settings.Location.GetTimeZone());
+			Assert.NotEqual(altitude, SkyModel.Sun.Horisontal.Altitude, 1);
+		}
+		finally
+		{
+			AppContext.Settings.Location = before;
+			SkyModel.SetJulianDay(2451545.0);
+		}
+	}
+
+	[Fact]
+	public void AddingATrackInTheTrackListAddsItToTheSky()
+	{
+		TestProgram.Start();
+		SkyModel.SetJulianDay(2451545.0);
+		int count = SkyModel.Tracks.Count;
+		var form = new ItemListForm2(SkyModel.Tracks);
+		form.Show();
+		var dialogs = new Timer { Interval = 100 };
+		dialogs.Tick += (s, e) =>
+		{
+			foreach (Form open in Application.OpenForms)
+				if (open is SelraVia.DateRangeDialog && open.Visible)
+				{
+					dialogs.Stop();
+					Field<ItemPicker>(open, "objectPicker").SetCurrentItem(new Moon());
+					Field<Button>(open, "okButton").PerformClick();
+					return;
+				}
+		};
+		Application.DoEvents();
+		dialogs.Start();
+		Field<Button>(form, "btnAdd").PerformClick();
+		dialogs.Stop();
+		try
+		{
+			Assert.Equal(count + 1, SkyModel.Tracks.Count);
+			EphemerisOptions track = SkyModel.Tracks[count];
+			Assert.IsType<Moon>(track.Observer);
+			// Hourly samples from start to end, both included.
+			Assert.Equal(25, track.Bodies.Count);
+			Assert.Equal("Moon", Field<ListView>(form, "listView").Items[count].Text);
+		}
+		finally
+		{
+			form.Dispose();
+			SkyModel.Tracks.RemoveRange(count, SkyModel.Tracks.Count - count);
+		}
 	}
 }

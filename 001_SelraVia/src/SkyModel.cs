@@ -1340,8 +1340,8 @@ public static class SkyModel
 				{
 					double eastElongation = 0.0;
 					double westElongation = 0.0;
-					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
-					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
+					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
+					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
 					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
 					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
@@ -2460,7 +2460,7 @@ public static class SkyModel
 				{
 					if (a.IsEnabled() && b.IsEnabled())
 					{
-						result = 1;
+						result = 0;
 					}
 					else
 					{

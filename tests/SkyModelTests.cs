@@ -95,6 +95,21 @@ public class SkyModelTests
 	}
 
 	[Fact]
+	public void MeteorShowerIsActiveAcrossTheYearEnd()
+	{
+		TestProgram.Start();
+		// The shipped Quadrantids: 28 December to 12 January, maximum 4 January, radiant drifting
+		// 1° a day in right ascension.
+		Meteor quadrantids = SkyModel.Meteors.First(m => m.Name == "Quadrantids");
+		Meteor atMaximum = (Meteor)Updated(quadrantids, 2461044.5);
+		Meteor before = (Meteor)Updated(quadrantids, 2461039.5);
+		Assert.True(atMaximum.Active);
+		Assert.True(before.Active);
+		Assert.Equal(-5.0, before.Equatorial.Alpha - atMaximum.Equatorial.Alpha, 1);
+		Assert.False(((Meteor)Updated(quadrantids, 2461060.5)).Active);
+	}
+
+	[Fact]
 	public void ComputeRiseSetOfTheSunAtGreenwich()
 	{
 		TestProgram.Start();

@@ -614,11 +614,16 @@ public static class SkyModel
 		if (body is Meteor)
 		{
 			Meteor meteor = body as Meteor;
-			// The begin, end and maximum dates are all built in the calendar year of jd.
+			// The window is built in the calendar year of jd. One that crosses 31 December ends in
+			// the next year, or began in the previous one when jd is before its end.
 			int year = new CalendarDate(jd).GetYear();
+			if (meteor.EndDate_Month < meteor.BeginDate_Month && jd <= AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, year))
+			{
+				year--;
+			}
 			double beginDate = AstronomyMath.JulianDayFromCalendar((double)meteor.BeginDate_Day, meteor.BeginDate_Month, year);
-			double endDate = AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, year);
-			double maxDate = AstronomyMath.JulianDayFromCalendar((double)meteor.MaxDate_Day, meteor.MaxDate_Month, year);
+			double endDate = AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, (meteor.EndDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
+			double maxDate = AstronomyMath.JulianDayFromCalendar((double)meteor.MaxDate_Day, meteor.MaxDate_Month, (meteor.MaxDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
 			meteor.Equatorial = AstronomyMath.ApplyPrecession(meteor.Equatorial0, precession);
 			// The radiant drifts linearly from the date of maximum, and only inside the active
 			// window. For example, 3 days after maximum with an alpha drift of 1.0 degree per day

@@ -1383,7 +1383,7 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 64))
 		{
-			for (int i = 1; i < 9; i++)
+			for (int i = 1; i <= 9; i++)
 			{
 				if (i != 3)
 				{

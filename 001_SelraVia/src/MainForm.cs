@@ -105,6 +105,20 @@ public sealed class MainForm : Form
 		this.SkyMap.Invalidate();
 	}
 
+	/// <summary>Shows the release notes of a program update file the user picks.</summary>
+	private void ShowReleaseNotes()
+	{
+		using (OpenFileDialog dialog = new OpenFileDialog())
+		{
+			dialog.Filter = "XML (*.xml)|*.xml";
+			if (dialog.ShowDialog(this) != DialogResult.OK)
+				return;
+			ProgramUpdate update = ProgramUpdate.Load(dialog.FileName);
+			if (update != null)
+				ShowForm(new AboutForm2(update));
+		}
+	}
+
 	/// <summary>The time control follows the sky's date, and a followed object stays in the centre.</summary>
 	private void OnDateChanged(object sender, EventArgs e)
 	{
@@ -305,6 +319,7 @@ public sealed class MainForm : Form
 			Item("optionsMenuItem", "&Options...", (s, e) => { ShowForm(new OptionsDialog(AppContext.Settings)); this.SkyMap.Invalidate(); }));
 		this.helpMenu = Menu("helpMenu", "&Help",
 			Item("aboutMenuItem", "&About...", (s, e) => ShowForm(new AboutForm())),
+			Item("releaseNotesMenuItem", "Release &notes...", (s, e) => this.ShowReleaseNotes()),
 			this.Ok);
 		this.mainMenu = new MenuStrip();
 		this.mainMenu.Name = "mainMenu";

@@ -27,19 +27,4 @@ public static partial class AppContext
 			target.Disposed += (s, e) => notifying.PropertyChanged -= handler;
 		}
 	}
-
-	public static void Bind(IBindableComponent target, string property, object source, string member)
-	{
-		AddBinding(target, property, source, member);
-	}
-
-	public static void BindObjectField(IBindableComponent target, string property, object source, string member)
-	{
-		AddBinding(target, property, source, member);
-	}
-
-	public static void BindProperty(IBindableComponent target, string property, object source, string member)
-	{
-		AddBinding(target, property, source, member);
-	}
 }

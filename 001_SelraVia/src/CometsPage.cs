@@ -18,11 +18,11 @@ public sealed class CometsPage : BasePanel
 		this.Text = "CometsLabelsVisible";
 		this.headerCheck.Name = StringResources.Lookup(-53487382);
 		// The header checkbox also controls whether the header panel is shown.
-		AppContext.Bind(this.headerCheck, "Checked", options, "Comets");
-		AppContext.Bind(this.headerPanel, "Visible", options, "Comets");
-		AppContext.Bind(this.footerCheck, "Checked", options, "CometLabels");
-		AppContext.Bind(this.pathTextBox, "Text", options, StringResources.Lookup(-53513117));
-		AppContext.Bind(this.keyTextBox, "Text", options, "CometsOrbitalElementsUri");
+		AppContext.AddBinding(this.headerCheck, "Checked", options, "Comets");
+		AppContext.AddBinding(this.headerPanel, "Visible", options, "Comets");
+		AppContext.AddBinding(this.footerCheck, "Checked", options, "CometLabels");
+		AppContext.AddBinding(this.pathTextBox, "Text", options, StringResources.Lookup(-53513117));
+		AppContext.AddBinding(this.keyTextBox, "Text", options, "CometsOrbitalElementsUri");
 	}
 
 	protected override void Dispose(bool disposing)

@@ -25,11 +25,11 @@ public sealed class DisplayOptionsPage : UserControl
 	{
 		this.InitializeComponent();
 		this.Text = "ObjectsDrawingVisible";
-		AppContext.Bind(this.checkBoxObjectsVisible, "Checked", options, "Moon");
-		AppContext.Bind(this.panel1, "Visible", options, "Moon");
-		AppContext.Bind(this.checkBoxCometsVisible, "Checked", options, "EarthShadow");
-		AppContext.Bind(this.checkBoxStarsVisible, "Checked", options, "MoonLabel");
-		AppContext.Bind(this.checkBoxPlanetsVisible, "Checked", options, "MoonTopography");
+		AppContext.AddBinding(this.checkBoxObjectsVisible, "Checked", options, "Moon");
+		AppContext.AddBinding(this.panel1, "Visible", options, "Moon");
+		AppContext.AddBinding(this.checkBoxCometsVisible, "Checked", options, "EarthShadow");
+		AppContext.AddBinding(this.checkBoxStarsVisible, "Checked", options, "MoonLabel");
+		AppContext.AddBinding(this.checkBoxPlanetsVisible, "Checked", options, "MoonTopography");
 	}
 
 	protected override void Dispose(bool disposing)

@@ -36,8 +36,8 @@ public sealed class MainForm : Form
 	{
 		InitializeComponent();
 		AppContext.Translator.Translate(this);
-		AppContext.Bind(this.toolStrip, "Visible", AppContext.Settings, "Toolbar");
-		AppContext.Bind(this.statusStrip, "Visible", AppContext.Settings, "StatusBar");
+		AppContext.AddBinding(this.toolStrip, "Visible", AppContext.Settings, "Toolbar");
+		AppContext.AddBinding(this.statusStrip, "Visible", AppContext.Settings, "StatusBar");
 
 		TimeDisplayControl time = this.timeItem.GetHostedControl();
 		time.SetTimeFormat(DateKind.DateTime);
@@ -265,7 +265,7 @@ public sealed class MainForm : Form
 		button.Text = text;
 		button.ToolTipText = option;
 		button.CheckOnClick = true;
-		AppContext.Bind(button, "Checked", AppContext.Settings, option);
+		AppContext.AddBinding(button, "Checked", AppContext.Settings, option);
 		return button;
 	}
 

@@ -32,11 +32,11 @@ public sealed class MeteorsLabelsPage : UserControl
 		this.InitializeComponent();
 		this.options = options;
 		this.Text = "Метеоры";
-		AppContext.Bind(this.checkBoxMeteorsVisible, "Checked", options, "Meteors");
-		AppContext.Bind(this.panel2, "Visible", options, "Meteors");
-		AppContext.Bind(this.checkBoxLabelsVisible, "Checked", options, "MeteorsLabels");
-		AppContext.Bind(this.panel1, "Visible", options, "MeteorsLabels");
-		AppContext.Bind(this.checkBoxAutoHideMagnitude, "Checked", options, "MeteorsOnlyActive");
+		AppContext.AddBinding(this.checkBoxMeteorsVisible, "Checked", options, "Meteors");
+		AppContext.AddBinding(this.panel2, "Visible", options, "Meteors");
+		AppContext.AddBinding(this.checkBoxLabelsVisible, "Checked", options, "MeteorsLabels");
+		AppContext.AddBinding(this.panel1, "Visible", options, "MeteorsLabels");
+		AppContext.AddBinding(this.checkBoxAutoHideMagnitude, "Checked", options, "MeteorsOnlyActive");
 
 		// Only 1 selects the greater-magnitudes button; 0 and any unknown value fall back to all
 		// magnitudes.

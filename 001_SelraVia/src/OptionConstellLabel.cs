@@ -28,12 +28,12 @@ public sealed class ConstellationOptionsView : UserControl
     this.InitializeComponent();
     this.m_Settings = settings;
     this.Text = "Constellation";
-    AppContext.BindObjectField(this.chkShowConstellLabel, "Checked", settings, "ConstellLabels");
+    AppContext.AddBinding(this.chkShowConstellLabel, "Checked", settings, "ConstellLabels");
     // Bound to the same field as the check box, so the label-type choices are disabled whenever
     // labels are hidden.
-    AppContext.BindObjectField(this.pnlType, "Enabled", settings, "ConstellLabels");
-    AppContext.BindObjectField(this.chkAlwaysShowLabel, "Checked", settings, StringResources.Lookup(-53512452));
-    AppContext.BindObjectField(this.chkShowSnowflake, "Checked", settings, StringResources.Lookup(-53512504));
+    AppContext.AddBinding(this.pnlType, "Enabled", settings, "ConstellLabels");
+    AppContext.AddBinding(this.chkAlwaysShowLabel, "Checked", settings, StringResources.Lookup(-53512452));
+    AppContext.AddBinding(this.chkShowSnowflake, "Checked", settings, StringResources.Lookup(-53512504));
     // 1 is full name and 2 is scientific, and anything else shows abbreviated. Setting Checked
     // raises rb_CheckChanged, so a value outside 0–2 is rewritten as 0.
     switch (settings.ConstellLabelType)

@@ -29,21 +29,21 @@ public sealed class OptionsPanel : UserControl
 
         Text = StringResources.Lookup(-53511641);
 
-        AppContext.Bind(cbShowSolarEclipses, "Checked", options, StringResources.Lookup(-53511641));
+        AppContext.AddBinding(cbShowSolarEclipses, "Checked", options, StringResources.Lookup(-53511641));
         // The panel is bound to the same key as the solar eclipse checkbox, so every sub-option
         // greys out while that box is unchecked.
-        AppContext.Bind(panelShowSolarEclipses, "Enabled", options, StringResources.Lookup(-53511641));
-        AppContext.Bind(cbShowOnlyTotalEclipses, "Checked", options, StringResources.Lookup(-53511627));
-        AppContext.Bind(cbShowPenumbraZones, "Checked", options, StringResources.Lookup(-53511674));
-        AppContext.Bind(cbShowCentralLine, "Checked", options, StringResources.Lookup(-53511649));
-        AppContext.Bind(cbShowEarthShadow, "Checked", options, StringResources.Lookup(-53511447));
+        AppContext.AddBinding(panelShowSolarEclipses, "Enabled", options, StringResources.Lookup(-53511641));
+        AppContext.AddBinding(cbShowOnlyTotalEclipses, "Checked", options, StringResources.Lookup(-53511627));
+        AppContext.AddBinding(cbShowPenumbraZones, "Checked", options, StringResources.Lookup(-53511674));
+        AppContext.AddBinding(cbShowCentralLine, "Checked", options, StringResources.Lookup(-53511649));
+        AppContext.AddBinding(cbShowEarthShadow, "Checked", options, StringResources.Lookup(-53511447));
         // The Enabled state uses the same key as the central line checkbox's Checked state, so the
         // earth shadow box is only usable while the central line is shown.
-        AppContext.Bind(cbShowEarthShadow, "Enabled", options, StringResources.Lookup(-53511649));
-        AppContext.Bind(chkEarthShadowAngleAuto, "Checked", options, StringResources.Lookup(-53511482));
+        AppContext.AddBinding(cbShowEarthShadow, "Enabled", options, StringResources.Lookup(-53511649));
+        AppContext.AddBinding(chkEarthShadowAngleAuto, "Checked", options, StringResources.Lookup(-53511482));
         // The spin box allows 0 to 359, set in InitializeComponent, so a bound value outside that
         // range cannot be shown.
-        AppContext.Bind(numEarthShadowAngle, "Value", options, StringResources.Lookup(-53511457));
+        AppContext.AddBinding(numEarthShadowAngle, "Value", options, StringResources.Lookup(-53511457));
     }
 
     protected override void Dispose(bool disposing)

@@ -17,19 +17,19 @@ public sealed class SatelliteOptionsControl : UserControl
     initializeComponent();
     Text="IopenCDC";
     opt=o;
-    AppContext.Bind(showSatellitesCheckBox,"Checked",o,"Satellites");
+    AppContext.AddBinding(showSatellitesCheckBox,"Checked",o,"Satellites");
     // The whole panel turns on and off with Satellites.
-    AppContext.Bind(satellitesPanel,"Enabled",o,"Satellites");
-    AppContext.Bind(useSatellitesInformation,"Checked",o,"SatellitesLabels");
-    AppContext.Bind(showCustomCDCBrightnessLimit,"Checked",o,"SatellitesEclipsed");
-    AppContext.Bind(customCDCBrightnessLimit,"Value",o,"SatellitesMagFilter");
-    AppContext.Bind(useBrightnessLimit,"Checked",o,"SatellitesUseMagFilter");
-    AppContext.Bind(customCDCBrightnessLimit,"Enabled",o,"SatellitesUseMagFilter");
-    AppContext.Bind(useSatellitesTleForIdentification,"Checked",o,"SatellitesOrbitalElementsDownload");
-    AppContext.Bind(satelliteOrbitalElementsOption,"Enabled",o,"SatellitesOrbitalElementsDownload");
-    AppContext.Bind(uriTextBox,"Text",o,"SatellitesOrbitalElementsUri");
-    AppContext.Bind(fileTextBox,"Text",o,StringResources.Lookup(-53512257));
-    AppContext.Bind(brightnessThreshold,"Value",o,"SatellitesOrbitalElementsUpdateInterval");
+    AppContext.AddBinding(satellitesPanel,"Enabled",o,"Satellites");
+    AppContext.AddBinding(useSatellitesInformation,"Checked",o,"SatellitesLabels");
+    AppContext.AddBinding(showCustomCDCBrightnessLimit,"Checked",o,"SatellitesEclipsed");
+    AppContext.AddBinding(customCDCBrightnessLimit,"Value",o,"SatellitesMagFilter");
+    AppContext.AddBinding(useBrightnessLimit,"Checked",o,"SatellitesUseMagFilter");
+    AppContext.AddBinding(customCDCBrightnessLimit,"Enabled",o,"SatellitesUseMagFilter");
+    AppContext.AddBinding(useSatellitesTleForIdentification,"Checked",o,"SatellitesOrbitalElementsDownload");
+    AppContext.AddBinding(satelliteOrbitalElementsOption,"Enabled",o,"SatellitesOrbitalElementsDownload");
+    AppContext.AddBinding(uriTextBox,"Text",o,"SatellitesOrbitalElementsUri");
+    AppContext.AddBinding(fileTextBox,"Text",o,StringResources.Lookup(-53512257));
+    AppContext.AddBinding(brightnessThreshold,"Value",o,"SatellitesOrbitalElementsUpdateInterval");
     // Set once at construction, so the warning does not update if loading finishes while the page
     // is open.
     satellitesNotLoaded.Visible=!o.SatellitesOrbitalElementsLoaded;

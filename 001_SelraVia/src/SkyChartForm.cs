@@ -54,9 +54,9 @@ public sealed class SkyChartForm : Form
         // Translation runs again at the end, after the groups and time are set. This first pass
         // covers the designer texts.
         AppContext.Translator.Translate(this);
-        AppContext.BindProperty(this.timeDisplay, StringResources.Lookup(-53518533), currentTimeCheckBox, StringResources.Lookup(-53518498));
-        AppContext.BindProperty(this.localPanel, StringResources.Lookup(-53518533), localRadioButton, StringResources.Lookup(-53518498));
-        AppContext.BindProperty(this.serverPanel, StringResources.Lookup(-53518533), serverRadioButton, StringResources.Lookup(-53518498));
+        AppContext.AddBinding(this.timeDisplay, StringResources.Lookup(-53518533), currentTimeCheckBox, StringResources.Lookup(-53518498));
+        AppContext.AddBinding(this.localPanel, StringResources.Lookup(-53518533), localRadioButton, StringResources.Lookup(-53518498));
+        AppContext.AddBinding(this.serverPanel, StringResources.Lookup(-53518533), serverRadioButton, StringResources.Lookup(-53518498));
 
         listView.Groups.Add(new ListViewGroup(StringResources.Lookup(-53539633), AppContext.Translator.Translate(StringResources.Lookup(-53539625))));
         listView.Groups.Add(new ListViewGroup(StringResources.Lookup(-53539662), AppContext.Translator.Translate(StringResources.Lookup(-53539707))));

@@ -38,16 +38,16 @@ public sealed class SunSohoPage : UserControl
 		this.Text = "DestinationDeviceVisible";
 
 		// Инициализируем отображение областей настроек.
-		AppContext.Bind(this.checkBoxProvideExternalData, "Checked", options, "Sun");
-		AppContext.Bind(this.checkBoxUseCustomPort, "Checked", options, "SunLabel");
+		AppContext.AddBinding(this.checkBoxProvideExternalData, "Checked", options, "Sun");
+		AppContext.AddBinding(this.checkBoxUseCustomPort, "Checked", options, "SunLabel");
 		// Panel visibility follows the same option as the checkbox above, so unchecking hides the
 		// nested controls.
-		AppContext.Bind(this.panelProvideExternalData, "Visible", options, "Sun");
+		AppContext.AddBinding(this.panelProvideExternalData, "Visible", options, "Sun");
 
-		AppContext.Bind(this.checkBoxEnable, "Checked", options, "SunSohoImage");
-		AppContext.Bind(this.textBoxName, "Text", options, "SunSohoImageUri");
+		AppContext.AddBinding(this.checkBoxEnable, "Checked", options, "SunSohoImage");
+		AppContext.AddBinding(this.textBoxName, "Text", options, "SunSohoImageUri");
 		// The name box and reset link are visible only while SunSohoImage is true.
-		AppContext.Bind(this.panelPort, "Visible", options, "SunSohoImage");
+		AppContext.AddBinding(this.panelPort, "Visible", options, "SunSohoImage");
 	}
 
 	protected override void Dispose(bool disposing)

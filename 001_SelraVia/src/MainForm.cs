@@ -180,14 +180,19 @@ public sealed class MainForm : Form
 			form.ShowDialog(this);
 		// Setting the location raises nothing, so the sky is computed again for the new place.
 		SkyModel.SetJulianDay(SkyModel.GetJulianDay());
-		Observer location = AppContext.Settings.Location;
-		AppContext.Telescope.SetLocation(location.GetLatitude(), -location.GetLongitude(), location.GetHeight());
+		SetTelescopeLocation();
 	}
 
-	/// <summary>Connects the telescope and gives it the observer's place (the driver counts longitude east-positive).</summary>
+	/// <summary>Connects the telescope and gives it the observer's place.</summary>
 	private void ConnectTelescope()
 	{
 		AppContext.Telescope.Connect();
+		SetTelescopeLocation();
+	}
+
+	/// <summary>The driver counts longitude east-positive, the observer west-positive.</summary>
+	private static void SetTelescopeLocation()
+	{
 		Observer location = AppContext.Settings.Location;
 		AppContext.Telescope.SetLocation(location.GetLatitude(), -location.GetLongitude(), location.GetHeight());
 	}

@@ -11,9 +11,6 @@ public sealed class SkyView : Control
 {
 	public readonly SkyChartRenderer Renderer = new SkyChartRenderer();
 
-	/// <summary>Set while the sky is being computed; the chart then shows the wait message.</summary>
-	public bool Loading;
-
 	private Point dragStart;
 	private bool dragged;
 
@@ -51,10 +48,7 @@ public sealed class SkyView : Control
 
 	protected override void OnPaint(PaintEventArgs e)
 	{
-		if (this.Loading)
-			this.Renderer.DrawWaitMessage(e.Graphics);
-		else
-			this.Renderer.Render(e.Graphics);
+		this.Renderer.Render(e.Graphics);
 	}
 
 	protected override void OnMouseWheel(MouseEventArgs e)

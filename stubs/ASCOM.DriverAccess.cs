@@ -3,14 +3,6 @@
 // mount: a slew moves it to the target over a few polls, a sync sets its position, abort stops it.
 using System;
 
-namespace ASCOM
-{
-    /// <summary>The stand-in has no exceptions of its own; the namespace is imported by callers.</summary>
-    internal static class NamespaceHolder
-    {
-    }
-}
-
 namespace ASCOM.DriverAccess
 {
     public class Telescope

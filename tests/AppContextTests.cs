@@ -47,13 +47,13 @@ public class AppContextTests
 	}
 
 	[Fact]
-	public void StarHasItsDesignationsThenItsCatalogueNumbers()
+	public void StarHasItsProperNameAndDesignationsThenItsCatalogueNumbers()
 	{
 		TestProgram.Start();
 		Star betelgeuse = new Star { HRIndex = 2061, NameBayerFlamsteed = " 58Alp Ori", NameVar = "Alp Ori", NameSAO = 113271 };
-		Assert.Equal(new[] { "Alp Ori", "58 Ori", "HR 2061", "SAO 113271" }, AppContext.GetObjectNames(betelgeuse));
+		Assert.Equal(new[] { "Betelgeuse", "Alp Ori", "58 Ori", "HR 2061", "SAO 113271" }, AppContext.GetObjectNames(betelgeuse));
 		// The search leaves the catalogue numbers out.
-		Assert.Equal(new[] { "Alp Ori", "58 Ori" }, AppContext.GetObjectNames(betelgeuse, false));
+		Assert.Equal(new[] { "Betelgeuse", "Alp Ori", "58 Ori" }, AppContext.GetObjectNames(betelgeuse, false));
 		Assert.Equal("Jupiter", AppContext.GetObjectNames(new Planet((int)PlanetId.Jupiter))[0]);
 	}
 }

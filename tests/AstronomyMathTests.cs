@@ -149,6 +149,8 @@ public class AstronomyMathTests
 		Assert.Equal(1.0, AstronomyMath.HorizontalAngularSeparation(west, east), 9);
 		Assert.Equal(0.0, AstronomyMath.DmsToNormalizedDegrees(360, 0, 0), 9);
 		Assert.Equal(359.5, AstronomyMath.NormalizeDegrees(-0.5), 9);
+		// -1.4e-14 + 360 rounds to 360.
+		Assert.Equal(0.0, AstronomyMath.NormalizeDegrees(125.99999999999997 - 126.0));
 		// A star just west of the meridian, north of the zenith, lies just west of north.
 		CrdsHorizontal north = AstronomyMath.HourAngleToHorizontal(1.0, 40.0, 80.0);
 		Assert.InRange(north.Azimuth, 355.0, 360.0);

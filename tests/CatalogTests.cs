@@ -35,6 +35,8 @@ public class CatalogTests
 		try
 		{
 			CatalogReader report = new CatalogReader(file);
+			// The file is closed once read, so the next download can overwrite it.
+			File.WriteAllText(file, string.Empty);
 			Assert.Equal(2, report.Stars.Count);
 			CatalogEntry entry = report.Stars[0];
 			Assert.Equal(7, entry.Identifier);
@@ -44,6 +46,7 @@ public class CatalogTests
 				new object[] { entry.GroupId, entry.SourceId, entry.Flags, entry.Rank, entry.Points, entry.Remark });
 			Assert.Equal(-5, report.Stars[1].Position.Latitude);
 			Assert.Equal(-10, report.Stars[1].Position.Longitude);
+			Assert.Equal(string.Format("[{0:N2}°S, {1:N2}°W]", 5, 10), report.Stars[1].Position.ToString());
 			Assert.Equal(20 + 3 + 4, report.ComputeScore());
 
 			CatalogPoint point = Assert.Single(report.Markers);
@@ -68,6 +71,25 @@ public class CatalogTests
 	}
 
 	/// <summary>
+	/// Loads the shipped SAO files once for every test (a second load would list each zone twice),
+	/// while another reader holds the data file open.
+	/// </summary>
+	internal static void LoadSao()
+	{
+		if (SaoCatalog.IsLoaded())
+			return;
+		string prefix = DataFolder() + "SAO";
+		using (new FileStream(prefix + StringResources.Lookup(-53492630), FileMode.Open, FileAccess.Read, FileShare.Read))
+			Assert.True(SaoCatalog.LoadIndex(prefix));
+	}
+
+	internal static void LoadTycho2()
+	{
+		if (!Tycho2Catalog.IsLoaded())
+			Assert.True(Tycho2Catalog.LoadIndex(DataFolder() + "Tycho2"));
+	}
+
+	/// <summary>
 	/// The shipped SAO files: Polaris is SAO 308 (B1950 1h48m55s +89 01 43, 2.02 mag, F7), the one
 	/// star of the zone RA 15..30, Dec 80..90. Another reader holds the data file open while the
 	/// index loads.
@@ -75,10 +97,7 @@ public class CatalogTests
 	[Fact]
 	public void SaoCatalogFindsAShippedStarByZoneAndByNumber()
 	{
-		string prefix = DataFolder() + "SAO";
-		using (new FileStream(prefix + StringResources.Lookup(-53492630), FileMode.Open, FileAccess.Read, FileShare.Read))
-			Assert.True(SaoCatalog.LoadIndex(prefix));
-
+		LoadSao();
 		SAOStar polaris = SaoCatalog.FindStars(new CrdsEquatorial(27.0, 89.5), 0).Single();
 		Assert.Equal(308, polaris.StarId);
 		Assert.Equal(27.2301, polaris.Equatorial0.Alpha, 4);
@@ -96,8 +115,7 @@ public class CatalogTests
 	[Fact]
 	public void Tycho2CatalogFindsAShippedStarByRegionAndByNumber()
 	{
-		Assert.True(Tycho2Catalog.LoadIndex(DataFolder() + "Tycho2"));
-
+		LoadTycho2();
 		Tycho2Star betelgeuse = Tycho2Catalog.FindNearby(new CrdsEquatorial(88.5, 7.5), 1.0).Single();
 		Assert.Equal(new object[] { (short)129, (short)1873, '1', 0.57f }, new object[] { betelgeuse.Tyc1, betelgeuse.Tyc2, betelgeuse.Tyc3, betelgeuse.Magnitude });
 		Assert.Equal(88.7929, betelgeuse.Equatorial0.Alpha, 4);

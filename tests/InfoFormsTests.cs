@@ -75,7 +75,7 @@ public class InfoFormsTests
 		form.Dispose();
 	}
 
-	private static T Field<T>(object form, string name)
+	internal static T Field<T>(object form, string name)
 	{
 		return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
 	}

@@ -1,8 +1,12 @@
 using System;
 using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using SelraVia;
+using SelraVia.Core.Catalogs;
+using SelraVia.Core.Coordinates;
+using SelraVia.Core.Objects;
 using Xunit;
 
 public class SkyChartTests
@@ -55,6 +59,93 @@ public class SkyChartTests
 			Assert.Equal(new ViewSchema(kind).ColorEcliptic, renderer.GetSchemaColor("colorHorizon"));
 		}
 		AppContext.Settings.SchemaType = SchemaKind.Day;
+	}
+
+	[Fact]
+	public void AnSaoStarIsDrawnWhenTheChartIsCentredOnIt()
+	{
+		SkyChartRenderer renderer = MakeRenderer();
+		CatalogTests.LoadSao();
+		AppContext.Settings.SAOCatalog = true;
+		try
+		{
+			MagnitudePoint polaris = SaoCatalog.GetStarById(308).Single();
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref polaris);
+			renderer.GoToObject(polaris, false);
+			renderer.SetFieldOfView(2);
+			using (Bitmap bitmap = new Bitmap(400, 300))
+				renderer.Render(Graphics.FromImage(bitmap));
+			Assert.Contains(renderer.GetObjectsAt(new PointF(200, 150)), p => p is SAOStar);
+
+			// Centred 0.07° away, at B1950 RA 31°, just outside the star's zone (RA 15..30).
+			renderer.SetCenterEquatorial(AstronomyMath.ApplyPrecession(new CrdsEquatorial(31.0, 89.03), AstronomyMath.PrecessionAnglesB1950(SkyModel.GetJulianDay())));
+			using (Bitmap bitmap = new Bitmap(400, 300))
+				renderer.Render(Graphics.FromImage(bitmap));
+			Assert.Contains(renderer.GetObjectsAt(renderer.ToScreenPoint(polaris.Horisontal)), p => p is SAOStar);
+		}
+		finally
+		{
+			AppContext.Settings.SAOCatalog = false;
+		}
+	}
+
+	[Fact]
+	public void AMoonTrackWithAStepUnderAnHourIsDrawn()
+	{
+		SkyChartRenderer renderer = MakeRenderer();
+		EphemerisOptions track = new EphemerisOptions { Observer = new Moon(), StartTime = SkyModel.GetJulianDay(), EndTime = SkyModel.GetJulianDay() + 0.5 };
+		track.Step = new Interval(30, TimeUnit.Minutes);
+		SkyModel.UpdateTrack(ref track);
+		SkyModel.Tracks.Add(track);
+		try
+		{
+			renderer.GoToObject(SkyModel.Moon, false);
+			using (Bitmap bitmap = new Bitmap(400, 300))
+				renderer.Render(Graphics.FromImage(bitmap));
+		}
+		finally
+		{
+			SkyModel.Tracks.Remove(track);
+		}
+	}
+
+	/// <summary>
+	/// Sky > Find with a Tycho-2 query as the search parses it (its prefix is a hidden string) goes
+	/// to the star where it stands at the chart's time: Procyon, TYC 187-2184-1.
+	/// </summary>
+	[Fact]
+	public void FindGoesToATycho2StarAtItsPlace()
+	{
+		MakeRenderer();
+		CatalogTests.LoadTycho2();
+		Application.DoEvents();
+		Timer chooser = new Timer { Interval = 100 };
+		int ticks = 0;
+		chooser.Tick += (s, e) =>
+		{
+			foreach (Form open in Application.OpenForms)
+				if (open is ObjectSearchForm && open.Visible)
+				{
+					InfoFormsTests.Field<TextBox>(open, "searchTextBox").Text = StringResources.Lookup(-53536634) + "-187-2184-1";
+					// Without a result in five seconds the dialog closes and the test fails.
+					if (InfoFormsTests.Field<ListView>(open, "resultsListView").Items.Count == 0 && ++ticks < 50)
+						return;
+					chooser.Stop();
+					InfoFormsTests.Field<Button>(open, "gotoButton").PerformClick();
+					open.Close();
+					return;
+				}
+		};
+		chooser.Start();
+		typeof(MainForm).GetMethod("FindObject", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppContext.MainForm, null);
+		chooser.Stop();
+
+		SkyChartRenderer renderer = AppContext.MainForm.SkyMap.Renderer;
+		Assert.IsType<Tycho2Star>(renderer.GetSelectedObject());
+		// J2000 114.83 +5.23, brought to 2026.
+		Assert.InRange(renderer.GetCenterPoint().Equatorial.Alpha, 115.0, 115.5);
+		Assert.InRange(renderer.GetCenterPoint().Equatorial.Delta, 5.0, 5.3);
+		Assert.NotEqual(0.0, renderer.GetCenterPoint().Horisontal.Altitude);
 	}
 
 	[Fact]

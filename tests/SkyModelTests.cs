@@ -141,6 +141,20 @@ public class SkyModelTests
 	}
 
 	[Fact]
+	public void GetEventsListsTheMoonsConjunctionsWithSaturnAndNeptune()
+	{
+		TestProgram.Start();
+		// The Moon (topocentric) passes Neptune on 2026 December 17, 22:36 UT, and Saturn on
+		// December 18, 09:24 UT, both north of them: local (UT+3) December 18 holds the two, the
+		// day before neither.
+		List<LabeledValue> events = SkyModel.GetEvents(2461393.0, 4);
+		Assert.Equal(2, events.Count);
+		AssertEvent(2461392.442, Text(-53536167), events, 0.01);
+		AssertEvent(2461392.892, Text(-53536167), events, 0.01);
+		Assert.Empty(SkyModel.GetEvents(2461392.0, 4));
+	}
+
+	[Fact]
 	public void GetEventsNamesVenusInferiorConjunction()
 	{
 		TestProgram.Start();

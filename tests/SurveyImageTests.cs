@@ -2,19 +2,35 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Text;
 using System.Windows.Forms;
 using SelraVia.Core.Coordinates;
 using Xunit;
 
 public class SurveyImageTests
 {
+	/// <summary>Writes a FITS file: 80-character cards, END, blank-padded to 2880 bytes, then the big-endian data zero-padded.</summary>
+	private static string WriteFits(string[] cards, byte[] data)
+	{
+		string file = Path.GetTempFileName();
+		StringBuilder header = new StringBuilder();
+		foreach (string card in cards.Concat(new[] { "END" }))
+			header.Append(card.PadRight(80));
+		while (header.Length % 2880 != 0)
+			header.Append(' ');
+		byte[] padded = new byte[(data.Length + 2879) / 2880 * 2880];
+		data.CopyTo(padded, 0);
+		File.WriteAllBytes(file, Encoding.ASCII.GetBytes(header.ToString()).Concat(padded).ToArray());
+		return file;
+	}
+
 	[Fact]
 	public void FitsImageReadsItsCentreAndScaleFromTheHeaderCards()
 	{
 		// 10 x 6 pixels of 1 x 2 degrees; the reference pixel (2, 1) is at RA 150, Dec -30, so the
 		// middle (5, 3) is 3 pixels east and 2 north of it. The values are whole numbers: cards are
 		// read with SkyModel.InvariantFormat, whose decimal separator is a hidden value.
-		string file = FitsTests.WriteFits(new[]
+		string file = WriteFits(new[]
 		{
 			"SIMPLE  =                    T",
 			"BITPIX  =                    8",
@@ -76,7 +92,7 @@ public class SurveyImageTests
 	public void PreviewCacheMakesAPngOfAFitsFileWhenItsTurnComes()
 	{
 		TestProgram.Start();
-		string file = FitsTests.WriteFits(new[]
+		string file = WriteFits(new[]
 		{
 			"SIMPLE  =                    T",
 			"BITPIX  =                  -32",

@@ -14,10 +14,10 @@ public static partial class AppContext
 	}
 
 	/// <summary>
-	/// The object's names, the one to show first. A star has its Bayer, Flamsteed and variable-star
-	/// names, a satellite its name; with catalogueNumbers they are followed by the catalogue numbers
-	/// (HR and SAO, the satellite's number), and there is always at least one name. The search
-	/// leaves the numbers out, as it looks catalogue numbers up on its own.
+	/// The object's names, the one to show first. A star has its proper name (SkyModel.NamesById),
+	/// Bayer, Flamsteed and variable-star names, a satellite its name; with catalogueNumbers they are
+	/// followed by the catalogue numbers (HR and SAO, the satellite's number), and there is always at
+	/// least one name. The search leaves the numbers out, as it looks catalogue numbers up on its own.
 	/// </summary>
 	public static string[] GetObjectNames(MagnitudePoint point, bool catalogueNumbers)
 	{
@@ -31,6 +31,9 @@ public static partial class AppContext
 		else if (point is Star)
 		{
 			Star star = (Star)point;
+			string properName;
+			if (SkyModel.NamesById.TryGetValue(star.HRIndex, out properName))
+				names.Add(properName);
 			// The Yale layout: Flamsteed number (3), Bayer letter (3) with its index (1), constellation (3).
 			string designation = star.NameBayerFlamsteed.PadRight(10);
 			string constellation = designation.Substring(7, 3).Trim();

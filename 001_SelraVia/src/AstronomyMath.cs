@@ -27,7 +27,8 @@ public static partial class AstronomyMath
 		double result = degrees % 360.0;
 		if (result < 0.0)
 			result += 360.0;
-		return result;
+		// A tiny negative angle plus 360 rounds to 360 itself.
+		return result == 360.0 ? 0.0 : result;
 	}
 
 	#region Calendar
@@ -721,7 +722,7 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// The time when two bodies sampled at five instants a quarter day apart, centred on
 	/// middleTime, have the same right ascension, and the difference of their declinations then
-	/// (first minus second, degrees) (Meeus 3.8, 3.10).
+	/// (first minus second, degrees) (Meeus 3.8, 3.10); NaN when the iteration finds no such time.
 	/// </summary>
 	public static double InterpolateEventTime(double middleTime, CrdsEquatorial[] first, CrdsEquatorial[] second, out double separation)
 	{
@@ -761,7 +762,8 @@ public static partial class AstronomyMath
 				return next;
 			n = next;
 		}
-		return n;
+		// No convergence: no zero near the samples.
+		return double.NaN;
 	}
 
 	/// <summary>

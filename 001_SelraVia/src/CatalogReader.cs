@@ -14,7 +14,6 @@ public sealed class CatalogReader
 
 	public CatalogReader(string path)
 	{
-		// The reader is never closed here, so the file stays open until the object is finalised.
 		StreamReader reader = new StreamReader(path);
 		string line = string.Empty;
 		int section = 0;
@@ -96,6 +95,7 @@ public sealed class CatalogReader
 				}
 			}
 		}
+		reader.Close();
 
 		// A file that never reaches the third section is rejected, even after the first two
 		// sections have loaded.

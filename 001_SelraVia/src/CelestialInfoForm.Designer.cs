@@ -124,6 +124,14 @@ public sealed partial class CelestialInfoForm
 
     private void button1_Click(object sender, System.EventArgs e)
     {
-        webBrowser1.ShowPrintDialog();
+        // Mono's WebBrowser has no printing.
+        try
+        {
+            webBrowser1.ShowPrintDialog();
+        }
+        catch (System.NotImplementedException ex)
+        {
+            MessageBox.Show(ex.Message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+        }
     }
 }

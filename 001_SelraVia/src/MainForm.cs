@@ -45,9 +45,11 @@ public sealed class MainForm : Form
 		time.AddValueChanged((s, e) => { if (time.GetJulianDate() != SkyModel.GetJulianDay()) SkyModel.SetJulianDay(time.GetJulianDate()); });
 		SkyModel.SubscribeDateChanged(this.OnDateChanged);
 
-		this.Shown += (s, e) => { if (AppContext.Settings.ShowEventsOnStart) ShowForm(new EventLogForm()); };
+		this.Shown += (s, e) => { this.SkyMap.Focus(); if (AppContext.Settings.ShowEventsOnStart) ShowForm(new EventLogForm()); };
 		AppContext.Settings.PropertyChanged += (s, e) => this.SkyMap.Invalidate();
 		AppContext.Telescope.OnTelescopeMoving += (ra, dec) => this.SkyMap.Invalidate();
+		AppContext.Telescope.OnTelescopeConnected += (s, e) => this.SkyMap.Invalidate();
+		AppContext.Telescope.OnTelescopeDisconnected += (s, e) => this.SkyMap.Invalidate();
 		AppContext.Telescope.OnMessageThrown += message => MessageBox.Show(message, Application.ProductName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 	}
 
@@ -145,7 +147,10 @@ public sealed class MainForm : Form
 		{
 			if (form.ShowDialog(this) != DialogResult.OK || form.GetSelection() == null)
 				return;
-			this.SkyMap.Renderer.GoToObject(form.GetSelection(), true);
+			// Catalogue stars come from the search without a position.
+			MagnitudePoint selection = form.GetSelection();
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref selection);
+			this.SkyMap.Renderer.GoToObject(selection, true);
 			this.SkyMap.Invalidate();
 		}
 	}

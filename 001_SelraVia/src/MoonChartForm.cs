@@ -256,7 +256,8 @@ public sealed class MoonChartForm : Form
 			Graphics.DrawLines(planetPen[i], points[i].ToArray());
 		}
 
-		Refresh();
+		// Under Mono the form's Refresh leaves the picture box as it was.
+		pBox.Refresh();
 
 	}
 

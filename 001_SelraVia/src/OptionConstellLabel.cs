@@ -173,9 +173,9 @@ public struct SkyPosition
       string format = "[{0:N2}°{1}, {2:N2}°{3}]";
       object[] args = new object[4];
       args[0] = Math.Abs(Latitude);
-      args[1] = (Latitude < 0) ? "W" : "E";
+      args[1] = (Latitude < 0) ? "S" : "N";
       args[2] = Math.Abs(Longitude);
-      args[3] = (Longitude < 0) ? "S" : "N";
+      args[3] = (Longitude < 0) ? "W" : "E";
       return string.Format(format, args);
     }
 }

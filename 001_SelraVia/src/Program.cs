@@ -29,6 +29,8 @@ public static class Program
 		DssImages.LoadDssImages();
 
 		AppContext.Translator = new Translator();
+		// A missing file leaves the built-in texts.
+		AppContext.Translator.LoadTranslations(AppContext.ApplicationPath + @"\Data\" + AppContext.Settings.Language + ".txt");
 
 		ProgressForm splash = new ProgressForm();
 		splash.Show();

@@ -1320,8 +1320,9 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, SkyModel.GetObliquityRotation());
-		var saoBase = SaoCatalog.FindStars(crds, GetFieldOfView() * 1.2);
+		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2433282.4235));
+		// FindStars takes the radius in arc-seconds.
+		var saoBase = SaoCatalog.FindStars(crds, GetFieldOfView() * 1.2 * 3600.0);
 		foreach (var item in saoBase)
 		{
 			MagnitudePoint ss = item;
@@ -2858,7 +2859,7 @@ public sealed class SkyChartRenderer
 		var pen = new Pen(GetSchemaColor("colorConstBorder"));
 		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
 		{
-			// StartsNewLine marks a break between border polylines, so no segment joins across it.
+			// IsHighlighted marks a break between border polylines, so no segment joins across it.
 			if (SkyModel.MarkedPoints[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
 			{
 				continue;
@@ -3153,9 +3154,9 @@ public sealed class SkyChartRenderer
 			var pen = new Pen(GetSchemaColor("colorTrajectory"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
-			// num is the number of steps between time marks. A Step shorter than StepDays
-			// makes it 0, and j % num then throws.
-			var num = (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays);
+			// num is the number of steps between time marks, at least one (the Moon's points are
+			// hourly whatever the Step).
+			var num = Math.Max(1, (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays));
 			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)
 			{
 				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j].Horisontal, centerPoint.Horisontal);

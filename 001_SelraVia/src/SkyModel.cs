@@ -1135,7 +1135,8 @@ public static class SkyModel
 			// Fresh Moon and Sun objects are used, so the shared instances keep the current date.
 			SkyModel.UpdatePosition(dayStart + (double)i / 4.0, ref point);
 			moonEcliptical[i] = moon.Ecliptical;
-			moonEquatorial[i] = moon.Equatorial;
+			// A copy: the Moon's position is updated in place.
+			moonEquatorial[i] = (CrdsEquatorial)moon.Equatorial.Clone();
 		}
 		Sun sun = new Sun();
 		point = sun;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -93,7 +94,12 @@ public sealed class SkyView : Control
 		if (e.Button != MouseButtons.Left || this.dragged)
 			return;
 		MagnitudePoint[] objects = this.Renderer.GetObjectsAt(e.Location);
-		this.Renderer.SelectObject(objects.Length > 0 ? objects[0] : null);
+		MagnitudePoint selected = objects.Length > 0 ? objects[0] : null;
+		// More than one object under the click: the user chooses, or none on Cancel.
+		if (objects.Length > 1)
+			using (ItemListForm form = new ItemListForm(new List<MagnitudePoint>(objects)))
+				selected = form.ShowDialog(this) == DialogResult.OK ? form.GetSelectedPoint() : null;
+		this.Renderer.SelectObject(selected);
 	}
 
 	protected override void OnMouseDoubleClick(MouseEventArgs e)

@@ -1,6 +1,18 @@
 using System;
 using System.Windows.Forms;
 
+public struct Vector2
+{
+	public double X;
+	public double Y;
+
+	public void Set( double aX, double aY )
+	{
+		X = aX;
+		Y = aY;
+	}
+}
+
 public sealed class OpticsSettingsControl : System.Windows.Forms.UserControl
 {
 	private System.ComponentModel.IContainer components;

@@ -132,7 +132,7 @@ namespace ASCOMProxyDLL
                 }
 
             }
-            catch (Exception e)
+            catch
             {
 
                 // Covers both a failure in the chooser and a failure to create the driver.

@@ -116,6 +116,7 @@ public class SkyChartTests
 	[Fact]
 	public void FindGoesToATycho2StarAtItsPlace()
 	{
+		// The chart's date and settings of MakeRenderer; the main window has its own renderer.
 		MakeRenderer();
 		CatalogTests.LoadTycho2();
 		Application.DoEvents();

@@ -72,7 +72,7 @@ public static partial class AppContext
 	/// <summary>An angular size given in arc-seconds, written in arc-minutes.</summary>
 	public static string FormatArcMinutes(double arcSeconds)
 	{
-		return string.Format(Invariant, "{0:0.0}'", arcSeconds / 60.0);
+		return FormatSize(arcSeconds / 60.0);
 	}
 
 	/// <summary>An angular size given in arc-seconds.</summary>

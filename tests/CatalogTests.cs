@@ -28,7 +28,7 @@ public class CatalogTests
 	}
 
 	[Fact]
-	public void CatalogReaderReadsTheThreeSectionsAndRejectsAReportWithoutTheThird()
+	public void CatalogReaderReadsTheThreeSectionsAndRejectsABrokenReport()
 	{
 		string file = WriteReport(true);
 		string shortFile = WriteReport(false);
@@ -56,6 +56,10 @@ public class CatalogTests
 			Assert.Equal(new[] { 31, -7, 4 }, new[] { body.Number, body.Latitude, body.Value });
 
 			Assert.ThrowsAny<Exception>(() => new CatalogReader(shortFile));
+			File.WriteAllText(shortFile, StringResources.Lookup(-53493738) + "\ncolumns\n7 N1xE30 5 6 abc 2 3 Note\n");
+			Assert.ThrowsAny<Exception>(() => new CatalogReader(shortFile));
+			// Closed after a bad position too.
+			File.WriteAllText(shortFile, string.Empty);
 		}
 		finally
 		{

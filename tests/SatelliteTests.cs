@@ -5,6 +5,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
+using SelraVia.Core.Coordinates;
 using SelraVia.Core.Objects;
 using SelraVia.Core.Satellites;
 using Xunit;
@@ -47,6 +48,9 @@ public class SatelliteTests
 			{
 				Assert.False(double.IsNaN(satellite.Horisontal.Altitude));
 				renderer.CenterOnObject(satellite);
+				// The centre's equatorial place, which the drawing reads, is where the satellite stands.
+				CrdsHorizontal center = AstronomyMath.EquatorialToHorizontal(renderer.GetCenterPoint().Equatorial, settings.Location, SkyModel.GetSiderealTime());
+				Assert.True(AstronomyMath.HorizontalAngularSeparation(satellite.Horisontal, center) < 1e-6);
 				// Satellites in shadow are drawn only when SatellitesEclipsed asks for them.
 				foreach (bool drawEclipsed in new[] { true, false })
 				{

@@ -7,6 +7,7 @@ using SelraVia;
 using SelraVia.Core.Catalogs;
 using SelraVia.Core.Coordinates;
 using SelraVia.Core.Objects;
+using SelraVia.Core.Points;
 using Xunit;
 
 public class SkyChartTests
@@ -44,6 +45,16 @@ public class SkyChartTests
 			Assert.Contains(SkyModel.Sun, renderer.GetObjectsAt(sun));
 			Assert.DoesNotContain(SkyModel.Sun, renderer.GetObjectsAt(new PointF(5, 5)));
 		}
+	}
+
+	[Fact]
+	public void ANewChartsCentreHasTheEquatorialPlaceOfItsHorizontalOne()
+	{
+		// The drawing keeps what lies near the centre's equatorial place, and at start no date
+		// event has come yet to give it.
+		CelestialPoint center = MakeRenderer().GetCenterPoint();
+		CrdsHorizontal horizontal = AstronomyMath.EquatorialToHorizontal(center.Equatorial, AppContext.Settings.Location, SkyModel.GetSiderealTime());
+		Assert.True(AstronomyMath.HorizontalAngularSeparation(center.Horisontal, horizontal) < 1e-6);
 	}
 
 	[Fact]

@@ -141,7 +141,7 @@ public class SkyModelTests
 	}
 
 	[Fact]
-	public void GetEventsListsTheMoonsConjunctionsWithSaturnAndNeptune()
+	public void GetEventsListsTheMoonsConjunctionsAndNoneWhereItStandsOpposite()
 	{
 		TestProgram.Start();
 		// The Moon (topocentric) passes Neptune on 2026 December 17, 22:36 UT, and Saturn on
@@ -152,6 +152,10 @@ public class SkyModelTests
 		AssertEvent(2461392.442, Text(-53536167), events, 0.01);
 		AssertEvent(2461392.892, Text(-53536167), events, 0.01);
 		Assert.Empty(SkyModel.GetEvents(2461392.0, 4));
+		// 2027 January 3, 17:37 UT: 9° south of Venus, late in the local day, far from the samples' middle.
+		AssertEvent(2461409.234, Text(-53536131), SkyModel.GetEvents(2461409.0, 4), 0.01);
+		// On January 12 the Moon stands opposite Mars in right ascension: no conjunction.
+		Assert.Empty(SkyModel.GetEvents(2461418.0, 4));
 	}
 
 	[Fact]

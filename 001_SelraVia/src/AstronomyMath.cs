@@ -722,15 +722,18 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// The time when two bodies sampled at five instants a quarter day apart, centred on
 	/// middleTime, have the same right ascension, and the difference of their declinations then
-	/// (first minus second, degrees) (Meeus 3.8, 3.10); NaN when the iteration finds no such time.
+	/// (first minus second, degrees): Newton's method on Meeus 3.8; NaN when it finds no such time.
 	/// </summary>
 	public static double InterpolateEventTime(double middleTime, CrdsEquatorial[] first, CrdsEquatorial[] second, out double separation)
 	{
 		double[] alpha = new double[5];
 		double[] delta = new double[5];
+		double middle = Wrap180(first[2].Alpha - second[2].Alpha);
 		for (int i = 0; i < 5; i++)
 		{
-			alpha[i] = Wrap180(first[i].Alpha - second[i].Alpha);
+			// Taken about the middle one, the differences run on through 180° (the first body
+			// opposite the second) instead of jumping from +180 to -180, which would read as a zero.
+			alpha[i] = middle + Wrap180(first[i].Alpha - second[i].Alpha - middle);
 			delta[i] = first[i].Delta - second[i].Delta;
 		}
 		double n = FivePointZero(alpha);
@@ -756,8 +759,7 @@ public static partial class AstronomyMath
 		double n = 0.0;
 		for (int i = 0; i < 20; i++)
 		{
-			double next = (-24.0 * y[2] + n * n * (k - 12.0 * f) - 2.0 * n * n * n * (h + j) - n * n * n * n * k)
-				/ (2.0 * (6.0 * b + 6.0 * c - h - j));
+			double next = n - FivePoint(y, n) / ((b + c) / 2.0 + n * f + (3.0 * n * n - 1.0) / 12.0 * (h + j) + (2.0 * n * n * n - n) / 12.0 * k);
 			if (Math.Abs(next - n) < 1e-9)
 				return next;
 			n = next;

@@ -14,7 +14,9 @@ public sealed class CatalogReader
 
 	public CatalogReader(string path)
 	{
-		StreamReader reader = new StreamReader(path);
+		// Read from memory, so the file is closed on every path, a parse error too, and the next
+		// download can overwrite it.
+		StreamReader reader = new StreamReader(new MemoryStream(File.ReadAllBytes(path)));
 		string line = string.Empty;
 		int section = 0;
 		Regex cleanup = new Regex(StringResources.Lookup(-53493697), RegexOptions.None);

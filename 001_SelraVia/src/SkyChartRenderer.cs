@@ -56,6 +56,9 @@ public sealed class SkyChartRenderer
 			directions[num].Altitude = 0.0;
 			directions[num].Azimuth = num * 360 / 8;
 		}
+		// The centre's equatorial place, which the drawing reads, comes from its horizontal one at
+		// the sky's time; the sky is built before the renderer, so no date event has given it yet.
+		OnDateChanged(this, EventArgs.Empty);
 	}
 	/// <summary>
 	/// The field circle is the computed eyepiece field in degrees turned into a pixel diameter.

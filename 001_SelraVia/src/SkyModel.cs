@@ -650,6 +650,7 @@ public static class SkyModel
 			satellite.PositionGeocentric = OrbitCalculator.PropagateSatellite(satellite.Tle, jd);
 			satellite.PositionTopocentric = OrbitCalculator.Subtract(observerPosition, satellite.PositionGeocentric);
 			satellite.Horisontal = OrbitCalculator.ToHorizontal(AppContext.Settings.Location, satellite.PositionTopocentric, siderealTime);
+			satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is SAOStar)
 		{

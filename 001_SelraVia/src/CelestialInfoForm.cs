@@ -508,11 +508,8 @@ public sealed partial class CelestialInfoForm : Form
         if (skyObject is Satellite)
         {
             var satellite = skyObject as Satellite;
-            // A satellite's equatorial position is rebuilt from its horizontal one for the current
-            // location and sidereal time. This overwrites the field on the shared object and must
-            // precede FindNearestPoint and the coordinate rows below, which read it.
-            satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, SkyModel.GetSiderealTime());
-
+            // SkyModel.UpdatePosition gives the satellite the equatorial place that
+            // FindNearestPoint and the coordinate rows below read.
             AddHeader(satellite, AppContext.Translator.Translate(StringResources.Lookup(-53525001)));
 
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(satellite.Equatorial).CatalogName);

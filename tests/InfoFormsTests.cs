@@ -175,6 +175,19 @@ public class InfoFormsTests
 	}
 
 	[Fact]
+	public void CtrlCInAViewerWithNoTextDoesNotThrow()
+	{
+		TestProgram.Start();
+		// A range report over days without events opens the viewer with no text.
+		using (TextViewerForm viewer = new TextViewerForm("Title", string.Empty))
+		{
+			viewer.Show();
+			typeof(Form).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance)
+				.Invoke(viewer, new object[] { new KeyEventArgs(Keys.Control | Keys.C) });
+		}
+	}
+
+	[Fact]
 	public void EventLogOfAFullMoonDateListsThatFullMoon()
 	{
 		TestProgram.Start();
@@ -227,6 +240,21 @@ public class InfoFormsTests
 		{
 			AppContext.Settings.Location = before;
 			SkyModel.SetJulianDay(2451545.0);
+		}
+	}
+
+	[Fact]
+	public void TheTimeZonesNamedIndiaAndNepalGiveTheirOffsets()
+	{
+		TestProgram.Start();
+		using (var form = new ObserverLocationForm())
+		{
+			ComboBox zones = Field<ComboBox>(form, "cbGMT");
+			foreach (object zone in zones.Items.Cast<object>().Where(z => z.ToString().Contains("India") || z.ToString().Contains("Nepal")).ToList())
+			{
+				zones.SelectedItem = zone;
+				Assert.Equal(zone.ToString().Contains("India") ? 5.5 : 5.75, Field<Observer>(form, "iLoc").GetTimeZone());
+			}
 		}
 	}
 

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -82,6 +83,44 @@ public class OptionsTests
 			form.Hide();
 			Assert.False(panel.Visible);
 			Assert.True(options.Meteors);
+		}
+	}
+
+	[Fact]
+	public void TheSatellitePagesIntervalSpinnerSetsTheUpdateInterval()
+	{
+		TestProgram.Start();
+		Options options = new Options();
+		using (Form form = new Form())
+		{
+			SatelliteOptionsControl page = new SatelliteOptionsControl(options);
+			form.Controls.Add(page);
+			form.Show();
+			Field<NumericUpDown>(page, "brightnessThreshold").Value = 7;
+			Assert.Equal(7, options.SatellitesOrbitalElementsUpdateInterval);
+			Assert.False(options.SatellitesOrbitalElementsLoaded);
+		}
+	}
+
+	[Fact]
+	public void LoadingTheSettingsFileKeepsTheChangeListeners()
+	{
+		TestProgram.Start();
+		string file = Path.GetTempFileName();
+		Options options = new Options();
+		typeof(Options).GetField("optionsFile", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(options, file);
+		int changes = 0;
+		options.PropertyChanged += (s, e) => changes++;
+		try
+		{
+			Assert.True(options.SaveToXML());
+			Assert.True(options.LoadFromXML());
+			options.Meteors = false;
+			Assert.Equal(1, changes);
+		}
+		finally
+		{
+			File.Delete(file);
 		}
 	}
 

@@ -132,6 +132,9 @@ public sealed partial class CoordinateEditDialog : Form
 		// Clicking the item already checked does nothing.
 		if ((sender as ToolStripMenuItem).Checked) return;
 		
+		// The group still shown is read first, so what was typed there fills the other group.
+		UserInputs();
+		
 		TSMIEquatorial.Checked = false;
 		TSMIHorizontal.Checked = false;
 		
@@ -151,9 +154,5 @@ public sealed partial class CoordinateEditDialog : Form
 			TSDBtnType.Text = TSMIHorizontal.Text;
 			TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource16();
 		}	
-		
-		// The checked item has already changed, so this reads the group just shown, and values
-		// typed into the hidden group since the last conversion are overwritten.
-		UserInputs();
 	}
 }

@@ -23,8 +23,7 @@ public sealed class CoordinatesPicker : ActionLinkControl
 	{
 		// The dialog starts from the current value, which is null until SetCoordinates has been
 		// called.
-		CoordinateEditDialog f = new CoordinateEditDialog(GetCoordinates());
-
+		using (CoordinateEditDialog f = new CoordinateEditDialog(GetCoordinates()))
 		if (f.ShowDialog() == DialogResult.OK) {
 			SetCoordinates(f.GetEquatorialCoords());
 		}

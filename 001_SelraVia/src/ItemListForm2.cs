@@ -65,13 +65,13 @@ public sealed class ItemListForm2 : Form
             // The row Tag holds the list entry itself, which is how a selected row maps back to
             // the data it came from.
             EphemerisOptions origDb = (EphemerisOptions)listView.SelectedItems[0].Tag;
-            DateRangeDialog form =
-                new DateRangeDialog(origDb);
+            using (DateRangeDialog form =
+                new DateRangeDialog(origDb))
             if (form.ShowDialog() == DialogResult.OK)
             {
                 EphemerisOptions newdb = form.GetOptions();
-                // The dialog returns a new options object; UpdateTrack takes it by ref and may
-                // replace it before the list is rebuilt.
+                // OK has written the new values into the entry itself, which the dialog returns;
+                // UpdateTrack computes its points again before the list is rebuilt.
                 SkyModel.UpdateTrack(ref newdb);
 
                 UpdateList();
@@ -103,7 +103,7 @@ public sealed class ItemListForm2 : Form
     /// </summary>
     private void AddNewEntry()
     {
-        DateRangeDialog form = new DateRangeDialog();
+        using (DateRangeDialog form = new DateRangeDialog())
         if (form.ShowDialog() == DialogResult.OK)
         {
             EphemerisOptions tcd = form.GetOptions();

@@ -46,15 +46,15 @@ public sealed class ObjectCloner
 		{
 			// Requires a public parameterless constructor; types without one throw here.
 			object obj = System.Activator.CreateInstance(memberwiseCloneObject.GetType());
-			FieldInfo[] fields = type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+			// A type lists the private fields of its base classes only through those classes.
+			System.Collections.Generic.List<FieldInfo> fields = new System.Collections.Generic.List<FieldInfo>();
+			for (System.Type declaring = type; declaring != null; declaring = declaring.BaseType)
+				fields.AddRange(declaring.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly));
 			foreach (FieldInfo field in fields)
 			{
 				object value = field.GetValue(memberwiseCloneObject);
-				// Null fields are skipped, keeping whatever the new instance's constructor set.
-				if (value != null)
-				{
-					field.SetValue(obj, ObjectCloner.CloneObject(value));
-				}
+				// Null fields are copied too, over whatever the new instance's constructor set.
+				field.SetValue(obj, ObjectCloner.CloneObject(value));
 			}
 			return obj;
 		}

@@ -51,11 +51,11 @@ public sealed partial class ObserverLocationForm : Form
 		cbGMT.Items.Add(new TimeZoneItem(-6.0, "-6 CST, Chile Easter Island"));
 		cbGMT.Items.Add(new TimeZoneItem(-5.0, "-5 EST, Cuba, Peru, Colombia"));
 		cbGMT.Items.Add(new TimeZoneItem(-4.0, "-4 AST, Brazil"));
-		cbGMT.Items.Add(new TimeZoneItem(-3.5, "-3:30 India Summer Time"));
+		cbGMT.Items.Add(new TimeZoneItem(-3.5, "-3:30 Newfoundland"));
 		cbGMT.Items.Add(new TimeZoneItem(-3.0, "-3 Brazil"));
 		cbGMT.Items.Add(new TimeZoneItem(-2.0, "-2 Mid-Atlantic"));
 		cbGMT.Items.Add(new TimeZoneItem(-1.0, "-1 Azores"));
-		cbGMT.Items.Add(new TimeZoneItem(-0.75, "-0:45 Nepal"));
+		cbGMT.Items.Add(new TimeZoneItem(-0.75, "-0:45"));
 		cbGMT.Items.Add(new TimeZoneItem(0.0, "+0 UTC"));
 		cbGMT.Items.Add(new TimeZoneItem(1.0, "+1 Europe"));
 		cbGMT.Items.Add(new TimeZoneItem(2.0, "+2 South Africa"));
@@ -85,6 +85,11 @@ public sealed partial class ObserverLocationForm : Form
 	{
 		if (disposing && components != null) {
 			components.Dispose();
+		}
+		// The map image and the town picker are the form's own; the picture box disposes neither.
+		if (disposing) {
+			iMap.Image.Dispose();
+			lLocate.Dispose();
 		}
 		base.Dispose(disposing);
 	}

@@ -271,10 +271,14 @@ public sealed partial class ObserverLocationForm : Form
 
 		float sr = 10.0f;
 
-		Pen useOpacity = new Pen(Color.FromArgb(100, 0, 0, 0));
 		onGraphics.FillEllipse(Brushes.Orange, (float)(p1.X - sr / 2.0f), (float)(p1.Y - sr / 2.0f), sr, sr);
-		onGraphics.DrawEllipse(new Pen(Brushes.Yellow, 1.0f), (float)(p1.X - sr / 2.0f), (float)(p1.Y - sr / 2.0f), sr, sr);
-		onGraphics.FillPath(useOpacity.Brush, gp1);
+		using (gp1)
+		using (Pen useOpacity = new Pen(Color.FromArgb(100, 0, 0, 0)))
+		using (Pen yellow = new Pen(Brushes.Yellow, 1.0f))
+		using (Brush shade = useOpacity.Brush) {
+			onGraphics.DrawEllipse(yellow, (float)(p1.X - sr / 2.0f), (float)(p1.Y - sr / 2.0f), sr, sr);
+			onGraphics.FillPath(shade, gp1);
+		}
 	}
 
 	/// <summary>

@@ -46,8 +46,7 @@ public sealed class SatelliteOptionsControl : UserControl
 
   void onSelectSatelliteOrbitalElements(object sender, EventArgs e)
   {
-    OpenFileDialog ofn=new OpenFileDialog();
-    ofn.Filter="TLE (*.txt)|*.txt";
+    using (OpenFileDialog ofn=new OpenFileDialog{Filter="TLE (*.txt)|*.txt"})
     if (ofn.ShowDialog()==DialogResult.OK)
     {
       // A file under the startup folder is stored relative to it; for example

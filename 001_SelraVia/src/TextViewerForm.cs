@@ -60,11 +60,11 @@ public sealed class TextViewerForm : Form
         // Writes the whole text, not the selection. Cancelling the dialog writes nothing.
         if (saveFileDialog.ShowDialog() == DialogResult.OK)
         {
-            StreamWriter writer = new StreamWriter(saveFileDialog.FileName);
-
-            writer.Write(outputText.Text);
-            writer.Flush();
-            writer.Close();
+            using (StreamWriter writer = new StreamWriter(saveFileDialog.FileName))
+            {
+                writer.Write(outputText.Text);
+                writer.Flush();
+            }
         }
     }
 
@@ -81,8 +81,11 @@ public sealed class TextViewerForm : Form
         if (e.Control && e.KeyCode == Keys.C)
         {
             // Copies the full text regardless of what is selected. KeyPreview lets the form see
-            // the keys before the text box does.
-            Clipboard.SetText(outputText.Text, TextDataFormat.UnicodeText);
+            // the keys before the text box does, and the key is kept from it. An empty text
+            // cannot be copied.
+            if (outputText.TextLength > 0)
+                Clipboard.SetText(outputText.Text, TextDataFormat.UnicodeText);
+            e.SuppressKeyPress = true;
         }
     }
 

@@ -141,12 +141,14 @@ using System.ComponentModel;
       base.TopMost = true;
       // Mouse capture sends presses outside the dialog to ClickOutside.
       this.Capture = true;
-      base.StartPosition = FormStartPosition.WindowsDefaultLocation;
-      Point point = parentForm.PointToScreen(new Point(parent.Left,
-          parent.Bottom));
+      base.StartPosition = FormStartPosition.Manual;
+      Point point = parent.PointToScreen(new Point(0,
+          parent.Height));
       this.Left = point.X;
       this.Top = point.Y;
-      return base.ShowDialog();
+      DialogResult result = base.ShowDialog();
+      parentForm.Activated -= OwnerForm_Activated;
+      return result;
     }
 
     private void ClickOutside(object sender, MouseEventArgs e)

@@ -17,8 +17,7 @@ namespace SelraVia
 	public class Options : INotifyPropertyChanged
 	{
 		/// <summary>
-		/// Backing delegate for PropertyChanged. Set copies it together with the other private
-		/// fields.
+		/// Backing delegate for PropertyChanged. Set leaves it out, so the subscribers stay.
 		/// </summary>
 		private PropertyChangedEventHandler PropertyChangedEvent;
 
@@ -616,14 +615,16 @@ namespace SelraVia
 		public void Set(Options opt)
 		{
 			// Copies every non-public instance field of this type from opt, so any new backing
-			// field is picked up without changes here. The values are written straight to the
-			// fields, so no PropertyChanged event is raised for them.
+			// field is picked up without changes here; the event's subscribers are this
+			// instance's own and stay. The values are written straight to the fields, so no
+			// PropertyChanged event is raised for them.
 			foreach (FieldInfo fi in
 				this.GetType().GetFields(
 				  BindingFlags.NonPublic | BindingFlags.Instance)
 				)
 			{
-				fi.SetValue(this, fi.GetValue(opt));
+				if (fi.Name != nameof(PropertyChangedEvent))
+					fi.SetValue(this, fi.GetValue(opt));
 			}
 		}
 
@@ -653,9 +654,8 @@ namespace SelraVia
 				// The second argument false overwrites any existing file. Encoding.Default is the
 				// system ANSI code page, so text outside that code page may not survive a round
 				// trip.
-				TextWriter Filestream = new StreamWriter(optionsFile, false, Encoding.Default);
-				ser.Serialize(Filestream, this);
-				Filestream.Close();
+				using (TextWriter Filestream = new StreamWriter(optionsFile, false, Encoding.Default))
+					ser.Serialize(Filestream, this);
 				return true;
 			}
 			catch
@@ -672,16 +672,14 @@ namespace SelraVia
 			try
 			{
 				XmlSerializer ser = new XmlSerializer(typeof(Options));
-				FileStream Filestream = new FileStream(optionsFile, FileMode.Open);
 				// DTD processing is prohibited, so a settings file that declares a DTD fails to
 				// load and the method returns false.
-				XmlReader reader = new XmlTextReader(Filestream) { DtdProcessing = DtdProcessing.Prohibit };
 				// Deserializes into a separate instance and copies it in only after parsing
 				// succeeds. If the file is missing or malformed, the method returns false before
 				// Set runs, and this instance keeps its current values.
-				this.Set((Options)ser.Deserialize(reader));
-				reader.Close();
-				Filestream.Close();
+				using (FileStream Filestream = new FileStream(optionsFile, FileMode.Open))
+				using (XmlReader reader = new XmlTextReader(Filestream) { DtdProcessing = DtdProcessing.Prohibit })
+					this.Set((Options)ser.Deserialize(reader));
 				return true;
 			}
 			catch

@@ -41,6 +41,11 @@ namespace nom.tam.fits
             }
         }
 
+        /// <summary>Closes the file; here ReadHDU has closed it already, so nothing is left open.</summary>
+        public void Close()
+        {
+        }
+
         private static Header ReadHeader(Stream stream)
         {
             Header header = new Header();

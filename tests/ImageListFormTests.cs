@@ -30,4 +30,15 @@ public class ImageListFormTests
 			File.Delete(file);
 		}
 	}
+
+	[Fact]
+	public void ShowInAtlasFromTheListMenuWithNothingSelectedDoesNothing()
+	{
+		TestProgram.Start();
+		using (ImageListForm form = new ImageListForm())
+		{
+			ListView list = (ListView)form.Controls.Find("lvFilesList", false).Single();
+			list.ContextMenuStrip.Items["miShowAtlasPoint"].PerformClick();
+		}
+	}
 }

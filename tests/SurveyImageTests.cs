@@ -27,9 +27,10 @@ public class SurveyImageTests
 	[Fact]
 	public void FitsImageReadsItsCentreAndScaleFromTheHeaderCards()
 	{
-		// 10 x 6 pixels of 1 x 2 degrees; the reference pixel (2, 1) is at RA 150, Dec -30, so the
-		// middle (5, 3) is 3 pixels east and 2 north of it. The values are whole numbers: cards are
-		// read with SkyModel.InvariantFormat, whose decimal separator is a hidden value.
+		// 10 x 6 pixels of 1 x 2 degrees; the reference pixel (2, 1) is at RA 150, Dec -30, and the
+		// middle (5, 3) is 3 pixels right of it and 2 up. RA runs reversed (CDELT1 -1), so the middle
+		// is at RA 147, Dec -26. The values are whole numbers: cards are read with
+		// SkyModel.InvariantFormat, whose decimal separator is a hidden value.
 		string file = WriteFits(new[]
 		{
 			"SIMPLE  =                    T",
@@ -49,7 +50,7 @@ public class SurveyImageTests
 		{
 			FitsImage image = new FitsImage(file);
 			Assert.Equal(new[] { 10, 6 }, new[] { image.WidthPixels, image.HeightPixels });
-			Assert.Equal(new[] { 153.0, -26.0, 10.0, 12.0, 12.0 },
+			Assert.Equal(new[] { 147.0, -26.0, 10.0, 12.0, 12.0 },
 				new[] { image.Center.Alpha, image.Center.Delta, image.WidthDegrees, image.HeightDegrees, image.Rotation });
 			Assert.True(image.CenterSet);
 			Assert.False(new FitsImage(file, false).CenterSet);
@@ -67,11 +68,14 @@ public class SurveyImageTests
 		FitsImage north = AddImage("north.fits", 10.0, 20.0);
 		FitsImage south = AddImage("south.fits", 10.0, -20.0);
 		FitsImage far = AddImage("far.fits", 100.0, 20.0);
+		AddImage("zero.fits", 359.9, 20.0);
 		try
 		{
 			Assert.Equal(new[] { "north.fits" }, DssImages.GetImageNames(new CrdsEquatorial(10.5, 20.5), 1.0));
 			Assert.Equal(new[] { "south.fits" }, DssImages.GetImageNames(new CrdsEquatorial(10.5, -20.5), 1.0));
 			Assert.Equal(new[] { "far.fits" }, DssImages.GetImageNames(new CrdsEquatorial(100.0, 21.0), 1.0));
+			// Across 0/360 degrees (the position moves back about 0.35 degrees to J2000).
+			Assert.Equal(new[] { "zero.fits" }, DssImages.GetImageNames(new CrdsEquatorial(1.0, 20.0), 1.0));
 		}
 		finally
 		{
@@ -88,18 +92,22 @@ public class SurveyImageTests
 		return image;
 	}
 
-	[Fact]
-	public void PreviewCacheMakesAPngOfAFitsFileWhenItsTurnComes()
+	/// <summary>Float and 32-bit integer data without DATAMIN/DATAMAX.</summary>
+	[Theory]
+	[InlineData(-32)]
+	[InlineData(32)]
+	public void PreviewCacheMakesAPngOfAFitsFileWhenItsTurnComes(int bitpix)
 	{
 		TestProgram.Start();
+		float[] pixels = { 0.5f, -1.25f, 3f, 1f, 0f, 2f };
 		string file = WriteFits(new[]
 		{
 			"SIMPLE  =                    T",
-			"BITPIX  =                  -32",
+			"BITPIX  = " + bitpix.ToString().PadLeft(20),
 			"NAXIS   =                    2",
 			"NAXIS1  =                    3",
 			"NAXIS2  =                    2",
-		}, new float[] { 0.5f, -1.25f, 3f, 1f, 0f, 2f }.SelectMany(v => BitConverter.GetBytes(v).Reverse()).ToArray());
+		}, pixels.SelectMany(v => (bitpix == 32 ? BitConverter.GetBytes((int)v) : BitConverter.GetBytes(v)).Reverse()).ToArray());
 		bool ready = false;
 		EventHandler onReady = (s, e) => ready = true;
 		FitsPreviewCache.AddConversionCompleted(onReady);

@@ -55,8 +55,8 @@ public static class DssImages
             decMinutes;
         double decSeconds;
         bool decNegative;
-        // The sign is returned apart from the degrees so that a declination such as -0°30' keeps
-        // its minus sign when the degree part is zero.
+        // The sign is returned apart from the degrees and written before them as text, so that a
+        // declination such as -0°30' keeps its minus sign when the degree part is zero.
         AstronomyMath.DegreesToSignedDms(coordinates.Delta,
                                          out decDegrees,
                                          out decMinutes,
@@ -68,7 +68,7 @@ public static class DssImages
                                        raHours,
                                        raMinutes,
                                        (int)raSeconds,
-                                       decDegrees * (decNegative ? -1 : 1),
+                                       (decNegative ? "-" : "") + decDegrees,
                                        decMinutes,
                                        (int)decSeconds,
                                        size.Width,
@@ -101,7 +101,8 @@ public static class DssImages
 
     /// <summary>
     /// Moves the position back to epoch J2000.0 (JD 2451545.0) before comparing it, and returns the
-    /// file paths of images that pass the filter.
+    /// file paths of images that pass the filter. The RA difference is taken the short way round,
+    /// across 0/360 degrees.
     /// </summary>
     public static string[] GetImageNames(SelraVia.Core.Coordinates.CrdsEquatorial coordinates,
                                          double radius)
@@ -111,7 +112,7 @@ public static class DssImages
 
         var eligibileImages
             = images.Where(image =>
-                       ((Math.Abs(image.Center.Alpha - center.Alpha)
+                       ((180 - Math.Abs(180 - Math.Abs(image.Center.Alpha - center.Alpha))
                              -image.WidthDegrees <= radius)
                         && (Math.Abs(image.Center.Delta - center.Delta)
                                -image.HeightDegrees <= radius)));

@@ -76,11 +76,12 @@ public sealed class FitsImage
     public FitsImage(string url, bool useWCSinfo)
     {
         FilePath = url;
+        Fits fits = null;
         // Any failure is swallowed; fields assigned before it keep their values and the rest stay
         // at their defaults.
         try
         {
-            var fits = new Fits(FilePath);
+            fits = new Fits(FilePath);
             // The cast throws when the first HDU is not an image, which ends in the catch.
             var imageHDU = (ImageHDU) fits.ReadHDU();
             WidthPixels = imageHDU.Axes[0];
@@ -123,13 +124,12 @@ public sealed class FitsImage
 
             if (headerCard5 != null)
             {
-                // Absolute value keeps sizes positive when the axis runs reversed.
-                num1 = Math.Abs(Convert.ToDouble(headerCard5.Value, SkyModel.InvariantFormat));
+                num1 = Convert.ToDouble(headerCard5.Value, SkyModel.InvariantFormat);
             }
 
             if (headerCard6 != null)
             {
-                num2 = Math.Abs(Convert.ToDouble(headerCard6.Value, SkyModel.InvariantFormat));
+                num2 = Convert.ToDouble(headerCard6.Value, SkyModel.InvariantFormat);
             }
 
             if (headerCard7 != null)
@@ -137,10 +137,12 @@ public sealed class FitsImage
                 Rotation = Convert.ToDouble(headerCard7.Value, SkyModel.InvariantFormat);
             }
 
-            WidthDegrees = num1 * WidthPixels;
-            HeightDegrees = num2 * HeightPixels;
-            // Linear offset from the reference pixel to the image middle. Example: 1000 px wide,
-            // CRPIX1 400, CDELT1 0.001, CRVAL1 150 gives (500 - 400) * 0.001 + 150 = 150.1.
+            // Absolute value keeps sizes positive when the axis runs reversed.
+            WidthDegrees = Math.Abs(num1) * WidthPixels;
+            HeightDegrees = Math.Abs(num2) * HeightPixels;
+            // Linear offset from the reference pixel to the image middle, with the signed scale.
+            // Example: 1000 px wide, CRPIX1 400, CDELT1 -0.001, CRVAL1 150 gives
+            // (500 - 400) * -0.001 + 150 = 149.9.
             Center.Alpha = (WidthPixels / 2.0 - num3) * num1 + num5;
             Center.Delta = (HeightPixels / 2.0 - num4) * num2 + num6;
             // Set last, so any exception above leaves it false; with useWCSinfo false it stays
@@ -150,6 +152,11 @@ public sealed class FitsImage
         catch
         {
             // ignored
+        }
+        finally
+        {
+            if (fits != null)
+                fits.Close();
         }
     }
 }

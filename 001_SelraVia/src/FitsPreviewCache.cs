@@ -101,9 +101,11 @@ public static class FitsPreviewCache
   static bool generateImage(FitsImage o)
   {
     AppContext.MainForm.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
+    Fits f=null;
+    Bitmap image2=null;
     try
     {
-      Fits f=new Fits(o.FilePath);
+      f=new Fits(o.FilePath);
       ImageHDU image=(ImageHDU)f.ReadHDU();
 
       Array[] rows=(Array[])image.Tiler.CompleteImage;
@@ -118,7 +120,7 @@ public static class FitsPreviewCache
         bitsPerPix=Convert.ToInt32(bitsPerPixCard.Value);
 
       // create a temporary image on disk with the generated name
-      Bitmap image2=new Bitmap(o.WidthPixels,o.HeightPixels);
+      image2=new Bitmap(o.WidthPixels,o.HeightPixels);
       image2.MakeTransparent(Color.Transparent);
 
       Color color=Color.Black;
@@ -142,13 +144,16 @@ public static class FitsPreviewCache
               if (val2<min) min=val2;
               if (val2>max) max=val2;
               // Scales linearly into 0 to 255. With min 100 and max 300, a pixel of 200 gives 127.
-              val=(int)((double)(val2-min)/(double)(max-min)*255.0);
+              // While min equals max (no DATAMIN/DATAMAX and a first pixel of 0) the pixel gives 0.
+              val=max>min?(int)((double)(val2-min)/(double)(max-min)*255.0):0;
               color=findColor(val);
               break;
 
             case 32:
               int val3=(int)obj;
-              val=(int)((double)(val3-min)/(double)(max-min)*255.0);
+              if (val3<min) min=val3;
+              if (val3>max) max=val3;
+              val=max>min?(int)((double)(val3-min)/(double)(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -156,13 +161,15 @@ public static class FitsPreviewCache
               float val4=(float)obj;
               if (val4<min) min=val4;
               if (val4>max) max=val4;
-              val=(int)((double)(val4-min)/(double)(max-min)*255.0);
+              val=max>min?(int)((double)(val4-min)/(double)(max-min)*255.0):0;
               color=findColor(val);
               break;
 
             case -64:
               double val5=(double)obj;
-              val=(int)((double)(val5-min)/(double)(max-min)*255.0);
+              if (val5<min) min=val5;
+              if (val5>max) max=val5;
+              val=max>min?(int)((double)(val5-min)/(double)(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -183,6 +190,8 @@ public static class FitsPreviewCache
     }
     finally
     {
+      if (image2!=null) image2.Dispose();
+      if (f!=null) f.Close();
       AppContext.MainForm.SetText(null);
     }
   }

@@ -386,8 +386,12 @@ public sealed class ImageListForm : Form
     // Перевод курсора карты к центру фотоснимка
     private void OnShowInAtlas(object sender, EventArgs e)
     {
-        // Assumes a selected item. The button and menu item are enabled only when one is selected
-        // and checked.
+        // The context menu can call this with nothing selected, so it returns early.
+        if (filesList.SelectedItems.Count == 0)
+        {
+            return;
+        }
+
         var df = filesList.SelectedItems[0].Tag as FitsImage;
 
         // The map is moved to the image centre after precession is applied with the current

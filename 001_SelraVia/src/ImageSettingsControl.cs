@@ -171,10 +171,12 @@ public sealed class ImageSettingsControl : System.Windows.Forms.UserControl
     private void OnBrowseClick(object sender,
       System.EventArgs e)
     {
-        System.Windows.Forms.OpenFileDialog openFileDialog
-            = new System.Windows.Forms.OpenFileDialog();
-        openFileDialog.Filter  = StringResources.Lookup(-53520284);
-        if(openFileDialog.ShowDialog()== System.Windows.Forms.DialogResult.OK)
-            this.pathTextBox.Text = openFileDialog.FileName;
+        using (System.Windows.Forms.OpenFileDialog openFileDialog
+            = new System.Windows.Forms.OpenFileDialog())
+        {
+            openFileDialog.Filter  = StringResources.Lookup(-53520284);
+            if(openFileDialog.ShowDialog()== System.Windows.Forms.DialogResult.OK)
+                this.pathTextBox.Text = openFileDialog.FileName;
+        }
     }
 }

@@ -22,9 +22,10 @@ public static class SaoCatalog
         string fileNameI = path.TrimEnd('\\') + StringResources.Lookup(-53492635);
         string fileNameII = path.TrimEnd('\\') + StringResources.Lookup(-53492630);
 
+        System.IO.StreamReader file = null;
         try
         {
-            var file = new System.IO.StreamReader(fileNameI);
+            file = new System.IO.StreamReader(fileNameI);
             while (!file.EndOfStream)
             {
                 string line = file.ReadLine();
@@ -52,6 +53,8 @@ public static class SaoCatalog
         }
         catch
         {
+            if (file != null)
+                file.Close();
             return false;
         }
     }
@@ -60,9 +63,9 @@ public static class SaoCatalog
         => dataReader != null;
 
     /// <summary>
-    /// Gathers every star in each zone whose box, widened by the radius, holds the centre. The
-    /// radius is taken as arc-seconds with a floor of 15, so 15 widens each edge by 15/3600
-    /// degrees.
+    /// Gathers every star in each zone whose box, widened by the radius, holds the centre, also
+    /// across 0/360 degrees of RA. The radius is taken as arc-seconds with a floor of 15, so 15
+    /// widens each edge by 15/3600 degrees.
     /// </summary>
     public static System.Collections.Generic.List<SelraVia.Core.Catalogs.SAOStar> FindStars(
         SelraVia.Core.Coordinates.CrdsEquatorial center,
@@ -73,7 +76,9 @@ public static class SaoCatalog
         var regions
             = zones.Where(region =>
                         ((region.MinRa - searchRadius / 3600 <= center.Alpha)
-                         && (region.MaxRa + searchRadius / 3600 >= center.Alpha))
+                         && (region.MaxRa + searchRadius / 3600 >= center.Alpha)
+                         || (region.MinRa - searchRadius / 3600 <= center.Alpha - 360)
+                         || (region.MaxRa + searchRadius / 3600 >= center.Alpha + 360))
                         && ((region.MinDec - searchRadius / 3600 <= center.Delta)
                          && (region.MaxDec + searchRadius / 3600 >= center.Delta)));
 

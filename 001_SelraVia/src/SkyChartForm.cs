@@ -438,8 +438,10 @@ public sealed class SkyChartForm : Form
         {
             graphics.DrawEllipse(Pens.Red, x - 3, y - 3, 6, 6);
         }
-        graphics.DrawString(label.ToString(), new Font(StringResources.Lookup(-53520389), 8,
-            FontStyle.Regular), Brushes.White, x, y);
+        using (Font font = new Font(StringResources.Lookup(-53520389), 8, FontStyle.Regular))
+        {
+            graphics.DrawString(label.ToString(), font, Brushes.White, x, y);
+        }
     }
 
     private void m_listView1_MouseClick(object sender, MouseEventArgs e)

@@ -27,6 +27,7 @@ public static class Tycho2Catalog
     /// <param name="dataDir">Путь к подкаталогу в папке DATA</param>
     public static bool LoadIndex(string dataDir)
     {
+        StreamReader indexTycReader = null;
         try
         {
             // Trailing backslashes are trimmed so the path works with or without one.
@@ -35,7 +36,7 @@ public static class Tycho2Catalog
             var catBinFile = dataDir.TrimEnd('\\') + "\\TycDat0.img"; // Файл каталога
 
             // Класс разбора индексного файла - файл в формате CSV
-            StreamReader indexTycReader = new StreamReader(zoneIndexFile);
+            indexTycReader = new StreamReader(zoneIndexFile);
 
             // Fixes '.' as the decimal mark with no group separator, so index parsing does not
             // depend on the user's regional settings.
@@ -78,6 +79,8 @@ public static class Tycho2Catalog
         {
             // Any parse or file error ends up here. If the data file never opened, catalogReader
             // stays null and IsLoaded reports false.
+            if (indexTycReader != null)
+                indexTycReader.Close();
             return false;
         }
     }
@@ -103,10 +106,12 @@ public static class Tycho2Catalog
         // looks 3.875 degrees each way.
         double searchRadius = fieldRadius + 1.875;
 
-        // Keeps every zone whose alpha/delta box overlaps the widened square around the centre.
-        // The result can include stars outside the requested circle.
+        // Keeps every zone whose alpha/delta box overlaps the widened square around the centre,
+        // also across 0/360 degrees of alpha. The result can include stars outside the requested
+        // circle.
         var neededReggions = zones
-            .Where(y => y.MinAlpha <= center.Alpha + searchRadius && y.MaxAlpha >= center.Alpha - searchRadius
+            .Where(y => (y.MinAlpha <= center.Alpha + searchRadius && y.MaxAlpha >= center.Alpha - searchRadius
+                    || y.MinAlpha <= center.Alpha + searchRadius - 360 || y.MaxAlpha >= center.Alpha - searchRadius + 360)
                 && y.MinDelta <= center.Delta + searchRadius && y.MaxDelta >= center.Delta - searchRadius)
             .ToList();
 

@@ -73,6 +73,26 @@ public class SkyChartTests
 	}
 
 	[Fact]
+	public void InTwilightADayColourIsBlendedFromBothDaySchemas()
+	{
+		SkyChartRenderer renderer = MakeRenderer();
+		// 2026-06-21 19:30 UT: the Sun is just below the horizon of the default place.
+		SkyModel.SetJulianDay(AstronomyMath.JulianDayFromCalendar(21.8125, 6, 2026));
+		Assert.InRange(SkyModel.Sun.Horisontal.Altitude, -18.0, 3.0);
+		AppContext.Settings.SchemaType = SchemaKind.Day;
+		AppContext.Settings.Atmosphere = true;
+		try
+		{
+			// The Moon is white in both, so white in any blend.
+			Assert.Equal(Color.White.ToArgb(), renderer.GetSchemaColor("colorMoonFon").ToArgb());
+		}
+		finally
+		{
+			AppContext.Settings.Atmosphere = false;
+		}
+	}
+
+	[Fact]
 	public void AnSaoStarIsDrawnWhenTheChartIsCentredOnIt()
 	{
 		SkyChartRenderer renderer = MakeRenderer();

@@ -169,6 +169,11 @@ public sealed class MoonCalendarForm : Form
         {
             components.Dispose();
         }
+        if (disposing)
+        {
+            canvas.Dispose();
+            tabDate.Image.Dispose();
+        }
         base.Dispose(disposing);
     }
     #endregion
@@ -191,8 +196,7 @@ public sealed class MoonCalendarForm : Form
 
         StartPosition = FormStartPosition.CenterScreen;
 
-        Bitmap bm = new Bitmap(tabDate.Width, tabDate.Height);
-        tabDate.Image = Image.FromHbitmap(bm.GetHbitmap(Color.Black));
+        tabDate.Image = new Bitmap(tabDate.Width, tabDate.Height, PixelFormat.Format32bppRgb);
         canvas = Graphics.FromImage(tabDate.Image);
 
         canvas.SmoothingMode = SmoothingMode.AntiAlias;
@@ -258,7 +262,9 @@ public sealed class MoonCalendarForm : Form
 
             Image imgMoon = SkyChartRenderer.CreatePhaseImage(cosAngle, Color.Black);
             DrawMoon(currDate + i,i + 1, point, imgEmptyMoon, imgMoon);
+            imgMoon.Dispose();
         }
+        imgEmptyMoon.Dispose();
 
         tabDate.Visible = true;
         Form1_Resize(this, new EventArgs());
@@ -291,6 +297,7 @@ public sealed class MoonCalendarForm : Form
         {
             Pen penHighlightedDay = new Pen(Color.FromArgb(50, 50, 50));
             canvas.FillRectangle(penHighlightedDay.Brush, drawPoint.X, drawPoint.Y, tabDateW, tabDateH);
+            penHighlightedDay.Dispose();
         }
         
 
@@ -374,6 +381,13 @@ public sealed class MoonCalendarForm : Form
 
         }
 
+        font.Dispose();
+        fontEvents.Dispose();
+        fontEvents2.Dispose();
+        pen.Dispose();
+        penInMonth.Dispose();
+        penEvents.Dispose();
+        format.Dispose();
     }
 
     private double syzygyNew;
@@ -442,6 +456,12 @@ public sealed class MoonCalendarForm : Form
 
         rect = new RectangleF(0, 0, tabDate.Width, pHeight2);
         canvas.DrawString(AppContext.Translator.Translate(string.Format("Month{0}", month)) + ", " + year.ToString(), font, penWhite.Brush, rect, format);
+        pen.Dispose();
+        weekDaysFont.Dispose();
+        font.Dispose();
+        penDarkGreen.Dispose();
+        penWhite.Dispose();
+        format.Dispose();
     }
 
     private void button1_Click(object sender, EventArgs e)

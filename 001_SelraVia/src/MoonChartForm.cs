@@ -46,11 +46,8 @@ public sealed class MoonChartForm : Form
 		// 25 * 32 + 60 = 860 pixels.
 		pBox.Height = (int)(_SampleHeigth * 32 + _taxisTop);
 
-		Bitmap b = new Bitmap(pBox.Width, pBox.Height);
-
-		// The bitmap's background is filled white when converted, so a saved image is not
-		// transparent.
-		pBox.Image = Image.FromHbitmap(b.GetHbitmap(Color.White));
+		// The bitmap has no alpha channel, so a saved image is not transparent.
+		pBox.Image = new Bitmap(pBox.Width, pBox.Height, System.Drawing.Imaging.PixelFormat.Format32bppRgb);
 
 		// Every later drawing goes through this one Graphics onto pBox.Image, so the saved file
 		// holds exactly what is shown.
@@ -254,7 +251,17 @@ public sealed class MoonChartForm : Form
 		{
 			// DrawLines needs at least two points; the hourly loop always gives more.
 			Graphics.DrawLines(planetPen[i], points[i].ToArray());
+			planetPen[i].Dispose();
 		}
+		gridPen.Dispose();
+		markerPen.Dispose();
+		textPen.Dispose();
+		textPen2.Dispose();
+		regularFont.Dispose();
+		boldFont.Dispose();
+		smallRegularFont.Dispose();
+		sfTop.Dispose();
+		sfBottom.Dispose();
 
 		// Under Mono the form's Refresh leaves the picture box as it was.
 		pBox.Refresh();
@@ -269,6 +276,11 @@ public sealed class MoonChartForm : Form
 	{
 		if (disposing && (components != null))
 			components.Dispose();
+		if (disposing)
+		{
+			Graphics.Dispose();
+			pBox.Image.Dispose();
+		}
 
 		base.Dispose(disposing);
 	}

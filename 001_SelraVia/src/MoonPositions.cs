@@ -539,7 +539,7 @@ public static class MoonPositions
         // at distance mx1. The result is divided by r2, so ShadowSemiDiameter is in Jupiter radii.
         for (var k = 0; k <= 3; k++)
         {
-            // The result depends only on the Earth's radius vector and fixed constants, not on
+            // The result depends only on Jupiter's radius vector and fixed constants, not on
             // where each moon is in its orbit.
             var num4 = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
             var ax = (r1[k] * num4) / (mx1[k] + num4);

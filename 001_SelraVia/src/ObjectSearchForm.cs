@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using System.Threading;
 using Objects = SelraVia.Core.Objects;
@@ -31,9 +32,10 @@ public sealed partial class ObjectSearchForm : Form {
 		this.resultsListView.LargeImageList = this.resultsListView.SmallImageList = SkyModel.ObjectImages;
 		// Starts the search thread
 		searchThread = new Thread(SearchLoop);
-		// The search thread starts before the form is shown. Its first pass always runs, because
-		// rmcount starts at 0 and the limit's minimum is 1.
-		searchThread.Start();
+		// The search thread starts once the form's window exists, so it can read the controls and
+		// show its results through Invoke. Its first pass always runs, because rmcount starts at 0
+		// and the limit's minimum is 1.
+		Load += (s, e) => searchThread.Start();
 	}
 	/// <summary>Gets the selected sky object.</summary>
 	/// <returns>null if no object is selected or the selected object if available</returns>
@@ -56,30 +58,34 @@ public sealed partial class ObjectSearchForm : Form {
 	private void SearchLoop() {
 		// Polls the filters
 		string text = string.Empty;
-		int rmcount = 0, typecount = 0;
+		int rmcount = 0;
+		var checkedTypes = new List<Type>();
 		// The loop ends only when FormClosing sets stopSearch.
 		while(!stopSearch) {
 			try {
-				// A refresh runs only when the trimmed text, the limit or the number of checked
-				// types differs from the last pass.
-				if(text != searchTextBox.Text.Trim() || (int)maxResultsUpDown.Value != rmcount || typesListBox.CheckedItems.Count != typecount) {
-					// Stores the filters
-					text = searchTextBox.Text.Trim();
-					rmcount = (int)maxResultsUpDown.Value;
-					typecount = typesListBox.CheckedItems.Count;
+				// Reads the filters on the UI thread
+				string newText = string.Empty;
+				int newCount = 0;
+				var types = new List<Type>();
+				Invoke(new MethodInvoker(() => {
+					newText = searchTextBox.Text.Trim();
+					newCount = (int)maxResultsUpDown.Value;
 					// Gets the types
-					var types = new List<Type>();
 					foreach(TypeBundle t in typesListBox.CheckedItems) {
 						types.AddRange(t.GetTypes());
 					}
+				}));
+				// A refresh runs only when the trimmed text, the limit or the checked types differ
+				// from the last pass shown.
+				if(text != newText || newCount != rmcount || !types.SequenceEqual(checkedTypes)) {
 					// Does the search
-					var objs = SkyModel.SearchObjectsOfTypes(searchTextBox.Text.Trim(), types.ToArray());
+					var objs = SkyModel.SearchObjectsOfTypes(newText, types.ToArray());
 					// Initializes the list
 					var items = new List<ListViewItem>();
 					foreach(var o in objs) {
 						// The limit ranges from 1 to 50, as set in the designer. With 50, at most
 						// 50 items are listed.
-						if(items.Count >= rmcount)
+						if(items.Count >= newCount)
 							break;
 						// The image key is the object's runtime type name, so
 						// SkyModel.ObjectImages needs a key per class name.
@@ -89,8 +95,15 @@ public sealed partial class ObjectSearchForm : Form {
 						items.Add(i);
 					}
 					ShowResults(items.ToArray());
+					// Stores the filters once their results are shown, so a pass that fails is
+					// run again.
+					text = newText;
+					rmcount = newCount;
+					checkedTypes = types;
 				}
 			} catch { }
+			// Polls ten times a second, leaving the UI thread free between reads.
+			Thread.Sleep(100);
 		}
 	}
 	// Sets the resulting objects

@@ -15,7 +15,7 @@ public sealed class PointComparer
 
     /// <summary>
     /// A null on either side gives false, even when both are null. Otherwise points are equal when
-    /// they have the same runtime type and the same hash of their names.
+    /// they have the same runtime type and the same names.
     /// </summary>
     public bool Equals(MagnitudePoint x, MagnitudePoint y)
     {
@@ -23,7 +23,8 @@ public sealed class PointComparer
             return false;
 
         return x.GetType() == y.GetType()
-            && GetHashCode(x) == GetHashCode(y);
+            && string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(x)).ToLower()
+                == string.Join(StringResources.Lookup(-53525490), AppContext.GetObjectNames(y)).ToLower();
     }
 
     public int GetHashCode(MagnitudePoint point)

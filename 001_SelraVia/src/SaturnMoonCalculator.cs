@@ -60,7 +60,7 @@ public static class SaturnMoonCalculator {
     w[0] = 5.095 * (t3 - 1866.39);
     w[1] = 74.4 + 32.39 * t2;
     w[2] = 134.3 + 92.62 * t2;
-    w[3] = 32 - 0.5118 * t5;
+    w[3] = 42 - 0.5118 * t5;
     w[4] = 276.59 + 0.5118 * t5;
     w[5] = 267.2635 + 1222.1136 * t7;
     w[6] = 175.4762 + 1221.5515 * t7;
@@ -349,9 +349,10 @@ public static class SaturnMoonCalculator {
       // listed for it in radiusFactors.
       moons[index].Rectangular.X += Math.Abs(moons[index].Rectangular.Z) / radiusFactors[index] * Math.Sqrt(1 -
                                     Math.Pow(moons[index].Rectangular.X / radius[index + 1], 2));
-      // Scales X using Z relative to the geocentric distance. This must run after the correction
-      // above, because both steps modify X.
+      // Scales X and Y for perspective, using Z relative to the geocentric distance. This must run
+      // after the correction above, because both steps modify X.
       moons[index].Rectangular.X *= (distance / (distance + moons[index].Rectangular.Z / 2475));
+      moons[index].Rectangular.Y *= (distance / (distance + moons[index].Rectangular.Z / 2475));
     }
     return moons;
   }

@@ -1222,6 +1222,7 @@ public sealed class SkyChartRenderer
 				var imageAttributes = new ImageAttributes();
 				var rect = new Rectangle(0, 0, image.Width, image.Height);
 				graphics.DrawImage(image, array, rect, GraphicsUnit.Pixel, imageAttributes);
+				image.Dispose();
 				return true;
 			}
 			catch
@@ -1256,6 +1257,7 @@ public sealed class SkyChartRenderer
 					var image = Image.FromFile(imgInfo.PathToFile);
 					var rect = new Rectangle(0, 0, image.Width, image.Height);
 					g.DrawImage(image, array, rect, GraphicsUnit.Pixel, new ImageAttributes());
+					image.Dispose();
 				}
 				catch
 				{
@@ -1302,7 +1304,8 @@ public sealed class SkyChartRenderer
 					num = (float)num3;
 					var Angle = 0.0;
 					var points = GetRotatedImagePoints(point2, point, num3, out Angle);
-					g.DrawImage(LoadSkyImage($"Ast0x{os.Number}.png"), points);
+					using (var image = LoadSkyImage($"Ast0x{os.Number}.png"))
+						g.DrawImage(image, points);
 				}
 				if (AppContext.Settings.AsteroidLabels)
 				{
@@ -1993,8 +1996,8 @@ public sealed class SkyChartRenderer
 		var num = color1.R - color2.R;
 		var num2 = color1.G - color2.G;
 		var num3 = color1.B - color2.B;
-		return Color.FromArgb((int)(color1.R - num * ratio) % 255, (int)(color1.G - num2 * ratio) % 255,
-			(int)(color1.B - num3 * ratio) % 255);
+		return Color.FromArgb((int)(color1.R - num * ratio), (int)(color1.G - num2 * ratio),
+			(int)(color1.B - num3 * ratio));
 	}
 	private void DrawLegend(Graphics g)
 	{
@@ -2180,14 +2183,16 @@ public sealed class SkyChartRenderer
 			{
 				var point2 = (PointF)ToScreenPoint(SkyModel.EclipticPole.Horisontal);
 				var array = GetRotatedImagePoints(point, point2, num2, out var _);
-				g.DrawImage(LoadSkyImage("SunSohoImage"), array);
+				using (var image = LoadSkyImage("SunSohoImage"))
+					g.DrawImage(image, array);
 			}
 			else
 			{
 				var pen = new Pen(GetSchemaColor("colorSun"));
 				if (AppContext.Settings.SchemaType == SchemaKind.Day && AppContext.Settings.SunHalo && AppContext.Settings.Atmosphere && SkyModel.Sun.Horisontal.Altitude > -4.0)
 				{
-					g.DrawImage(LoadSkyImage(LocalizedResources.LoadStringResource05()), point.X - 62, point.Y - 64, 128, 128);
+					using (var image = LoadSkyImage(LocalizedResources.LoadStringResource05()))
+						g.DrawImage(image, point.X - 62, point.Y - 64, 128, 128);
 				}
 				g.FillEllipse(pen.Brush, (float)(point.X - num2 / 2f), (float)(point.Y - num2 / 2f), num2, num2);
 				if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
@@ -2279,7 +2284,8 @@ public sealed class SkyChartRenderer
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
-					g.DrawImage(LoadSkyImage($"Planet0x{planet}"), array);
+					using (var image = LoadSkyImage($"Planet0x{planet}"))
+						g.DrawImage(image, array);
 				}
 				for (var l = 0; l < 5; l++)
 				{
@@ -2292,13 +2298,15 @@ public sealed class SkyChartRenderer
 				{
 					return;
 				}
-				g.DrawImage(LoadSkyImage($"Planet0x{planet}"), array);
+				using (var image = LoadSkyImage($"Planet0x{planet}"))
+					g.DrawImage(image, array);
 			}
 			// Phase masks are drawn only for planets up to index 4. The outer planets show
 			// practically full disks.
 			if (planet <= 4)
 			{
-				g.DrawImage(CreatePhaseImage(skyObject.Phase, GetPhaseShadowColor()), array);
+				using (var image = CreatePhaseImage(skyObject.Phase, GetPhaseShadowColor()))
+					g.DrawImage(image, array);
 			}
 		}
 		if (AppContext.Settings.PlanetLabels)
@@ -2361,6 +2369,7 @@ public sealed class SkyChartRenderer
 		var rect = new Rectangle(point.X - image.Size.Height / 2, 0, image.Size.Height, image.Size.Height);
 		var rect2 = new Rectangle(0, 0, 512, 512);
 		graphics.DrawImage(image, rect2, rect, GraphicsUnit.Pixel);
+		image.Dispose();
 		graphics.Clip = new Region(rect2);
 		image2.Tag = (int)centralLatitude;
 		if (planet == 4)
@@ -2407,15 +2416,19 @@ public sealed class SkyChartRenderer
 		points = graphicsPath2.PathPoints;
 		if (rings.OpeningAngle > 0.0)
 		{
-			graphics.DrawImage(LoadSkyImage("SaturnRingsBack"), points);
+			using (var image = LoadSkyImage("SaturnRingsBack"))
+				graphics.DrawImage(image, points);
 			DrawSaturnShadow(graphics, CenterPoint, Angle, planetSizeInPixels, planetApparentSemidiameter, rings);
-			graphics.DrawImage(LoadSkyImage("SaturnRingsFront"), points2);
+			using (var image = LoadSkyImage("SaturnRingsFront"))
+				graphics.DrawImage(image, points2);
 		}
 		else
 		{
-			graphics.DrawImage(LoadSkyImage("SaturnRingsFront"), points2);
+			using (var image = LoadSkyImage("SaturnRingsFront"))
+				graphics.DrawImage(image, points2);
 			DrawSaturnShadow(graphics, CenterPoint, Angle, planetSizeInPixels, planetApparentSemidiameter, rings);
-			graphics.DrawImage(LoadSkyImage("SaturnRingsBack"), points);
+			using (var image = LoadSkyImage("SaturnRingsBack"))
+				graphics.DrawImage(image, points);
 		}
 	}
 	private void DrawSaturnShadow(Graphics graphics, Point CenterPoint, double Angle, double planetSizeInPixels, double planetApparentSemidiameter, Rings rings)
@@ -2439,7 +2452,8 @@ public sealed class SkyChartRenderer
 		graphicsPath.AddPolygon(points);
 		graphicsPath.Transform(matrix);
 		points = graphicsPath.PathPoints;
-		graphics.DrawImage(LoadSkyImage("SaturnShadow"), points);
+		using (var image = LoadSkyImage("SaturnShadow"))
+			graphics.DrawImage(image, points);
 	}
 	private void DrawPlanetTopography(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle, double centralMeridian)
 	{
@@ -2587,12 +2601,14 @@ public sealed class SkyChartRenderer
 			graphicsPath2.AddPolygon(array2);
 			graphicsPath2.Transform(matrix2);
 			array2 = graphicsPath2.PathPoints;
-			g.DrawImage(LoadSkyImage($"GalileanMoon{galileanMoon.Index}"), array2);
+			using (var image = LoadSkyImage($"GalileanMoon{galileanMoon.Index}"))
+				g.DrawImage(image, array2);
 			if (flag2)
 			{
 				// Phase 0 fills nothing from the half-disk plus an ellipse of width 512 and so
 				// covers the full disk: a dark overlay for an eclipsed moon.
-				g.DrawImage(CreatePhaseImage(0.0, Color.FromArgb(200, 0, 0, 0)), array2);
+				using (var image = CreatePhaseImage(0.0, Color.FromArgb(200, 0, 0, 0)))
+					g.DrawImage(image, array2);
 			}
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
@@ -2646,7 +2662,8 @@ public sealed class SkyChartRenderer
 			graphicsPath2.AddPolygon(array2);
 			graphicsPath2.Transform(matrix2);
 			array2 = graphicsPath2.PathPoints;
-			g.DrawImage(LoadSkyImage($"SaturnianMoon{saturnianMoon.Index}"), array2);
+			using (var image = LoadSkyImage($"SaturnianMoon{saturnianMoon.Index}"))
+				g.DrawImage(image, array2);
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
@@ -2699,7 +2716,8 @@ public sealed class SkyChartRenderer
 			graphicsPath2.AddPolygon(array2);
 			graphicsPath2.Transform(matrix2);
 			array2 = graphicsPath2.PathPoints;
-			g.DrawImage(LoadSkyImage($"UranianMoon{uranianMoon.Index}"), array2);
+			using (var image = LoadSkyImage($"UranianMoon{uranianMoon.Index}"))
+				g.DrawImage(image, array2);
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{

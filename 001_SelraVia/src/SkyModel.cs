@@ -2136,6 +2136,7 @@ public static class SkyModel
 					}
 				}
 			}
+			streamReader.Close();
 			AppContext.Settings.SatellitesOrbitalElementsLoaded = true;
 			result = true;
 		}
@@ -2258,6 +2259,7 @@ public static class SkyModel
 					previousAzimuth = azimuth;
 				}
 			}
+			streamReader.Close();
 			// Closes the ring by interpolating from the last point up to 360, towards the altitude
 			// at azimuth 0.
 			azimuth = 360;

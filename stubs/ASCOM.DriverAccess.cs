@@ -1,6 +1,7 @@
 // Stand-in for ASCOM.DriverAccess.Telescope, the ASCOM telescope driver access, a device driver
 // that can't be had here. It holds only the members ASCOMProxy calls and behaves as a simple
 // mount: a slew moves it to the target over a few polls, a sync sets its position, abort stops it.
+// It starts parked, and can unpark but not set a park position.
 using System;
 
 namespace ASCOM.DriverAccess
@@ -27,8 +28,9 @@ namespace ASCOM.DriverAccess
             this.InterfaceVersion = 3;
             this.CanSlewAsync = true;
             this.CanSync = true;
-            this.CanSetPark = true;
+            this.CanUnpark = true;
             this.CanSetTracking = true;
+            this.AtPark = true;
         }
 
         /// <summary>There is no driver chooser here: the current id is kept, or the stand-in mount offered.</summary>
@@ -46,6 +48,7 @@ namespace ASCOM.DriverAccess
         public bool CanSlewAsync { get; private set; }
         public bool CanSync { get; private set; }
         public bool CanSetPark { get; private set; }
+        public bool CanUnpark { get; private set; }
         public bool CanSetTracking { get; private set; }
         public bool AtPark { get; private set; }
         public bool Tracking { get; set; }

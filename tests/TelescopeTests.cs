@@ -34,8 +34,10 @@ public class TelescopeTests
 		Assert.Equal(1, connected);
 		Assert.True(telescope.IsConnected);
 
-		// Degrees in and out: 150° is 10 h for the driver.
+		// Degrees in and out: 150° is 10 h for the driver. The stand-in mount starts parked and can
+		// unpark but not set a park position, so the slew unparks it without a message.
 		telescope.Slew(150.0, 20.0);
+		Assert.Null(message);
 		Assert.True(telescope.IsSlewing);
 		PumpUntil(() => !telescope.IsSlewing);
 		Assert.False(telescope.IsSlewing);

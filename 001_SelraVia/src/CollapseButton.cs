@@ -105,6 +105,7 @@ public sealed class CollapseButton : Button {
             Point point1 = new Point(this.Width / 2, this.Height / 2 + 2);
             graphics.DrawLine(pen, new Point(point1.X - 4, point1.Y - 4), point1);
             graphics.DrawLine(pen, new Point(point1.X + 4, point1.Y - 4), point1);
+            pen.Dispose();
             return;
         }
         // Expanded draws an up arrow. On 40x30 the tip is (20,13), with arms from (16,17) and
@@ -112,6 +113,7 @@ public sealed class CollapseButton : Button {
         Point point = new Point(this.Width / 2, this.Height / 2 - 2);
         graphics.DrawLine(pen, new Point(point.X - 4, point.Y + 4), point);
         graphics.DrawLine(pen, new Point(point.X + 4, point.Y + 4), point);
+        pen.Dispose();
     }
 
     /// <summary>

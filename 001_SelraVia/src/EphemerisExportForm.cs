@@ -711,8 +711,8 @@ public sealed partial class EphemerisExportForm : Form
 			timeEndStr,
 			AppContext.Settings.Location.ToDisplayString());
 		spaceObjectInfos.SetCaption(title);
-		TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetSpaceObjectInfo());
-		objectInformationForm.ShowDialog();
+		using (TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetSpaceObjectInfo()))
+			objectInformationForm.ShowDialog();
 	}
 
 	/// <summary>

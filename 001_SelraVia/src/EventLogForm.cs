@@ -289,7 +289,9 @@ public sealed class EventLogForm : Form
 		// Update date
 		List<LabeledValue> events = SkyModel.GetEvents(dateLabel.GetHostedControl().GetJulianDate(), 65535);
 
-		// Clearing
+		// Clearing; the removed labels are disposed, since Clear alone keeps their handles
+		for (int i = table.Controls.Count - 1; i >= 0; i--)
+			table.Controls[i].Dispose();
 		table.Controls.Clear();
 		// Controls and row styles are cleared together and RowCount reset to 1, matching the state
 		// AddEvent expects.

@@ -57,7 +57,7 @@ public sealed class ProgressForm : Form
 	{
 		// Stuff
 		var babyBlue = Color.FromArgb(203, 237, 251);
-		// The brush and pen are created on every paint and never disposed here.
+		// The brush and pen are created on every paint and disposed at its end.
 		var textBrush = new SolidBrush(babyBlue);
 		var linePen = new Pen(textBrush);
 
@@ -78,6 +78,8 @@ public sealed class ProgressForm : Form
 			(400 - marginY * 2 + 1) * (float)((double)progressBar.Value / progressBar.Maximum), marginX - 1));
 		// Borders
 		e.Graphics.DrawRectangle(linePen, 1, 1, 397, 147);
+		linePen.Dispose();
+		textBrush.Dispose();
 	}
 
 	/// <summary>

@@ -162,8 +162,8 @@ public sealed class TimeRangeReportForm : Form
         {
             Enabled = true;
 
-            TextViewerForm td = new TextViewerForm(Text, str);
-            td.ShowDialog();
+            using (TextViewerForm td = new TextViewerForm(Text, str))
+                td.ShowDialog();
         }
     }
 
@@ -178,6 +178,10 @@ public sealed class TimeRangeReportForm : Form
         if (disposing && components != null)
         {
             components.Dispose();
+        }
+        if (disposing)
+        {
+            progressDialog.Dispose();
         }
         base.Dispose(disposing);
     }

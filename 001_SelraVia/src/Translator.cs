@@ -81,7 +81,7 @@ public sealed partial class Translator
     {
         string text;
         System.Collections.Generic.List<string> tokens;
-        System.IO.StreamReader textFile;
+        System.IO.StreamReader textFile = null;
 
         try
         {
@@ -124,6 +124,8 @@ public sealed partial class Translator
         }
         catch
         {
+            if (textFile != null)
+                textFile.Close();
             return false;
         }
     }

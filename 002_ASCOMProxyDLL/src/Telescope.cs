@@ -124,6 +124,11 @@ namespace ASCOMProxyDLL
                         // creation leaves the new ID in place with the old driver object.
                         TelescopeID = newDriverChoice;
 
+                        // A connected driver is disconnected before it is replaced; this also
+                        // stops the poll timer.
+                        if (IsConnected)
+                            Disconnect();
+
                         // Create an Object using Late Binding based upon the newly selected driver.
                         telescopeLX200 = new Telescope(TelescopeID);
                     
@@ -253,7 +258,7 @@ namespace ASCOMProxyDLL
         }
 
         /// <summary>
-        /// Errors are dropped here without a message, unlike in the other setters.
+        /// Sets the site of the telescope.
         /// </summary>
         public void SetLocation(double latitude, double longitude, double elevation)
         {
@@ -267,8 +272,9 @@ namespace ASCOMProxyDLL
                 }
 
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                ThrowMessage(e.Message);
             }
         }
 
@@ -484,12 +490,12 @@ namespace ASCOMProxyDLL
             // If the telescope can be unparked.
             try
             {
-                // Unpark is called only when the driver reports that it can set park.
-                if (telescopeLX200.CanSetPark && telescopeLX200.AtPark)
+                // Unpark is called only when the driver reports that it can unpark.
+                if (telescopeLX200.CanUnpark && telescopeLX200.AtPark)
                     telescopeLX200.Unpark();
                 
                 // The telescope is parked but cannot be unparked.
-                if (!telescopeLX200.CanSetPark && telescopeLX200.AtPark)
+                if (!telescopeLX200.CanUnpark && telescopeLX200.AtPark)
                     ThrowMessage("The telescope cannot be unparked...");
                 
                 

@@ -272,6 +272,7 @@ namespace SelraVia
 			// Every other line must split on '=' into exactly two parts, so a line with a second
 			// '=' fails the load. Names are matched case-sensitively, and unknown names and
 			// non-Color properties are ignored without error.
+			StreamReader sr = null;
 			try
 			{
                 // This is thrown for any layout error, but the text never leaves this method
@@ -284,7 +285,7 @@ namespace SelraVia
                 PropertyInfo[] props = schemaType.GetProperties();
                 
                 // Открываем файл
-                StreamReader sr = new StreamReader(filename);
+                sr = new StreamReader(filename);
                 
                 // Пока не дошли до кона файла
                 while (sr.EndOfStream == false)
@@ -353,6 +354,8 @@ namespace SelraVia
 			}
 			catch (Exception)
 			{
+				if (sr != null)
+					sr.Close();
                 // Если возникли исключения, то выходим, возвращая результат FALSE
 				return false;
 			}

@@ -182,6 +182,7 @@ private void BrowseButton_Click (object sender, EventArgs e)
 			break;
 		}
 	}
+	dialog.Dispose ();
 	return;
 }
 }

@@ -101,6 +101,8 @@ public sealed partial class ObjectSearchForm : Form {
 					rmcount = newCount;
 					checkedTypes = types;
 				}
+				// A pass that throws leaves its filters unstored, so the next poll runs it again. An
+				// Invoke on the closing window throws too, and the loop then ends on stopSearch.
 			} catch { }
 			// Polls ten times a second, leaving the UI thread free between reads.
 			Thread.Sleep(100);

@@ -35,29 +35,29 @@ namespace ASCOMProxyDLL
         public event MessageHandler OnMessageThrown;
         #endregion
 
-        private Telescope telescopeLX200;
+        private Telescope telescope;
         private String telescopeID = String.Empty;
         /// <summary>
         /// A Windows Forms timer raises Tick on the UI thread, so the polling handler and the
         /// events it fires run there as well.
         /// </summary>
-        System.Windows.Forms.Timer movementTimerTary;
+        System.Windows.Forms.Timer movementTimer;
         /// <summary>
         /// Last reported position, in degrees for both axes; RA is kept in degrees, not hours.
         /// </summary>
         private double RA = 0;
         private double Dec = 0;
-        private int time = 500;
+        private int pollInterval = 500;
         public event PropertyChangedEventHandler PropertyChanged;
 
         public ASCOMProxy()
         {
             // Intiates the timer to check movements.
-            movementTimerTary = new System.Windows.Forms.Timer();
-            movementTimerTary.Enabled = false;
-            movementTimerTary.Tick += new EventHandler(targetMoving);
+            movementTimer = new System.Windows.Forms.Timer();
+            movementTimer.Enabled = false;
+            movementTimer.Tick += new EventHandler(targetMoving);
             // The interval is in milliseconds, so 500 gives two polls per second.
-            movementTimerTary.Interval = time;
+            movementTimer.Interval = pollInterval;
                 // Get the Assembly object for the Telescope driver access.
                 Assembly myAssembly = Assembly.GetAssembly(typeof(Telescope));
 
@@ -66,10 +66,10 @@ namespace ASCOMProxyDLL
                 if (myAssembly != null)
                 {
                     //Create an instance on the Timer. Execute the movement timer every 0.5 seconds.
-                    movementTimerTary = new System.Windows.Forms.Timer();
-                    movementTimerTary.Enabled = false;
-                    movementTimerTary.Tick += new EventHandler(targetMoving);
-                    movementTimerTary.Interval = time;
+                    movementTimer = new System.Windows.Forms.Timer();
+                    movementTimer.Enabled = false;
+                    movementTimer.Tick += new EventHandler(targetMoving);
+                    movementTimer.Interval = pollInterval;
                 }
             
         }
@@ -87,7 +87,7 @@ namespace ASCOMProxyDLL
                 Disconnect();
 
                 // Release the Ascom objects.
-                telescopeLX200 = null;
+                telescope = null;
                 
                 // Call the Notify Property Changed handler to let the subscribers know that the driver ID has changed.
                 NotifyPropertyChanged("TelescopeID");
@@ -130,7 +130,7 @@ namespace ASCOMProxyDLL
                             Disconnect();
 
                         // Create an Object using Late Binding based upon the newly selected driver.
-                        telescopeLX200 = new Telescope(TelescopeID);
+                        telescope = new Telescope(TelescopeID);
                     
                     NotifyPropertyChanged("TelescopeID");
 
@@ -153,9 +153,9 @@ namespace ASCOMProxyDLL
             try
             {
                 // Is a driver selected?
-                if (telescopeLX200 != null)
+                if (telescope != null)
                 {
-                    telescopeLX200.SetupDialog();
+                    telescope.SetupDialog();
                 }
             }
             catch (Exception e)
@@ -169,9 +169,9 @@ namespace ASCOMProxyDLL
             try
             {
                 // Ensure a driver is selected and the mount is slewing.
-                if ((telescopeLX200 != null) && (telescopeLX200.Slewing) && (!telescopeLX200.AtPark))
+                if ((telescope != null) && (telescope.Slewing) && (!telescope.AtPark))
                 {
-                    telescopeLX200.AbortSlew();
+                    telescope.AbortSlew();
                 }
             }
             catch (Exception e)
@@ -188,17 +188,17 @@ namespace ASCOMProxyDLL
             try
             {
                 // A driver id kept from an earlier session gets its driver object here.
-                if ((telescopeLX200 == null) && !string.IsNullOrEmpty(TelescopeID))
-                    telescopeLX200 = new Telescope(TelescopeID);
+                if ((telescope == null) && !string.IsNullOrEmpty(TelescopeID))
+                    telescope = new Telescope(TelescopeID);
 
                 //Check that the driver exists. Otherwise return.
-                if ((telescopeLX200 != null))
+                if ((telescope != null))
                 {
                         //Connect the telescope.
-                        telescopeLX200.Connected = true;
+                        telescope.Connected = true;
                         // Polling starts only after Connected is set, so a failed connect leaves
                         // the timer stopped.
-                        movementTimerTary.Start();
+                        movementTimer.Start();
                         NotifyPropertyChanged("IsConnected");
 
                         //Fire a message to the communication partners
@@ -220,12 +220,12 @@ namespace ASCOMProxyDLL
             try
             {
                 //Disconnect the telescope.
-                if (telescopeLX200 != null)
+                if (telescope != null)
                 {
                     // The timer is stopped before the driver is disconnected so that no poll runs
                     // against a half-closed connection.
-                    movementTimerTary.Stop();
-                    telescopeLX200.Connected = false;
+                    movementTimer.Stop();
+                    telescope.Connected = false;
                     NotifyPropertyChanged("IsConnected");
 
                     //Notify the communication partners that the telescope is disconnected.
@@ -248,8 +248,8 @@ namespace ASCOMProxyDLL
             try
             {
                 // Does nothing when no driver has been chosen.
-                if (telescopeLX200 != null)
-                    telescopeLX200.UTCDate = utc;
+                if (telescope != null)
+                    telescope.UTCDate = utc;
             }
             catch (Exception e)
             {
@@ -264,11 +264,11 @@ namespace ASCOMProxyDLL
         {
             try
             {
-                if (telescopeLX200 != null)
+                if (telescope != null)
                 {
-                    telescopeLX200.SiteLongitude = longitude;
-                    telescopeLX200.SiteLatitude = latitude;
-                    telescopeLX200.SiteElevation = elevation;
+                    telescope.SiteLongitude = longitude;
+                    telescope.SiteLatitude = latitude;
+                    telescope.SiteElevation = elevation;
                 }
 
             }
@@ -286,7 +286,7 @@ namespace ASCOMProxyDLL
                 {
                     // Reading Connected asks the driver, so this getter can fail and raise a
                     // message.
-                    return ((telescopeLX200 != null) && (telescopeLX200.Connected));
+                    return ((telescope != null) && (telescope.Connected));
                 }
                 catch (Exception e)
                 {
@@ -302,7 +302,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    return (telescopeLX200 != null);
+                    return (telescope != null);
                 }
                 catch (Exception e)
                 {
@@ -318,7 +318,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    return ((telescopeLX200 != null) && (telescopeLX200.Connected) && (telescopeLX200.Slewing));
+                    return ((telescope != null) && (telescope.Connected) && (telescope.Slewing));
                 }
                 catch (Exception e)
                 {
@@ -334,7 +334,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    String telescopeName = telescopeLX200 != null ? telescopeLX200.Name : String.Empty;
+                    String telescopeName = telescope != null ? telescope.Name : String.Empty;
 
                     // "\\d" is the two literal characters backslash and d, not a digit pattern, so
                     // Substring(2) removes exactly those two characters.
@@ -357,7 +357,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    return telescopeLX200 != null ? telescopeLX200.Description : String.Empty;
+                    return telescope != null ? telescope.Description : String.Empty;
                 }
                 catch (Exception e)
                 {
@@ -373,7 +373,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    return telescopeLX200 != null ? telescopeLX200.DriverInfo : String.Empty;
+                    return telescope != null ? telescope.DriverInfo : String.Empty;
                 }
                 catch (Exception e)
                 {
@@ -389,7 +389,7 @@ namespace ASCOMProxyDLL
             {
                 try
                 {
-                    return telescopeLX200 != null ? telescopeLX200.DriverVersion : String.Empty;
+                    return telescope != null ? telescope.DriverVersion : String.Empty;
                 }
                 catch (Exception e)
                 {
@@ -408,7 +408,7 @@ namespace ASCOMProxyDLL
                 {
                     // Empty when no driver has been chosen; otherwise the driver's interface
                     // number as text.
-                    strVersion = telescopeLX200 != null ? telescopeLX200.InterfaceVersion.ToString() : String.Empty;
+                    strVersion = telescope != null ? telescope.InterfaceVersion.ToString() : String.Empty;
                 }
                 catch (Exception e)
                 {
@@ -428,16 +428,16 @@ namespace ASCOMProxyDLL
         {
             try
             {
-                if ((telescopeLX200 != null) && (telescopeLX200.Connected))
+                if ((telescope != null) && (telescope.Connected))
                 {
                     // The mount is unparked and tracking is started before the slew, because a
                     // parked or non-tracking mount may refuse the slew. Both helpers report
                     // problems without stopping the slew attempt.
                     EnsureUnparked();
-                    EnsureTackingOn();
-                    if (telescopeLX200.CanSlewAsync)
+                    EnsureTrackingOn();
+                    if (telescope.CanSlewAsync)
                     {
-                        telescopeLX200.SlewToCoordinatesAsync(ra / 15, dec);
+                        telescope.SlewToCoordinatesAsync(ra / 15, dec);
                     }
                     else
                     {
@@ -461,13 +461,13 @@ namespace ASCOMProxyDLL
         {
             try
             {
-                if ((telescopeLX200 != null) && (telescopeLX200.Connected))
+                if ((telescope != null) && (telescope.Connected))
                 {
                     EnsureUnparked();
-                    EnsureTackingOn();
-                    if (telescopeLX200.CanSync)
+                    EnsureTrackingOn();
+                    if (telescope.CanSync)
                     {
-                        telescopeLX200.SyncToCoordinates(ra / 15, dec);
+                        telescope.SyncToCoordinates(ra / 15, dec);
                     }
                     else
                     {
@@ -491,11 +491,11 @@ namespace ASCOMProxyDLL
             try
             {
                 // Unpark is called only when the driver reports that it can unpark.
-                if (telescopeLX200.CanUnpark && telescopeLX200.AtPark)
-                    telescopeLX200.Unpark();
+                if (telescope.CanUnpark && telescope.AtPark)
+                    telescope.Unpark();
                 
                 // The telescope is parked but cannot be unparked.
-                if (!telescopeLX200.CanUnpark && telescopeLX200.AtPark)
+                if (!telescope.CanUnpark && telescope.AtPark)
                     ThrowMessage("The telescope cannot be unparked...");
                 
                 
@@ -508,16 +508,16 @@ namespace ASCOMProxyDLL
         /// <summary>
         /// Helps sets the mount up for movements by starting tracking if possible.
         /// </summary>
-        private void EnsureTackingOn()
+        private void EnsureTrackingOn()
         {
             try
             {
                 // If tracking cannot be set, the current tracking state is left unchanged and only
                 // a message is raised.
-                if (telescopeLX200.CanSetTracking)
-                    telescopeLX200.Tracking = true;
+                if (telescope.CanSetTracking)
+                    telescope.Tracking = true;
 
-                if(!telescopeLX200.CanSetTracking)
+                if(!telescope.CanSetTracking)
                     ThrowMessage("The telescope's tracking option cannot be turned on...");
 
             }
@@ -536,12 +536,12 @@ namespace ASCOMProxyDLL
             //If the telescope is not null and still connected, ask about the target RA and Dec...
             try
             {
-                if ((telescopeLX200 != null) && (telescopeLX200.Connected))
+                if ((telescope != null) && (telescope.Connected))
                 {
                     // The driver reports RA in hours; it is multiplied by 15 so it can be compared
                     // with the stored RA in degrees.
-                    double targetRA = telescopeLX200.RightAscension * 15;
-                    double targetDec = telescopeLX200.Declination;
+                    double targetRA = telescope.RightAscension * 15;
+                    double targetDec = telescope.Declination;
                     // Uses angular separation rather than separate comparisons, so RA differences
                     // near the pole count for little.
                     double dist = GreatCircleDistance(targetRA, targetDec, RA, Dec); 

@@ -40,7 +40,7 @@ public class BodiesTests
 	{
 		// 1992 October 13, 0h TD: l = 232.74071, b = 14.58782 (J2000.0), r = 29.711111 AU; the
 		// equinox of the date lies 0.10084 degree (general precession) before J2000.0.
-		CrdsEcliptical pluto = am.sg(2448908.5);
+		CrdsEcliptical pluto = PlutoCalculator.ComputeHeliocentricPosition(2448908.5);
 		Assert.InRange(pluto.Lambda, 232.74071 - 0.10084 - 0.002, 232.74071 - 0.10084 + 0.002);
 		Assert.InRange(pluto.Beta, 14.58782 - 0.002, 14.58782 + 0.002);
 		Assert.Equal(29.711111, pluto.Distance, 5);

@@ -487,7 +487,7 @@ public static class SkyModel
 			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		// Index 9 goes through the separate branch below, which takes its ecliptic position from
-		// am.sg rather than from HeliocentricCalculator.
+		// PlutoCalculator.ComputeHeliocentricPosition rather than from HeliocentricCalculator.
 		if (body is Planet && (body as Planet).Index != 9)
 		{
 			Planet planet = body as Planet;
@@ -533,12 +533,12 @@ public static class SkyModel
 			earthEcliptical.Set(earth.HeliocentricLongitude + 180.0, -earth.HeliocentricLatitude, earth.Radius);
 			earthEcliptical += AstronomyMath.Fk5Correction(earthEcliptical, jd);
 			CrdsRectangular earthRectangular = AstronomyMath.EclipticalToRectangular(earthEcliptical, obliquity, earthEcliptical.Distance);
-			planet.Ecliptical = am.sg(jd);
+			planet.Ecliptical = PlutoCalculator.ComputeHeliocentricPosition(jd);
 			planet.Rectangular = AstronomyMath.EclipticalToRectangular(planet.Ecliptical, obliquity, planet.Ecliptical.Distance);
 			planet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, planet.Rectangular);
 			planet.Distance = AstronomyMath.DistanceBetween(earthRectangular, planet.Rectangular);
 			double lightTime = AstronomyMath.LightTimeCorrection(planet.Distance);
-			planet.Ecliptical = am.sg(jd - lightTime);
+			planet.Ecliptical = PlutoCalculator.ComputeHeliocentricPosition(jd - lightTime);
 			planet.Rectangular = AstronomyMath.EclipticalToRectangular(planet.Ecliptical, obliquity, planet.Ecliptical.Distance);
 			planet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, planet.Rectangular);
 			planet.Distance = AstronomyMath.DistanceBetween(earthRectangular, planet.Rectangular);

@@ -5,7 +5,7 @@ using SelraVia.Core.Coordinates;
 /// The ninth planet (Pluto) after Meeus, Astronomical Algorithms, chapter 37: periodic terms in
 /// the mean longitudes of Jupiter, Saturn and Pluto, valid 1885-2099.
 /// </summary>
-public static class am
+public static class PlutoCalculator
 {
 	/// <summary>
 	/// Table 37.A: multiples of J, S, P, then sine and cosine coefficients of the longitude and the
@@ -62,7 +62,7 @@ public static class am
 	/// Heliocentric ecliptic longitude and latitude (degrees) and radius vector (AU, in Distance),
 	/// on the mean ecliptic and equinox of the date like the other planets.
 	/// </summary>
-	public static CrdsEcliptical sg(double jd)
+	public static CrdsEcliptical ComputeHeliocentricPosition(double jd)
 	{
 		double t = (jd - 2451545.0) / 36525.0;
 		double j = 34.35 + 3034.9057 * t;

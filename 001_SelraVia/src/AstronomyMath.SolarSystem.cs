@@ -554,7 +554,7 @@ public static partial class AstronomyMath
 	/// whether it brings an eclipse, its kind, time of maximum (UT) and magnitude (Meeus 54).
 	/// Reference is the hemisphere the shadow axis (solar) or the Moon (lunar) passes.
 	/// </summary>
-	public static EclipseResult uw(double julianDay, ApsisType kind)
+	public static EclipseResult FindEclipse(double julianDay, ApsisType kind)
 	{
 		bool solar = kind == ApsisType.Solar;
 		double k = NearestLunation(julianDay, solar ? 0.0 : 0.5);

@@ -100,7 +100,7 @@ public class BodiesTests
 				double r = System.Math.Sqrt(moons[i].Rectangular.X * moons[i].Rectangular.X + moons[i].Rectangular.Y * moons[i].Rectangular.Y + moons[i].Rectangular.Z * moons[i].Rectangular.Z);
 				Assert.InRange(r, uranusRadii[i] / 25559.0 * 0.99, uranusRadii[i] / 25559.0 * 1.01);
 			}
-			SelraVia.Core.Objects.MartianMoon[] phobosDeimos = MarsMoonsCalc.awj(jd, mars);
+			SelraVia.Core.Objects.MartianMoon[] phobosDeimos = MarsMoonsCalc.ComputeMarsMoons(jd, mars);
 			Assert.InRange(System.Math.Abs(phobosDeimos[0].Rectangular.X), 0.0, 9376.0 * 1.02 / 3396.2);
 			Assert.InRange(System.Math.Abs(phobosDeimos[1].Rectangular.X), 0.0, 23458.0 * 1.01 / 3396.2);
 		}

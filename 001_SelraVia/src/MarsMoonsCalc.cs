@@ -27,7 +27,7 @@ public static class MarsMoonsCalc
 	/// </summary>
 	/// <param name="jd">Julian day, already less the light time.</param>
 	/// <param name="mars">Geocentric ecliptic rectangular position of Mars (AU).</param>
-	public static MartianMoon[] awj(double jd, CrdsRectangular mars)
+	public static MartianMoon[] ComputeMarsMoons(double jd, CrdsRectangular mars)
 	{
 		MartianMoon[] moons = new MartianMoon[2];
 		for (int i = 0; i < 2; i++)

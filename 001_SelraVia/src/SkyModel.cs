@@ -725,7 +725,7 @@ public static class SkyModel
 					mars.CentralMeridian = AstronomyMath.NorthPolePositionAngle(SkyModel.currentJulianDay, mars.Equatorial0, mars.Distance);
 					// Moon positions for Mars, Saturn and Uranus are evaluated at the
 					// light-retarded time. Jupiter's routine is passed the light time separately.
-					mars.Moons = MarsMoonsCalc.awj(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(mars.Distance), mars.Rectangular);
+					mars.Moons = MarsMoonsCalc.ComputeMarsMoons(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(mars.Distance), mars.Rectangular);
 				}
 				if (planet is Jupiter)
 				{

@@ -94,7 +94,7 @@ public class BodiesTests
 		double[] uranusRadii = { 129900.0, 190900.0, 266000.0, 436300.0, 583500.0 };
 		for (double jd = 2460310.5; jd < 2460330.5; jd += 0.7)
 		{
-			SelraVia.Core.Objects.UranianMoon[] moons = UranusMoonCalc.akr(jd, uranus);
+			SelraVia.Core.Objects.UranianMoon[] moons = UranusMoonCalc.ComputeUranusMoons(jd, uranus);
 			for (int i = 0; i < 5; i++)
 			{
 				double r = System.Math.Sqrt(moons[i].Rectangular.X * moons[i].Rectangular.X + moons[i].Rectangular.Y * moons[i].Rectangular.Y + moons[i].Rectangular.Z * moons[i].Rectangular.Z);

@@ -744,7 +744,7 @@ public static class SkyModel
 				if (planet is Uranus)
 				{
 					Uranus uranus = planet as Uranus;
-					uranus.Moons = UranusMoonCalc.akr(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(uranus.Distance), uranus.Rectangular);
+					uranus.Moons = UranusMoonCalc.ComputeUranusMoons(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(uranus.Distance), uranus.Rectangular);
 				}
 			}
 		}

@@ -30,7 +30,7 @@ public static class UranusMoonCalc
 	/// </summary>
 	/// <param name="jd">Julian day, already less the light time.</param>
 	/// <param name="uranus">Geocentric ecliptic rectangular position of Uranus (AU).</param>
-	public static UranianMoon[] akr(double jd, CrdsRectangular uranus)
+	public static UranianMoon[] ComputeUranusMoons(double jd, CrdsRectangular uranus)
 	{
 		UranianMoon[] moons = new UranianMoon[5];
 		for (int i = 0; i < 5; i++)

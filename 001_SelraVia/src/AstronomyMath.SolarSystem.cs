@@ -197,7 +197,7 @@ public static partial class AstronomyMath
 	}
 
 	/// <summary>The Sun's semidiameter in arcseconds at the distance Δ in AU (959.63"/Δ).</summary>
-	public static double ParallaxFromDistance(double distance)
+	public static double SunSemidiameter(double distance)
 	{
 		return 959.63 / distance;
 	}

@@ -547,7 +547,7 @@ public sealed partial class EphemerisExportForm : Form
 			if (so is Sun)
 			{
 				distance = sun.Distance;
-				angularSize = AstronomyMath.ParallaxFromDistance(distance) * 2.0;
+				angularSize = AstronomyMath.SunSemidiameter(distance) * 2.0;
 			}
 
 			if (so is Asteroid)

@@ -684,7 +684,7 @@ public static class SkyModel
 		// illumination read the Sun's new position.
 		MagnitudePoint point = SkyModel.Sun;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Sun.Semidiameter = AstronomyMath.ParallaxFromDistance(SkyModel.Sun.Distance);
+		SkyModel.Sun.Semidiameter = AstronomyMath.SunSemidiameter(SkyModel.Sun.Distance);
 		point = SkyModel.Moon;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
 		SkyModel.Moon.Semidiameter = AstronomyMath.LightTravelTime(SkyModel.Moon.Distance);

@@ -203,7 +203,7 @@ public static partial class AstronomyMath
 	}
 
 	/// <summary>The Moon's semidiameter in arcseconds at the distance Δ in km (358473400/Δ).</summary>
-	public static double LightTravelTime(double distance)
+	public static double MoonSemidiameter(double distance)
 	{
 		return 358473400.0 / distance;
 	}

@@ -527,7 +527,7 @@ public sealed partial class EphemerisExportForm : Form
 				phaseAngle = AstronomyMath.ContactPositionAngle(elongation, 1.49597870691e+08, distance);
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
 				brightness = AstronomyMath.SkyBrightnessMagnitude(phaseAngle);
-				angularSize = AstronomyMath.LightTravelTime(distance) * 2.0;
+				angularSize = AstronomyMath.MoonSemidiameter(distance) * 2.0;
 
 				double nutation = AstronomyMath.NutationInLongitude(jd);
 				libration = AstronomyMath.MoonLibration(jd, moon.Ecliptical, nutation);

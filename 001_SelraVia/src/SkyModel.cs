@@ -687,7 +687,7 @@ public static class SkyModel
 		SkyModel.Sun.Semidiameter = AstronomyMath.SunSemidiameter(SkyModel.Sun.Distance);
 		point = SkyModel.Moon;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Moon.Semidiameter = AstronomyMath.LightTravelTime(SkyModel.Moon.Distance);
+		SkyModel.Moon.Semidiameter = AstronomyMath.MoonSemidiameter(SkyModel.Moon.Distance);
 		SkyModel.Moon.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, SkyModel.Moon.Equatorial);
 		// 149597870.691 converts Earth's distance from the Sun in AU to km, to match the Moon's
 		// distance in km.

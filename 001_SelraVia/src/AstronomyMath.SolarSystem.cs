@@ -178,7 +178,7 @@ public static partial class AstronomyMath
 	/// A planet's equatorial semidiameter in arcseconds at the distance Δ (AU), from the values at
 	/// 1 AU of Meeus chapter 55.
 	/// </summary>
-	public static double PlanetaryAngularSizeFactor(PlanetId planet, double distance)
+	public static double PlanetSemidiameter(PlanetId planet, double distance)
 	{
 		double atOneAU;
 		switch ((int)planet)

@@ -541,7 +541,7 @@ public sealed partial class EphemerisExportForm : Form
 				phaseAngle = planet.PhaseAngle;
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
 				brightness = planet.Magnitude;
-				angularSize = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, distance) * 2.0;
+				angularSize = AstronomyMath.PlanetSemidiameter((PlanetId)planet.Index, distance) * 2.0;
 			}
 
 			if (so is Sun)

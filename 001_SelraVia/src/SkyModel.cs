@@ -718,7 +718,7 @@ public static class SkyModel
 				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
 				planet.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, planet.Equatorial);
 				planet.Phase = AstronomyMath.IlluminatedFraction(planet.PhaseAngle, planet.Elongation);
-				planet.Semidiameter = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, planet.Distance);
+				planet.Semidiameter = AstronomyMath.PlanetSemidiameter((PlanetId)planet.Index, planet.Distance);
 				if (planet is Mars)
 				{
 					Mars mars = planet as Mars;

@@ -227,7 +227,7 @@ public static partial class AstronomyMath
 	/// A minor planet's semidiameter in arcseconds at the distance Δ (AU), for the numbered bodies
 	/// whose diameter is known (1–10); 0 for the others.
 	/// </summary>
-	public static double SatelliteVisibilityFactor(int number, double distance)
+	public static double AsteroidSemidiameter(int number, double distance)
 	{
 		if (number <= 0 || number >= AsteroidDiameters.Length)
 		{

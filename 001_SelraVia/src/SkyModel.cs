@@ -770,7 +770,7 @@ public static class SkyModel
 			Asteroid asteroid = SkyModel.Asteroids[i];
 			point = asteroid;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-			asteroid.Semidiameter = AstronomyMath.SatelliteVisibilityFactor(asteroid.Number, asteroid.DistanceFromEarth);
+			asteroid.Semidiameter = AstronomyMath.AsteroidSemidiameter(asteroid.Number, asteroid.DistanceFromEarth);
 		}
 		for (int i = 0; i < SkyModel.Comets.Count; i++)
 		{

@@ -209,7 +209,7 @@ public static partial class AstronomyMath
 	}
 
 	/// <summary>The Moon's equatorial horizontal parallax in degrees at the distance Δ in km.</summary>
-	public static double EarthAngularRadius(double distance)
+	public static double MoonHorizontalParallax(double distance)
 	{
 		return AsinDeg(EarthRadiusKm / distance);
 	}

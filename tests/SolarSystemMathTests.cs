@@ -31,7 +31,7 @@ public class SolarSystemMathTests
 	public void PhaseAngleAndIlluminatedFractionOfTheMoon()
 	{
 		// Example 48.a: ψ = 110.7929°, R = 149971520 km, Δ = 368410 km give i = 69.0756°, k = 0.6786.
-		double i = AstronomyMath.ContactPositionAngle(110.7929, 149971520.0, 368410.0);
+		double i = AstronomyMath.MoonPhaseAngle(110.7929, 149971520.0, 368410.0);
 		Assert.Equal(69.0756, i, 3);
 		Assert.Equal(0.6786, AstronomyMath.IlluminatedFraction(i, 110.7929), 4);
 		// West of the Sun the fraction keeps its size and takes the elongation's sign.

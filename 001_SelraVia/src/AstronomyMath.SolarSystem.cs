@@ -253,7 +253,7 @@ public static partial class AstronomyMath
 	/// The Moon's phase angle from its geocentric elongation ψ (degrees, either sign), the Earth–Sun
 	/// distance R and the Earth–Moon distance Δ in the same unit (Meeus 48.3).
 	/// </summary>
-	public static double ContactPositionAngle(double elongation, double sunDistance, double distance)
+	public static double MoonPhaseAngle(double elongation, double sunDistance, double distance)
 	{
 		double psi = Math.Abs(elongation);
 		return Atan2(sunDistance * Sin(psi), distance - sunDistance * Cos(psi));

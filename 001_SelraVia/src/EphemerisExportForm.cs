@@ -524,7 +524,7 @@ public sealed partial class EphemerisExportForm : Form
 
 				distance = moon.Distance;
 				// The constant is one astronomical unit in kilometres.
-				phaseAngle = AstronomyMath.ContactPositionAngle(elongation, 1.49597870691e+08, distance);
+				phaseAngle = AstronomyMath.MoonPhaseAngle(elongation, 1.49597870691e+08, distance);
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
 				brightness = AstronomyMath.SkyBrightnessMagnitude(phaseAngle);
 				angularSize = AstronomyMath.MoonSemidiameter(distance) * 2.0;

@@ -245,7 +245,7 @@ public sealed class MoonCalendarForm : Form
             SkyModel.UpdatePosition(currDate + i + 0.5, ref skyObject);
 
             var astroDistance = AstronomyMath.SignedAngularSeparation(sun.Equatorial, moon.Equatorial);
-            var realDistance = AstronomyMath.ContactPositionAngle(astroDistance, 1.49597870691e+08, moon.Distance);
+            var realDistance = AstronomyMath.MoonPhaseAngle(astroDistance, 1.49597870691e+08, moon.Distance);
             var cosAngle = AstronomyMath.IlluminatedFraction(realDistance, astroDistance);
 
             if (Math.Abs(Math.Abs(cosAngle) - 1) < 0.05)

@@ -691,7 +691,7 @@ public static class SkyModel
 		SkyModel.Moon.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, SkyModel.Moon.Equatorial);
 		// 149597870.691 converts Earth's distance from the Sun in AU to km, to match the Moon's
 		// distance in km.
-		SkyModel.Moon.PhaseAngle = AstronomyMath.ContactPositionAngle(SkyModel.Moon.Elongation, SkyModel.Planets[3].Heliocentrical.Radius * 149597870.691, SkyModel.Moon.Distance);
+		SkyModel.Moon.PhaseAngle = AstronomyMath.MoonPhaseAngle(SkyModel.Moon.Elongation, SkyModel.Planets[3].Heliocentrical.Radius * 149597870.691, SkyModel.Moon.Distance);
 		SkyModel.Moon.Parallax = AstronomyMath.MoonHorizontalParallax(SkyModel.Moon.Distance);
 		SkyModel.Moon.Phase = AstronomyMath.IlluminatedFraction(SkyModel.Moon.PhaseAngle, SkyModel.Moon.Elongation);
 		// The anti-solar point is refreshed only when the illuminated fraction exceeds 0.999. At

@@ -164,7 +164,7 @@ public static partial class AstronomyMath
 	/// The Moon's apparent visual magnitude from its phase angle in degrees (Allen's formula,
 	/// −12.73 at full Moon).
 	/// </summary>
-	public static double SkyBrightnessMagnitude(double phaseAngle)
+	public static double MoonApparentMagnitude(double phaseAngle)
 	{
 		double i = Math.Abs(phaseAngle);
 		return -12.73 + 0.026 * i + 4e-9 * Math.Pow(i, 4);

@@ -213,7 +213,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(lunar.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(lunar.PhaseAngle));
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(AstronomyMath.SkyBrightnessMagnitude(lunar.PhaseAngle)));
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(AstronomyMath.MoonApparentMagnitude(lunar.PhaseAngle)));
 			// The age in days comes from the ecliptic longitude difference between the Sun and the
 			// Moon. It is printed with the default ToString, so it follows the current culture
 			// rather than InvariantFormat.

@@ -526,7 +526,7 @@ public sealed partial class EphemerisExportForm : Form
 				// The constant is one astronomical unit in kilometres.
 				phaseAngle = AstronomyMath.MoonPhaseAngle(elongation, 1.49597870691e+08, distance);
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
-				brightness = AstronomyMath.SkyBrightnessMagnitude(phaseAngle);
+				brightness = AstronomyMath.MoonApparentMagnitude(phaseAngle);
 				angularSize = AstronomyMath.MoonSemidiameter(distance) * 2.0;
 
 				double nutation = AstronomyMath.NutationInLongitude(jd);

@@ -270,7 +270,7 @@ public static partial class AstronomyMath
 	}
 
 	/// <summary>The Moon's age in days from the Sun's and the Moon's ecliptic longitudes.</summary>
-	public static double LongitudeDifferenceDays(CrdsEcliptical sun, CrdsEcliptical moon)
+	public static double MoonAge(CrdsEcliptical sun, CrdsEcliptical moon)
 	{
 		return NormalizeDegrees(moon.Lambda - sun.Lambda) / 360.0 * MeanLunation;
 	}

@@ -217,7 +217,7 @@ public sealed partial class CelestialInfoForm : Form
 			// The age in days comes from the ecliptic longitude difference between the Sun and the
 			// Moon. It is printed with the default ToString, so it follows the current culture
 			// rather than InvariantFormat.
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.LongitudeDifferenceDays(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.MoonAge(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(lunar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522661)), AppContext.FormatAngle(lunar.Parallax));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.Semidiameter * 2));

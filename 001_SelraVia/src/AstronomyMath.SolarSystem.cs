@@ -496,7 +496,7 @@ public static partial class AstronomyMath
 	/// Time (UT) of the Moon's perigee or apogee nearest to the Julian day (Meeus 50); distance
 	/// receives the Earth–Moon distance at that moment in km.
 	/// </summary>
-	public static double EclipseMaximumTime(double julianDay, ConjunctionKind kind, out double distance)
+	public static double MoonApsisTime(double julianDay, ConjunctionKind kind, out double distance)
 	{
 		bool perigee = kind == ConjunctionKind.Perigee;
 		double offset = perigee ? 0.0 : 0.5;

@@ -938,7 +938,7 @@ public static partial class AstronomyMath
 	/// Longitude of the central meridian of Mars (areographic, west) from its geocentric J2000-ish
 	/// equatorial position and distance, with the IAU pole and rotation (Meeus 42 quantities).
 	/// </summary>
-	public static double NorthPolePositionAngle(double julianDay, CrdsEquatorial position, double distance)
+	public static double MarsCentralMeridian(double julianDay, CrdsEquatorial position, double distance)
 	{
 		double d = julianDay + DeltaTDays(julianDay) - 2451545.0 - LightTimeCorrection(distance);
 		double t = d / 36525.0;

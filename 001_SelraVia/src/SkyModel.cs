@@ -722,7 +722,7 @@ public static class SkyModel
 				if (planet is Mars)
 				{
 					Mars mars = planet as Mars;
-					mars.CentralMeridian = AstronomyMath.NorthPolePositionAngle(SkyModel.currentJulianDay, mars.Equatorial0, mars.Distance);
+					mars.CentralMeridian = AstronomyMath.MarsCentralMeridian(SkyModel.currentJulianDay, mars.Equatorial0, mars.Distance);
 					// Moon positions for Mars, Saturn and Uranus are evaluated at the
 					// light-retarded time. Jupiter's routine is passed the light time separately.
 					mars.Moons = MarsMoonsCalc.ComputeMarsMoons(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(mars.Distance), mars.Rectangular);

@@ -670,7 +670,7 @@ public static partial class AstronomyMath
 	/// Carrington's number of the synodic solar rotation in progress at the Julian day (Meeus 29:
 	/// rotation C starts at 2398140.2270 + 27.2752316 C).
 	/// </summary>
-	public static int EclipseCycleNumber(double julianDay)
+	public static int CarringtonRotationNumber(double julianDay)
 	{
 		return (int)Math.Floor((julianDay - 2398140.2270) / 27.2752316);
 	}

@@ -153,7 +153,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.EclipseCycleNumber(SkyModel.GetJulianDay()).ToString());
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.CarringtonRotationNumber(SkyModel.GetJulianDay()).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523432)));
 
             // Each season is searched from the current Julian day, so all four dates are relative

@@ -730,7 +730,7 @@ public static partial class AstronomyMath
 	/// then the least or greatest distance of the Earth's centre from the Sun within five days of
 	/// it (the Moon moves the Earth's apsides by up to some days).
 	/// </summary>
-	public static double PlanetaryConjunctionTime(double julianDay, SatelliteId kind)
+	public static double EarthApsisTime(double julianDay, SatelliteId kind)
 	{
 		double sign = kind == SatelliteId.Perihelion ? -1.0 : 1.0;
 		double offset = kind == SatelliteId.Perihelion ? 0.0 : 0.5;

@@ -1448,8 +1448,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 512))
 		{
-			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Perihelion);
-			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Aphelion);
+			double perihelion = AstronomyMath.EarthApsisTime(dayStart, SatelliteId.Perihelion);
+			double aphelion = AstronomyMath.EarthApsisTime(dayStart, SatelliteId.Aphelion);
 			if (SkyModel.IsInDay(dayStart, perihelion))
 			{
 				list.Add(new LabeledValue(perihelion, AppContext.Translator.Translate(StringResources.Lookup(-53537765))));

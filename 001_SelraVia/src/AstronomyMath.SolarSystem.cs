@@ -929,7 +929,7 @@ public static partial class AstronomyMath
 	/// Longitude (System II) of Jupiter's Great Red Spot: a linear drift from a measured position
 	/// (about 35° at the start of 2023, drifting some 15° a year).
 	/// </summary>
-	public static double PerihelionLongitude(double julianDay)
+	public static double GreatRedSpotLongitude(double julianDay)
 	{
 		return NormalizeDegrees(35.0 + 0.0411 * (julianDay - 2459945.5));
 	}

@@ -733,7 +733,7 @@ public static class SkyModel
 					jupiter.CentralMeridian2 = AstronomyMath.JupiterCentralMeridianLongitude(SkyModel.currentJulianDay, 2);
 					// The Great Red Spot longitude is either computed or taken from the user's
 					// fixed setting.
-					jupiter.GRSLongitude = (AppContext.Settings.GRSLongitudeAuto ? AstronomyMath.PerihelionLongitude(SkyModel.currentJulianDay) : (double)AppContext.Settings.GRSLongitude);
+					jupiter.GRSLongitude = (AppContext.Settings.GRSLongitudeAuto ? AstronomyMath.GreatRedSpotLongitude(SkyModel.currentJulianDay) : (double)AppContext.Settings.GRSLongitude);
 					jupiter.Moons = MoonPositions.GetGalileanMoonPositions(SkyModel.currentJulianDay, AstronomyMath.LightTimeCorrection(jupiter.Distance), SkyModel.Planets[3].Heliocentrical, jupiter.Heliocentrical);
 				}
 				if (planet is Saturn)

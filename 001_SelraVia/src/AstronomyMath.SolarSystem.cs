@@ -298,7 +298,7 @@ public static partial class AstronomyMath
 	/// Ecliptic longitude of the apex of Earth's way, the Sun's longitude minus 90 degrees (Sun by
 	/// Meeus 25, low accuracy).
 	/// </summary>
-	public static double LunarLongitude(double julianDay)
+	public static double ApexLongitude(double julianDay)
 	{
 		double t = Centuries(julianDay);
 		double l0 = 280.46646 + 36000.76983 * t + 0.0003032 * t * t;

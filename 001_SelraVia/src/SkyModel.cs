@@ -864,7 +864,7 @@ public static class SkyModel
 			markedPosition += AstronomyMath.OffsetEquatorialPosition(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		double longitude = AstronomyMath.LunarLongitude(SkyModel.currentJulianDay);
+		double longitude = AstronomyMath.ApexLongitude(SkyModel.currentJulianDay);
 		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
 		// Latitude is forced to 0 so both apex points lie on the ecliptic. The anti-apex is 180
 		// degrees from the apex.

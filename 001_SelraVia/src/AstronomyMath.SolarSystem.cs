@@ -280,7 +280,7 @@ public static partial class AstronomyMath
 	/// parallax π (degrees), seen from the observer at Greenwich sidereal time θ0 (degrees) with
 	/// the obliquity ε. The distance is kept.
 	/// </summary>
-	public static CrdsEcliptical RotateToPlanetaryFrame(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
+	public static CrdsEcliptical TopocentricEcliptical(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
 	{
 		double theta = siderealTime - observer.GetLongitude();
 		double rhoSin = observer.st();

@@ -865,7 +865,7 @@ public static class SkyModel
 			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		double longitude = AstronomyMath.ApexLongitude(SkyModel.currentJulianDay);
-		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
+		CrdsEcliptical apex = AstronomyMath.TopocentricEcliptical(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
 		// Latitude is forced to 0 so both apex points lie on the ecliptic. The anti-apex is 180
 		// degrees from the apex.
 		apex.Beta = 0.0;

@@ -1061,7 +1061,7 @@ public static partial class AstronomyMath
 	/// The first perihelion passage at or after the Julian day; for orbits that are not closed, the
 	/// one perihelion passage.
 	/// </summary>
-	public static double NextOrbitalPeriodAfter(double julianDay, OrbitalElements elements)
+	public static double NextPerihelionPassage(double julianDay, OrbitalElements elements)
 	{
 		double a = elements.SemiMajorAxis;
 		if (elements.Eccentricity >= 1.0 || a <= 0.0)

@@ -1546,7 +1546,7 @@ public static class SkyModel
 			foreach (Comet current in SkyModel.Comets)
 			{
 				// Searches from the start of the day using the comet's epoch elements.
-				double perihelionTime = AstronomyMath.NextOrbitalPeriodAfter(dayStart, current.OrbElements0);
+				double perihelionTime = AstronomyMath.NextPerihelionPassage(dayStart, current.OrbElements0);
 				if (SkyModel.IsInDay(dayStart, perihelionTime))
 				{
 					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));

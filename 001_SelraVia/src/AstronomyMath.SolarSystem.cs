@@ -789,17 +789,17 @@ public static partial class AstronomyMath
 	/// Time (UT) of the phenomenon of a planet nearest to the Julian day: conjunctions with the Sun
 	/// and greatest elongations of Mercury and Venus, conjunction and opposition of the others.
 	/// </summary>
-	public static double SatelliteEventTime(double julianDay, PlanetId planet, SatelliteId kind)
+	public static double PlanetPhenomenonTime(double julianDay, PlanetId planet, SatelliteId kind)
 	{
 		double elongation;
-		return SatelliteEventTimeAndOffset(julianDay, planet, kind, out elongation);
+		return PlanetPhenomenonTimeAndElongation(julianDay, planet, kind, out elongation);
 	}
 
 	/// <summary>
-	/// As SatelliteEventTime; elongation receives the planet's elongation from the Sun at that
+	/// As PlanetPhenomenonTime; elongation receives the planet's elongation from the Sun at that
 	/// moment in degrees (0 at conjunction, 180 at opposition).
 	/// </summary>
-	public static double SatelliteEventTimeAndOffset(double julianDay, PlanetId planet, SatelliteId kind, out double elongation)
+	public static double PlanetPhenomenonTimeAndElongation(double julianDay, PlanetId planet, SatelliteId kind, out double elongation)
 	{
 		int index = (int)planet;
 		CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, julianDay);

@@ -384,10 +384,10 @@ public sealed partial class CelestialInfoForm : Form
             if (planet.Index < 3)
             {
                 double
-                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
-                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
-                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
-                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
+                    eastElongationJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
+                    westElongationJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
+                    inferiorConjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
+                    superiorConjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
 
                 var eastElongationDate = new CalendarDate(eastElongationJd);
                 var westElongationDate = new CalendarDate(westElongationJd);
@@ -415,8 +415,8 @@ public sealed partial class CelestialInfoForm : Form
             else
             {
                 double
-                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
-                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
+                    oppositionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
+                    conjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
 
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);

@@ -1347,10 +1347,10 @@ public static class SkyModel
 				{
 					double eastElongation = 0.0;
 					double westElongation = 0.0;
-					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
-					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
-					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
-					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
+					double inferiorConjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
+					double superiorConjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
+					double eastElongationTime = AstronomyMath.PlanetPhenomenonTimeAndElongation(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
+					double westElongationTime = AstronomyMath.PlanetPhenomenonTimeAndElongation(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
 						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
@@ -1370,8 +1370,8 @@ public static class SkyModel
 				}
 				if (i > 3)
 				{
-					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
-					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
+					double conjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
+					double opposition = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
 						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));

@@ -877,7 +877,7 @@ public static partial class AstronomyMath
 	/// taken half a day apart, the middle one at middleTime (Meeus 3.4 on a parabola); NaN when the
 	/// extreme of that kind is not within the three values.
 	/// </summary>
-	public static double MaximumElongationTime(double middleTime, double[] elongations, SatelliteId kind)
+	public static double ElongationExtremumTime(double middleTime, double[] elongations, SatelliteId kind)
 	{
 		double a = elongations[1] - elongations[0];
 		double b = elongations[2] - elongations[1];

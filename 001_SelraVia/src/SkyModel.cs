@@ -1528,8 +1528,8 @@ public static class SkyModel
 					elongations[j] = AstronomyMath.AngularSeparation(sunEquatorial[j], (point as Asteroid).Equatorial0);
 					j++;
 				}
-				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
-				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
+				double opposition = AstronomyMath.ElongationExtremumTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
+				double conjunction = AstronomyMath.ElongationExtremumTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
 					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));

@@ -184,9 +184,9 @@ public class AstronomyMathTests
 		Assert.Equal(100.0 + expected, time, 6);
 		Assert.Equal(2.0 + expected, separation, 6);
 		double extreme;
-		Assert.Equal(100.3, AstronomyMath.InterpolateParabolicX(100.0, 1.09, 1.04, 1.49, out extreme), 9);
+		Assert.Equal(100.3, AstronomyMath.ParabolicExtremumTime(100.0, 1.09, 1.04, 1.49, out extreme), 9);
 		Assert.Equal(1.0, extreme, 9);
-		Assert.True(double.IsNaN(AstronomyMath.ParabolicInterpolationNegated(1.0, 2.0, 3.5)));
+		Assert.True(double.IsNaN(AstronomyMath.ParabolicExtremumValue(1.0, 2.0, 3.5)));
 		// Right ascension falling, then rising: a station where the motion turns direct.
 		bool direct;
 		CrdsEquatorial[] station = { new CrdsEquatorial(0.5, 0), new CrdsEquatorial(359.9, 0), new CrdsEquatorial(0.1, 0) };

@@ -785,7 +785,7 @@ public static partial class AstronomyMath
 	/// The time and value of the extremum of three values sampled at startTime, half a day and a
 	/// day later.
 	/// </summary>
-	public static double InterpolateParabolicX(double startTime, double y1, double y2, double y3, out double extreme)
+	public static double ParabolicExtremumTime(double startTime, double y1, double y2, double y3, out double extreme)
 	{
 		return startTime + 0.5 + ParabolaExtremum(y1, y2, y3, out extreme) * 0.5;
 	}
@@ -808,7 +808,7 @@ public static partial class AstronomyMath
 	/// The extreme value of the parabola through three values, or NaN when the extremum lies
 	/// outside the first and last samples.
 	/// </summary>
-	public static double ParabolicInterpolationNegated(double y1, double y2, double y3)
+	public static double ParabolicExtremumValue(double y1, double y2, double y3)
 	{
 		double extreme;
 		double n = ParabolaExtremum(y1, y2, y3, out extreme);

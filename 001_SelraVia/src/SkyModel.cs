@@ -1208,13 +1208,13 @@ public static class SkyModel
 			LibrationAngles libration2 = AstronomyMath.MoonLibration(dayStart + 1.0, moonEcliptical[4], AstronomyMath.NutationInLongitude(dayStart + 1.0));
 			double longitudeExtreme = 0.0;
 			double latitudeExtreme = 0.0;
-			double longitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Longitude, libration1.Longitude, libration2.Longitude, out longitudeExtreme);
+			double longitudeTime = AstronomyMath.ParabolicExtremumTime(dayStart, libration0.Longitude, libration1.Longitude, libration2.Longitude, out longitudeExtreme);
 			string longitudeText = (longitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535786)) : AppContext.Translator.Translate(StringResources.Lookup(-53535753));
 			if (SkyModel.IsInDay(dayStart, longitudeTime))
 			{
 				list.Add(new LabeledValue(longitudeTime, string.Format(longitudeText, AppContext.FormatAngle(Math.Abs(longitudeExtreme)))));
 			}
-			double latitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Latitude, libration1.Latitude, libration2.Latitude, out latitudeExtreme);
+			double latitudeTime = AstronomyMath.ParabolicExtremumTime(dayStart, libration0.Latitude, libration1.Latitude, libration2.Latitude, out latitudeExtreme);
 			string latitudeText = (latitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535853)) : AppContext.Translator.Translate(StringResources.Lookup(-53535823));
 			if (SkyModel.IsInDay(dayStart, latitudeTime))
 			{
@@ -1415,7 +1415,7 @@ public static class SkyModel
 			{
 				if (i != 3)
 				{
-					double magnitude = AstronomyMath.ParabolicInterpolationNegated(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
+					double magnitude = AstronomyMath.ParabolicExtremumValue(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
 					if (!double.IsNaN(magnitude))
 					{
 						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));

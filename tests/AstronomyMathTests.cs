@@ -190,7 +190,7 @@ public class AstronomyMathTests
 		// Right ascension falling, then rising: a station where the motion turns direct.
 		bool direct;
 		CrdsEquatorial[] station = { new CrdsEquatorial(0.5, 0), new CrdsEquatorial(359.9, 0), new CrdsEquatorial(0.1, 0) };
-		time = AstronomyMath.InterpolateTransitOffset(100.0, station, out direct);
+		time = AstronomyMath.StationTime(100.0, station, out direct);
 		Assert.True(direct);
 		Assert.InRange(time, 100.5, 101.0);
 	}

@@ -794,7 +794,7 @@ public static partial class AstronomyMath
 	/// The time of a station, when the right ascension sampled at startTime, half a day and a day
 	/// later stops and turns; direct is true when the motion turns direct (eastward) there.
 	/// </summary>
-	public static double InterpolateTransitOffset(double startTime, CrdsEquatorial[] positions, out bool direct)
+	public static double StationTime(double startTime, CrdsEquatorial[] positions, out bool direct)
 	{
 		double y1 = Wrap180(positions[0].Alpha - positions[1].Alpha);
 		double y3 = Wrap180(positions[2].Alpha - positions[1].Alpha);

@@ -1398,7 +1398,7 @@ public static class SkyModel
 					};
 					// The stationary point is found from the geocentric samples at 0, 0.5 and 1
 					// day. direct chooses the wording for the change of motion.
-					double stationTime = AstronomyMath.InterpolateTransitOffset(dayStart, positions, out direct);
+					double stationTime = AstronomyMath.StationTime(dayStart, positions, out direct);
 					string motion = direct ? StringResources.Lookup(-53537368) : StringResources.Lookup(-53537371);
 					if (SkyModel.IsInDay(dayStart, stationTime))
 					{

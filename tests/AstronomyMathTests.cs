@@ -70,7 +70,7 @@ public class AstronomyMathTests
 		// Example 23.a: θ Persei on 2028 November 13.19; the Sun's longitude 231.328° is Earth's
 		// heliocentric longitude plus 180. Corrections in arc seconds.
 		CrdsEquatorial star = new CrdsEquatorial(41.5472, 49.3485);
-		CrdsEquatorial nutation = AstronomyMath.OffsetEquatorialPosition(star, 14.861 / 3600.0, 2.705 / 3600.0, 23.436);
+		CrdsEquatorial nutation = AstronomyMath.ApplyNutation(star, 14.861 / 3600.0, 2.705 / 3600.0, 23.436);
 		Assert.Equal(15.843, nutation.Alpha * 3600.0, 1);
 		Assert.Equal(6.218, nutation.Delta * 3600.0, 1);
 		CrdsEquatorial aberration = AstronomyMath.ApplyAnnualAberration(star, 2462088.69, 51.328, 23.436);

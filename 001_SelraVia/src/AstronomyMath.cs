@@ -573,7 +573,7 @@ public static partial class AstronomyMath
 	/// The nutation in longitude as an ecliptical correction: Δψ degrees in longitude, none in
 	/// latitude.
 	/// </summary>
-	public static CrdsEcliptical EclipticPointAtLongitude(double nutationLongitude)
+	public static CrdsEcliptical ApplyNutationEcliptical(double nutationLongitude)
 	{
 		return new CrdsEcliptical(nutationLongitude, 0.0);
 	}
@@ -581,7 +581,7 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// The nutation correction of a position from Δψ, Δε and ε, all in degrees (Meeus 23.1).
 	/// </summary>
-	public static CrdsEquatorial OffsetEquatorialPosition(CrdsEquatorial position, double nutationLongitude, double nutationObliquity, double obliquity)
+	public static CrdsEquatorial ApplyNutation(CrdsEquatorial position, double nutationLongitude, double nutationObliquity, double obliquity)
 	{
 		double alpha = position.Alpha;
 		double delta = position.Delta;

@@ -446,7 +446,7 @@ public static class SkyModel
 			star.Equatorial = AstronomyMath.ApplyPrecession(star.Equatorial0, precession);
 			// Order matters: precession from the catalogue epoch first, then nutation and annual
 			// aberration, both computed on the precessed position.
-			star.Equatorial += AstronomyMath.OffsetEquatorialPosition(star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			star.Equatorial += AstronomyMath.ApplyNutation(star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			star.Horisontal = AstronomyMath.EquatorialToHorizontal(star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Sun)
@@ -457,7 +457,7 @@ public static class SkyModel
 			// -0.0001. The distance is the same.
 			sun.Ecliptical.Set(earth.HeliocentricLongitude + 180.0, -earth.HeliocentricLatitude, earth.Radius);
 			sun.Ecliptical += AstronomyMath.Fk5Correction(sun.Ecliptical, jd);
-			sun.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude) + AstronomyMath.ApplyAnnualAberrationEcliptical(sun.Ecliptical, jd, earth.HeliocentricLongitude);
+			sun.Ecliptical += AstronomyMath.ApplyNutationEcliptical(nutationLongitude) + AstronomyMath.ApplyAnnualAberrationEcliptical(sun.Ecliptical, jd, earth.HeliocentricLongitude);
 			sun.Rectangular = AstronomyMath.EclipticalToRectangular(sun.Ecliptical, obliquity, sun.Ecliptical.Distance);
 			sun.Equatorial0 = AstronomyMath.EclipticalToEquatorial(sun.Ecliptical, obliquity);
 			sun.Distance = sun.Ecliptical.Distance;
@@ -470,7 +470,7 @@ public static class SkyModel
 		{
 			Moon moon = body as Moon;
 			moon.Ecliptical = MoonPositionCalculator.ComputeEclipticPosition(jd);
-			moon.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
+			moon.Ecliptical += AstronomyMath.ApplyNutationEcliptical(nutationLongitude);
 			moon.Equatorial0 = AstronomyMath.EclipticalToEquatorial(moon.Ecliptical, obliquity);
 			moon.Distance = moon.Ecliptical.Distance;
 			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.Settings.Location.GetLongitude(), moon.Equatorial0.Alpha);
@@ -504,7 +504,7 @@ public static class SkyModel
 			// Ecliptical.Distance is overwritten with the heliocentric radius, not the geocentric
 			// distance. The phase angle and magnitude below read it as the Sun-planet distance.
 			planet.Ecliptical.Distance = planet.Heliocentrical.Radius;
-			planet.Ecliptical += AstronomyMath.ApplyAnnualAberrationEcliptical(planet.Ecliptical, jd, earth.HeliocentricLongitude) + AstronomyMath.Fk5Correction(planet.Ecliptical, jd) + AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
+			planet.Ecliptical += AstronomyMath.ApplyAnnualAberrationEcliptical(planet.Ecliptical, jd, earth.HeliocentricLongitude) + AstronomyMath.Fk5Correction(planet.Ecliptical, jd) + AstronomyMath.ApplyNutationEcliptical(nutationLongitude);
 			planet.Equatorial0 = AstronomyMath.EclipticalToEquatorial(planet.Ecliptical, obliquity);
 			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.Settings.Location);
 			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.Settings.Location, siderealTime);
@@ -551,7 +551,7 @@ public static class SkyModel
 		{
 			DeepSky deepSky = body as DeepSky;
 			deepSky.Equatorial = AstronomyMath.ApplyPrecession(deepSky.Equatorial0, precession);
-			deepSky.Equatorial += AstronomyMath.OffsetEquatorialPosition(deepSky.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(deepSky.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			deepSky.Equatorial += AstronomyMath.ApplyNutation(deepSky.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(deepSky.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			deepSky.Horisontal = AstronomyMath.EquatorialToHorizontal(deepSky.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Asteroid)
@@ -569,7 +569,7 @@ public static class SkyModel
 			asteroid.DistanceFromSun = orbitalElements.RadiusVector;
 			asteroid.DistanceFromEarth = AstronomyMath.DistanceBetween(earthRectangular, asteroidRectangular);
 			asteroid.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, asteroidRectangular);
-			asteroid.Equatorial = asteroid.Equatorial0 + AstronomyMath.OffsetEquatorialPosition(asteroid.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(asteroid.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
+			asteroid.Equatorial = asteroid.Equatorial0 + AstronomyMath.ApplyNutation(asteroid.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(asteroid.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
 			asteroid.Horisontal = AstronomyMath.EquatorialToHorizontal(asteroid.Equatorial, AppContext.Settings.Location, siderealTime);
 			asteroid.PhaseAngle = AstronomyMath.AngleOppositeSideB(asteroid.DistanceFromSun, earth.Radius, asteroid.DistanceFromEarth);
 			asteroid.Magnitude = (float)AstronomyMath.AsteroidApparentMagnitude(asteroid.MagParameters, asteroid.PhaseAngle, asteroid.DistanceFromSun, asteroid.DistanceFromEarth);
@@ -599,7 +599,7 @@ public static class SkyModel
 			comet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, cometRectangular);
 			comet.DistanceFromSun = orbitalElements.RadiusVector;
 			comet.DistanceFromEarth = AstronomyMath.DistanceBetween(earthRectangular, cometRectangular);
-			comet.Equatorial = comet.Equatorial0 + AstronomyMath.OffsetEquatorialPosition(comet.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(comet.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
+			comet.Equatorial = comet.Equatorial0 + AstronomyMath.ApplyNutation(comet.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(comet.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
 			comet.VisualParameters = AstronomyMath.ComputeCometVisualParameters(comet.MagParameters, comet.DistanceFromSun, comet.DistanceFromEarth);
 			// The tail point is placed by extending the comet's radius vector outward by the tail
 			// length along the same orbit direction. The position is already computed, so the
@@ -638,7 +638,7 @@ public static class SkyModel
 			{
 				meteor.Active = false;
 			}
-			meteor.Equatorial += AstronomyMath.OffsetEquatorialPosition(meteor.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(meteor.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			meteor.Equatorial += AstronomyMath.ApplyNutation(meteor.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(meteor.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			meteor.Horisontal = AstronomyMath.EquatorialToHorizontal(meteor.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Satellite)
@@ -659,7 +659,7 @@ public static class SkyModel
 			// angles, not the J2000 ones used for the other stars.
 			saoStar.Equatorial = saoStar.Equatorial0 + AstronomyMath.ApplyProperMotion(jd, saoStar.ProperMotion.Alpha, saoStar.ProperMotion.Delta);
 			saoStar.Equatorial = AstronomyMath.ApplyPrecession(saoStar.Equatorial, precessionB1950);
-			saoStar.Equatorial += AstronomyMath.OffsetEquatorialPosition(saoStar.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(saoStar.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			saoStar.Equatorial += AstronomyMath.ApplyNutation(saoStar.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(saoStar.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			saoStar.Horisontal = AstronomyMath.EquatorialToHorizontal(saoStar.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Tycho2Star)
@@ -670,7 +670,7 @@ public static class SkyModel
 			tycho2Star.Equatorial.Alpha = tycho2Star.Equatorial0.Alpha;
 			tycho2Star.Equatorial.Delta = tycho2Star.Equatorial0.Delta;
 			tycho2Star.Equatorial = AstronomyMath.ApplyPrecession(tycho2Star.Equatorial, precession);
-			tycho2Star.Equatorial += AstronomyMath.OffsetEquatorialPosition(tycho2Star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(tycho2Star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			tycho2Star.Equatorial += AstronomyMath.ApplyNutation(tycho2Star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(tycho2Star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			tycho2Star.Horisontal = AstronomyMath.EquatorialToHorizontal(tycho2Star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 	}
@@ -853,7 +853,7 @@ public static class SkyModel
 			// Position keeps the catalogue coordinates. Equatorial is recomputed from it on every
 			// update, so corrections never accumulate.
 			SkyModel.NamedPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.NamedPoints[i].Position, SkyModel.currentPrecession);
-			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.ApplyNutation(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
@@ -861,7 +861,7 @@ public static class SkyModel
 			// Marked points keep their catalogue Equatorial. The corrected position is used only
 			// to compute Horisontal.
 			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.MarkedPoints[i].Equatorial, SkyModel.currentPrecession);
-			markedPosition += AstronomyMath.OffsetEquatorialPosition(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			markedPosition += AstronomyMath.ApplyNutation(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		double longitude = AstronomyMath.ApexLongitude(SkyModel.currentJulianDay);
@@ -880,7 +880,7 @@ public static class SkyModel
 			for (int k = 0; k < SkyModel.PointGroups[i].Count; k++)
 			{
 				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.PointGroups[i][k].Equatorial, SkyModel.currentPrecession);
-				groupPosition += AstronomyMath.OffsetEquatorialPosition(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+				groupPosition += AstronomyMath.ApplyNutation(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
@@ -913,7 +913,7 @@ public static class SkyModel
 			for (int j = 0; j < 3; j++)
 			{
 				CrdsEquatorial crdsEquatorial = AstronomyMath.ApplyPrecession(SkyModel.MultipleStars[i].vertices[j].Equatorial, SkyModel.currentPrecession);
-				crdsEquatorial += AstronomyMath.OffsetEquatorialPosition(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+				crdsEquatorial += AstronomyMath.ApplyNutation(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 				SkyModel.MultipleStars[i].vertices[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}

@@ -183,7 +183,7 @@ public class OptionsTests
 		eyepiece10.sf("Plössl 10");
 		eyepiece10.sf(10.0);
 		// Magnification = focal length / eyepiece focal length, times the Barlow lens.
-		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece25, 2m), 9);
+		Assert.Equal(80.0, RateCalculator.ComputeMagnification(telescope, eyepiece25, 2m), 9);
 
 		SkyModel.Observatories.Add(telescope);
 		SkyModel.Locations.Add(eyepiece25);

@@ -5,7 +5,7 @@ using Microsoft.Win32;
 
 public static class RateCalculator
 {
-	public static double ComputeFactor(RecordEntry Dev, Eyepiece Scope, decimal dd)
+	public static double ComputeMagnification(RecordEntry Dev, Eyepiece Scope, decimal dd)
 	{
 		if((Dev != null) && (Scope != null))
 		{
@@ -14,11 +14,11 @@ public static class RateCalculator
 		return 1.0;
 	}
 	
-	public static double ComputeCycleRate(RecordEntry Dev, Eyepiece Scope, decimal dd)
+	public static double ComputeFieldOfView(RecordEntry Dev, Eyepiece Scope, decimal dd)
 	{
 		if((Dev != null) && (Scope != null))
 		{
-			return (2000 / ComputeFactor(Dev, Scope, dd)) / 60.0;
+			return (2000 / ComputeMagnification(Dev, Scope, dd)) / 60.0;
 		}
 		return 0.0;
 	}

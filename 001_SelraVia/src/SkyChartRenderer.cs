@@ -74,7 +74,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var num = RateCalculator.ComputeCycleRate(AppContext.Settings.SelectedTelescope, AppContext.Settings.SelectedEyepiece, AppContext.Settings.BarlowLens);
+		var num = RateCalculator.ComputeFieldOfView(AppContext.Settings.SelectedTelescope, AppContext.Settings.SelectedEyepiece, AppContext.Settings.BarlowLens);
 		// Example: a 0.5° field at a 5° chart field and width 1000 gives 0.5/5*500 = 50 px.
 		var num2 = (float)(num / GetFieldOfView() * viewWidth / 2.0);
 		var pen = new Pen(GetSchemaColor("colorStar"));

@@ -322,8 +322,8 @@ public sealed class OpticsSettingsControl : System.Windows.Forms.UserControl
 
 			// The rate is multiplied by 3600 before it is formatted as arc seconds. For example,
 			// 0.5 becomes 1800.
-			lvFieldOfView.Items.Add(new ListViewItem(new string[] { AppContext.Translator.Translate(StringResources.Lookup(-53538240)), AppContext.FormatArcSeconds(3600d * RateCalculator.ComputeCycleRate(options.SelectedTelescope, options.SelectedEyepiece, options.BarlowLens)) }, 0, lvFieldOfView.Groups[StringResources.Lookup(-53514159)]));
-			lvFieldOfView.Items.Add(new ListViewItem(new string[] { AppContext.Translator.Translate(StringResources.Lookup(-53538297)), RateCalculator.ComputeFactor(options.SelectedTelescope, options.SelectedEyepiece, options.BarlowLens).ToString(StringResources.Lookup(-53538049)) }, 0, lvFieldOfView.Groups[StringResources.Lookup(-53514159)]));
+			lvFieldOfView.Items.Add(new ListViewItem(new string[] { AppContext.Translator.Translate(StringResources.Lookup(-53538240)), AppContext.FormatArcSeconds(3600d * RateCalculator.ComputeFieldOfView(options.SelectedTelescope, options.SelectedEyepiece, options.BarlowLens)) }, 0, lvFieldOfView.Groups[StringResources.Lookup(-53514159)]));
+			lvFieldOfView.Items.Add(new ListViewItem(new string[] { AppContext.Translator.Translate(StringResources.Lookup(-53538297)), RateCalculator.ComputeMagnification(options.SelectedTelescope, options.SelectedEyepiece, options.BarlowLens).ToString(StringResources.Lookup(-53538049)) }, 0, lvFieldOfView.Groups[StringResources.Lookup(-53514159)]));
 		}
 		lvFieldOfView.EndUpdate();
 	}

@@ -5,20 +5,20 @@ using Microsoft.Win32;
 
 public static class RateCalculator
 {
-	public static double ComputeMagnification(RecordEntry Dev, Eyepiece Scope, decimal dd)
+	public static double ComputeMagnification(RecordEntry telescope, Eyepiece eyepiece, decimal barlowLens)
 	{
-		if((Dev != null) && (Scope != null))
+		if((telescope != null) && (eyepiece != null))
 		{
-			return Dev.GetFocalLengthMM() / Scope.GetFocalLengthMM() * (double)dd;
+			return telescope.GetFocalLengthMM() / eyepiece.GetFocalLengthMM() * (double)barlowLens;
 		}
 		return 1.0;
 	}
 	
-	public static double ComputeFieldOfView(RecordEntry Dev, Eyepiece Scope, decimal dd)
+	public static double ComputeFieldOfView(RecordEntry telescope, Eyepiece eyepiece, decimal barlowLens)
 	{
-		if((Dev != null) && (Scope != null))
+		if((telescope != null) && (eyepiece != null))
 		{
-			return (2000 / ComputeMagnification(Dev, Scope, dd)) / 60.0;
+			return (2000 / ComputeMagnification(telescope, eyepiece, barlowLens)) / 60.0;
 		}
 		return 0.0;
 	}

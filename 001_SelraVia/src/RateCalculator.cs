@@ -1,8 +1,3 @@
-using System.Windows.Forms;
-using System.Management;
-using System.Security.Cryptography;
-using Microsoft.Win32;
-
 public static class RateCalculator
 {
 	public static double ComputeMagnification(RecordEntry telescope, Eyepiece eyepiece, decimal barlowLens)

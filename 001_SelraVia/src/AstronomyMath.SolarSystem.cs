@@ -94,31 +94,31 @@ public static partial class AstronomyMath
 		double i = phaseAngle;
 		double distanceTerm = 5.0 * Math.Log10(sunDistance * distance);
 		double magnitude;
-		switch ((int)planet)
+		switch (planet)
 		{
-			case 1:
+			case PlanetId.Mercury:
 				magnitude = -0.42 + distanceTerm + 0.0380 * i - 0.000273 * i * i + 0.000002 * i * i * i;
 				break;
-			case 2:
+			case PlanetId.Venus:
 				magnitude = -4.40 + distanceTerm + 0.0009 * i + 0.000239 * i * i - 0.00000065 * i * i * i;
 				break;
-			case 4:
+			case PlanetId.Mars:
 				magnitude = -1.52 + distanceTerm + 0.016 * i;
 				break;
-			case 5:
+			case PlanetId.Jupiter:
 				magnitude = -9.40 + distanceTerm + 0.005 * i;
 				break;
-			case 6:
+			case PlanetId.Saturn:
 				// Without the rings; RingApparentMagnitude adds them.
 				magnitude = -8.88 + distanceTerm;
 				break;
-			case 7:
+			case PlanetId.Uranus:
 				magnitude = -7.19 + distanceTerm;
 				break;
-			case 8:
+			case PlanetId.Neptune:
 				magnitude = -6.87 + distanceTerm;
 				break;
-			case 9:
+			case PlanetId.Pluto:
 				magnitude = -1.00 + distanceTerm;
 				break;
 			default:
@@ -181,16 +181,16 @@ public static partial class AstronomyMath
 	public static double PlanetSemidiameter(PlanetId planet, double distance)
 	{
 		double atOneAU;
-		switch ((int)planet)
+		switch (planet)
 		{
-			case 1: atOneAU = 3.36; break;
-			case 2: atOneAU = 8.41; break;
-			case 4: atOneAU = 4.68; break;
-			case 5: atOneAU = 98.44; break;
-			case 6: atOneAU = 82.73; break;
-			case 7: atOneAU = 35.02; break;
-			case 8: atOneAU = 33.50; break;
-			case 9: atOneAU = 2.07; break;
+			case PlanetId.Mercury: atOneAU = 3.36; break;
+			case PlanetId.Venus: atOneAU = 8.41; break;
+			case PlanetId.Mars: atOneAU = 4.68; break;
+			case PlanetId.Jupiter: atOneAU = 98.44; break;
+			case PlanetId.Saturn: atOneAU = 82.73; break;
+			case PlanetId.Uranus: atOneAU = 35.02; break;
+			case PlanetId.Neptune: atOneAU = 33.50; break;
+			case PlanetId.Pluto: atOneAU = 2.07; break;
 			default: atOneAU = 0.0; break;
 		}
 		return atOneAU / distance;

@@ -494,9 +494,9 @@ public static class MoonPositions
                 // This is a perspective factor: Z = 0 gives 1, and as Z grows the factor drops
                 // below 1. For example, with dx2 = 5 and Z = 10 the factor is 5 / (5 + 10/2095),
                 // about 0.999. Z itself is not scaled.
-                var num2 = dx2 / (dx2 + sx[k].Z / 2095);
-                sx[k].X = sx[k].X * num2;
-                sx[k].Y = sx[k].Y * num2;
+                var perspective = dx2 / (dx2 + sx[k].Z / 2095);
+                sx[k].X = sx[k].X * perspective;
+                sx[k].Y = sx[k].Y * perspective;
             }
             for (var k = 0; k <= 3; k++)
             {
@@ -535,14 +535,14 @@ public static class MoonPositions
         };
         var rsun = 695500;
         // The shadow size comes from similar triangles between the Sun's and the moon's radii.
-        // num4 is the distance from the moon to the shadow cone's tip, and ax is the cone's radius
+        // tipDistance is the distance from the moon to the shadow cone's tip, and ax is the cone's radius
         // at distance mx1. The result is divided by r2, so ShadowSemiDiameter is in Jupiter radii.
         for (var k = 0; k <= 3; k++)
         {
             // The result depends only on Jupiter's radius vector and fixed constants, not on
             // where each moon is in its orbit.
-            var num4 = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
-            var ax = (r1[k] * num4) / (mx1[k] + num4);
+            var tipDistance = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
+            var ax = (r1[k] * tipDistance) / (mx1[k] + tipDistance);
             moons[k].ShadowSemiDiameter = ax / r2;
         }
         
@@ -574,10 +574,10 @@ public static class MoonPositions
         // c * sin(k) to stay within ±1.
         var DELTA = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
         var f = 34.35 + 0.083091 * d + 0.329 * Math.Sin(AstronomyMath.DegreesToRadians(v)) + h;
-        var IUT = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
+        var sunDeclination = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
         // el is a tilt angle in degrees. Its sine scales the Y offsets at 534, so the orbits
         // project as narrow ellipses.
-        var el = IUT - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(DELTA)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
+        var el = sunDeclination - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(DELTA)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
 
         var nus = new double[4];
         // c / 173 is light time in days, taking light to travel about 173 AU per day, so each moon
@@ -603,16 +603,16 @@ public static class MoonPositions
         nus[2] += 0.165 * Math.Sin(AstronomyMath.DegreesToRadians(OMEGA1));
         nus[3] += 0.841 * Math.Sin(AstronomyMath.DegreesToRadians(OMEGA2));
 
-        var s2 = new GalileanMoon[4];
+        var moons = new GalileanMoon[4];
         for (var i = 0; i < 4; i++)
         {
-            s2[i] = new GalileanMoon();
+            moons[i] = new GalileanMoon();
             // X comes from the sine and Y from the cosine scaled by sin(el). A moon with nus of 0
             // or 180 degrees has X = 0 and sits in front of or behind the planet.
-            s2[i].Rectangular.X = p[i] * Math.Sin(AstronomyMath.DegreesToRadians(nus[i]));
-            s2[i].Rectangular.Y = -p[i] * Math.Cos(AstronomyMath.DegreesToRadians(nus[i])) * Math.Sin(AstronomyMath.DegreesToRadians(el));
+            moons[i].Rectangular.X = p[i] * Math.Sin(AstronomyMath.DegreesToRadians(nus[i]));
+            moons[i].Rectangular.Y = -p[i] * Math.Cos(AstronomyMath.DegreesToRadians(nus[i])) * Math.Sin(AstronomyMath.DegreesToRadians(el));
         }
 
-        return s2;
+        return moons;
     }
 }

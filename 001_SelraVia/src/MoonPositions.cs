@@ -383,17 +383,13 @@ public static class MoonPositions
         var x3 = new double[6];
         var y3 = new double[6];
         var z3 = new double[6];
-        // Node and inclination are cubic polynomials in centuries from JD 2451545. dt1 and dt2
-        // hold the same value.
+        // Node and inclination are cubic polynomials in centuries from JD 2451545.
         var dt1 = (JD - 2451545) / 36525;
         var td = dt1 * dt1;
         var td1 = td * dt1;
         var node = 100.464407 + 1.0209774 * dt1 + 0.00040315 * td + 0.000000404 * td1;
         node = AstronomyMath.DegreesToRadians(node);
-        var dt2 = (JD - 2451545) / 36525;
-        var td2 = dt2 * dt2;
-        var td3 = td2 * dt2;
-        var inclination = 1.303267 - 0.0054965 * dt2 + 0.00000466 * td2 + 0.000000002 * td3;
+        var inclination = 1.303267 - 0.0054965 * dt1 + 0.00000466 * td + 0.000000002 * td1;
         inclination = AstronomyMath.DegreesToRadians(inclination);
         // Rotate about z by lk - node, tilt by the inclination, then rotate by the node. The three
         // steps must stay in this order because rotations do not commute.

@@ -354,7 +354,7 @@ public static class OrbitCalculator
 	/// <param name="observer">Observer position in ECI</param>
 	/// <param name="satellite">Satellite position in ECI</param>
 	/// <returns>Line of sight vector</returns>
-	public static Vector3D Subtract(Vector3D observer, Vector3D satellite)
+	public static Vector3D LineOfSight(Vector3D observer, Vector3D satellite)
 	{
 		// Satellite minus observer, so the vector points from the observer toward the satellite.
 		return satellite - observer;

@@ -648,7 +648,7 @@ public static class SkyModel
 			Vector3D observerPosition = OrbitCalculator.GetObserverPosition(AppContext.Settings.Location, siderealTime);
 			Satellite satellite = body as Satellite;
 			satellite.PositionGeocentric = OrbitCalculator.PropagateSatellite(satellite.Tle, jd);
-			satellite.PositionTopocentric = OrbitCalculator.Subtract(observerPosition, satellite.PositionGeocentric);
+			satellite.PositionTopocentric = OrbitCalculator.LineOfSight(observerPosition, satellite.PositionGeocentric);
 			satellite.Horisontal = OrbitCalculator.ToHorizontal(AppContext.Settings.Location, satellite.PositionTopocentric, siderealTime);
 			satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, siderealTime);
 		}

@@ -60,9 +60,9 @@ public class CalendarTests
 	public void DaylightSavingRunsFromTheLastSundayOfMarchToThatOfOctober()
 	{
 		// In 2024 these Sundays were 31 March and 27 October; the change is at 01:00 UT.
-		Assert.Equal(0.0, AstronomyMath.DaylightSavingsFraction(new CalendarDate(31 + 0.9 / 24, 3, 2024)));
-		Assert.Equal(1.0, AstronomyMath.DaylightSavingsFraction(new CalendarDate(31 + 1.1 / 24, 3, 2024)));
-		Assert.Equal(1.0, AstronomyMath.DaylightSavingsFraction(new CalendarDate(27 + 0.9 / 24, 10, 2024)));
-		Assert.Equal(0.0, AstronomyMath.DaylightSavingsFraction(new CalendarDate(27 + 1.1 / 24, 10, 2024)));
+		Assert.Equal(0.0, AstronomyMath.DaylightSavingHours(new CalendarDate(31 + 0.9 / 24, 3, 2024)));
+		Assert.Equal(1.0, AstronomyMath.DaylightSavingHours(new CalendarDate(31 + 1.1 / 24, 3, 2024)));
+		Assert.Equal(1.0, AstronomyMath.DaylightSavingHours(new CalendarDate(27 + 0.9 / 24, 10, 2024)));
+		Assert.Equal(0.0, AstronomyMath.DaylightSavingHours(new CalendarDate(27 + 1.1 / 24, 10, 2024)));
 	}
 }

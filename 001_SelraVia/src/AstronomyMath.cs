@@ -92,7 +92,7 @@ public static partial class AstronomyMath
 	/// The daylight-saving shift in hours at the date: 1 from 01:00 UT on the last Sunday of March
 	/// to 01:00 UT on the last Sunday of October, 0 otherwise.
 	/// </summary>
-	public static double DaylightSavingsFraction(CalendarDate date)
+	public static double DaylightSavingHours(CalendarDate date)
 	{
 		double jd = JulianDayOfDate(date);
 		double start = LastSundayOf(3, date.GetYear()) + 1.0 / 24.0;

@@ -409,7 +409,7 @@ namespace SelraVia
 		{
 			// When SummerTime is off, only the fixed time-zone offset is applied.
 			if (summerTime)
-				return (d + AstronomyMath.DaylightSavingsFraction(d) / 24.0 + this.Location.GetTimeZone() / 24.0);
+				return (d + AstronomyMath.DaylightSavingHours(d) / 24.0 + this.Location.GetTimeZone() / 24.0);
 			else
 				return (d + this.Location.GetTimeZone() / 24.0);
 		}
@@ -428,7 +428,7 @@ namespace SelraVia
 			if (summerTime)
 			{
 				dt -= this.Location.GetTimeZone() / 24.0;
-				dt -= AstronomyMath.DaylightSavingsFraction(dt) / 24.0;
+				dt -= AstronomyMath.DaylightSavingHours(dt) / 24.0;
 				return dt;
 			}
 			else

@@ -474,23 +474,23 @@ public static class OrbitCalculator
 		var satelliteToSun = sun - satellite;
 
 		// Vector of a satellite-to-Earth line
-		var earthToSatelite = -satellite;
+		var satelliteToEarth = -satellite;
 
 		// Apparent radius of the Earth
-		var umbraR = Math.Asin(earthRadius / satellite.Length());
+		var earthAngularRadius = Math.Asin(earthRadius / satellite.Length());
 
 		// Apparent radius of the Sun
-		var penumbraR = Math.Asin(solarRadius / satelliteToSun.Length());
+		var sunAngularRadius = Math.Asin(solarRadius / satelliteToSun.Length());
 
 		// The angle between the Earth and the Sun
-		var angle = earthToSatelite.Angle(satelliteToSun);
+		var angle = satelliteToEarth.Angle(satelliteToSun);
 
 		// There is no shadow
-		if (angle > (umbraR + penumbraR))
+		if (angle > (earthAngularRadius + sunAngularRadius))
 			return false;
 
 		// Satellite is in the shade
-		if (angle < (umbraR - penumbraR))
+		if (angle < (earthAngularRadius - sunAngularRadius))
 			return true;
 
 		// Satellite is in the penumbra zone

@@ -47,12 +47,12 @@ public static class HeliocentricCalculator
 		int p = (int)planet - 1;
 		double a = Elements[p, 0] + Elements[p, 6] * t;
 		double e = Elements[p, 1] + Elements[p, 7] * t;
-		double i = ToRadians(Elements[p, 2] + Elements[p, 8] * t);
+		double i = AstronomyMath.DegreesToRadians(Elements[p, 2] + Elements[p, 8] * t);
 		double l = Elements[p, 3] + Elements[p, 9] * t;
 		double perihelion = Elements[p, 4] + Elements[p, 10] * t;
-		double node = ToRadians(Elements[p, 5] + Elements[p, 11] * t);
-		double omega = ToRadians(perihelion) - node;
-		double m = ToRadians(Normalize(l - perihelion));
+		double node = AstronomyMath.DegreesToRadians(Elements[p, 5] + Elements[p, 11] * t);
+		double omega = AstronomyMath.DegreesToRadians(perihelion) - node;
+		double m = AstronomyMath.DegreesToRadians(Normalize(l - perihelion));
 
 		// Kepler's equation by Newton's method.
 		double eccentricAnomaly = m + e * Math.Sin(m);
@@ -81,14 +81,14 @@ public static class HeliocentricCalculator
 			// The barycentre lies 1/82.3 of the way from the Earth to the Moon.
 			CrdsEcliptical moon = MoonPositionCalculator.ComputeEclipticPosition(jd);
 			double r = moon.Distance / KilometresPerAU / EarthMoonMassRatio;
-			double lambda = ToRadians(moon.Lambda), beta = ToRadians(moon.Beta);
-			double lon = ToRadians(result.HeliocentricLongitude), lat = ToRadians(result.HeliocentricLatitude);
+			double lambda = AstronomyMath.DegreesToRadians(moon.Lambda), beta = AstronomyMath.DegreesToRadians(moon.Beta);
+			double lon = AstronomyMath.DegreesToRadians(result.HeliocentricLongitude), lat = AstronomyMath.DegreesToRadians(result.HeliocentricLatitude);
 			x = result.Radius * Math.Cos(lat) * Math.Cos(lon) - r * Math.Cos(beta) * Math.Cos(lambda);
 			y = result.Radius * Math.Cos(lat) * Math.Sin(lon) - r * Math.Cos(beta) * Math.Sin(lambda);
 			z = result.Radius * Math.Sin(lat) - r * Math.Sin(beta);
 			result.Radius = Math.Sqrt(x * x + y * y + z * z);
-			result.HeliocentricLongitude = Normalize(ToDegrees(Math.Atan2(y, x)));
-			result.HeliocentricLatitude = ToDegrees(Math.Asin(z / result.Radius));
+			result.HeliocentricLongitude = Normalize(AstronomyMath.RadiansToDegrees(Math.Atan2(y, x)));
+			result.HeliocentricLatitude = AstronomyMath.RadiansToDegrees(Math.Asin(z / result.Radius));
 		}
 		return result;
 	}
@@ -103,27 +103,17 @@ public static class HeliocentricCalculator
 		double r = Math.Sqrt(x * x + y * y + z * z);
 		double lambda0 = Math.Atan2(y, x);
 		double beta0 = Math.Asin(z / r);
-		double eta = ToRadians((47.0029 * t - 0.03302 * t * t + 0.000060 * t * t * t) / 3600.0);
-		double pi = ToRadians(174.876384 + (-869.8089 * t + 0.03536 * t * t) / 3600.0);
-		double p = ToRadians((5029.0966 * t + 1.11113 * t * t - 0.000006 * t * t * t) / 3600.0);
+		double eta = AstronomyMath.DegreesToRadians((47.0029 * t - 0.03302 * t * t + 0.000060 * t * t * t) / 3600.0);
+		double pi = AstronomyMath.DegreesToRadians(174.876384 + (-869.8089 * t + 0.03536 * t * t) / 3600.0);
+		double p = AstronomyMath.DegreesToRadians((5029.0966 * t + 1.11113 * t * t - 0.000006 * t * t * t) / 3600.0);
 		double a = Math.Cos(eta) * Math.Cos(beta0) * Math.Sin(pi - lambda0) - Math.Sin(eta) * Math.Sin(beta0);
 		double b = Math.Cos(beta0) * Math.Cos(pi - lambda0);
 		double c = Math.Cos(eta) * Math.Sin(beta0) + Math.Sin(eta) * Math.Cos(beta0) * Math.Sin(pi - lambda0);
 		CrdsHeliocentrical result;
-		result.HeliocentricLongitude = Normalize(ToDegrees(p + pi - Math.Atan2(a, b)));
-		result.HeliocentricLatitude = ToDegrees(Math.Asin(c));
+		result.HeliocentricLongitude = Normalize(AstronomyMath.RadiansToDegrees(p + pi - Math.Atan2(a, b)));
+		result.HeliocentricLatitude = AstronomyMath.RadiansToDegrees(Math.Asin(c));
 		result.Radius = r;
 		return result;
-	}
-
-	internal static double ToRadians(double degrees)
-	{
-		return degrees * Math.PI / 180.0;
-	}
-
-	internal static double ToDegrees(double radians)
-	{
-		return radians * 180.0 / Math.PI;
 	}
 
 	internal static double Normalize(double degrees)

@@ -71,15 +71,15 @@ public static class PlutoCalculator
 		double longitude = 0.0, latitude = 0.0, radius = 0.0;
 		for (int i = 0; i < Terms.GetLength(0); i++)
 		{
-			double alpha = HeliocentricCalculator.ToRadians(Terms[i, 0] * j + Terms[i, 1] * s + Terms[i, 2] * p);
+			double alpha = AstronomyMath.DegreesToRadians(Terms[i, 0] * j + Terms[i, 1] * s + Terms[i, 2] * p);
 			double sin = Math.Sin(alpha), cos = Math.Cos(alpha);
 			longitude += Terms[i, 3] * sin + Terms[i, 4] * cos;
 			latitude += Terms[i, 5] * sin + Terms[i, 6] * cos;
 			radius += Terms[i, 7] * sin + Terms[i, 8] * cos;
 		}
 		// J2000.0 ecliptic and equinox, brought to the date.
-		double l = HeliocentricCalculator.ToRadians(238.958116 + 144.96 * t + longitude * 1e-6);
-		double b = HeliocentricCalculator.ToRadians(-3.908239 + latitude * 1e-6);
+		double l = AstronomyMath.DegreesToRadians(238.958116 + 144.96 * t + longitude * 1e-6);
+		double b = AstronomyMath.DegreesToRadians(-3.908239 + latitude * 1e-6);
 		double r = 40.7241346 + radius * 1e-7;
 		CrdsHeliocentrical date = HeliocentricCalculator.ToDateEcliptic(r * Math.Cos(b) * Math.Cos(l), r * Math.Cos(b) * Math.Sin(l), r * Math.Sin(b), jd);
 		CrdsEcliptical result = new CrdsEcliptical(date.HeliocentricLongitude, date.HeliocentricLatitude);

@@ -46,17 +46,17 @@ public static class MarsMoonsCalc
 	internal static CrdsRectangular ProjectMoon(double[,] elements, int row, double jd, CrdsRectangular planet, double planetRadius)
 	{
 		double a = elements[row, 0], e = elements[row, 1];
-		double m = ToRadians(elements[row, 3] + elements[row, 6] * (jd - 2451545.0));
+		double m = AstronomyMath.DegreesToRadians(elements[row, 3] + elements[row, 6] * (jd - 2451545.0));
 		// True anomaly to first order in e, then the position in the Laplace plane.
-		double u = ToRadians(elements[row, 2]) + m + 2.0 * e * Math.Sin(m);
+		double u = AstronomyMath.DegreesToRadians(elements[row, 2]) + m + 2.0 * e * Math.Sin(m);
 		double r = a * (1.0 - e * Math.Cos(m));
-		double inclination = ToRadians(elements[row, 4]), node = ToRadians(elements[row, 5]);
+		double inclination = AstronomyMath.DegreesToRadians(elements[row, 4]), node = AstronomyMath.DegreesToRadians(elements[row, 5]);
 		double xp = r * (Math.Cos(u) * Math.Cos(node) - Math.Sin(u) * Math.Sin(node) * Math.Cos(inclination));
 		double yp = r * (Math.Cos(u) * Math.Sin(node) + Math.Sin(u) * Math.Cos(node) * Math.Cos(inclination));
 		double zp = r * Math.Sin(u) * Math.Sin(inclination);
 		// Axes of the plane in equatorial coordinates: its ascending node on the equator, the
 		// direction 90 degrees further in the plane, and its pole.
-		double poleAlpha = ToRadians(elements[row, 7]), poleDelta = ToRadians(elements[row, 8]);
+		double poleAlpha = AstronomyMath.DegreesToRadians(elements[row, 7]), poleDelta = AstronomyMath.DegreesToRadians(elements[row, 8]);
 		double[] n = { -Math.Sin(poleAlpha), Math.Cos(poleAlpha), 0.0 };
 		double[] p = { Math.Cos(poleDelta) * Math.Cos(poleAlpha), Math.Cos(poleDelta) * Math.Sin(poleAlpha), Math.Sin(poleDelta) };
 		double[] q = { p[1] * n[2] - p[2] * n[1], p[2] * n[0] - p[0] * n[2], p[0] * n[1] - p[1] * n[0] };
@@ -66,7 +66,7 @@ public static class MarsMoonsCalc
 			moon[k] = xp * n[k] + yp * q[k] + zp * p[k];
 		}
 		// Line of sight from the Earth to the planet, ecliptic to equatorial (J2000.0 obliquity).
-		double obliquity = ToRadians(23.4392911);
+		double obliquity = AstronomyMath.DegreesToRadians(23.4392911);
 		double[] s = { planet.X, planet.Y * Math.Cos(obliquity) - planet.Z * Math.Sin(obliquity), planet.Y * Math.Sin(obliquity) + planet.Z * Math.Cos(obliquity) };
 		double length = Math.Sqrt(s[0] * s[0] + s[1] * s[1] + s[2] * s[2]);
 		for (int k = 0; k < 3; k++)
@@ -86,10 +86,5 @@ public static class MarsMoonsCalc
 		result.Y = (moon[0] * north[0] + moon[1] * north[1] + moon[2] * north[2]) / planetRadius;
 		result.Z = (moon[0] * s[0] + moon[1] * s[1] + moon[2] * s[2]) / planetRadius;
 		return result;
-	}
-
-	private static double ToRadians(double degrees)
-	{
-		return degrees * Math.PI / 180.0;
 	}
 }

@@ -88,20 +88,20 @@ public static class MoonPositionCalculator
 		double sumL = 0.0, sumR = 0.0, sumB = 0.0;
 		for (int i = 0; i < LongitudeDistanceTerms.GetLength(0); i++)
 		{
-			double argument = Radians(LongitudeDistanceTerms[i, 0] * d + LongitudeDistanceTerms[i, 1] * m + LongitudeDistanceTerms[i, 2] * mm + LongitudeDistanceTerms[i, 3] * f);
+			double argument = AstronomyMath.DegreesToRadians(LongitudeDistanceTerms[i, 0] * d + LongitudeDistanceTerms[i, 1] * m + LongitudeDistanceTerms[i, 2] * mm + LongitudeDistanceTerms[i, 3] * f);
 			double factor = EccentricityFactor(LongitudeDistanceTerms[i, 1], e);
 			sumL += LongitudeDistanceTerms[i, 4] * factor * Math.Sin(argument);
 			sumR += LongitudeDistanceTerms[i, 5] * factor * Math.Cos(argument);
 		}
 		for (int i = 0; i < LatitudeTerms.GetLength(0); i++)
 		{
-			double argument = Radians(LatitudeTerms[i, 0] * d + LatitudeTerms[i, 1] * m + LatitudeTerms[i, 2] * mm + LatitudeTerms[i, 3] * f);
+			double argument = AstronomyMath.DegreesToRadians(LatitudeTerms[i, 0] * d + LatitudeTerms[i, 1] * m + LatitudeTerms[i, 2] * mm + LatitudeTerms[i, 3] * f);
 			sumB += LatitudeTerms[i, 4] * EccentricityFactor(LatitudeTerms[i, 1], e) * Math.Sin(argument);
 		}
 		// Venus, Jupiter and the flattening of the Earth.
-		sumL += 3958.0 * Math.Sin(Radians(a1)) + 1962.0 * Math.Sin(Radians(l - f)) + 318.0 * Math.Sin(Radians(a2));
-		sumB += -2235.0 * Math.Sin(Radians(l)) + 382.0 * Math.Sin(Radians(a3)) + 175.0 * Math.Sin(Radians(a1 - f))
-			+ 175.0 * Math.Sin(Radians(a1 + f)) + 127.0 * Math.Sin(Radians(l - mm)) - 115.0 * Math.Sin(Radians(l + mm));
+		sumL += 3958.0 * Math.Sin(AstronomyMath.DegreesToRadians(a1)) + 1962.0 * Math.Sin(AstronomyMath.DegreesToRadians(l - f)) + 318.0 * Math.Sin(AstronomyMath.DegreesToRadians(a2));
+		sumB += -2235.0 * Math.Sin(AstronomyMath.DegreesToRadians(l)) + 382.0 * Math.Sin(AstronomyMath.DegreesToRadians(a3)) + 175.0 * Math.Sin(AstronomyMath.DegreesToRadians(a1 - f))
+			+ 175.0 * Math.Sin(AstronomyMath.DegreesToRadians(a1 + f)) + 127.0 * Math.Sin(AstronomyMath.DegreesToRadians(l - mm)) - 115.0 * Math.Sin(AstronomyMath.DegreesToRadians(l + mm));
 
 		CrdsEcliptical result = new CrdsEcliptical(Normalize(l + sumL / 1000000.0), sumB / 1000000.0);
 		result.Distance = 385000.56 + sumR / 1000.0;
@@ -112,11 +112,6 @@ public static class MoonPositionCalculator
 	{
 		int n = Math.Abs(multipleOfM);
 		return n == 0 ? 1.0 : (n == 1 ? e : e * e);
-	}
-
-	private static double Radians(double degrees)
-	{
-		return degrees * Math.PI / 180.0;
 	}
 
 	private static double Normalize(double degrees)

@@ -531,15 +531,15 @@ public static class MoonPositions
         };
         var rsun = 695500;
         // The shadow size comes from similar triangles between the Sun's and the moon's radii.
-        // tipDistance is the distance from the moon to the shadow cone's tip, and ax is the cone's radius
+        // tipDistance is the distance from the moon to the shadow cone's tip, and shadowRadius is the cone's radius
         // at distance mx1. The result is divided by r2, so ShadowSemiDiameter is in Jupiter radii.
         for (var k = 0; k <= 3; k++)
         {
             // The result depends only on Jupiter's radius vector and fixed constants, not on
             // where each moon is in its orbit.
             var tipDistance = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
-            var ax = (r1[k] * tipDistance) / (mx1[k] + tipDistance);
-            moons[k].ShadowSemiDiameter = ax / r2;
+            var shadowRadius = (r1[k] * tipDistance) / (mx1[k] + tipDistance);
+            moons[k].ShadowSemiDiameter = shadowRadius / r2;
         }
         
         return moons;
@@ -566,23 +566,23 @@ public static class MoonPositions
         var s = 1.00014 - 0.01671 * Math.Cos(AstronomyMath.DegreesToRadians(m)) - 0.00014 * Math.Cos(AstronomyMath.DegreesToRadians(2 * m));
         var s1 = 5.20872 - 0.25208 * Math.Cos(AstronomyMath.DegreesToRadians(n)) - 0.00611 * Math.Cos(AstronomyMath.DegreesToRadians(2 * n));
         var c = Math.Sqrt(s1 * s1 + s * s - 2 * s1 * s * Math.Cos(AstronomyMath.DegreesToRadians(k)));
-        // DELTA is the angle at Jupiter between the Sun and the Earth, in degrees. Asin needs s /
+        // psi is the angle at Jupiter between the Sun and the Earth, in degrees. Asin needs s /
         // c * sin(k) to stay within ±1.
-        var DELTA = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
+        var psi = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
         var f = 34.35 + 0.083091 * d + 0.329 * Math.Sin(AstronomyMath.DegreesToRadians(v)) + h;
         var sunDeclination = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
         // el is a tilt angle in degrees. Its sine scales the Y offsets at 534, so the orbits
         // project as narrow ellipses.
-        var el = sunDeclination - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(DELTA)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
+        var el = sunDeclination - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(psi)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
 
         var nus = new double[4];
         // c / 173 is light time in days, taking light to travel about 173 AU per day, so each moon
         // is placed where it was when the light left it. For example, c = 4.2 delays by about
         // 0.024 days.
-        nus[0] = 163.8067 + 203.4058643 * (d - c / 173) + DELTA - h;
-        nus[1] = 358.4108 + 101.2916334 * (d - c / 173) + DELTA - h;
-        nus[2] = 5.7129 + 50.2345179 * (d - c / 173) + DELTA - h;
-        nus[3] = 224.8151 + 21.4879801 * (d - c / 173) + DELTA - h;
+        nus[0] = 163.8067 + 203.4058643 * (d - c / 173) + psi - h;
+        nus[1] = 358.4108 + 101.2916334 * (d - c / 173) + psi - h;
+        nus[2] = 5.7129 + 50.2345179 * (d - c / 173) + psi - h;
+        nus[3] = 224.8151 + 21.4879801 * (d - c / 173) + psi - h;
         var OMEGA1 = 331.18 + 50.310482 * (d - c / 173);
         var OMEGA2 = 87.40 + 21.569231 * (d - c / 173);
 

@@ -17,4 +17,4 @@ public static class RateCalculator
 		}
 		return 0.0;
 	}
-};
+}

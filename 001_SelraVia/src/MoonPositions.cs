@@ -396,7 +396,7 @@ public static class MoonPositions
         var x = lk - node;
         // Each step reads only the previous step's arrays, so iterating downward gives the same
         // result as iterating upward.
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x3[j] = x2[j] * Math.Cos(x) - y2[j] * Math.Sin(x);
             y3[j] = x2[j] * Math.Sin(x) + y2[j] * Math.Cos(x);
@@ -405,7 +405,7 @@ public static class MoonPositions
         var x4 = new double[6];
         var y4 = new double[6];
         var z4 = new double[6];
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x4[j] = x3[j];
             y4[j] = y3[j] * Math.Cos(inclination) - z3[j] * Math.Sin(inclination);
@@ -414,7 +414,7 @@ public static class MoonPositions
         var x5 = new double[6];
         var y5 = new double[6];
         var z5 = new double[6];
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x5[j] = x4[j] * Math.Cos(node) - y4[j] * Math.Sin(node);
             y5[j] = x4[j] * Math.Sin(node) + y4[j] * Math.Cos(node);
@@ -448,7 +448,7 @@ public static class MoonPositions
             // With dx = dy = 0 the division gives ±infinity and Atan returns ±pi/2. The expression
             // never throws.
             var a1 = Math.Atan(dz / Math.Sqrt(dx * dx + dy * dy));
-            for (var j = 5; j >= 1; j += -1)
+            for (var j = 5; j >= 1; j--)
             {
                 // Rotate by the azimuth az, then tilt by the altitude a1, so the viewing direction
                 // becomes one axis of the frame (sy1).
@@ -460,7 +460,7 @@ public static class MoonPositions
             var sx1 = new double[6];
             var sy1 = new double[6];
             var sz1 = new double[6];
-            for (var j = 5; j >= 1; j += -1)
+            for (var j = 5; j >= 1; j--)
             {
                 sx1[j] = x3[j];
                 sy1[j] = z3[j] * Math.Sin(a1) + y3[j] * Math.Cos(a1);

@@ -70,7 +70,7 @@ public class AstronomyMathTests
 		// Example 23.a: θ Persei on 2028 November 13.19; the Sun's longitude 231.328° is Earth's
 		// heliocentric longitude plus 180. Corrections in arc seconds.
 		CrdsEquatorial star = new CrdsEquatorial(41.5472, 49.3485);
-		CrdsEquatorial nutation = AstronomyMath.OffsetEquatorialPosition(star, 14.861 / 3600.0, 2.705 / 3600.0, 23.436);
+		CrdsEquatorial nutation = AstronomyMath.ApplyNutation(star, 14.861 / 3600.0, 2.705 / 3600.0, 23.436);
 		Assert.Equal(15.843, nutation.Alpha * 3600.0, 1);
 		Assert.Equal(6.218, nutation.Delta * 3600.0, 1);
 		CrdsEquatorial aberration = AstronomyMath.ApplyAnnualAberration(star, 2462088.69, 51.328, 23.436);
@@ -184,13 +184,13 @@ public class AstronomyMathTests
 		Assert.Equal(100.0 + expected, time, 6);
 		Assert.Equal(2.0 + expected, separation, 6);
 		double extreme;
-		Assert.Equal(100.3, AstronomyMath.InterpolateParabolicX(100.0, 1.09, 1.04, 1.49, out extreme), 9);
+		Assert.Equal(100.3, AstronomyMath.ParabolicExtremumTime(100.0, 1.09, 1.04, 1.49, out extreme), 9);
 		Assert.Equal(1.0, extreme, 9);
-		Assert.True(double.IsNaN(AstronomyMath.ParabolicInterpolationNegated(1.0, 2.0, 3.5)));
+		Assert.True(double.IsNaN(AstronomyMath.ParabolicExtremumValue(1.0, 2.0, 3.5)));
 		// Right ascension falling, then rising: a station where the motion turns direct.
 		bool direct;
 		CrdsEquatorial[] station = { new CrdsEquatorial(0.5, 0), new CrdsEquatorial(359.9, 0), new CrdsEquatorial(0.1, 0) };
-		time = AstronomyMath.InterpolateTransitOffset(100.0, station, out direct);
+		time = AstronomyMath.StationTime(100.0, station, out direct);
 		Assert.True(direct);
 		Assert.InRange(time, 100.5, 101.0);
 	}

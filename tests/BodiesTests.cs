@@ -40,7 +40,7 @@ public class BodiesTests
 	{
 		// 1992 October 13, 0h TD: l = 232.74071, b = 14.58782 (J2000.0), r = 29.711111 AU; the
 		// equinox of the date lies 0.10084 degree (general precession) before J2000.0.
-		CrdsEcliptical pluto = am.sg(2448908.5);
+		CrdsEcliptical pluto = PlutoCalculator.ComputeHeliocentricPosition(2448908.5);
 		Assert.InRange(pluto.Lambda, 232.74071 - 0.10084 - 0.002, 232.74071 - 0.10084 + 0.002);
 		Assert.InRange(pluto.Beta, 14.58782 - 0.002, 14.58782 + 0.002);
 		Assert.Equal(29.711111, pluto.Distance, 5);
@@ -94,13 +94,13 @@ public class BodiesTests
 		double[] uranusRadii = { 129900.0, 190900.0, 266000.0, 436300.0, 583500.0 };
 		for (double jd = 2460310.5; jd < 2460330.5; jd += 0.7)
 		{
-			SelraVia.Core.Objects.UranianMoon[] moons = UranusMoonCalc.akr(jd, uranus);
+			SelraVia.Core.Objects.UranianMoon[] moons = UranusMoonCalc.ComputeUranusMoons(jd, uranus);
 			for (int i = 0; i < 5; i++)
 			{
 				double r = System.Math.Sqrt(moons[i].Rectangular.X * moons[i].Rectangular.X + moons[i].Rectangular.Y * moons[i].Rectangular.Y + moons[i].Rectangular.Z * moons[i].Rectangular.Z);
 				Assert.InRange(r, uranusRadii[i] / 25559.0 * 0.99, uranusRadii[i] / 25559.0 * 1.01);
 			}
-			SelraVia.Core.Objects.MartianMoon[] phobosDeimos = MarsMoonsCalc.awj(jd, mars);
+			SelraVia.Core.Objects.MartianMoon[] phobosDeimos = MarsMoonsCalc.ComputeMarsMoons(jd, mars);
 			Assert.InRange(System.Math.Abs(phobosDeimos[0].Rectangular.X), 0.0, 9376.0 * 1.02 / 3396.2);
 			Assert.InRange(System.Math.Abs(phobosDeimos[1].Rectangular.X), 0.0, 23458.0 * 1.01 / 3396.2);
 		}

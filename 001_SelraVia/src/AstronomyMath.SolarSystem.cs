@@ -94,31 +94,31 @@ public static partial class AstronomyMath
 		double i = phaseAngle;
 		double distanceTerm = 5.0 * Math.Log10(sunDistance * distance);
 		double magnitude;
-		switch ((int)planet)
+		switch (planet)
 		{
-			case 1:
+			case PlanetId.Mercury:
 				magnitude = -0.42 + distanceTerm + 0.0380 * i - 0.000273 * i * i + 0.000002 * i * i * i;
 				break;
-			case 2:
+			case PlanetId.Venus:
 				magnitude = -4.40 + distanceTerm + 0.0009 * i + 0.000239 * i * i - 0.00000065 * i * i * i;
 				break;
-			case 4:
+			case PlanetId.Mars:
 				magnitude = -1.52 + distanceTerm + 0.016 * i;
 				break;
-			case 5:
+			case PlanetId.Jupiter:
 				magnitude = -9.40 + distanceTerm + 0.005 * i;
 				break;
-			case 6:
+			case PlanetId.Saturn:
 				// Without the rings; RingApparentMagnitude adds them.
 				magnitude = -8.88 + distanceTerm;
 				break;
-			case 7:
+			case PlanetId.Uranus:
 				magnitude = -7.19 + distanceTerm;
 				break;
-			case 8:
+			case PlanetId.Neptune:
 				magnitude = -6.87 + distanceTerm;
 				break;
-			case 9:
+			case PlanetId.Pluto:
 				magnitude = -1.00 + distanceTerm;
 				break;
 			default:
@@ -164,7 +164,7 @@ public static partial class AstronomyMath
 	/// The Moon's apparent visual magnitude from its phase angle in degrees (Allen's formula,
 	/// −12.73 at full Moon).
 	/// </summary>
-	public static double SkyBrightnessMagnitude(double phaseAngle)
+	public static double MoonApparentMagnitude(double phaseAngle)
 	{
 		double i = Math.Abs(phaseAngle);
 		return -12.73 + 0.026 * i + 4e-9 * Math.Pow(i, 4);
@@ -178,38 +178,38 @@ public static partial class AstronomyMath
 	/// A planet's equatorial semidiameter in arcseconds at the distance Δ (AU), from the values at
 	/// 1 AU of Meeus chapter 55.
 	/// </summary>
-	public static double PlanetaryAngularSizeFactor(PlanetId planet, double distance)
+	public static double PlanetSemidiameter(PlanetId planet, double distance)
 	{
 		double atOneAU;
-		switch ((int)planet)
+		switch (planet)
 		{
-			case 1: atOneAU = 3.36; break;
-			case 2: atOneAU = 8.41; break;
-			case 4: atOneAU = 4.68; break;
-			case 5: atOneAU = 98.44; break;
-			case 6: atOneAU = 82.73; break;
-			case 7: atOneAU = 35.02; break;
-			case 8: atOneAU = 33.50; break;
-			case 9: atOneAU = 2.07; break;
+			case PlanetId.Mercury: atOneAU = 3.36; break;
+			case PlanetId.Venus: atOneAU = 8.41; break;
+			case PlanetId.Mars: atOneAU = 4.68; break;
+			case PlanetId.Jupiter: atOneAU = 98.44; break;
+			case PlanetId.Saturn: atOneAU = 82.73; break;
+			case PlanetId.Uranus: atOneAU = 35.02; break;
+			case PlanetId.Neptune: atOneAU = 33.50; break;
+			case PlanetId.Pluto: atOneAU = 2.07; break;
 			default: atOneAU = 0.0; break;
 		}
 		return atOneAU / distance;
 	}
 
 	/// <summary>The Sun's semidiameter in arcseconds at the distance Δ in AU (959.63"/Δ).</summary>
-	public static double ParallaxFromDistance(double distance)
+	public static double SunSemidiameter(double distance)
 	{
 		return 959.63 / distance;
 	}
 
 	/// <summary>The Moon's semidiameter in arcseconds at the distance Δ in km (358473400/Δ).</summary>
-	public static double LightTravelTime(double distance)
+	public static double MoonSemidiameter(double distance)
 	{
 		return 358473400.0 / distance;
 	}
 
 	/// <summary>The Moon's equatorial horizontal parallax in degrees at the distance Δ in km.</summary>
-	public static double EarthAngularRadius(double distance)
+	public static double MoonHorizontalParallax(double distance)
 	{
 		return AsinDeg(EarthRadiusKm / distance);
 	}
@@ -227,7 +227,7 @@ public static partial class AstronomyMath
 	/// A minor planet's semidiameter in arcseconds at the distance Δ (AU), for the numbered bodies
 	/// whose diameter is known (1–10); 0 for the others.
 	/// </summary>
-	public static double SatelliteVisibilityFactor(int number, double distance)
+	public static double AsteroidSemidiameter(int number, double distance)
 	{
 		if (number <= 0 || number >= AsteroidDiameters.Length)
 		{
@@ -253,7 +253,7 @@ public static partial class AstronomyMath
 	/// The Moon's phase angle from its geocentric elongation ψ (degrees, either sign), the Earth–Sun
 	/// distance R and the Earth–Moon distance Δ in the same unit (Meeus 48.3).
 	/// </summary>
-	public static double ContactPositionAngle(double elongation, double sunDistance, double distance)
+	public static double MoonPhaseAngle(double elongation, double sunDistance, double distance)
 	{
 		double psi = Math.Abs(elongation);
 		return Atan2(sunDistance * Sin(psi), distance - sunDistance * Cos(psi));
@@ -270,7 +270,7 @@ public static partial class AstronomyMath
 	}
 
 	/// <summary>The Moon's age in days from the Sun's and the Moon's ecliptic longitudes.</summary>
-	public static double LongitudeDifferenceDays(CrdsEcliptical sun, CrdsEcliptical moon)
+	public static double MoonAge(CrdsEcliptical sun, CrdsEcliptical moon)
 	{
 		return NormalizeDegrees(moon.Lambda - sun.Lambda) / 360.0 * MeanLunation;
 	}
@@ -280,7 +280,7 @@ public static partial class AstronomyMath
 	/// parallax π (degrees), seen from the observer at Greenwich sidereal time θ0 (degrees) with
 	/// the obliquity ε. The distance is kept.
 	/// </summary>
-	public static CrdsEcliptical RotateToPlanetaryFrame(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
+	public static CrdsEcliptical TopocentricEcliptical(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
 	{
 		double theta = siderealTime - observer.GetLongitude();
 		double rhoSin = observer.st();
@@ -298,7 +298,7 @@ public static partial class AstronomyMath
 	/// Ecliptic longitude of the apex of Earth's way, the Sun's longitude minus 90 degrees (Sun by
 	/// Meeus 25, low accuracy).
 	/// </summary>
-	public static double LunarLongitude(double julianDay)
+	public static double ApexLongitude(double julianDay)
 	{
 		double t = Centuries(julianDay);
 		double l0 = 280.46646 + 36000.76983 * t + 0.0003032 * t * t;
@@ -496,7 +496,7 @@ public static partial class AstronomyMath
 	/// Time (UT) of the Moon's perigee or apogee nearest to the Julian day (Meeus 50); distance
 	/// receives the Earth–Moon distance at that moment in km.
 	/// </summary>
-	public static double EclipseMaximumTime(double julianDay, ConjunctionKind kind, out double distance)
+	public static double MoonApsisTime(double julianDay, ConjunctionKind kind, out double distance)
 	{
 		bool perigee = kind == ConjunctionKind.Perigee;
 		double offset = perigee ? 0.0 : 0.5;
@@ -554,7 +554,7 @@ public static partial class AstronomyMath
 	/// whether it brings an eclipse, its kind, time of maximum (UT) and magnitude (Meeus 54).
 	/// Reference is the hemisphere the shadow axis (solar) or the Moon (lunar) passes.
 	/// </summary>
-	public static EclipseResult uw(double julianDay, ApsisType kind)
+	public static EclipseResult FindEclipse(double julianDay, ApsisType kind)
 	{
 		bool solar = kind == ApsisType.Solar;
 		double k = NearestLunation(julianDay, solar ? 0.0 : 0.5);
@@ -670,7 +670,7 @@ public static partial class AstronomyMath
 	/// Carrington's number of the synodic solar rotation in progress at the Julian day (Meeus 29:
 	/// rotation C starts at 2398140.2270 + 27.2752316 C).
 	/// </summary>
-	public static int EclipseCycleNumber(double julianDay)
+	public static int CarringtonRotationNumber(double julianDay)
 	{
 		return (int)Math.Floor((julianDay - 2398140.2270) / 27.2752316);
 	}
@@ -730,7 +730,7 @@ public static partial class AstronomyMath
 	/// then the least or greatest distance of the Earth's centre from the Sun within five days of
 	/// it (the Moon moves the Earth's apsides by up to some days).
 	/// </summary>
-	public static double PlanetaryConjunctionTime(double julianDay, SatelliteId kind)
+	public static double EarthApsisTime(double julianDay, SatelliteId kind)
 	{
 		double sign = kind == SatelliteId.Perihelion ? -1.0 : 1.0;
 		double offset = kind == SatelliteId.Perihelion ? 0.0 : 0.5;
@@ -789,17 +789,17 @@ public static partial class AstronomyMath
 	/// Time (UT) of the phenomenon of a planet nearest to the Julian day: conjunctions with the Sun
 	/// and greatest elongations of Mercury and Venus, conjunction and opposition of the others.
 	/// </summary>
-	public static double SatelliteEventTime(double julianDay, PlanetId planet, SatelliteId kind)
+	public static double PlanetPhenomenonTime(double julianDay, PlanetId planet, SatelliteId kind)
 	{
 		double elongation;
-		return SatelliteEventTimeAndOffset(julianDay, planet, kind, out elongation);
+		return PlanetPhenomenonTimeAndElongation(julianDay, planet, kind, out elongation);
 	}
 
 	/// <summary>
-	/// As SatelliteEventTime; elongation receives the planet's elongation from the Sun at that
+	/// As PlanetPhenomenonTime; elongation receives the planet's elongation from the Sun at that
 	/// moment in degrees (0 at conjunction, 180 at opposition).
 	/// </summary>
-	public static double SatelliteEventTimeAndOffset(double julianDay, PlanetId planet, SatelliteId kind, out double elongation)
+	public static double PlanetPhenomenonTimeAndElongation(double julianDay, PlanetId planet, SatelliteId kind, out double elongation)
 	{
 		int index = (int)planet;
 		CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, julianDay);
@@ -877,7 +877,7 @@ public static partial class AstronomyMath
 	/// taken half a day apart, the middle one at middleTime (Meeus 3.4 on a parabola); NaN when the
 	/// extreme of that kind is not within the three values.
 	/// </summary>
-	public static double MaximumElongationTime(double middleTime, double[] elongations, SatelliteId kind)
+	public static double ElongationExtremumTime(double middleTime, double[] elongations, SatelliteId kind)
 	{
 		double a = elongations[1] - elongations[0];
 		double b = elongations[2] - elongations[1];
@@ -929,7 +929,7 @@ public static partial class AstronomyMath
 	/// Longitude (System II) of Jupiter's Great Red Spot: a linear drift from a measured position
 	/// (about 35° at the start of 2023, drifting some 15° a year).
 	/// </summary>
-	public static double PerihelionLongitude(double julianDay)
+	public static double GreatRedSpotLongitude(double julianDay)
 	{
 		return NormalizeDegrees(35.0 + 0.0411 * (julianDay - 2459945.5));
 	}
@@ -938,7 +938,7 @@ public static partial class AstronomyMath
 	/// Longitude of the central meridian of Mars (areographic, west) from its geocentric J2000-ish
 	/// equatorial position and distance, with the IAU pole and rotation (Meeus 42 quantities).
 	/// </summary>
-	public static double NorthPolePositionAngle(double julianDay, CrdsEquatorial position, double distance)
+	public static double MarsCentralMeridian(double julianDay, CrdsEquatorial position, double distance)
 	{
 		double d = julianDay + DeltaTDays(julianDay) - 2451545.0 - LightTimeCorrection(distance);
 		double t = d / 36525.0;
@@ -1061,7 +1061,7 @@ public static partial class AstronomyMath
 	/// The first perihelion passage at or after the Julian day; for orbits that are not closed, the
 	/// one perihelion passage.
 	/// </summary>
-	public static double NextOrbitalPeriodAfter(double julianDay, OrbitalElements elements)
+	public static double NextPerihelionPassage(double julianDay, OrbitalElements elements)
 	{
 		double a = elements.SemiMajorAxis;
 		if (elements.Eccentricity >= 1.0 || a <= 0.0)

@@ -92,7 +92,7 @@ public static partial class AstronomyMath
 	/// The daylight-saving shift in hours at the date: 1 from 01:00 UT on the last Sunday of March
 	/// to 01:00 UT on the last Sunday of October, 0 otherwise.
 	/// </summary>
-	public static double DaylightSavingsFraction(CalendarDate date)
+	public static double DaylightSavingHours(CalendarDate date)
 	{
 		double jd = JulianDayOfDate(date);
 		double start = LastSundayOf(3, date.GetYear()) + 1.0 / 24.0;
@@ -573,7 +573,7 @@ public static partial class AstronomyMath
 	/// The nutation in longitude as an ecliptical correction: Δψ degrees in longitude, none in
 	/// latitude.
 	/// </summary>
-	public static CrdsEcliptical EclipticPointAtLongitude(double nutationLongitude)
+	public static CrdsEcliptical ApplyNutationEcliptical(double nutationLongitude)
 	{
 		return new CrdsEcliptical(nutationLongitude, 0.0);
 	}
@@ -581,7 +581,7 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// The nutation correction of a position from Δψ, Δε and ε, all in degrees (Meeus 23.1).
 	/// </summary>
-	public static CrdsEquatorial OffsetEquatorialPosition(CrdsEquatorial position, double nutationLongitude, double nutationObliquity, double obliquity)
+	public static CrdsEquatorial ApplyNutation(CrdsEquatorial position, double nutationLongitude, double nutationObliquity, double obliquity)
 	{
 		double alpha = position.Alpha;
 		double delta = position.Delta;
@@ -785,7 +785,7 @@ public static partial class AstronomyMath
 	/// The time and value of the extremum of three values sampled at startTime, half a day and a
 	/// day later.
 	/// </summary>
-	public static double InterpolateParabolicX(double startTime, double y1, double y2, double y3, out double extreme)
+	public static double ParabolicExtremumTime(double startTime, double y1, double y2, double y3, out double extreme)
 	{
 		return startTime + 0.5 + ParabolaExtremum(y1, y2, y3, out extreme) * 0.5;
 	}
@@ -794,7 +794,7 @@ public static partial class AstronomyMath
 	/// The time of a station, when the right ascension sampled at startTime, half a day and a day
 	/// later stops and turns; direct is true when the motion turns direct (eastward) there.
 	/// </summary>
-	public static double InterpolateTransitOffset(double startTime, CrdsEquatorial[] positions, out bool direct)
+	public static double StationTime(double startTime, CrdsEquatorial[] positions, out bool direct)
 	{
 		double y1 = Wrap180(positions[0].Alpha - positions[1].Alpha);
 		double y3 = Wrap180(positions[2].Alpha - positions[1].Alpha);
@@ -808,7 +808,7 @@ public static partial class AstronomyMath
 	/// The extreme value of the parabola through three values, or NaN when the extremum lies
 	/// outside the first and last samples.
 	/// </summary>
-	public static double ParabolicInterpolationNegated(double y1, double y2, double y3)
+	public static double ParabolicExtremumValue(double y1, double y2, double y3)
 	{
 		double extreme;
 		double n = ParabolaExtremum(y1, y2, y3, out extreme);

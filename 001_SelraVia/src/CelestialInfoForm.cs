@@ -153,7 +153,7 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.EclipseCycleNumber(SkyModel.GetJulianDay()).ToString());
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523406)), AstronomyMath.CarringtonRotationNumber(SkyModel.GetJulianDay()).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523432)));
 
             // Each season is searched from the current Julian day, so all four dates are relative
@@ -213,11 +213,11 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(lunar.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(lunar.PhaseAngle));
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(AstronomyMath.SkyBrightnessMagnitude(lunar.PhaseAngle)));
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(AstronomyMath.MoonApparentMagnitude(lunar.PhaseAngle)));
 			// The age in days comes from the ecliptic longitude difference between the Sun and the
 			// Moon. It is printed with the default ToString, so it follows the current culture
 			// rather than InvariantFormat.
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.LongitudeDifferenceDays(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522688)), AstronomyMath.MoonAge(SkyModel.Sun.Ecliptical, lunar.Ecliptical).ToString());
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatKilometers(lunar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522661)), AppContext.FormatAngle(lunar.Parallax));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(lunar.Semidiameter * 2));
@@ -260,8 +260,8 @@ public sealed partial class CelestialInfoForm : Form
 
             double perigeeValue, apogeeValue;
             double
-                perigeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Perigee, out perigeeValue),
-                apogeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Apogee, out apogeeValue);
+                perigeeJd = AstronomyMath.MoonApsisTime(SkyModel.GetJulianDay(), ConjunctionKind.Perigee, out perigeeValue),
+                apogeeJd = AstronomyMath.MoonApsisTime(SkyModel.GetJulianDay(), ConjunctionKind.Apogee, out apogeeValue);
 
             var perigeeDate = new CalendarDate(perigeeJd);
             var apogeeDate = new CalendarDate(apogeeJd);
@@ -384,10 +384,10 @@ public sealed partial class CelestialInfoForm : Form
             if (planet.Index < 3)
             {
                 double
-                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
-                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
-                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
-                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
+                    eastElongationJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
+                    westElongationJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
+                    inferiorConjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
+                    superiorConjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
 
                 var eastElongationDate = new CalendarDate(eastElongationJd);
                 var westElongationDate = new CalendarDate(westElongationJd);
@@ -415,8 +415,8 @@ public sealed partial class CelestialInfoForm : Form
             else
             {
                 double
-                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
-                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
+                    oppositionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
+                    conjunctionJd = AstronomyMath.PlanetPhenomenonTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
 
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);

@@ -524,10 +524,10 @@ public sealed partial class EphemerisExportForm : Form
 
 				distance = moon.Distance;
 				// The constant is one astronomical unit in kilometres.
-				phaseAngle = AstronomyMath.ContactPositionAngle(elongation, 1.49597870691e+08, distance);
+				phaseAngle = AstronomyMath.MoonPhaseAngle(elongation, 1.49597870691e+08, distance);
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
-				brightness = AstronomyMath.SkyBrightnessMagnitude(phaseAngle);
-				angularSize = AstronomyMath.LightTravelTime(distance) * 2.0;
+				brightness = AstronomyMath.MoonApparentMagnitude(phaseAngle);
+				angularSize = AstronomyMath.MoonSemidiameter(distance) * 2.0;
 
 				double nutation = AstronomyMath.NutationInLongitude(jd);
 				libration = AstronomyMath.MoonLibration(jd, moon.Ecliptical, nutation);
@@ -541,13 +541,13 @@ public sealed partial class EphemerisExportForm : Form
 				phaseAngle = planet.PhaseAngle;
 				phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
 				brightness = planet.Magnitude;
-				angularSize = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, distance) * 2.0;
+				angularSize = AstronomyMath.PlanetSemidiameter((PlanetId)planet.Index, distance) * 2.0;
 			}
 
 			if (so is Sun)
 			{
 				distance = sun.Distance;
-				angularSize = AstronomyMath.ParallaxFromDistance(distance) * 2.0;
+				angularSize = AstronomyMath.SunSemidiameter(distance) * 2.0;
 			}
 
 			if (so is Asteroid)

@@ -383,24 +383,20 @@ public static class MoonPositions
         var x3 = new double[6];
         var y3 = new double[6];
         var z3 = new double[6];
-        // Node and inclination are cubic polynomials in centuries from JD 2451545. dt1 and dt2
-        // hold the same value.
+        // Node and inclination are cubic polynomials in centuries from JD 2451545.
         var dt1 = (JD - 2451545) / 36525;
         var td = dt1 * dt1;
         var td1 = td * dt1;
         var node = 100.464407 + 1.0209774 * dt1 + 0.00040315 * td + 0.000000404 * td1;
         node = AstronomyMath.DegreesToRadians(node);
-        var dt2 = (JD - 2451545) / 36525;
-        var td2 = dt2 * dt2;
-        var td3 = td2 * dt2;
-        var inclination = 1.303267 - 0.0054965 * dt2 + 0.00000466 * td2 + 0.000000002 * td3;
+        var inclination = 1.303267 - 0.0054965 * dt1 + 0.00000466 * td + 0.000000002 * td1;
         inclination = AstronomyMath.DegreesToRadians(inclination);
         // Rotate about z by lk - node, tilt by the inclination, then rotate by the node. The three
         // steps must stay in this order because rotations do not commute.
         var x = lk - node;
         // Each step reads only the previous step's arrays, so iterating downward gives the same
         // result as iterating upward.
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x3[j] = x2[j] * Math.Cos(x) - y2[j] * Math.Sin(x);
             y3[j] = x2[j] * Math.Sin(x) + y2[j] * Math.Cos(x);
@@ -409,7 +405,7 @@ public static class MoonPositions
         var x4 = new double[6];
         var y4 = new double[6];
         var z4 = new double[6];
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x4[j] = x3[j];
             y4[j] = y3[j] * Math.Cos(inclination) - z3[j] * Math.Sin(inclination);
@@ -418,7 +414,7 @@ public static class MoonPositions
         var x5 = new double[6];
         var y5 = new double[6];
         var z5 = new double[6];
-        for (var j = 5; j >= 1; j += -1)
+        for (var j = 5; j >= 1; j--)
         {
             x5[j] = x4[j] * Math.Cos(node) - y4[j] * Math.Sin(node);
             y5[j] = x4[j] * Math.Sin(node) + y4[j] * Math.Cos(node);
@@ -452,7 +448,7 @@ public static class MoonPositions
             // With dx = dy = 0 the division gives ±infinity and Atan returns ±pi/2. The expression
             // never throws.
             var a1 = Math.Atan(dz / Math.Sqrt(dx * dx + dy * dy));
-            for (var j = 5; j >= 1; j += -1)
+            for (var j = 5; j >= 1; j--)
             {
                 // Rotate by the azimuth az, then tilt by the altitude a1, so the viewing direction
                 // becomes one axis of the frame (sy1).
@@ -464,7 +460,7 @@ public static class MoonPositions
             var sx1 = new double[6];
             var sy1 = new double[6];
             var sz1 = new double[6];
-            for (var j = 5; j >= 1; j += -1)
+            for (var j = 5; j >= 1; j--)
             {
                 sx1[j] = x3[j];
                 sy1[j] = z3[j] * Math.Sin(a1) + y3[j] * Math.Cos(a1);
@@ -494,9 +490,9 @@ public static class MoonPositions
                 // This is a perspective factor: Z = 0 gives 1, and as Z grows the factor drops
                 // below 1. For example, with dx2 = 5 and Z = 10 the factor is 5 / (5 + 10/2095),
                 // about 0.999. Z itself is not scaled.
-                var num2 = dx2 / (dx2 + sx[k].Z / 2095);
-                sx[k].X = sx[k].X * num2;
-                sx[k].Y = sx[k].Y * num2;
+                var perspective = dx2 / (dx2 + sx[k].Z / 2095);
+                sx[k].X = sx[k].X * perspective;
+                sx[k].Y = sx[k].Y * perspective;
             }
             for (var k = 0; k <= 3; k++)
             {
@@ -535,15 +531,15 @@ public static class MoonPositions
         };
         var rsun = 695500;
         // The shadow size comes from similar triangles between the Sun's and the moon's radii.
-        // num4 is the distance from the moon to the shadow cone's tip, and ax is the cone's radius
+        // tipDistance is the distance from the moon to the shadow cone's tip, and shadowRadius is the cone's radius
         // at distance mx1. The result is divided by r2, so ShadowSemiDiameter is in Jupiter radii.
         for (var k = 0; k <= 3; k++)
         {
             // The result depends only on Jupiter's radius vector and fixed constants, not on
             // where each moon is in its orbit.
-            var num4 = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
-            var ax = (r1[k] * num4) / (mx1[k] + num4);
-            moons[k].ShadowSemiDiameter = ax / r2;
+            var tipDistance = (r1[k] * sx2[k]) / (rsun - r1[k]) - mx1[k];
+            var shadowRadius = (r1[k] * tipDistance) / (mx1[k] + tipDistance);
+            moons[k].ShadowSemiDiameter = shadowRadius / r2;
         }
         
         return moons;
@@ -570,23 +566,23 @@ public static class MoonPositions
         var s = 1.00014 - 0.01671 * Math.Cos(AstronomyMath.DegreesToRadians(m)) - 0.00014 * Math.Cos(AstronomyMath.DegreesToRadians(2 * m));
         var s1 = 5.20872 - 0.25208 * Math.Cos(AstronomyMath.DegreesToRadians(n)) - 0.00611 * Math.Cos(AstronomyMath.DegreesToRadians(2 * n));
         var c = Math.Sqrt(s1 * s1 + s * s - 2 * s1 * s * Math.Cos(AstronomyMath.DegreesToRadians(k)));
-        // DELTA is the angle at Jupiter between the Sun and the Earth, in degrees. Asin needs s /
+        // psi is the angle at Jupiter between the Sun and the Earth, in degrees. Asin needs s /
         // c * sin(k) to stay within ±1.
-        var DELTA = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
+        var psi = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
         var f = 34.35 + 0.083091 * d + 0.329 * Math.Sin(AstronomyMath.DegreesToRadians(v)) + h;
-        var IUT = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
+        var sunDeclination = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
         // el is a tilt angle in degrees. Its sine scales the Y offsets at 534, so the orbits
         // project as narrow ellipses.
-        var el = IUT - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(DELTA)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
+        var el = sunDeclination - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(psi)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
 
         var nus = new double[4];
         // c / 173 is light time in days, taking light to travel about 173 AU per day, so each moon
         // is placed where it was when the light left it. For example, c = 4.2 delays by about
         // 0.024 days.
-        nus[0] = 163.8067 + 203.4058643 * (d - c / 173) + DELTA - h;
-        nus[1] = 358.4108 + 101.2916334 * (d - c / 173) + DELTA - h;
-        nus[2] = 5.7129 + 50.2345179 * (d - c / 173) + DELTA - h;
-        nus[3] = 224.8151 + 21.4879801 * (d - c / 173) + DELTA - h;
+        nus[0] = 163.8067 + 203.4058643 * (d - c / 173) + psi - h;
+        nus[1] = 358.4108 + 101.2916334 * (d - c / 173) + psi - h;
+        nus[2] = 5.7129 + 50.2345179 * (d - c / 173) + psi - h;
+        nus[3] = 224.8151 + 21.4879801 * (d - c / 173) + psi - h;
         var OMEGA1 = 331.18 + 50.310482 * (d - c / 173);
         var OMEGA2 = 87.40 + 21.569231 * (d - c / 173);
 
@@ -603,16 +599,16 @@ public static class MoonPositions
         nus[2] += 0.165 * Math.Sin(AstronomyMath.DegreesToRadians(OMEGA1));
         nus[3] += 0.841 * Math.Sin(AstronomyMath.DegreesToRadians(OMEGA2));
 
-        var s2 = new GalileanMoon[4];
+        var moons = new GalileanMoon[4];
         for (var i = 0; i < 4; i++)
         {
-            s2[i] = new GalileanMoon();
+            moons[i] = new GalileanMoon();
             // X comes from the sine and Y from the cosine scaled by sin(el). A moon with nus of 0
             // or 180 degrees has X = 0 and sits in front of or behind the planet.
-            s2[i].Rectangular.X = p[i] * Math.Sin(AstronomyMath.DegreesToRadians(nus[i]));
-            s2[i].Rectangular.Y = -p[i] * Math.Cos(AstronomyMath.DegreesToRadians(nus[i])) * Math.Sin(AstronomyMath.DegreesToRadians(el));
+            moons[i].Rectangular.X = p[i] * Math.Sin(AstronomyMath.DegreesToRadians(nus[i]));
+            moons[i].Rectangular.Y = -p[i] * Math.Cos(AstronomyMath.DegreesToRadians(nus[i])) * Math.Sin(AstronomyMath.DegreesToRadians(el));
         }
 
-        return s2;
+        return moons;
     }
 }

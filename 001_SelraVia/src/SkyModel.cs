@@ -446,7 +446,7 @@ public static class SkyModel
 			star.Equatorial = AstronomyMath.ApplyPrecession(star.Equatorial0, precession);
 			// Order matters: precession from the catalogue epoch first, then nutation and annual
 			// aberration, both computed on the precessed position.
-			star.Equatorial += AstronomyMath.OffsetEquatorialPosition(star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			star.Equatorial += AstronomyMath.ApplyNutation(star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			star.Horisontal = AstronomyMath.EquatorialToHorizontal(star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Sun)
@@ -457,7 +457,7 @@ public static class SkyModel
 			// -0.0001. The distance is the same.
 			sun.Ecliptical.Set(earth.HeliocentricLongitude + 180.0, -earth.HeliocentricLatitude, earth.Radius);
 			sun.Ecliptical += AstronomyMath.Fk5Correction(sun.Ecliptical, jd);
-			sun.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude) + AstronomyMath.ApplyAnnualAberrationEcliptical(sun.Ecliptical, jd, earth.HeliocentricLongitude);
+			sun.Ecliptical += AstronomyMath.ApplyNutationEcliptical(nutationLongitude) + AstronomyMath.ApplyAnnualAberrationEcliptical(sun.Ecliptical, jd, earth.HeliocentricLongitude);
 			sun.Rectangular = AstronomyMath.EclipticalToRectangular(sun.Ecliptical, obliquity, sun.Ecliptical.Distance);
 			sun.Equatorial0 = AstronomyMath.EclipticalToEquatorial(sun.Ecliptical, obliquity);
 			sun.Distance = sun.Ecliptical.Distance;
@@ -470,7 +470,7 @@ public static class SkyModel
 		{
 			Moon moon = body as Moon;
 			moon.Ecliptical = MoonPositionCalculator.ComputeEclipticPosition(jd);
-			moon.Ecliptical += AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
+			moon.Ecliptical += AstronomyMath.ApplyNutationEcliptical(nutationLongitude);
 			moon.Equatorial0 = AstronomyMath.EclipticalToEquatorial(moon.Ecliptical, obliquity);
 			moon.Distance = moon.Ecliptical.Distance;
 			double hourAngle = AstronomyMath.LocalHourAngle(siderealTime, AppContext.Settings.Location.GetLongitude(), moon.Equatorial0.Alpha);
@@ -487,7 +487,7 @@ public static class SkyModel
 			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		// Index 9 goes through the separate branch below, which takes its ecliptic position from
-		// am.sg rather than from HeliocentricCalculator.
+		// PlutoCalculator.ComputeHeliocentricPosition rather than from HeliocentricCalculator.
 		if (body is Planet && (body as Planet).Index != 9)
 		{
 			Planet planet = body as Planet;
@@ -504,7 +504,7 @@ public static class SkyModel
 			// Ecliptical.Distance is overwritten with the heliocentric radius, not the geocentric
 			// distance. The phase angle and magnitude below read it as the Sun-planet distance.
 			planet.Ecliptical.Distance = planet.Heliocentrical.Radius;
-			planet.Ecliptical += AstronomyMath.ApplyAnnualAberrationEcliptical(planet.Ecliptical, jd, earth.HeliocentricLongitude) + AstronomyMath.Fk5Correction(planet.Ecliptical, jd) + AstronomyMath.EclipticPointAtLongitude(nutationLongitude);
+			planet.Ecliptical += AstronomyMath.ApplyAnnualAberrationEcliptical(planet.Ecliptical, jd, earth.HeliocentricLongitude) + AstronomyMath.Fk5Correction(planet.Ecliptical, jd) + AstronomyMath.ApplyNutationEcliptical(nutationLongitude);
 			planet.Equatorial0 = AstronomyMath.EclipticalToEquatorial(planet.Ecliptical, obliquity);
 			planet.Equatorial = planet.Equatorial0 + AstronomyMath.ApplyTopocentricParallax(planet.Equatorial0, planet.Distance, siderealTime, AppContext.Settings.Location);
 			planet.Horisontal = AstronomyMath.EquatorialToHorizontal(planet.Equatorial, AppContext.Settings.Location, siderealTime);
@@ -533,12 +533,12 @@ public static class SkyModel
 			earthEcliptical.Set(earth.HeliocentricLongitude + 180.0, -earth.HeliocentricLatitude, earth.Radius);
 			earthEcliptical += AstronomyMath.Fk5Correction(earthEcliptical, jd);
 			CrdsRectangular earthRectangular = AstronomyMath.EclipticalToRectangular(earthEcliptical, obliquity, earthEcliptical.Distance);
-			planet.Ecliptical = am.sg(jd);
+			planet.Ecliptical = PlutoCalculator.ComputeHeliocentricPosition(jd);
 			planet.Rectangular = AstronomyMath.EclipticalToRectangular(planet.Ecliptical, obliquity, planet.Ecliptical.Distance);
 			planet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, planet.Rectangular);
 			planet.Distance = AstronomyMath.DistanceBetween(earthRectangular, planet.Rectangular);
 			double lightTime = AstronomyMath.LightTimeCorrection(planet.Distance);
-			planet.Ecliptical = am.sg(jd - lightTime);
+			planet.Ecliptical = PlutoCalculator.ComputeHeliocentricPosition(jd - lightTime);
 			planet.Rectangular = AstronomyMath.EclipticalToRectangular(planet.Ecliptical, obliquity, planet.Ecliptical.Distance);
 			planet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, planet.Rectangular);
 			planet.Distance = AstronomyMath.DistanceBetween(earthRectangular, planet.Rectangular);
@@ -551,7 +551,7 @@ public static class SkyModel
 		{
 			DeepSky deepSky = body as DeepSky;
 			deepSky.Equatorial = AstronomyMath.ApplyPrecession(deepSky.Equatorial0, precession);
-			deepSky.Equatorial += AstronomyMath.OffsetEquatorialPosition(deepSky.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(deepSky.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			deepSky.Equatorial += AstronomyMath.ApplyNutation(deepSky.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(deepSky.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			deepSky.Horisontal = AstronomyMath.EquatorialToHorizontal(deepSky.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Asteroid)
@@ -569,7 +569,7 @@ public static class SkyModel
 			asteroid.DistanceFromSun = orbitalElements.RadiusVector;
 			asteroid.DistanceFromEarth = AstronomyMath.DistanceBetween(earthRectangular, asteroidRectangular);
 			asteroid.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, asteroidRectangular);
-			asteroid.Equatorial = asteroid.Equatorial0 + AstronomyMath.OffsetEquatorialPosition(asteroid.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(asteroid.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
+			asteroid.Equatorial = asteroid.Equatorial0 + AstronomyMath.ApplyNutation(asteroid.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(asteroid.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
 			asteroid.Horisontal = AstronomyMath.EquatorialToHorizontal(asteroid.Equatorial, AppContext.Settings.Location, siderealTime);
 			asteroid.PhaseAngle = AstronomyMath.AngleOppositeSideB(asteroid.DistanceFromSun, earth.Radius, asteroid.DistanceFromEarth);
 			asteroid.Magnitude = (float)AstronomyMath.AsteroidApparentMagnitude(asteroid.MagParameters, asteroid.PhaseAngle, asteroid.DistanceFromSun, asteroid.DistanceFromEarth);
@@ -599,7 +599,7 @@ public static class SkyModel
 			comet.Equatorial0 = AstronomyMath.RectangularToEquatorial(earthRectangular, cometRectangular);
 			comet.DistanceFromSun = orbitalElements.RadiusVector;
 			comet.DistanceFromEarth = AstronomyMath.DistanceBetween(earthRectangular, cometRectangular);
-			comet.Equatorial = comet.Equatorial0 + AstronomyMath.OffsetEquatorialPosition(comet.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(comet.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
+			comet.Equatorial = comet.Equatorial0 + AstronomyMath.ApplyNutation(comet.Equatorial0, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(comet.Equatorial0, jd, earth.HeliocentricLongitude, obliquity);
 			comet.VisualParameters = AstronomyMath.ComputeCometVisualParameters(comet.MagParameters, comet.DistanceFromSun, comet.DistanceFromEarth);
 			// The tail point is placed by extending the comet's radius vector outward by the tail
 			// length along the same orbit direction. The position is already computed, so the
@@ -638,7 +638,7 @@ public static class SkyModel
 			{
 				meteor.Active = false;
 			}
-			meteor.Equatorial += AstronomyMath.OffsetEquatorialPosition(meteor.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(meteor.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			meteor.Equatorial += AstronomyMath.ApplyNutation(meteor.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(meteor.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			meteor.Horisontal = AstronomyMath.EquatorialToHorizontal(meteor.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Satellite)
@@ -648,7 +648,7 @@ public static class SkyModel
 			Vector3D observerPosition = OrbitCalculator.GetObserverPosition(AppContext.Settings.Location, siderealTime);
 			Satellite satellite = body as Satellite;
 			satellite.PositionGeocentric = OrbitCalculator.PropagateSatellite(satellite.Tle, jd);
-			satellite.PositionTopocentric = OrbitCalculator.Subtract(observerPosition, satellite.PositionGeocentric);
+			satellite.PositionTopocentric = OrbitCalculator.LineOfSight(observerPosition, satellite.PositionGeocentric);
 			satellite.Horisontal = OrbitCalculator.ToHorizontal(AppContext.Settings.Location, satellite.PositionTopocentric, siderealTime);
 			satellite.Equatorial = AstronomyMath.HorizontalToEquatorialAt(satellite.Horisontal, AppContext.Settings.Location, siderealTime);
 		}
@@ -659,7 +659,7 @@ public static class SkyModel
 			// angles, not the J2000 ones used for the other stars.
 			saoStar.Equatorial = saoStar.Equatorial0 + AstronomyMath.ApplyProperMotion(jd, saoStar.ProperMotion.Alpha, saoStar.ProperMotion.Delta);
 			saoStar.Equatorial = AstronomyMath.ApplyPrecession(saoStar.Equatorial, precessionB1950);
-			saoStar.Equatorial += AstronomyMath.OffsetEquatorialPosition(saoStar.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(saoStar.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			saoStar.Equatorial += AstronomyMath.ApplyNutation(saoStar.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(saoStar.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			saoStar.Horisontal = AstronomyMath.EquatorialToHorizontal(saoStar.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		if (body is Tycho2Star)
@@ -670,7 +670,7 @@ public static class SkyModel
 			tycho2Star.Equatorial.Alpha = tycho2Star.Equatorial0.Alpha;
 			tycho2Star.Equatorial.Delta = tycho2Star.Equatorial0.Delta;
 			tycho2Star.Equatorial = AstronomyMath.ApplyPrecession(tycho2Star.Equatorial, precession);
-			tycho2Star.Equatorial += AstronomyMath.OffsetEquatorialPosition(tycho2Star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(tycho2Star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
+			tycho2Star.Equatorial += AstronomyMath.ApplyNutation(tycho2Star.Equatorial, nutationLongitude, nutationObliquity, obliquity) + AstronomyMath.ApplyAnnualAberration(tycho2Star.Equatorial, jd, earth.HeliocentricLongitude, obliquity);
 			tycho2Star.Horisontal = AstronomyMath.EquatorialToHorizontal(tycho2Star.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 	}
@@ -684,15 +684,15 @@ public static class SkyModel
 		// illumination read the Sun's new position.
 		MagnitudePoint point = SkyModel.Sun;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Sun.Semidiameter = AstronomyMath.ParallaxFromDistance(SkyModel.Sun.Distance);
+		SkyModel.Sun.Semidiameter = AstronomyMath.SunSemidiameter(SkyModel.Sun.Distance);
 		point = SkyModel.Moon;
 		SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-		SkyModel.Moon.Semidiameter = AstronomyMath.LightTravelTime(SkyModel.Moon.Distance);
+		SkyModel.Moon.Semidiameter = AstronomyMath.MoonSemidiameter(SkyModel.Moon.Distance);
 		SkyModel.Moon.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, SkyModel.Moon.Equatorial);
 		// 149597870.691 converts Earth's distance from the Sun in AU to km, to match the Moon's
 		// distance in km.
-		SkyModel.Moon.PhaseAngle = AstronomyMath.ContactPositionAngle(SkyModel.Moon.Elongation, SkyModel.Planets[3].Heliocentrical.Radius * 149597870.691, SkyModel.Moon.Distance);
-		SkyModel.Moon.Parallax = AstronomyMath.EarthAngularRadius(SkyModel.Moon.Distance);
+		SkyModel.Moon.PhaseAngle = AstronomyMath.MoonPhaseAngle(SkyModel.Moon.Elongation, SkyModel.Planets[3].Heliocentrical.Radius * 149597870.691, SkyModel.Moon.Distance);
+		SkyModel.Moon.Parallax = AstronomyMath.MoonHorizontalParallax(SkyModel.Moon.Distance);
 		SkyModel.Moon.Phase = AstronomyMath.IlluminatedFraction(SkyModel.Moon.PhaseAngle, SkyModel.Moon.Elongation);
 		// The anti-solar point is refreshed only when the illuminated fraction exceeds 0.999. At
 		// any other time it keeps its previous value.
@@ -718,14 +718,14 @@ public static class SkyModel
 				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
 				planet.Elongation = AstronomyMath.SignedAngularSeparation(SkyModel.Sun.Equatorial, planet.Equatorial);
 				planet.Phase = AstronomyMath.IlluminatedFraction(planet.PhaseAngle, planet.Elongation);
-				planet.Semidiameter = AstronomyMath.PlanetaryAngularSizeFactor((PlanetId)planet.Index, planet.Distance);
+				planet.Semidiameter = AstronomyMath.PlanetSemidiameter((PlanetId)planet.Index, planet.Distance);
 				if (planet is Mars)
 				{
 					Mars mars = planet as Mars;
-					mars.CentralMeridian = AstronomyMath.NorthPolePositionAngle(SkyModel.currentJulianDay, mars.Equatorial0, mars.Distance);
+					mars.CentralMeridian = AstronomyMath.MarsCentralMeridian(SkyModel.currentJulianDay, mars.Equatorial0, mars.Distance);
 					// Moon positions for Mars, Saturn and Uranus are evaluated at the
 					// light-retarded time. Jupiter's routine is passed the light time separately.
-					mars.Moons = MarsMoonsCalc.awj(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(mars.Distance), mars.Rectangular);
+					mars.Moons = MarsMoonsCalc.ComputeMarsMoons(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(mars.Distance), mars.Rectangular);
 				}
 				if (planet is Jupiter)
 				{
@@ -733,7 +733,7 @@ public static class SkyModel
 					jupiter.CentralMeridian2 = AstronomyMath.JupiterCentralMeridianLongitude(SkyModel.currentJulianDay, 2);
 					// The Great Red Spot longitude is either computed or taken from the user's
 					// fixed setting.
-					jupiter.GRSLongitude = (AppContext.Settings.GRSLongitudeAuto ? AstronomyMath.PerihelionLongitude(SkyModel.currentJulianDay) : (double)AppContext.Settings.GRSLongitude);
+					jupiter.GRSLongitude = (AppContext.Settings.GRSLongitudeAuto ? AstronomyMath.GreatRedSpotLongitude(SkyModel.currentJulianDay) : (double)AppContext.Settings.GRSLongitude);
 					jupiter.Moons = MoonPositions.GetGalileanMoonPositions(SkyModel.currentJulianDay, AstronomyMath.LightTimeCorrection(jupiter.Distance), SkyModel.Planets[3].Heliocentrical, jupiter.Heliocentrical);
 				}
 				if (planet is Saturn)
@@ -744,7 +744,7 @@ public static class SkyModel
 				if (planet is Uranus)
 				{
 					Uranus uranus = planet as Uranus;
-					uranus.Moons = UranusMoonCalc.akr(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(uranus.Distance), uranus.Rectangular);
+					uranus.Moons = UranusMoonCalc.ComputeUranusMoons(SkyModel.currentJulianDay - AstronomyMath.LightTimeCorrection(uranus.Distance), uranus.Rectangular);
 				}
 			}
 		}
@@ -770,7 +770,7 @@ public static class SkyModel
 			Asteroid asteroid = SkyModel.Asteroids[i];
 			point = asteroid;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref point);
-			asteroid.Semidiameter = AstronomyMath.SatelliteVisibilityFactor(asteroid.Number, asteroid.DistanceFromEarth);
+			asteroid.Semidiameter = AstronomyMath.AsteroidSemidiameter(asteroid.Number, asteroid.DistanceFromEarth);
 		}
 		for (int i = 0; i < SkyModel.Comets.Count; i++)
 		{
@@ -853,7 +853,7 @@ public static class SkyModel
 			// Position keeps the catalogue coordinates. Equatorial is recomputed from it on every
 			// update, so corrections never accumulate.
 			SkyModel.NamedPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.NamedPoints[i].Position, SkyModel.currentPrecession);
-			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.ApplyNutation(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
@@ -861,11 +861,11 @@ public static class SkyModel
 			// Marked points keep their catalogue Equatorial. The corrected position is used only
 			// to compute Horisontal.
 			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.MarkedPoints[i].Equatorial, SkyModel.currentPrecession);
-			markedPosition += AstronomyMath.OffsetEquatorialPosition(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			markedPosition += AstronomyMath.ApplyNutation(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		double longitude = AstronomyMath.LunarLongitude(SkyModel.currentJulianDay);
-		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
+		double longitude = AstronomyMath.ApexLongitude(SkyModel.currentJulianDay);
+		CrdsEcliptical apex = AstronomyMath.TopocentricEcliptical(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
 		// Latitude is forced to 0 so both apex points lie on the ecliptic. The anti-apex is 180
 		// degrees from the apex.
 		apex.Beta = 0.0;
@@ -880,7 +880,7 @@ public static class SkyModel
 			for (int k = 0; k < SkyModel.PointGroups[i].Count; k++)
 			{
 				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.PointGroups[i][k].Equatorial, SkyModel.currentPrecession);
-				groupPosition += AstronomyMath.OffsetEquatorialPosition(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+				groupPosition += AstronomyMath.ApplyNutation(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
@@ -913,7 +913,7 @@ public static class SkyModel
 			for (int j = 0; j < 3; j++)
 			{
 				CrdsEquatorial crdsEquatorial = AstronomyMath.ApplyPrecession(SkyModel.MultipleStars[i].vertices[j].Equatorial, SkyModel.currentPrecession);
-				crdsEquatorial += AstronomyMath.OffsetEquatorialPosition(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+				crdsEquatorial += AstronomyMath.ApplyNutation(crdsEquatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(crdsEquatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 				SkyModel.MultipleStars[i].vertices[j].Horisontal = AstronomyMath.EquatorialToHorizontal(crdsEquatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
@@ -1187,12 +1187,12 @@ public static class SkyModel
 		{
 			double perigeeValue = 0.0;
 			double apogeeValue = 0.0;
-			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Perigee, out perigeeValue);
+			double perigee = AstronomyMath.MoonApsisTime(dayStart, ConjunctionKind.Perigee, out perigeeValue);
 			if (SkyModel.IsInDay(dayStart, perigee))
 			{
 				list.Add(new LabeledValue(perigee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535942)), AppContext.FormatKilometers(perigeeValue))));
 			}
-			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Apogee, out apogeeValue);
+			double apogee = AstronomyMath.MoonApsisTime(dayStart, ConjunctionKind.Apogee, out apogeeValue);
 			if (SkyModel.IsInDay(dayStart, apogee))
 			{
 				list.Add(new LabeledValue(apogee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535972)), AppContext.FormatKilometers(apogeeValue))));
@@ -1208,13 +1208,13 @@ public static class SkyModel
 			LibrationAngles libration2 = AstronomyMath.MoonLibration(dayStart + 1.0, moonEcliptical[4], AstronomyMath.NutationInLongitude(dayStart + 1.0));
 			double longitudeExtreme = 0.0;
 			double latitudeExtreme = 0.0;
-			double longitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Longitude, libration1.Longitude, libration2.Longitude, out longitudeExtreme);
+			double longitudeTime = AstronomyMath.ParabolicExtremumTime(dayStart, libration0.Longitude, libration1.Longitude, libration2.Longitude, out longitudeExtreme);
 			string longitudeText = (longitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535786)) : AppContext.Translator.Translate(StringResources.Lookup(-53535753));
 			if (SkyModel.IsInDay(dayStart, longitudeTime))
 			{
 				list.Add(new LabeledValue(longitudeTime, string.Format(longitudeText, AppContext.FormatAngle(Math.Abs(longitudeExtreme)))));
 			}
-			double latitudeTime = AstronomyMath.InterpolateParabolicX(dayStart, libration0.Latitude, libration1.Latitude, libration2.Latitude, out latitudeExtreme);
+			double latitudeTime = AstronomyMath.ParabolicExtremumTime(dayStart, libration0.Latitude, libration1.Latitude, libration2.Latitude, out latitudeExtreme);
 			string latitudeText = (latitudeExtreme < 0.0) ? AppContext.Translator.Translate(StringResources.Lookup(-53535853)) : AppContext.Translator.Translate(StringResources.Lookup(-53535823));
 			if (SkyModel.IsInDay(dayStart, latitudeTime))
 			{
@@ -1347,10 +1347,10 @@ public static class SkyModel
 				{
 					double eastElongation = 0.0;
 					double westElongation = 0.0;
-					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
-					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
-					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
-					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
+					double inferiorConjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
+					double superiorConjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
+					double eastElongationTime = AstronomyMath.PlanetPhenomenonTimeAndElongation(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
+					double westElongationTime = AstronomyMath.PlanetPhenomenonTimeAndElongation(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
 						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
@@ -1370,8 +1370,8 @@ public static class SkyModel
 				}
 				if (i > 3)
 				{
-					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
-					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
+					double conjunction = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
+					double opposition = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
 						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
@@ -1398,7 +1398,7 @@ public static class SkyModel
 					};
 					// The stationary point is found from the geocentric samples at 0, 0.5 and 1
 					// day. direct chooses the wording for the change of motion.
-					double stationTime = AstronomyMath.InterpolateTransitOffset(dayStart, positions, out direct);
+					double stationTime = AstronomyMath.StationTime(dayStart, positions, out direct);
 					string motion = direct ? StringResources.Lookup(-53537368) : StringResources.Lookup(-53537371);
 					if (SkyModel.IsInDay(dayStart, stationTime))
 					{
@@ -1415,7 +1415,7 @@ public static class SkyModel
 			{
 				if (i != 3)
 				{
-					double magnitude = AstronomyMath.ParabolicInterpolationNegated(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
+					double magnitude = AstronomyMath.ParabolicExtremumValue(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
 					if (!double.IsNaN(magnitude))
 					{
 						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
@@ -1448,8 +1448,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 512))
 		{
-			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Perihelion);
-			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Aphelion);
+			double perihelion = AstronomyMath.EarthApsisTime(dayStart, SatelliteId.Perihelion);
+			double aphelion = AstronomyMath.EarthApsisTime(dayStart, SatelliteId.Aphelion);
 			if (SkyModel.IsInDay(dayStart, perihelion))
 			{
 				list.Add(new LabeledValue(perihelion, AppContext.Translator.Translate(StringResources.Lookup(-53537765))));
@@ -1461,8 +1461,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 1024))
 		{
-			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, ApsisType.Solar);
-			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, ApsisType.Lunar);
+			EclipseResult solarEclipse = AstronomyMath.FindEclipse(dayStart, ApsisType.Solar);
+			EclipseResult lunarEclipse = AstronomyMath.FindEclipse(dayStart, ApsisType.Lunar);
 			if (solarEclipse.IsValid && SkyModel.IsInDay(dayStart, solarEclipse.JulianDay))
 			{
 				list.Add(new LabeledValue(solarEclipse.JulianDay, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.Kind.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.Magnitude))));
@@ -1528,8 +1528,8 @@ public static class SkyModel
 					elongations[j] = AstronomyMath.AngularSeparation(sunEquatorial[j], (point as Asteroid).Equatorial0);
 					j++;
 				}
-				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
-				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
+				double opposition = AstronomyMath.ElongationExtremumTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
+				double conjunction = AstronomyMath.ElongationExtremumTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
 					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
@@ -1546,7 +1546,7 @@ public static class SkyModel
 			foreach (Comet current in SkyModel.Comets)
 			{
 				// Searches from the start of the day using the comet's epoch elements.
-				double perihelionTime = AstronomyMath.NextOrbitalPeriodAfter(dayStart, current.OrbElements0);
+				double perihelionTime = AstronomyMath.NextPerihelionPassage(dayStart, current.OrbElements0);
 				if (SkyModel.IsInDay(dayStart, perihelionTime))
 				{
 					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));

@@ -1,0 +1,5 @@
+public struct LibrationAngles
+{
+    public double Longitude;
+    public double Latitude;
+}

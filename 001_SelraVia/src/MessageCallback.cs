@@ -1,0 +1,1 @@
+public delegate void MessageCallback(bool success, string message);

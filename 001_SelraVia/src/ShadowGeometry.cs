@@ -1,0 +1,5 @@
+public struct ShadowGeometry
+{
+    public double UmbraRadius;
+    public double PenumbraRadius;
+}

@@ -17,12 +17,3 @@ using SelraVia.Core.Points;
       }
     }
   }
-
-public class CelestialBody : MagnitudePoint
-{
-	/// <summary>Apparent semidiameter in arcseconds.</summary>
-	public double Semidiameter;
-	public CelestialBody()
-	{
-	}
-}

@@ -4,18 +4,15 @@
 /// </summary>
 public class ArcRecord
 {
-	/// <summary>Name.</summary>
-	public string biu;
-	/// <summary>Type.</summary>
-	public string biv;
-	/// <summary>Magnitude at the event.</summary>
-	public double biw;
-	/// <summary>Other magnitude.</summary>
-	public double bix;
+	public string Name;
+	public string Type;
+	/// <summary>Magnitude at maximum, the one the event list shows.</summary>
+	public double MagnitudeAtMaximum;
+	public double MagnitudeAtMinimum;
 	/// <summary>Epoch of one event, JD.</summary>
-	public double biy;
+	public double Epoch;
 	/// <summary>Period in days.</summary>
-	public double biz;
+	public double Period;
 
 	public ArcRecord()
 	{

@@ -1478,10 +1478,10 @@ public static class SkyModel
 			{
 				// The event time comes from two fields of the record, rounded up relative to the
 				// start of the day.
-				double eventTime = AstronomyMath.RoundUpToStep(current.biy, current.biz, dayStart);
+				double eventTime = AstronomyMath.RoundUpToStep(current.Epoch, current.Period, dayStart);
 				if (SkyModel.IsInDay(dayStart, eventTime))
 				{
-					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.biw), current.biu)));
+					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.MagnitudeAtMaximum), current.Name)));
 				}
 			}
 		}
@@ -2338,12 +2338,12 @@ public static class SkyModel
 					if (!(array[2].Trim() == string.Empty) && !(array[3].Trim() == string.Empty) && !(array[4].Trim() == string.Empty) && !(array[5].Trim() == string.Empty))
 					{
 						ArcRecord arcRecord = new ArcRecord();
-						arcRecord.biu = array[0].Trim();
-						arcRecord.biv = array[1].Trim();
-						arcRecord.biw = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-						arcRecord.bix = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
-						arcRecord.biy = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
-						arcRecord.biz = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
+						arcRecord.Name = array[0].Trim();
+						arcRecord.Type = array[1].Trim();
+						arcRecord.MagnitudeAtMaximum = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
+						arcRecord.MagnitudeAtMinimum = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
+						arcRecord.Epoch = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
+						arcRecord.Period = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
 						SkyModel.Outlines.Add(arcRecord);
 					}
 				}

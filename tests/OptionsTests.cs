@@ -173,15 +173,15 @@ public class OptionsTests
 	{
 		TestProgram.Start();
 		RecordEntry telescope = new RecordEntry();
-		telescope.sa("Newton 200/1000");
-		telescope.sa(200);
-		telescope.sb(1000);
+		telescope.SetName("Newton 200/1000");
+		telescope.SetAperture(200);
+		telescope.SetFocalLength(1000);
 		Eyepiece eyepiece25 = new Eyepiece();
-		eyepiece25.sf("Plössl 25");
-		eyepiece25.sf(25.0);
+		eyepiece25.SetName("Plössl 25");
+		eyepiece25.SetFocalLength(25.0);
 		Eyepiece eyepiece10 = new Eyepiece();
-		eyepiece10.sf("Plössl 10");
-		eyepiece10.sf(10.0);
+		eyepiece10.SetName("Plössl 10");
+		eyepiece10.SetFocalLength(10.0);
 		// Magnification = focal length / eyepiece focal length, times the Barlow lens.
 		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece25, 2m), 9);
 

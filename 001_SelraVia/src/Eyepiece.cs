@@ -12,13 +12,13 @@ public class Eyepiece
 	}
 
 	/// <summary>Sets the name.</summary>
-	public void sf(string name)
+	public void SetName(string name)
 	{
 		this.Name = name;
 	}
 
 	/// <summary>Sets the focal length in mm.</summary>
-	public void sf(double focalLength)
+	public void SetFocalLength(double focalLength)
 	{
 		this.FocalLength = focalLength;
 	}

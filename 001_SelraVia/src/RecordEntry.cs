@@ -13,19 +13,19 @@ public class RecordEntry
 	}
 
 	/// <summary>Sets the name.</summary>
-	public void sa(string name)
+	public void SetName(string name)
 	{
 		this.Name = name;
 	}
 
 	/// <summary>Sets the aperture in mm.</summary>
-	public void sa(int aperture)
+	public void SetAperture(int aperture)
 	{
 		this.Aperture = aperture;
 	}
 
 	/// <summary>Sets the focal length in mm.</summary>
-	public void sb(int focalLength)
+	public void SetFocalLength(int focalLength)
 	{
 		this.FocalLength = focalLength;
 	}

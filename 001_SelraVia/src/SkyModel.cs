@@ -2367,9 +2367,9 @@ public static class SkyModel
 			{
 				string text = streamReader.ReadLine();
 				RecordEntry recordEntry = new RecordEntry();
-				recordEntry.sa(text.Substring(0, 32).Trim());
-				recordEntry.sa(Convert.ToInt32(text.Substring(32, 4).Trim()));
-				recordEntry.sb(Convert.ToInt32(text.Substring(36).Trim()));
+				recordEntry.SetName(text.Substring(0, 32).Trim());
+				recordEntry.SetAperture(Convert.ToInt32(text.Substring(32, 4).Trim()));
+				recordEntry.SetFocalLength(Convert.ToInt32(text.Substring(36).Trim()));
 				SkyModel.Observatories.Add(recordEntry);
 			}
 			streamReader.Close();
@@ -2391,8 +2391,8 @@ public static class SkyModel
 			{
 				string text = streamReader.ReadLine();
 				Eyepiece eyepiece = new Eyepiece();
-				eyepiece.sf(text.Substring(0, 32).Trim());
-				eyepiece.sf(Convert.ToDouble(text.Substring(32, 4).Trim(), SkyModel.InvariantFormat));
+				eyepiece.SetName(text.Substring(0, 32).Trim());
+				eyepiece.SetFocalLength(Convert.ToDouble(text.Substring(32, 4).Trim(), SkyModel.InvariantFormat));
 				SkyModel.Locations.Add(eyepiece);
 			}
 			streamReader.Close();

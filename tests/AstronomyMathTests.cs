@@ -84,8 +84,8 @@ public class AstronomyMathTests
 		// Examples 11.a and 40.a: Palomar, 2003 August 28 at 3:17 UT.
 		Observer palomar = Place(33.356111, 116.8625);
 		palomar.Height = 1706;
-		Assert.Equal(0.546861, palomar.st(), 6);
-		Assert.Equal(0.836339, palomar.ss(), 6);
+		Assert.Equal(0.546861, palomar.RhoSinPhi(), 6);
+		Assert.Equal(0.836339, palomar.RhoCosPhi(), 6);
 		CrdsEquatorial mars = new CrdsEquatorial(339.530208, -15.771083);
 		CrdsEquatorial topocentric = mars + AstronomyMath.ApplyTopocentricParallax(mars, 0.37276, 25.1875, palomar);
 		Assert.Equal(339.530208 + 1.29 * 15 / 3600.0, topocentric.Alpha, 4);

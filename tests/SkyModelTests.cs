@@ -70,8 +70,8 @@ public class SkyModelTests
 		Observer place = AppContext.Settings.Location;
 		double rad = Math.PI / 180.0, sinPi = 6378.14 / moon.Distance;
 		double h = (SkyModel.GetSiderealTime() - place.Longitude - moon.Equatorial0.Alpha) * rad, d = moon.Equatorial0.Delta * rad;
-		double shift = Math.Atan2(-place.ss() * sinPi * Math.Sin(h), Math.Cos(d) - place.ss() * sinPi * Math.Cos(h));
-		double delta = Math.Atan2((Math.Sin(d) - place.st() * sinPi) * Math.Cos(shift), Math.Cos(d) - place.ss() * sinPi * Math.Cos(h));
+		double shift = Math.Atan2(-place.RhoCosPhi() * sinPi * Math.Sin(h), Math.Cos(d) - place.RhoCosPhi() * sinPi * Math.Cos(h));
+		double delta = Math.Atan2((Math.Sin(d) - place.RhoSinPhi() * sinPi) * Math.Cos(shift), Math.Cos(d) - place.RhoCosPhi() * sinPi * Math.Cos(h));
 		AssertNear(moon.Equatorial0.Alpha + shift / rad, delta / rad, moon.Equatorial, 0.00001);
 	}
 

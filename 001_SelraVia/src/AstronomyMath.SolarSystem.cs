@@ -283,8 +283,8 @@ public static partial class AstronomyMath
 	public static CrdsEcliptical RotateToPlanetaryFrame(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
 	{
 		double theta = siderealTime - observer.GetLongitude();
-		double rhoSin = observer.st();
-		double rhoCos = observer.ss();
+		double rhoSin = observer.RhoSinPhi();
+		double rhoCos = observer.RhoCosPhi();
 		double sinPi = Sin(parallax);
 		double n = Cos(ecliptical.Lambda) * Cos(ecliptical.Beta) - rhoCos * sinPi * Cos(theta);
 		double lambda = Atan2(Sin(ecliptical.Lambda) * Cos(ecliptical.Beta) - sinPi * (rhoSin * Sin(obliquity) + rhoCos * Cos(obliquity) * Sin(theta)), n);

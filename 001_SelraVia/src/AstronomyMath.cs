@@ -660,7 +660,7 @@ public static partial class AstronomyMath
 	{
 		double parallax = RadiansToDegrees(Math.Asin(Sin(8.794 / 3600.0) / distance));
 		double hourAngle = LocalHourAngle(siderealTime, observer.GetLongitude(), position.Alpha);
-		return ApplyParallaxCorrection(position, parallax, hourAngle, observer.ss(), observer.st());
+		return ApplyParallaxCorrection(position, parallax, hourAngle, observer.RhoCosPhi(), observer.RhoSinPhi());
 	}
 
 	/// <summary>

@@ -74,7 +74,7 @@ public class Observer : ICloneable
 	/// ρ cos φ′, the geocentric distance of the place in Earth equatorial radii times the cosine
 	/// of its geocentric latitude (Meeus ch. 11), for parallax.
 	/// </summary>
-	public double ss()
+	public double RhoCosPhi()
 	{
 		double phi = AstronomyMath.DegreesToRadians(this.Latitude);
 		double u = Math.Atan(0.99664719 * Math.Tan(phi));
@@ -82,9 +82,9 @@ public class Observer : ICloneable
 	}
 
 	/// <summary>
-	/// ρ sin φ′ (Meeus ch. 11), the companion of ss().
+	/// ρ sin φ′ (Meeus ch. 11), the companion of RhoCosPhi().
 	/// </summary>
-	public double st()
+	public double RhoSinPhi()
 	{
 		double phi = AstronomyMath.DegreesToRadians(this.Latitude);
 		double u = Math.Atan(0.99664719 * Math.Tan(phi));

@@ -479,11 +479,11 @@ public static class SkyModel
 			double distanceInRadii = moon.Distance / 6378.14;
 			// This is the topocentric parallax correction in right ascension, done inline for the
 			// Moon instead of with ApplyTopocentricParallax, because the Moon's parallax is large.
-			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.Settings.Location.ss() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.ss() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
+			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.Settings.Location.RhoCosPhi() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.RhoCosPhi() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
 			double topocentricHourAngle = hourAngle + deltaAlpha;
 			// The declination uses the hour angle corrected by deltaAlpha, while the denominator
 			// still uses the uncorrected hour angle.
-			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.st()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.Settings.Location.ss()))));
+			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.RhoSinPhi()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.Settings.Location.RhoCosPhi()))));
 			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		// Index 9 goes through the separate branch below, which takes its ecliptic position from
@@ -703,7 +703,7 @@ public static class SkyModel
 			// the geocentric Sun.
 			antiSolar.Set(SkyModel.Sun.Equatorial0.Alpha - 180.0, -SkyModel.Sun.Equatorial0.Delta);
 			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.GetLongitude(), antiSolar.Alpha);
-			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.Settings.Location.ss(), AppContext.Settings.Location.st());
+			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.Settings.Location.RhoCosPhi(), AppContext.Settings.Location.RhoSinPhi());
 			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.GetLongitude(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
 			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.Settings.Location.GetLatitude(), SkyModel.AntiSolarPoint.Equatorial.Delta);
 		}

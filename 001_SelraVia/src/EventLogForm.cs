@@ -210,9 +210,9 @@ public sealed class EventLogForm : Form
 
 		dateLabel.Text = AppContext.FormatDateTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(eventInfo.Value())));
 
-		// Enabled entries, such as the "no events" placeholder, show no time link and carry no
+		// All-day entries, such as the "no events" placeholder, show no time link and carry no
 		// tag, so clicking them does nothing.
-		if (eventInfo.IsEnabled())
+		if (eventInfo.IsAllDay())
 			dateLabel.Visible = false;
 		else
 		{

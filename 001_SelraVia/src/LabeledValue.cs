@@ -6,19 +6,19 @@ public sealed class LabeledValue
 	#region Fields
 
 	private double jd;
-	private string plan;
-	private bool standart;
+	private string label;
+	private bool allDay;
 	private MagnitudePoint spaceObject;
 
 	#endregion Fields
 
 	#region Constructors
 
-	public LabeledValue(double jd, string text, MagnitudePoint so, bool standart)
+	public LabeledValue(double jd, string text, MagnitudePoint so, bool allDay)
 	{
 		this.jd = jd;
-		plan = text;
-		this.standart = standart;
+		label = text;
+		this.allDay = allDay;
 		spaceObject = so;
 	}
 
@@ -33,7 +33,7 @@ public sealed class LabeledValue
 	/// <summary>
 	/// The two-argument form leaves the object null and the flag false.
 	/// </summary>
-	public LabeledValue(double jd, string text, bool standart) : this(jd, text, null, standart)
+	public LabeledValue(double jd, string text, bool allDay) : this(jd, text, null, allDay)
 	{
 	}
 
@@ -48,12 +48,12 @@ public sealed class LabeledValue
 
 	public string Label()
 	{
-		return plan;
+		return label;
 	}
 
-	public bool IsEnabled()
+	public bool IsAllDay()
 	{
-		return standart;
+		return allDay;
 	}
 
 	public MagnitudePoint Target()

@@ -2455,19 +2455,19 @@ public static class SkyModel
 		public int Compare(LabeledValue a, LabeledValue b)
 		{
 			int result;
-			if (a.IsEnabled() && !b.IsEnabled())
+			if (a.IsAllDay() && !b.IsAllDay())
 			{
 				result = 1;
 			}
 			else
 			{
-				if (b.IsEnabled() && !a.IsEnabled())
+				if (b.IsAllDay() && !a.IsAllDay())
 				{
 					result = -1;
 				}
 				else
 				{
-					if (a.IsEnabled() && b.IsEnabled())
+					if (a.IsAllDay() && b.IsAllDay())
 					{
 						result = 0;
 					}

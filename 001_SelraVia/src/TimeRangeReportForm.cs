@@ -139,7 +139,7 @@ public sealed class TimeRangeReportForm : Form
                     tt = AppContext.Settings.UniversalToLocalTime(tt);
 
                     str += StringResources.Lookup(-53518319)
-                        + (entry.IsEnabled() ? string.Empty : AppContext.FormatTime(tt) + StringResources.Lookup(-53520415))
+                        + (entry.IsAllDay() ? string.Empty : AppContext.FormatTime(tt) + StringResources.Lookup(-53520415))
                         + entry.Label()
                         + nl;
                 }

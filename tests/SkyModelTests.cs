@@ -31,8 +31,8 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.Comets);
 		Assert.NotEmpty(SkyModel.Meteors);
 		Assert.NotEmpty(SkyModel.Satellites);
-		Assert.NotEmpty(SkyModel.Radiants);
-		Assert.NotEmpty(SkyModel.ShowerStreams);
+		Assert.NotEmpty(SkyModel.MarsFeatures);
+		Assert.NotEmpty(SkyModel.MoonFeatures);
 		Assert.NotEmpty(SkyModel.Outlines);
 		Assert.NotEmpty(SkyModel.Observatories);
 		Assert.NotEmpty(SkyModel.Locations);

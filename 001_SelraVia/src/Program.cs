@@ -82,8 +82,8 @@ public static class Program
 		SkyModel.LoadMeteors(data + "meteors.txt");
 		SkyModel.UpdateSatelliteElements();
 		SkyModel.LoadSatellites(settings.SatellitesOrbitalElementsFile, data + "satmag.txt");
-		SkyModel.LoadRadiants(data + "marsfeatures.txt");
-		SkyModel.LoadShowers(data + "moonfeatures.txt");
+		SkyModel.LoadMarsFeatures(data + "marsfeatures.txt");
+		SkyModel.LoadMoonFeatures(data + "moonfeatures.txt");
 		SkyModel.LoadHorizonProfile(settings.LocalHorizonFile);
 		SkyModel.LoadBoundaries(data + "periodic.csv");
 		SkyModel.LoadObservatories(data + "telescopes.txt");

@@ -1522,12 +1522,12 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var list = new List<PointF>();
-		for (var i = 0; i < SkyModel.ShowerStreams.Count; i++)
+		for (var i = 0; i < SkyModel.MoonFeatures.Count; i++)
 		{
 			// These features are placed by orthographic projection onto the Moon's disk and then
 			// rotated to its on-screen orientation.
-			var num = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Longitude))) * sizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Latitude));
-			var num2 = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Latitude))) * sizeInPixels / 2.0;
+			var num = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Longitude))) * sizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Latitude));
+			var num2 = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Latitude))) * sizeInPixels / 2.0;
 			list.Add(new PointF((float)(int)(point.X + num), (float)(int)(point.Y + num2)));
 		}
 		var matrix = new Matrix();
@@ -1537,20 +1537,20 @@ public sealed class SkyChartRenderer
 		graphicsPath.Transform(matrix);
 		var pathPoints = graphicsPath.PathPoints;
 		var brush = new SolidBrush(Color.FromArgb(0, 0, 0));
-		for (var j = 0; j < SkyModel.ShowerStreams.Count; j++)
+		for (var j = 0; j < SkyModel.MoonFeatures.Count; j++)
 		{
 			// Items of kind "Point0x00" are hidden until the field is 0.5° or smaller.
-			if (GetFieldOfView() > 0.5 && SkyModel.ShowerStreams[j].Kind == "Point0x00")
+			if (GetFieldOfView() > 0.5 && SkyModel.MoonFeatures[j].Kind == "Point0x00")
 			{
 				continue;
 			}
-			var font = new Font("Tahoma", 7f, (SkyModel.ShowerStreams[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
+			var font = new Font("Tahoma", 7f, (SkyModel.MoonFeatures[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
 			var x = (float)pathPoints[j].X;
 			var y = (float)pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
-			var width = g.MeasureString(SkyModel.ShowerStreams[j].Name, font).Width;
+			var width = g.MeasureString(SkyModel.MoonFeatures[j].Name, font).Width;
 			if (Math.Pow(x - width / 2f - point.X, 2.0) + Math.Pow(y - point.Y, 2.0) >= sizeInPixels * sizeInPixels / 4.0)
 			{
 				format.Alignment = StringAlignment.Near;
@@ -1559,7 +1559,7 @@ public sealed class SkyChartRenderer
 			{
 				format.Alignment = StringAlignment.Far;
 			}
-			g.DrawString(SkyModel.ShowerStreams[j].Name, font, brush, x, y, format);
+			g.DrawString(SkyModel.MoonFeatures[j].Name, font, brush, x, y, format);
 		}
 	}
 	[MethodImpl(MethodImplOptions.Synchronized)]
@@ -2463,13 +2463,13 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var list = new List<PointF>();
-		for (var i = 0; i < SkyModel.Radiants.Count; i++)
+		for (var i = 0; i < SkyModel.MarsFeatures.Count; i++)
 		{
 			// The longitude is taken relative to the central meridian. Only features with positive
 			// cosine, on the near hemisphere, are labelled below.
-			var num = AstronomyMath.NormalizeDegrees(SkyModel.Radiants[i].Longitude - centralMeridian);
-			var num2 = (0.0 - SkyModel.Radiants[i].Latitude) / 90.0 * planetSizeInPixels / 2.0;
-			var num3 = (0.0 - AstronomyMath.RadiansToDegrees(Math.Asin(Math.Sin(AstronomyMath.DegreesToRadians(num))))) / 90.0 * planetSizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.Radiants[i].Latitude));
+			var num = AstronomyMath.NormalizeDegrees(SkyModel.MarsFeatures[i].Longitude - centralMeridian);
+			var num2 = (0.0 - SkyModel.MarsFeatures[i].Latitude) / 90.0 * planetSizeInPixels / 2.0;
+			var num3 = (0.0 - AstronomyMath.RadiansToDegrees(Math.Asin(Math.Sin(AstronomyMath.DegreesToRadians(num))))) / 90.0 * planetSizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.MarsFeatures[i].Latitude));
 			list.Add(new PointF((int)(centerPoint.X + num3), (int)(centerPoint.Y + num2)));
 		}
 		var matrix = new Matrix();
@@ -2480,10 +2480,10 @@ public sealed class SkyChartRenderer
 		var pathPoints = graphicsPath.PathPoints;
 		var font = new Font("Tahoma", 7f, FontStyle.Regular);
 		var brush = new SolidBrush(Color.FromArgb(255, 220, 170));
-		for (var j = 0; j < SkyModel.Radiants.Count; j++)
+		for (var j = 0; j < SkyModel.MarsFeatures.Count; j++)
 		{
 			font = new Font("Tahoma", 7f, FontStyle.Regular);
-			var num4 = AstronomyMath.NormalizeDegrees(SkyModel.Radiants[j].Longitude - centralMeridian);
+			var num4 = AstronomyMath.NormalizeDegrees(SkyModel.MarsFeatures[j].Longitude - centralMeridian);
 			if (Math.Cos(AstronomyMath.DegreesToRadians(num4)) < 0.0)
 			{
 				continue;
@@ -2493,7 +2493,7 @@ public sealed class SkyChartRenderer
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
-			var width = g.MeasureString(SkyModel.Radiants[j].Name, font).Width;
+			var width = g.MeasureString(SkyModel.MarsFeatures[j].Name, font).Width;
 			// Labels near the limb are aligned inward so the text stays on the disk.
 			if (Math.Pow(x - width / 2f - centerPoint.X, 2.0) + Math.Pow(y - centerPoint.Y, 2.0) >=
 			    planetSizeInPixels * planetSizeInPixels / 4.0)
@@ -2505,7 +2505,7 @@ public sealed class SkyChartRenderer
 			{
 				format.Alignment = StringAlignment.Far;
 			}
-			g.DrawString(SkyModel.Radiants[j].Name, font, brush, x, y, format);
+			g.DrawString(SkyModel.MarsFeatures[j].Name, font, brush, x, y, format);
 		}
 	}
 	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle)

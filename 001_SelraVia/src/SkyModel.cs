@@ -74,8 +74,8 @@ public static class SkyModel
 	/// </summary>
 	public static CrdsHorizontal[] HorizonProfile = new CrdsHorizontal[360];
 	public static List<EphemerisOptions> Tracks = new List<EphemerisOptions>();
-	public static List<ObjectRecord> Radiants = new List<ObjectRecord>();
-	public static List<ObjectRecord> ShowerStreams = new List<ObjectRecord>();
+	public static List<ObjectRecord> MarsFeatures = new List<ObjectRecord>();
+	public static List<ObjectRecord> MoonFeatures = new List<ObjectRecord>();
 	public static Dictionary<string, string> CodeByName = new Dictionary<string, string>();
 	public static Dictionary<string, string> DescriptionByName = new Dictionary<string, string>();
 	public static Dictionary<int, string> NamesById = new Dictionary<int, string>();
@@ -2146,7 +2146,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadRadiants(string path)
+	public static bool LoadMarsFeatures(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[3];
@@ -2167,7 +2167,7 @@ public static class SkyModel
 					objectRecord.Name = array[0].Trim();
 					objectRecord.Longitude = AstronomyMath.NormalizeDegrees(Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat));
 					objectRecord.Latitude = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
-					SkyModel.Radiants.Add(objectRecord);
+					SkyModel.MarsFeatures.Add(objectRecord);
 				}
 			}
 			streamReader.Close();
@@ -2179,7 +2179,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadShowers(string path)
+	public static bool LoadMoonFeatures(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[4];
@@ -2201,7 +2201,7 @@ public static class SkyModel
 					objectRecord.Name = array[1].Trim();
 					objectRecord.Longitude = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
 					objectRecord.Latitude = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
-					SkyModel.ShowerStreams.Add(objectRecord);
+					SkyModel.MoonFeatures.Add(objectRecord);
 				}
 			}
 			streamReader.Close();

@@ -185,9 +185,9 @@ public class OptionsTests
 		// Magnification = focal length / eyepiece focal length, times the Barlow lens.
 		Assert.Equal(80.0, RateCalculator.ComputeFactor(telescope, eyepiece25, 2m), 9);
 
-		SkyModel.Observatories.Add(telescope);
-		SkyModel.Locations.Add(eyepiece25);
-		SkyModel.Locations.Add(eyepiece10);
+		SkyModel.Telescopes.Add(telescope);
+		SkyModel.Eyepieces.Add(eyepiece25);
+		SkyModel.Eyepieces.Add(eyepiece10);
 		try
 		{
 			Options options = new Options();
@@ -206,9 +206,9 @@ public class OptionsTests
 		}
 		finally
 		{
-			SkyModel.Observatories.Remove(telescope);
-			SkyModel.Locations.Remove(eyepiece25);
-			SkyModel.Locations.Remove(eyepiece10);
+			SkyModel.Telescopes.Remove(telescope);
+			SkyModel.Eyepieces.Remove(eyepiece25);
+			SkyModel.Eyepieces.Remove(eyepiece10);
 		}
 	}
 }

@@ -34,8 +34,8 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.MarsFeatures);
 		Assert.NotEmpty(SkyModel.MoonFeatures);
 		Assert.NotEmpty(SkyModel.Outlines);
-		Assert.NotEmpty(SkyModel.Observatories);
-		Assert.NotEmpty(SkyModel.Locations);
+		Assert.NotEmpty(SkyModel.Telescopes);
+		Assert.NotEmpty(SkyModel.Eyepieces);
 		Assert.All(SkyModel.PointGroups, g => Assert.NotNull(g));
 	}
 

@@ -86,8 +86,8 @@ public static class Program
 		SkyModel.LoadMoonFeatures(data + "moonfeatures.txt");
 		SkyModel.LoadHorizonProfile(settings.LocalHorizonFile);
 		SkyModel.LoadBoundaries(data + "periodic.csv");
-		SkyModel.LoadObservatories(data + "telescopes.txt");
-		SkyModel.LoadLocations(data + "eyepieces.txt");
+		SkyModel.LoadTelescopes(data + "telescopes.txt");
+		SkyModel.LoadEyepieces(data + "eyepieces.txt");
 		SkyModel.SetJulianDay(settings.SystemJulianDay);
 	}
 }

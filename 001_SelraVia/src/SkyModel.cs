@@ -80,8 +80,8 @@ public static class SkyModel
 	public static Dictionary<string, string> DescriptionByName = new Dictionary<string, string>();
 	public static Dictionary<int, string> NamesById = new Dictionary<int, string>();
 	public static Dictionary<int, string> LabelsById = new Dictionary<int, string>();
-	public static List<RecordEntry> Observatories = new List<RecordEntry>();
-	public static List<Eyepiece> Locations = new List<Eyepiece>();
+	public static List<RecordEntry> Telescopes = new List<RecordEntry>();
+	public static List<Eyepiece> Eyepieces = new List<Eyepiece>();
 	/// <summary>
 	/// These are 1-based numbers into Stars. GetEvents subtracts one before indexing, so each value
 	/// must not exceed Stars.Count.
@@ -2357,7 +2357,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadObservatories(string path)
+	public static bool LoadTelescopes(string path)
 	{
 		bool result;
 		try
@@ -2370,7 +2370,7 @@ public static class SkyModel
 				recordEntry.SetName(text.Substring(0, 32).Trim());
 				recordEntry.SetAperture(Convert.ToInt32(text.Substring(32, 4).Trim()));
 				recordEntry.SetFocalLength(Convert.ToInt32(text.Substring(36).Trim()));
-				SkyModel.Observatories.Add(recordEntry);
+				SkyModel.Telescopes.Add(recordEntry);
 			}
 			streamReader.Close();
 			result = true;
@@ -2381,7 +2381,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadLocations(string path)
+	public static bool LoadEyepieces(string path)
 	{
 		bool result;
 		try
@@ -2393,7 +2393,7 @@ public static class SkyModel
 				Eyepiece eyepiece = new Eyepiece();
 				eyepiece.SetName(text.Substring(0, 32).Trim());
 				eyepiece.SetFocalLength(Convert.ToDouble(text.Substring(32, 4).Trim(), SkyModel.InvariantFormat));
-				SkyModel.Locations.Add(eyepiece);
+				SkyModel.Eyepieces.Add(eyepiece);
 			}
 			streamReader.Close();
 			result = true;

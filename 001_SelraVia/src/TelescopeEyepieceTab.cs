@@ -43,8 +43,8 @@ public sealed class OpticsSettingsControl : System.Windows.Forms.UserControl
 
 		InitializeComponent();
 
-		cbTelescopes.Items.AddRange(SkyModel.Observatories.ToArray());
-		cbEyepieces.Items.AddRange(SkyModel.Locations.ToArray());
+		cbTelescopes.Items.AddRange(SkyModel.Telescopes.ToArray());
+		cbEyepieces.Items.AddRange(SkyModel.Eyepieces.ToArray());
 		// Assigning SelectedItem raises SelectedIndexChanged, which writes the choice back to
 		// options and rebuilds the list. Those early rebuilds run before the groups exist, so
 		// their rows get no group. The final RebuildFovInfo call below repaints them correctly.

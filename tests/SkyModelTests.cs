@@ -33,7 +33,7 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.Satellites);
 		Assert.NotEmpty(SkyModel.MarsFeatures);
 		Assert.NotEmpty(SkyModel.MoonFeatures);
-		Assert.NotEmpty(SkyModel.Outlines);
+		Assert.NotEmpty(SkyModel.VariableStars);
 		Assert.NotEmpty(SkyModel.Telescopes);
 		Assert.NotEmpty(SkyModel.Eyepieces);
 		Assert.All(SkyModel.PointGroups, g => Assert.NotNull(g));

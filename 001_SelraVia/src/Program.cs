@@ -85,7 +85,7 @@ public static class Program
 		SkyModel.LoadMarsFeatures(data + "marsfeatures.txt");
 		SkyModel.LoadMoonFeatures(data + "moonfeatures.txt");
 		SkyModel.LoadHorizonProfile(settings.LocalHorizonFile);
-		SkyModel.LoadBoundaries(data + "periodic.csv");
+		SkyModel.LoadVariableStars(data + "periodic.csv");
 		SkyModel.LoadTelescopes(data + "telescopes.txt");
 		SkyModel.LoadEyepieces(data + "eyepieces.txt");
 		SkyModel.SetJulianDay(settings.SystemJulianDay);

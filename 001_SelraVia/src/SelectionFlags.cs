@@ -28,7 +28,7 @@ public enum SelectionFlags
 	FullMoonLimNS = 512,
 	/// <summary>Solar and lunar eclipses.</summary>
 	NewMoonLimNS_c = 1024,
-	/// <summary>The events of SkyModel.Outlines.</summary>
+	/// <summary>Maxima of the variable stars of SkyModel.VariableStars.</summary>
 	FullMoonLimNS_c = 2048,
 	/// <summary>Meteor shower begin, maximum and end.</summary>
 	DecNorthMax = 4096,

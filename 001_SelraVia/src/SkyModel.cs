@@ -43,7 +43,7 @@ public static class SkyModel
 	public static List<Comet> Comets = new List<Comet>();
 	public static List<Meteor> Meteors = new List<Meteor>();
 	public static List<Satellite> Satellites = new List<Satellite>();
-	public static List<ArcRecord> Outlines = new List<ArcRecord>();
+	public static List<VariableStar> VariableStars = new List<VariableStar>();
 	/// <summary>
 	/// The grids are 19 rows by 25 columns: altitude or declination from +90 to -90 in steps of 10,
 	/// and azimuth or right ascension from 0 to 360 in steps of 15. Column 24 repeats column 0 so a
@@ -1474,7 +1474,7 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 2048))
 		{
-			foreach (ArcRecord current in SkyModel.Outlines)
+			foreach (VariableStar current in SkyModel.VariableStars)
 			{
 				// The event time comes from two fields of the record, rounded up relative to the
 				// start of the day.
@@ -2318,7 +2318,7 @@ public static class SkyModel
 		result = true;
 		return result;
 	}
-	public static bool LoadBoundaries(string path)
+	public static bool LoadVariableStars(string path)
 	{
 		bool result;
 		try
@@ -2337,14 +2337,14 @@ public static class SkyModel
 					// errors.
 					if (!(array[2].Trim() == string.Empty) && !(array[3].Trim() == string.Empty) && !(array[4].Trim() == string.Empty) && !(array[5].Trim() == string.Empty))
 					{
-						ArcRecord arcRecord = new ArcRecord();
-						arcRecord.Name = array[0].Trim();
-						arcRecord.Type = array[1].Trim();
-						arcRecord.MagnitudeAtMaximum = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-						arcRecord.MagnitudeAtMinimum = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
-						arcRecord.Epoch = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
-						arcRecord.Period = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
-						SkyModel.Outlines.Add(arcRecord);
+						VariableStar variableStar = new VariableStar();
+						variableStar.Name = array[0].Trim();
+						variableStar.Type = array[1].Trim();
+						variableStar.MagnitudeAtMaximum = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
+						variableStar.MagnitudeAtMinimum = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
+						variableStar.Epoch = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
+						variableStar.Period = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
+						SkyModel.VariableStars.Add(variableStar);
 					}
 				}
 			}

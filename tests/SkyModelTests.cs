@@ -22,7 +22,7 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.CodeByName);
 		Assert.NotEmpty(SkyModel.NamesById);
 		Assert.NotEmpty(SkyModel.LinePairs);
-		Assert.Equal(89, SkyModel.NamedPoints.Count);
+		Assert.Equal(89, SkyModel.Constellations.Count);
 		Assert.NotEmpty(SkyModel.MarkedPoints);
 		Assert.NotEmpty(SkyModel.MultipleStars);
 		Assert.NotEmpty(SkyModel.DeepSkyObjects);

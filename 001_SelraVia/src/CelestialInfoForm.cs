@@ -56,7 +56,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(star.Equatorial).CatalogName);
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(star.Equatorial0.Delta));
@@ -82,7 +82,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(saoStar, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(saoStar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(saoStar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(saoStar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(saoStar.Equatorial0.Delta));
@@ -106,7 +106,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(tycho2Star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(tycho2Star.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(tycho2Star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(tycho2Star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(tycho2Star.Equatorial0.Delta));
@@ -129,7 +129,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(solar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(solar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(solar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(solar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(solar.Equatorial0.Delta));
@@ -193,7 +193,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(lunar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(lunar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(lunar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(lunar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(lunar.Equatorial0.Delta));
@@ -281,7 +281,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(deepSky, AppContext.FormatObjectType(deepSky));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(deepSky.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(deepSky.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(deepSky.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(deepSky.Equatorial0.Delta));
@@ -310,7 +310,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(meteor, AppContext.Translator.Translate(StringResources.Lookup(-53523969)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(meteor.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(meteor.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524030)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(meteor.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(meteor.Equatorial0.Delta));
@@ -351,7 +351,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(planet, AppContext.Translator.Translate(StringResources.Lookup(-53523487)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(planet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(planet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(planet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(planet.Equatorial0.Delta));
@@ -438,7 +438,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(minorPlanet, AppContext.Translator.Translate(StringResources.Lookup(-53525132)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(minorPlanet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(minorPlanet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(minorPlanet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(minorPlanet.Equatorial0.Delta));
@@ -477,7 +477,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(comet, AppContext.Translator.Translate(StringResources.Lookup(-53525179)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(comet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(comet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(comet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(comet.Equatorial0.Delta));
@@ -509,10 +509,10 @@ public sealed partial class CelestialInfoForm : Form
         {
             var satellite = skyObject as Satellite;
             // SkyModel.UpdatePosition gives the satellite the equatorial place that
-            // FindNearestPoint and the coordinate rows below read.
+            // FindConstellationAt and the coordinate rows below read.
             AddHeader(satellite, AppContext.Translator.Translate(StringResources.Lookup(-53525001)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(satellite.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(satellite.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(satellite.Equatorial.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(satellite.Equatorial.Delta));

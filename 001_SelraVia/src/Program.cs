@@ -72,7 +72,7 @@ public static class Program
 		SkyModel.LoadNameTables(data + "greek.txt");
 		SkyModel.LoadNamesById(data + "starnames.txt");
 		SkyModel.LoadPairs(data + "conlines.txt");
-		SkyModel.LoadNamedPoints(data + "constellations.txt");
+		SkyModel.LoadConstellations(data + "constellations.txt");
 		SkyModel.LoadMarkedPoints(data + "borders.txt");
 		SkyModel.LoadMultipleStars(data + "multiple.txt");
 		SkyModel.LoadDeepSky(data + "ngc.dat", data + "ic.dat");

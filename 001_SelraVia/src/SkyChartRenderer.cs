@@ -2842,7 +2842,7 @@ public sealed class SkyChartRenderer
 			num = 32;
 		}
 		var font = new Font("Tahoma", num);
-		foreach (var constell in SkyModel.NamedPoints)
+		foreach (var constell in SkyModel.Constellations)
 		{
 			if (AppContext.Settings.Ground && constell.Horisontal.Altitude < 0.0)
 			{

@@ -61,7 +61,7 @@ public static class SkyModel
 	public static CelestialPoint FocusPoint;
 	public static CelestialPoint SecondFocusPoint;
 	public static List<KeyValuePair<int, int>> LinePairs = new List<KeyValuePair<int, int>>();
-	public static List<CatalogObject> NamedPoints = new List<CatalogObject>();
+	public static List<CatalogObject> Constellations = new List<CatalogObject>();
 	public static List<MarkedPoint> MarkedPoints = new List<MarkedPoint>();
 	public static List<MultipleStar> MultipleStars = new List<MultipleStar>();
 	/// <summary>
@@ -110,10 +110,10 @@ public static class SkyModel
 	/// Matches names without regard to case. When nothing matches it returns a new empty
 	/// CatalogObject instead of null, so callers can read fields without a null check.
 	/// </summary>
-	public static CatalogObject FindNamedPoint(string name)
+	public static CatalogObject FindConstellation(string name)
 	{
 		CatalogObject result;
-		foreach (CatalogObject current in SkyModel.NamedPoints)
+		foreach (CatalogObject current in SkyModel.Constellations)
 		{
 			if (name.ToLower() == current.CatalogName.ToLower())
 			{
@@ -129,7 +129,7 @@ public static class SkyModel
 	/// 2405889.5), because ConstellationAt works in that frame. An empty result means no
 	/// constellation, and an empty CatalogObject is returned.
 	/// </summary>
-	public static CatalogObject FindNearestPoint(CrdsEquatorial position)
+	public static CatalogObject FindConstellationAt(CrdsEquatorial position)
 	{
 		CrdsEquatorial precessed = AstronomyMath.PrecessEquatorialBetweenEpochs(SkyModel.GetJulianDay(), 2405889.5, position);
 		string constellation = AstronomyMath.ConstellationAt(precessed);
@@ -140,9 +140,9 @@ public static class SkyModel
 		}
 		else
 		{
-			// First throws if no named point has exactly this catalog name, so the named points
+			// First throws if no constellation has exactly this catalog name, so the constellations
 			// must cover every name ConstellationAt can return.
-			result = SkyModel.NamedPoints.Where((CatalogObject u) => constellation == u.CatalogName).First<CatalogObject>();
+			result = SkyModel.Constellations.Where((CatalogObject u) => constellation == u.CatalogName).First<CatalogObject>();
 		}
 		return result;
 	}
@@ -848,13 +848,13 @@ public static class SkyModel
 			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.EquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
 			SkyModel.EquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		for (int i = 0; i < SkyModel.NamedPoints.Count; i++)
+		for (int i = 0; i < SkyModel.Constellations.Count; i++)
 		{
 			// Position keeps the catalogue coordinates. Equatorial is recomputed from it on every
 			// update, so corrections never accumulate.
-			SkyModel.NamedPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.NamedPoints[i].Position, SkyModel.currentPrecession);
-			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.Constellations[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.Constellations[i].Position, SkyModel.currentPrecession);
+			SkyModel.Constellations[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.Constellations[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.Constellations[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			SkyModel.Constellations[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Constellations[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
 		{
@@ -1734,7 +1734,7 @@ public static class SkyModel
 	/// Expects seven ';' fields with coordinates in the last two. Fewer fields throw and end the
 	/// load.
 	/// </summary>
-	public static bool LoadNamedPoints(string path)
+	public static bool LoadConstellations(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[7];
@@ -1742,7 +1742,7 @@ public static class SkyModel
 		try
 		{
 			StreamReader streamReader = new StreamReader(path, Encoding.Unicode);
-			SkyModel.NamedPoints.Clear();
+			SkyModel.Constellations.Clear();
 			while (text != null && !streamReader.EndOfStream)
 			{
 				CatalogObject catalogObject = new CatalogObject();
@@ -1759,7 +1759,7 @@ public static class SkyModel
 					catalogObject.CommonName = array[3].Trim();
 					catalogObject.Constellation = array[4].Trim();
 					catalogObject.Position.Set(Convert.ToDouble(array[5], SkyModel.InvariantFormat), Convert.ToDouble(array[6], SkyModel.InvariantFormat));
-					SkyModel.NamedPoints.Add(catalogObject);
+					SkyModel.Constellations.Add(catalogObject);
 				}
 			}
 			streamReader.Close();

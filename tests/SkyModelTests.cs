@@ -23,7 +23,7 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.NamesById);
 		Assert.NotEmpty(SkyModel.LinePairs);
 		Assert.Equal(89, SkyModel.Constellations.Count);
-		Assert.NotEmpty(SkyModel.MarkedPoints);
+		Assert.NotEmpty(SkyModel.ConstellationBorders);
 		Assert.NotEmpty(SkyModel.MultipleStars);
 		Assert.NotEmpty(SkyModel.DeepSkyObjects);
 		Assert.NotEmpty(SkyModel.LabelsById);

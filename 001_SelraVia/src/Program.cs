@@ -73,7 +73,7 @@ public static class Program
 		SkyModel.LoadNamesById(data + "starnames.txt");
 		SkyModel.LoadPairs(data + "conlines.txt");
 		SkyModel.LoadConstellations(data + "constellations.txt");
-		SkyModel.LoadMarkedPoints(data + "borders.txt");
+		SkyModel.LoadConstellationBorders(data + "borders.txt");
 		SkyModel.LoadMultipleStars(data + "multiple.txt");
 		SkyModel.LoadDeepSky(data + "ngc.dat", data + "ic.dat");
 		SkyModel.LoadLabels(data + "ngcnames.txt");

@@ -2878,19 +2878,19 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var pen = new Pen(GetSchemaColor("colorConstBorder"));
-		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
+		for (var i = 0; i < SkyModel.ConstellationBorders.Count - 1; i++)
 		{
 			// IsHighlighted marks a break between border polylines, so no segment joins across it.
-			if (SkyModel.MarkedPoints[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
+			if (SkyModel.ConstellationBorders[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.ConstellationBorders[i].Horisontal.Altitude < 0.0 && SkyModel.ConstellationBorders[i + 1].Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = AstronomyMath.HorizontalAngularSeparation(SkyModel.MarkedPoints[i].Horisontal, centerPoint.Horisontal);
-			var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.MarkedPoints[i + 1].Horisontal, centerPoint.Horisontal);
+			var num = AstronomyMath.HorizontalAngularSeparation(SkyModel.ConstellationBorders[i].Horisontal, centerPoint.Horisontal);
+			var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.ConstellationBorders[i + 1].Horisontal, centerPoint.Horisontal);
 			if (num < 2.0 * GetFieldOfView() || num2 < 2.0 * GetFieldOfView())
 			{
-				var point = ToScreenPoint(SkyModel.MarkedPoints[i].Horisontal);
-				var point2 = ToScreenPoint(SkyModel.MarkedPoints[i + 1].Horisontal);
+				var point = ToScreenPoint(SkyModel.ConstellationBorders[i].Horisontal);
+				var point2 = ToScreenPoint(SkyModel.ConstellationBorders[i + 1].Horisontal);
 				var num3 = Math.Sqrt((point.X - point2.X) * (point.X - point2.X) + (point.Y - point2.Y) * (point.Y - point2.Y));
 				if (num3 < viewWidth)
 				{

@@ -62,7 +62,7 @@ public static class SkyModel
 	public static CelestialPoint SecondFocusPoint;
 	public static List<KeyValuePair<int, int>> LinePairs = new List<KeyValuePair<int, int>>();
 	public static List<CatalogObject> Constellations = new List<CatalogObject>();
-	public static List<MarkedPoint> MarkedPoints = new List<MarkedPoint>();
+	public static List<MarkedPoint> ConstellationBorders = new List<MarkedPoint>();
 	public static List<MultipleStar> MultipleStars = new List<MultipleStar>();
 	/// <summary>
 	/// There are eleven groups. LoadPointGroups accepts only keys 0 to 10 and UpdateAllPositions
@@ -856,13 +856,13 @@ public static class SkyModel
 			SkyModel.Constellations[i].Equatorial += AstronomyMath.OffsetEquatorialPosition(SkyModel.Constellations[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.Constellations[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
 			SkyModel.Constellations[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Constellations[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
+		for (int i = 0; i < SkyModel.ConstellationBorders.Count; i++)
 		{
 			// Marked points keep their catalogue Equatorial. The corrected position is used only
 			// to compute Horisontal.
-			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.MarkedPoints[i].Equatorial, SkyModel.currentPrecession);
+			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.ConstellationBorders[i].Equatorial, SkyModel.currentPrecession);
 			markedPosition += AstronomyMath.OffsetEquatorialPosition(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.ConstellationBorders[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		double longitude = AstronomyMath.LunarLongitude(SkyModel.currentJulianDay);
 		CrdsEcliptical apex = AstronomyMath.RotateToPlanetaryFrame(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
@@ -1771,7 +1771,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadMarkedPoints(string path)
+	public static bool LoadConstellationBorders(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[3];
@@ -1794,7 +1794,7 @@ public static class SkyModel
 					// degrees. For example, 2.5 h becomes 37.5 degrees.
 					markedPoint.Equatorial.Alpha = 15.0 * Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
 					markedPoint.Equatorial.Delta = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-					SkyModel.MarkedPoints.Add(markedPoint);
+					SkyModel.ConstellationBorders.Add(markedPoint);
 				}
 			}
 			streamReader.Close();

@@ -36,7 +36,7 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.VariableStars);
 		Assert.NotEmpty(SkyModel.Telescopes);
 		Assert.NotEmpty(SkyModel.Eyepieces);
-		Assert.All(SkyModel.PointGroups, g => Assert.NotNull(g));
+		Assert.All(SkyModel.MilkyWay, g => Assert.NotNull(g));
 	}
 
 	[Fact]

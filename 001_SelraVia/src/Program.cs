@@ -67,7 +67,7 @@ public static class Program
 		string data = AppContext.ApplicationPath + @"\Data\";
 
 		SkyModel.Initialize();
-		SkyModel.LoadPointGroups(data + "milkyway.txt");
+		SkyModel.LoadMilkyWay(data + "milkyway.txt");
 		SkyModel.LoadStarCatalog(data + "bsc5.dat");
 		SkyModel.LoadNameTables(data + "greek.txt");
 		SkyModel.LoadNamesById(data + "starnames.txt");

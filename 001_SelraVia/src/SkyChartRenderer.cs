@@ -1371,15 +1371,15 @@ public sealed class SkyChartRenderer
 		{
 			var list = new List<Point>();
 			var flag = false;
-			var point = ToScreenPoint(SkyModel.PointGroups[i][0].Horisontal);
+			var point = ToScreenPoint(SkyModel.MilkyWay[i][0].Horisontal);
 			if (point.X >= 0 && point.X <= GetWidth() && point.Y >= 0 && point.Y <= GetHeight())
 			{
 				flag = true;
 			}
 			list.Add(point);
-			for (var j = 1; j < SkyModel.PointGroups[i].Count; j++)
+			for (var j = 1; j < SkyModel.MilkyWay[i].Count; j++)
 			{
-				var point2 = ToScreenPoint(SkyModel.PointGroups[i][j].Horisontal);
+				var point2 = ToScreenPoint(SkyModel.MilkyWay[i][j].Horisontal);
 				if (point2.X >= 0 && point2.X <= GetWidth() && point2.Y >= 0 && point2.Y <= GetHeight())
 				{
 					flag = true;

@@ -65,10 +65,10 @@ public static class SkyModel
 	public static List<MarkedPoint> ConstellationBorders = new List<MarkedPoint>();
 	public static List<MultipleStar> MultipleStars = new List<MultipleStar>();
 	/// <summary>
-	/// There are eleven groups. LoadPointGroups accepts only keys 0 to 10 and UpdateAllPositions
+	/// There are eleven groups. LoadMilkyWay accepts only keys 0 to 10 and UpdateAllPositions
 	/// loops over all eleven, so each slot must be filled before a date is set.
 	/// </summary>
-	public static List<CelestialPoint>[] PointGroups = new List<CelestialPoint>[11];
+	public static List<CelestialPoint>[] MilkyWay = new List<CelestialPoint>[11];
 	/// <summary>
 	/// This holds one entry per whole degree of azimuth, 0 to 359, filled by LoadHorizonProfile.
 	/// </summary>
@@ -875,13 +875,13 @@ public static class SkyModel
 		SkyModel.AntiApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.AntiApexPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		for (int i = 0; i < 11; i++)
 		{
-			// PointGroups entries must have been created by LoadPointGroups. A null slot throws
+			// MilkyWay entries must have been created by LoadMilkyWay. A null slot throws
 			// here.
-			for (int k = 0; k < SkyModel.PointGroups[i].Count; k++)
+			for (int k = 0; k < SkyModel.MilkyWay[i].Count; k++)
 			{
-				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.PointGroups[i][k].Equatorial, SkyModel.currentPrecession);
+				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.MilkyWay[i][k].Equatorial, SkyModel.currentPrecession);
 				groupPosition += AstronomyMath.OffsetEquatorialPosition(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+				SkyModel.MilkyWay[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 		for (int i = 0; i < SkyModel.Tracks.Count; i++)
@@ -2282,7 +2282,7 @@ public static class SkyModel
 	/// Each line is "group;alpha;delta" with a group from 0 to 10. The groups are recreated first,
 	/// so reloading replaces the old points.
 	/// </summary>
-	public static bool LoadPointGroups(string path)
+	public static bool LoadMilkyWay(string path)
 	{
 		bool result;
 		try
@@ -2290,7 +2290,7 @@ public static class SkyModel
 			StreamReader streamReader = new StreamReader(path, Encoding.Default);
 			for (int i = 0; i < 11; i++)
 			{
-				SkyModel.PointGroups[i] = new List<CelestialPoint>();
+				SkyModel.MilkyWay[i] = new List<CelestialPoint>();
 			}
 			string text = string.Empty;
 			while (text != null && !streamReader.EndOfStream)
@@ -2306,7 +2306,7 @@ public static class SkyModel
 				CelestialPoint item = new CelestialPoint();
 				item.Equatorial.Alpha = alpha;
 				item.Equatorial.Delta = delta;
-				SkyModel.PointGroups[key].Add(item);
+				SkyModel.MilkyWay[key].Add(item);
 			}
 			streamReader.Close();
 		}

@@ -429,7 +429,7 @@ public sealed class SkyChartRenderer
 			pen3.DashStyle = DashStyle.Dash;
 			for (var num4 = 0; num4 < 25; num4++)
 			{
-				var num2 = AstronomyMath.AngularSeparation(SkyModel.HourCircles[num4].Equatorial, centerPoint.Equatorial);
+				var num2 = AstronomyMath.AngularSeparation(SkyModel.EclipticPoints[num4].Equatorial, centerPoint.Equatorial);
 				if (2.0 * GetFieldOfView() > 50.0)
 				{
 					num = 1.5;
@@ -447,7 +447,7 @@ public sealed class SkyChartRenderer
 					flag = true;
 					continue;
 				}
-				var pointF3 = (PointF)ToScreenPoint(SkyModel.HourCircles[num4].Horisontal);
+				var pointF3 = (PointF)ToScreenPoint(SkyModel.EclipticPoints[num4].Horisontal);
 				if (!flag)
 				{
 					list.Add(pointF3);
@@ -495,7 +495,7 @@ public sealed class SkyChartRenderer
 		pen4.DashStyle = DashStyle.Dash;
 		for (var num6 = 0; num6 < 25; num6++)
 		{
-			var num2 = AstronomyMath.AngularSeparation(SkyModel.EquatorPoints[num6].Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(SkyModel.GalacticEquatorPoints[num6].Equatorial, centerPoint.Equatorial);
 			if (2.0 * GetFieldOfView() > 50.0)
 			{
 				num = 1.5;
@@ -513,7 +513,7 @@ public sealed class SkyChartRenderer
 				flag = true;
 				continue;
 			}
-			var pointF4 = (PointF)ToScreenPoint(SkyModel.EquatorPoints[num6].Horisontal);
+			var pointF4 = (PointF)ToScreenPoint(SkyModel.GalacticEquatorPoints[num6].Horisontal);
 			if (!flag)
 			{
 				list.Add(pointF4);

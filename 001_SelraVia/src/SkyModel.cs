@@ -51,8 +51,8 @@ public static class SkyModel
 	/// </summary>
 	public static CelestialPoint[,] HorizontalGrid = new CelestialPoint[19, 25];
 	public static CelestialPoint[,] EquatorialGrid = new CelestialPoint[19, 25];
-	public static CelestialPoint[] HourCircles = new CelestialPoint[25];
-	public static CelestialPoint[] EquatorPoints = new CelestialPoint[25];
+	public static CelestialPoint[] EclipticPoints = new CelestialPoint[25];
+	public static CelestialPoint[] GalacticEquatorPoints = new CelestialPoint[25];
 	public static CelestialPoint EclipticPole = new CelestialPoint();
 	public static CelestialPoint CelestialPole = new CelestialPoint();
 	public static CelestialPoint ApexPoint = new CelestialPoint();
@@ -827,8 +827,8 @@ public static class SkyModel
 		{
 			CrdsEcliptical ecliptical = default(CrdsEcliptical);
 			ecliptical.Set((double)i * 15.0, 0.0);
-			SkyModel.HourCircles[i].Equatorial = AstronomyMath.EclipticalToEquatorial(ecliptical, SkyModel.currentObliquity);
-			SkyModel.HourCircles[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.HourCircles[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.EclipticPoints[i].Equatorial = AstronomyMath.EclipticalToEquatorial(ecliptical, SkyModel.currentObliquity);
+			SkyModel.EclipticPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EclipticPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		CrdsEcliptical polePosition = default(CrdsEcliptical);
 		// 89.999 rather than 90 keeps the pole off the exact singular point of the conversions.
@@ -844,9 +844,9 @@ public static class SkyModel
 		{
 			Vector2 galactic = default(Vector2);
 			galactic.Set((double)(i * 15), 0.0);
-			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.GalacticToEquatorial(galactic);
-			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.EquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
-			SkyModel.EquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.GalacticEquatorPoints[i].Equatorial = AstronomyMath.GalacticToEquatorial(galactic);
+			SkyModel.GalacticEquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.GalacticEquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
+			SkyModel.GalacticEquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.GalacticEquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		for (int i = 0; i < SkyModel.Constellations.Count; i++)
 		{
@@ -1086,8 +1086,8 @@ public static class SkyModel
 		}
 		for (int j = 0; j <= 24; j++)
 		{
-			SkyModel.HourCircles[j] = new CelestialPoint();
-			SkyModel.EquatorPoints[j] = new CelestialPoint();
+			SkyModel.EclipticPoints[j] = new CelestialPoint();
+			SkyModel.GalacticEquatorPoints[j] = new CelestialPoint();
 		}
 		SkyModel.ObjectImages.ColorDepth = ColorDepth.Depth32Bit;
 		SkyModel.ObjectImages.TransparentColor = Color.Transparent;

@@ -28,8 +28,8 @@ public static class SkyModel
 	/// </summary>
 	private static double currentJulianDay;
 	private static double currentSiderealTime;
-	private static JulianDate currentPrecession;
-	private static JulianDate currentPrecessionB1950;
+	private static PrecessionAngles currentPrecession;
+	private static PrecessionAngles currentPrecessionB1950;
 	private static double currentNutationLongitude;
 	private static double currentNutationObliquity;
 	private static double currentObliquity;
@@ -407,8 +407,8 @@ public static class SkyModel
 	{
 		double jd = julianDay;
 		double siderealTime = 0.0;
-		JulianDate precession;
-		JulianDate precessionB1950;
+		PrecessionAngles precession;
+		PrecessionAngles precessionB1950;
 		double nutationLongitude = 0.0;
 		double nutationObliquity = 0.0;
 		double obliquity = 0.0;
@@ -986,14 +986,14 @@ public static class SkyModel
 		point = null;
 		return AstronomyMath.FindRiseSetEvents(times[0], positions[0], positions[1], positions[2], AppContext.Settings.Location, altitude);
 	}
-	public static JulianDate GetPrecessionRotation()
+	public static PrecessionAngles GetPrecessionRotation()
 	{
 		return SkyModel.currentPrecession;
 	}
 	/// <summary>
 	/// This returns the B1950 precession angles.
 	/// </summary>
-	public static JulianDate GetObliquityRotation()
+	public static PrecessionAngles GetObliquityRotation()
 	{
 		return SkyModel.currentPrecessionB1950;
 	}

@@ -1,7 +1,8 @@
 /// <summary>
-/// Структура для хранения координат
+/// The precession angles from one epoch to another, as AstronomyMath.PrecessionAnglesBetween
+/// gives them.
 /// </summary>
-public struct JulianDate
+public struct PrecessionAngles
 {
 	/// <summary>
 	/// These are three doubles, and a default instance holds zero in each.

@@ -366,7 +366,7 @@ public static partial class AstronomyMath
 	#region Precession
 
 	/// <summary>
-	/// The precession angles ζ (X), z (Y) and θ (Z) in degrees from the epoch fromJulianDay to
+	/// The precession angles ζ, z and θ in degrees from the epoch fromJulianDay to
 	/// toJulianDay (Meeus 21.2).
 	/// </summary>
 	public static PrecessionAngles PrecessionAnglesBetween(double fromJulianDay, double toJulianDay)
@@ -375,9 +375,9 @@ public static partial class AstronomyMath
 		double t = (toJulianDay - fromJulianDay) / 36525.0;
 		double a = 2306.2181 + 1.39656 * T - 0.000139 * T * T;
 		PrecessionAngles angles = new PrecessionAngles();
-		angles.X = (a * t + (0.30188 - 0.000344 * T) * t * t + 0.017998 * t * t * t) / 3600.0;
-		angles.Y = (a * t + (1.09468 + 0.000066 * T) * t * t + 0.018203 * t * t * t) / 3600.0;
-		angles.Z = ((2004.3109 - 0.8533 * T - 0.000217 * T * T) * t - (0.42665 + 0.000217 * T) * t * t - 0.041833 * t * t * t) / 3600.0;
+		angles.Zeta = (a * t + (0.30188 - 0.000344 * T) * t * t + 0.017998 * t * t * t) / 3600.0;
+		angles.Z = (a * t + (1.09468 + 0.000066 * T) * t * t + 0.018203 * t * t * t) / 3600.0;
+		angles.Theta = ((2004.3109 - 0.8533 * T - 0.000217 * T * T) * t - (0.42665 + 0.000217 * T) * t * t - 0.041833 * t * t * t) / 3600.0;
 		return angles;
 	}
 
@@ -399,9 +399,9 @@ public static partial class AstronomyMath
 	/// </summary>
 	public static CrdsEquatorial ApplyPrecession(CrdsEquatorial position, PrecessionAngles angles)
 	{
-		double zeta = angles.X;
-		double z = angles.Y;
-		double theta = angles.Z;
+		double zeta = angles.Zeta;
+		double z = angles.Z;
+		double theta = angles.Theta;
 		double a = Cos(position.Delta) * Sin(position.Alpha + zeta);
 		double b = Cos(theta) * Cos(position.Delta) * Cos(position.Alpha + zeta) - Sin(theta) * Sin(position.Delta);
 		double c = Sin(theta) * Cos(position.Delta) * Cos(position.Alpha + zeta) + Cos(theta) * Sin(position.Delta);

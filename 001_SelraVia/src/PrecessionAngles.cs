@@ -7,8 +7,8 @@ public struct PrecessionAngles
 	/// <summary>
 	/// These are three doubles, and a default instance holds zero in each.
 	/// </summary>
-	public double X;
-	public double Y;
+	public double Zeta;
 	public double Z;
+	public double Theta;
 
 }

@@ -993,7 +993,7 @@ public static class SkyModel
 	/// <summary>
 	/// This returns the B1950 precession angles.
 	/// </summary>
-	public static PrecessionAngles GetObliquityRotation()
+	public static PrecessionAngles GetPrecessionRotationB1950()
 	{
 		return SkyModel.currentPrecessionB1950;
 	}

@@ -165,7 +165,7 @@ public class InfoFormsTests
 		string page = Field<string>(form, "_html");
 		form.Dispose();
 
-		OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
+		RiseTransitSet riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
 		foreach (double jd in new[] { riseSet.SemiMajorAxis, riseSet.Inclination })
 		{
 			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));

@@ -55,7 +55,7 @@ public class MoonFormsTests
 		for (int day = 1; day <= 7; day++)
 		{
 			double midnight = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(new CalendarDate(day, 1, 2024)));
-			OrbitalElements2 events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
+			RiseTransitSet events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
 			foreach (double jd in new[] { events.SemiMajorAxis, events.Inclination })
 			{
 				if (jd == 0.0)

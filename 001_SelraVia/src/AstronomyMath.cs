@@ -846,9 +846,9 @@ public static partial class AstronomyMath
 	/// NodeLongitude. An event that falls outside the day is Julian day 0; rise and set of a body
 	/// that stays above or below the altitude all day are an infinite Julian day.
 	/// </summary>
-	public static OrbitalElements2 FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
+	public static RiseTransitSet FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
 	{
-		OrbitalElements2 result = new OrbitalElements2();
+		RiseTransitSet result = new RiseTransitSet();
 		double latitude = observer.GetLatitude();
 		double longitude = observer.GetLongitude();
 		double h0 = -depression;

@@ -951,7 +951,7 @@ public static class SkyModel
 	/// instance. The altitude threshold is 0.5667 degrees by default, 0.8333 for the Sun and 0.7
 	/// for the Moon.
 	/// </summary>
-	public static OrbitalElements2 ComputeRiseSet(double julianDay, MagnitudePoint body)
+	public static RiseTransitSet ComputeRiseSet(double julianDay, MagnitudePoint body)
 	{
 		MagnitudePoint point = ObjectCloner.DeepClone<MagnitudePoint>(body);
 		double altitude = 0.5667;

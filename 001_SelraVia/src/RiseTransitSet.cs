@@ -1,7 +1,7 @@
 /// <summary>
 /// Plain holder for six orbital elements. No units or ranges are enforced.
 /// </summary>
-public sealed class OrbitalElements2 {
+public sealed class RiseTransitSet {
   public double SemiMajorAxis;
   public double Eccentricity;
   public double Inclination;
@@ -9,6 +9,6 @@ public sealed class OrbitalElements2 {
   public double PerihelionArgument;
   public double MeanAnomaly;
 
-  public OrbitalElements2() {
+  public RiseTransitSet() {
   }
 }

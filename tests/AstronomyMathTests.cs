@@ -105,12 +105,12 @@ public class AstronomyMathTests
 		};
 		RiseTransitSet events = AstronomyMath.FindRiseSetEvents(2447240.5, venus[0], venus[1], venus[2], Place(42.3333, 71.0833), 0.5667);
 		double minute = 1.0 / 1440.0;
-		Assert.InRange(events.SemiMajorAxis - 2447240.5, 0.51766 - minute, 0.51766 + minute);
-		Assert.InRange(events.Eccentricity - 2447240.5, 0.81965 - minute, 0.81965 + minute);
-		Assert.InRange(events.Inclination - 2447240.5, 0.12130 - minute, 0.12130 + minute);
+		Assert.InRange(events.Rise - 2447240.5, 0.51766 - minute, 0.51766 + minute);
+		Assert.InRange(events.Transit - 2447240.5, 0.81965 - minute, 0.81965 + minute);
+		Assert.InRange(events.Set - 2447240.5, 0.12130 - minute, 0.12130 + minute);
 		// Venus, north of the equator, rises north of east and sets north of west.
-		Assert.InRange(events.PerihelionArgument, 60.0, 90.0);
-		Assert.InRange(events.MeanAnomaly, 270.0, 300.0);
+		Assert.InRange(events.RiseAzimuth, 60.0, 90.0);
+		Assert.InRange(events.SetAzimuth, 270.0, 300.0);
 	}
 
 	[Fact]
@@ -118,9 +118,9 @@ public class AstronomyMathTests
 	{
 		CrdsEquatorial south = new CrdsEquatorial(100.0, -60.0);
 		RiseTransitSet events = AstronomyMath.FindRiseSetEvents(2447240.5, south, south, south, Place(42.3333, 71.0833), 0.5667);
-		Assert.True(new CalendarDate(events.SemiMajorAxis).IsInfinite());
-		Assert.True(new CalendarDate(events.Inclination).IsInfinite());
-		Assert.True(events.NodeLongitude < 0.0);
+		Assert.True(new CalendarDate(events.Rise).IsInfinite());
+		Assert.True(new CalendarDate(events.Set).IsInfinite());
+		Assert.True(events.TransitAltitude < 0.0);
 	}
 
 	[Fact]

@@ -166,7 +166,7 @@ public class InfoFormsTests
 		form.Dispose();
 
 		RiseTransitSet riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
-		foreach (double jd in new[] { riseSet.SemiMajorAxis, riseSet.Inclination })
+		foreach (double jd in new[] { riseSet.Rise, riseSet.Set })
 		{
 			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));
 			Assert.Contains("<a href=\"#jd" + jd.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "\">" + time + "</a>", page);

@@ -56,7 +56,7 @@ public class MoonFormsTests
 		{
 			double midnight = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(new CalendarDate(day, 1, 2024)));
 			RiseTransitSet events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
-			foreach (double jd in new[] { events.SemiMajorAxis, events.Inclination })
+			foreach (double jd in new[] { events.Rise, events.Set })
 			{
 				if (jd == 0.0)
 					continue;
@@ -66,7 +66,7 @@ public class MoonFormsTests
 				double altitude = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, place, AstronomyMath.GreenwichMeanSiderealTime(jd)).Altitude;
 				Assert.InRange(altitude, -0.7 - 0.3, -0.7 + 0.3);
 			}
-			if (events.SemiMajorAxis == 0.0)
+			if (events.Rise == 0.0)
 				noRise.Add(day);
 		}
 		Assert.Equal(new[] { 3 }, noRise);

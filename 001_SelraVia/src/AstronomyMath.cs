@@ -840,11 +840,10 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// Rise, transit and set in the day that starts at startTime (UT), from the body's positions
 	/// at startTime, half a day and a day later, for the observer and an altitude depression
-	/// (positive degrees below the horizon) (Meeus ch. 15). The result holds the rise in
-	/// SemiMajorAxis, the set in Inclination, the transit in Eccentricity (Julian days), the rise
-	/// and set azimuths in PerihelionArgument and MeanAnomaly and the transit altitude in
-	/// NodeLongitude. An event that falls outside the day is Julian day 0; rise and set of a body
-	/// that stays above or below the altitude all day are an infinite Julian day.
+	/// (positive degrees below the horizon) (Meeus ch. 15). The result holds the rise, transit
+	/// and set (Julian days), the rise and set azimuths and the transit altitude. An event that
+	/// falls outside the day is Julian day 0; rise and set of a body that stays above or below
+	/// the altitude all day are an infinite Julian day.
 	/// </summary>
 	public static RiseTransitSet FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
 	{
@@ -866,24 +865,24 @@ public static partial class AstronomyMath
 			transit -= hourAngle / 360.0;
 		}
 		double transitDelta = ThreePoint(position0.Delta, position1.Delta, position2.Delta, 2.0 * transit - 1.0);
-		result.Eccentricity = transit >= 0.0 && transit < 1.0 ? startTime + transit : 0.0;
-		result.NodeLongitude = RadiansToDegrees(Math.Asin(Sin(latitude) * Sin(transitDelta) + Cos(latitude) * Cos(transitDelta)));
+		result.Transit = transit >= 0.0 && transit < 1.0 ? startTime + transit : 0.0;
+		result.TransitAltitude = RadiansToDegrees(Math.Asin(Sin(latitude) * Sin(transitDelta) + Cos(latitude) * Cos(transitDelta)));
 
 		double cosH0 = (Sin(h0) - Sin(latitude) * Sin(position1.Delta)) / (Cos(latitude) * Cos(position1.Delta));
 		if (cosH0 < -1.0 || cosH0 > 1.0)
 		{
-			result.SemiMajorAxis = double.PositiveInfinity;
-			result.Inclination = double.PositiveInfinity;
+			result.Rise = double.PositiveInfinity;
+			result.Set = double.PositiveInfinity;
 			return result;
 		}
 		double semiArc = RadiansToDegrees(Math.Acos(cosH0));
 		double azimuth;
 		double rise = RiseOrSet(startTime, transit - semiArc / 360.0, position0, position1, position2, alpha1, alpha3, theta0, latitude, longitude, h0, out azimuth);
-		result.SemiMajorAxis = rise;
-		result.PerihelionArgument = azimuth;
+		result.Rise = rise;
+		result.RiseAzimuth = azimuth;
 		double set = RiseOrSet(startTime, transit + semiArc / 360.0, position0, position1, position2, alpha1, alpha3, theta0, latitude, longitude, h0, out azimuth);
-		result.Inclination = set;
-		result.MeanAnomaly = azimuth;
+		result.Set = set;
+		result.SetAzimuth = azimuth;
 		return result;
 	}
 

@@ -28,12 +28,9 @@ public sealed partial class CelestialInfoForm : Form
 		// Получаем данные об астрономической обстановке и создаем переменные с данными, готовыми к отображению в полях
 		var astroSituation = SkyModel.ComputeRiseSet(SkyModel.GetJulianDay(), skyObject);
 
-		// The field SemiMajorAxis carries the rise instant as a Julian day, Inclination the set
-		// instant and Eccentricity the transit instant; the rows below pair them in the same way,
-		// so a swap here would put the wrong time under a label.
-		var riseDate = new CalendarDate(astroSituation.SemiMajorAxis);
-        var setDate = new CalendarDate(astroSituation.Inclination);
-        var transitDate = new CalendarDate(astroSituation.Eccentricity);
+		var riseDate = new CalendarDate(astroSituation.Rise);
+        var setDate = new CalendarDate(astroSituation.Set);
+        var transitDate = new CalendarDate(astroSituation.Transit);
         // Only the CalendarDate copies are moved to local time. The raw Julian days passed to
         // SetFlipper further down stay in universal time.
         riseDate = AppContext.Settings.UniversalToLocalTime(riseDate);
@@ -67,9 +64,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(star.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(star.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 			// The extra suffix is appended only when NameVar is non-empty. An empty NameVar leaves
 			// the plain formatted magnitude.
@@ -93,9 +90,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(saoStar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(saoStar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(saoStar.Magnitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521734)), saoStar.SpType);
@@ -117,9 +114,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(tycho2Star.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(tycho2Star.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(tycho2Star.Magnitude));
         }
@@ -143,13 +140,13 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(solar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(solar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             // The day length is set minus rise in Julian days. For example, rise at 2460000.25 and
             // set at 2460000.75 give 0.5 day, shown as 12 hours. The raw values are used even when
             // the rise or set row shows the placeholder.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Inclination - astroSituation.SemiMajorAxis));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Set - astroSituation.Rise));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
@@ -207,9 +204,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(lunar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(lunar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(lunar.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(lunar.PhaseAngle));
@@ -292,9 +289,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(deepSky.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(deepSky.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(deepSky.Magnitude));
             // A zero SizeB means only one dimension is known, and then only SizeA is printed,
@@ -321,9 +318,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(meteor.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(meteor.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524362)), meteor.Active ? AppContext.Translator.Translate(StringResources.Lookup(-53524425)) : AppContext.Translator.Translate(StringResources.Lookup(-53524396)));
 
@@ -365,9 +362,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522952)), AppContext.FormatAngle(planet.Ecliptical.Lambda));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523039)), AppContext.FormatAngle(planet.Ecliptical.Beta));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(planet.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(planet.PhaseAngle));
@@ -449,9 +446,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(minorPlanet.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(minorPlanet.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 
             // The phase angle is solved from the triangle of Sun–object, Sun–Earth and
@@ -488,9 +485,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(comet.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(comet.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 
             // Comets compute elongation here in the same way as asteroids, but they take the

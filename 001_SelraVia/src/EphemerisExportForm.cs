@@ -594,7 +594,7 @@ public sealed partial class EphemerisExportForm : Form
 			{
 				// The rise, set and transit times, and their azimuths and altitudes, are read from
 				// the fields of the structure returned by ComputeRiseSet.
-				CalendarDate rise = new CalendarDate(riseSet.SemiMajorAxis);
+				CalendarDate rise = new CalendarDate(riseSet.Rise);
 				rise = AppContext.Settings.UniversalToLocalTime(rise);
 				// Undefined or out-of-range times are replaced by a fixed placeholder string.
 				string riseString = rise.IsUndefined() || rise.IsInfinite()
@@ -602,7 +602,7 @@ public sealed partial class EphemerisExportForm : Form
 					: AppContext.FormatTime(rise);
 				spaceObjectInfo.Add(riseString);
 
-				CalendarDate set = new CalendarDate(riseSet.Inclination);
+				CalendarDate set = new CalendarDate(riseSet.Set);
 				set = AppContext.Settings.UniversalToLocalTime(set);
 				string setString = set.IsUndefined() || set.IsInfinite()
 					? StringResources.Lookup(-53514512)
@@ -612,7 +612,7 @@ public sealed partial class EphemerisExportForm : Form
 
 			if (IsSettingsType(settings, ExportField.Transit))
 			{
-				CalendarDate transit = new CalendarDate(riseSet.Eccentricity);
+				CalendarDate transit = new CalendarDate(riseSet.Transit);
 				transit = AppContext.Settings.UniversalToLocalTime(transit);
 				string transitString = transit.IsUndefined() || transit.IsInfinite()
 					? StringResources.Lookup(-53514512)
@@ -641,16 +641,16 @@ public sealed partial class EphemerisExportForm : Form
 
 			if (IsSettingsType(settings, ExportField.RiseSetAzimuth))
 			{
-				string he = AppContext.FormatAngle(riseSet.PerihelionArgument);
+				string he = AppContext.FormatAngle(riseSet.RiseAzimuth);
 				spaceObjectInfo.Add(he);
 
-				string he2 = AppContext.FormatAngle(riseSet.MeanAnomaly);
+				string he2 = AppContext.FormatAngle(riseSet.SetAzimuth);
 				spaceObjectInfo.Add(he2);
 			}
 
 			if (IsSettingsType(settings, ExportField.TransitAltitude))
 			{
-				string transitAltitude = AppContext.FormatAltitude(riseSet.NodeLongitude);
+				string transitAltitude = AppContext.FormatAltitude(riseSet.TransitAltitude);
 				spaceObjectInfo.Add(transitAltitude);
 			}
 

@@ -308,17 +308,17 @@ public sealed class MoonCalendarForm : Form
 
         bool threeEvents = false;
 
-        if (point.Inclination > point.SemiMajorAxis)
+        if (point.Set > point.Rise)
         {
             threeEvents = true;
         }
 
-        CalendarDate rise = new CalendarDate(point.SemiMajorAxis);
+        CalendarDate rise = new CalendarDate(point.Rise);
         rise = AppContext.Settings.UniversalToLocalTime(rise);
 
         string surriseTime = rise.IsUndefined() || rise.IsInfinite() ? "N/A" : AppContext.FormatTime(rise);
 
-        CalendarDate set = new CalendarDate(point.Inclination);
+        CalendarDate set = new CalendarDate(point.Set);
         set = AppContext.Settings.UniversalToLocalTime(set);
         string surriseTime2 = set.IsUndefined() || set.IsInfinite() ? "N/A" : AppContext.FormatTime(set);
 

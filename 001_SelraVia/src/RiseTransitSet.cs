@@ -1,13 +1,14 @@
 /// <summary>
-/// Plain holder for six orbital elements. No units or ranges are enforced.
+/// Rise, transit and set of a body in one day (Julian days), the rise and set azimuths and the
+/// transit altitude (degrees), as AstronomyMath.FindRiseSetEvents gives them.
 /// </summary>
 public sealed class RiseTransitSet {
-  public double SemiMajorAxis;
-  public double Eccentricity;
-  public double Inclination;
-  public double NodeLongitude;
-  public double PerihelionArgument;
-  public double MeanAnomaly;
+  public double Rise;
+  public double Transit;
+  public double Set;
+  public double TransitAltitude;
+  public double RiseAzimuth;
+  public double SetAzimuth;
 
   public RiseTransitSet() {
   }

@@ -75,7 +75,7 @@ public class SolarSystemMathTests
 		Assert.Equal(4.20, libration.Latitude, 2);
 		// Example 50.a: apogee of 1988 October, JDE 2447442.3543, parallax 3240.679" (405,980 km).
 		double distance;
-		Assert.Equal(2447442.3543, AstronomyMath.EclipseMaximumTime(2447435.0, ConjunctionKind.Apogee, out distance), 2);
+		Assert.Equal(2447442.3543, AstronomyMath.EclipseMaximumTime(2447435.0, LunarApsis.Apogee, out distance), 2);
 		Assert.Equal(6378.14 / System.Math.Sin(3240.679 / 206264.806), distance, 0);
 	}
 

@@ -496,9 +496,9 @@ public static partial class AstronomyMath
 	/// Time (UT) of the Moon's perigee or apogee nearest to the Julian day (Meeus 50); distance
 	/// receives the Earth–Moon distance at that moment in km.
 	/// </summary>
-	public static double EclipseMaximumTime(double julianDay, ConjunctionKind kind, out double distance)
+	public static double EclipseMaximumTime(double julianDay, LunarApsis kind, out double distance)
 	{
-		bool perigee = kind == ConjunctionKind.Perigee;
+		bool perigee = kind == LunarApsis.Perigee;
 		double offset = perigee ? 0.0 : 0.5;
 		double k = Math.Round((julianDay - 2451534.6698) / 27.55454989 - offset) + offset;
 		double t = k / 1325.55;

@@ -257,8 +257,8 @@ public sealed partial class CelestialInfoForm : Form
 
             double perigeeValue, apogeeValue;
             double
-                perigeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Perigee, out perigeeValue),
-                apogeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Apogee, out apogeeValue);
+                perigeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), LunarApsis.Perigee, out perigeeValue),
+                apogeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), LunarApsis.Apogee, out apogeeValue);
 
             var perigeeDate = new CalendarDate(perigeeJd);
             var apogeeDate = new CalendarDate(apogeeJd);

@@ -1187,12 +1187,12 @@ public static class SkyModel
 		{
 			double perigeeValue = 0.0;
 			double apogeeValue = 0.0;
-			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Perigee, out perigeeValue);
+			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, LunarApsis.Perigee, out perigeeValue);
 			if (SkyModel.IsInDay(dayStart, perigee))
 			{
 				list.Add(new LabeledValue(perigee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535942)), AppContext.FormatKilometers(perigeeValue))));
 			}
-			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Apogee, out apogeeValue);
+			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, LunarApsis.Apogee, out apogeeValue);
 			if (SkyModel.IsInDay(dayStart, apogee))
 			{
 				list.Add(new LabeledValue(apogee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535972)), AppContext.FormatKilometers(apogeeValue))));

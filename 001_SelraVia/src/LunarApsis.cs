@@ -1,7 +1,7 @@
 /// <summary>
 /// The Moon's apsides: nearest to (perigee) and farthest from (apogee) the Earth.
 /// </summary>
-public enum ConjunctionKind
+public enum LunarApsis
 {
 	Perigee,
 	Apogee

@@ -84,18 +84,18 @@ public class SolarSystemMathTests
 	{
 		// Example 54.a: partial solar eclipse of 1993 May 21, JDE 2449129.0979, magnitude 0.740,
 		// γ = +1.1348.
-		EclipseResult solar = AstronomyMath.uw(2449129.0, ApsisType.Solar);
+		EclipseResult solar = AstronomyMath.uw(2449129.0, EclipseKind.Solar);
 		Assert.True(solar.IsValid);
 		Assert.Equal(EclipseType.SolarPartial, solar.Kind);
 		Assert.Equal(Hemisphere.Northern, solar.Reference);
 		Assert.Equal(2449129.0979, solar.JulianDay, 2);
 		Assert.Equal(0.740, solar.Magnitude, 3);
 		// Example 54.b: penumbral lunar eclipse of 1973 June 15, magnitude 0.4625.
-		EclipseResult lunar = AstronomyMath.uw(2441849.0, ApsisType.Lunar);
+		EclipseResult lunar = AstronomyMath.uw(2441849.0, EclipseKind.Lunar);
 		Assert.Equal(EclipseType.LunarPenumbral, lunar.Kind);
 		Assert.Equal(0.4625, lunar.Magnitude, 3);
 		// The full Moon of 1993 August 2 brings none.
-		Assert.False(AstronomyMath.uw(2449201.0, ApsisType.Lunar).IsValid);
+		Assert.False(AstronomyMath.uw(2449201.0, EclipseKind.Lunar).IsValid);
 	}
 
 	[Fact]

@@ -554,9 +554,9 @@ public static partial class AstronomyMath
 	/// whether it brings an eclipse, its kind, time of maximum (UT) and magnitude (Meeus 54).
 	/// Reference is the hemisphere the shadow axis (solar) or the Moon (lunar) passes.
 	/// </summary>
-	public static EclipseResult uw(double julianDay, ApsisType kind)
+	public static EclipseResult uw(double julianDay, EclipseKind kind)
 	{
-		bool solar = kind == ApsisType.Solar;
+		bool solar = kind == EclipseKind.Solar;
 		double k = NearestLunation(julianDay, solar ? 0.0 : 0.5);
 		double t = k / 1236.85;
 		double t2 = t * t, t3 = t2 * t, t4 = t3 * t;

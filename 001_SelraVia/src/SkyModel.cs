@@ -1461,8 +1461,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 1024))
 		{
-			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, ApsisType.Solar);
-			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, ApsisType.Lunar);
+			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, EclipseKind.Solar);
+			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, EclipseKind.Lunar);
 			if (solarEclipse.IsValid && SkyModel.IsInDay(dayStart, solarEclipse.JulianDay))
 			{
 				list.Add(new LabeledValue(solarEclipse.JulianDay, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.Kind.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.Magnitude))));

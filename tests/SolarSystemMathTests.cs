@@ -110,10 +110,10 @@ public class SolarSystemMathTests
 	public void PlanetaryPhenomenaNearestTheDate()
 	{
 		// Example 36.a: Mercury's inferior conjunction nearest 1993 October 1, JDE 2449297.6453.
-		Assert.Equal(2449297.6453, AstronomyMath.SatelliteEventTime(2449262.0, PlanetId.Mercury, SatelliteId.InferiorConjunction), 1);
+		Assert.Equal(2449297.6453, AstronomyMath.SatelliteEventTime(2449262.0, PlanetId.Mercury, PlanetPhenomenon.InferiorConjunction), 1);
 		// Venus' greatest eastern elongation of 2020 March 24, 46.1°.
 		double elongation;
-		double time = AstronomyMath.SatelliteEventTimeAndOffset(2458930.0, PlanetId.Venus, SatelliteId.EasternElongation, out elongation);
+		double time = AstronomyMath.SatelliteEventTimeAndOffset(2458930.0, PlanetId.Venus, PlanetPhenomenon.EasternElongation, out elongation);
 		Assert.Equal(2458933.4, time, 0);
 		Assert.Equal(46.1, elongation, 1);
 	}

@@ -381,10 +381,10 @@ public sealed partial class CelestialInfoForm : Form
             if (planet.Index < 3)
             {
                 double
-                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
-                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
-                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
-                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
+                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.EasternElongation),
+                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.WesternElongation),
+                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.InferiorConjunction),
+                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.SuperiorConjunction);
 
                 var eastElongationDate = new CalendarDate(eastElongationJd);
                 var westElongationDate = new CalendarDate(westElongationJd);
@@ -412,8 +412,8 @@ public sealed partial class CelestialInfoForm : Form
             else
             {
                 double
-                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
-                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
+                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.Opposition),
+                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.Conjunction);
 
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);

@@ -1347,10 +1347,10 @@ public static class SkyModel
 				{
 					double eastElongation = 0.0;
 					double westElongation = 0.0;
-					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
-					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
-					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
-					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
+					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.InferiorConjunction);
+					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.SuperiorConjunction);
+					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, PlanetPhenomenon.GreatestEasternElongation, out eastElongation);
+					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, PlanetPhenomenon.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
 						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
@@ -1370,8 +1370,8 @@ public static class SkyModel
 				}
 				if (i > 3)
 				{
-					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
-					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
+					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.Conjunction);
+					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
 						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
@@ -1448,8 +1448,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 512))
 		{
-			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Perihelion);
-			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Aphelion);
+			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, PlanetPhenomenon.Perihelion);
+			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, PlanetPhenomenon.Aphelion);
 			if (SkyModel.IsInDay(dayStart, perihelion))
 			{
 				list.Add(new LabeledValue(perihelion, AppContext.Translator.Translate(StringResources.Lookup(-53537765))));
@@ -1528,8 +1528,8 @@ public static class SkyModel
 					elongations[j] = AstronomyMath.AngularSeparation(sunEquatorial[j], (point as Asteroid).Equatorial0);
 					j++;
 				}
-				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
-				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
+				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, PlanetPhenomenon.Opposition);
+				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, PlanetPhenomenon.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
 					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));

@@ -286,7 +286,7 @@ public class InfoFormsTests
 		{
 			Assert.Equal(count + 1, SkyModel.Tracks.Count);
 			EphemerisOptions track = SkyModel.Tracks[count];
-			Assert.IsType<Moon>(track.Observer);
+			Assert.IsType<Moon>(track.Body);
 			// Hourly samples from start to end, both included.
 			Assert.Equal(25, track.Bodies.Count);
 			Assert.Equal("Moon", Field<ListView>(form, "listView").Items[count].Text);

@@ -124,7 +124,7 @@ public class SkyChartTests
 	public void AMoonTrackWithAStepUnderAnHourIsDrawn()
 	{
 		SkyChartRenderer renderer = MakeRenderer();
-		EphemerisOptions track = new EphemerisOptions { Observer = new Moon(), StartTime = SkyModel.GetJulianDay(), EndTime = SkyModel.GetJulianDay() + 0.5 };
+		EphemerisOptions track = new EphemerisOptions { Body = new Moon(), StartTime = SkyModel.GetJulianDay(), EndTime = SkyModel.GetJulianDay() + 0.5 };
 		track.Step = new Interval(30, TimeUnit.Minutes);
 		SkyModel.UpdateTrack(ref track);
 		SkyModel.Tracks.Add(track);

@@ -8,7 +8,7 @@ public sealed class EphemerisOptions {
   public double StartTime;
   public double EndTime;
   public bool IsActive;
-  public MagnitudePoint Observer;
+  public MagnitudePoint Body;
   public Interval Step = new Interval(1, TimeUnit.Hours);
   /// <summary>
   /// This is 1/24 day, matching the default Step of one hour. Change both together so they stay

@@ -133,11 +133,11 @@ public sealed class ItemListForm2 : Form
         {
             // Only the first of the object's names is shown, so GetObjectNames must return at
             // least one name.
-            name = AppContext.GetObjectNames(entry.Observer)[0];
+            name = AppContext.GetObjectNames(entry.Body)[0];
 
             ListViewItem item = new ListViewItem(
                 name,                                   // name
-                entry.Observer.GetType().Name);         // image key
+                entry.Body.GetType().Name);         // image key
 
             // Start and end are kept as universal time and turned into local time only for
             // display.

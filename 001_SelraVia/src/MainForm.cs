@@ -165,7 +165,7 @@ public sealed class MainForm : Form
 	private void AddTrack()
 	{
 		EphemerisOptions options = new EphemerisOptions();
-		options.Observer = this.SkyMap.Renderer.GetSelectedObject();
+		options.Body = this.SkyMap.Renderer.GetSelectedObject();
 		options.StartTime = SkyModel.GetJulianDay();
 		options.EndTime = options.StartTime + 1.0;
 		using (DateRangeDialog dialog = new DateRangeDialog(options))

@@ -920,25 +920,25 @@ public static class SkyModel
 	}
 	/// <summary>
 	/// Rebuilds the track from StartTime to EndTime inclusive. A Moon track always uses a step of
-	/// 1/24 day (one hour), whatever step was set. The observer object is moved through each date
+	/// 1/24 day (one hour), whatever step was set. The body is moved through each date
 	/// and is left at the last one.
 	/// </summary>
 	public static void UpdateTrack(ref EphemerisOptions track)
 	{
 		track.Bodies.Clear();
 		track.StepDays = track.Step.ToDays();
-		if (track.Observer is Moon)
+		if (track.Body is Moon)
 		{
 			track.StepDays = 0.041666666666666664;
 		}
 		double jd = track.StartTime;
 		while (jd <= track.EndTime)
 		{
-			SkyModel.UpdatePosition(jd, ref track.Observer);
+			SkyModel.UpdatePosition(jd, ref track.Body);
 			AnnotatedPoint annotatedPoint = new AnnotatedPoint();
 			annotatedPoint.Value = jd;
-			annotatedPoint.Equatorial.Alpha = track.Observer.Equatorial.Alpha;
-			annotatedPoint.Equatorial.Delta = track.Observer.Equatorial.Delta;
+			annotatedPoint.Equatorial.Alpha = track.Body.Equatorial.Alpha;
+			annotatedPoint.Equatorial.Delta = track.Body.Equatorial.Delta;
 			// Horizontal coordinates use the current sidereal time, not the sample's, so the track
 			// is drawn against the sky as it is now.
 			annotatedPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(annotatedPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);

@@ -424,7 +424,7 @@ private void OkButton_Click (object sender, EventArgs e)
 		this.options.Step = this.stepControl.GetLocation ();
 		// Stores a deep copy so that later changes to the item held by the picker do not reach the
 		// saved options.
-		this.options.Observer = ObjectCloner.DeepClone<MagnitudePoint> (this.objectPicker.GetCurrentItem ());
+		this.options.Body = ObjectCloner.DeepClone<MagnitudePoint> (this.objectPicker.GetCurrentItem ());
 		this.options.IsActive = this.activeCheckBox.Checked;
 		// The OK button has no DialogResult of its own, so the result is set here only after the
 		// inputs pass validation; a failed check keeps the dialog open.
@@ -445,7 +445,7 @@ private void LoadOptions ()
 		this.endTimeControl.SetJulianDate (this.options.EndTime);
 		// When options are given, this replaces any item picked by a constructor before
 		// LoadOptions ran.
-		this.objectPicker.SetCurrentItem (this.options.Observer);
+		this.objectPicker.SetCurrentItem (this.options.Body);
 		this.activeCheckBox.Checked = this.options.IsActive;
 	}
 	else

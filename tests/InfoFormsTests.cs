@@ -288,7 +288,7 @@ public class InfoFormsTests
 			EphemerisOptions track = SkyModel.Tracks[count];
 			Assert.IsType<Moon>(track.Body);
 			// Hourly samples from start to end, both included.
-			Assert.Equal(25, track.Bodies.Count);
+			Assert.Equal(25, track.Points.Count);
 			Assert.Equal("Moon", Field<ListView>(form, "listView").Items[count].Text);
 		}
 		finally

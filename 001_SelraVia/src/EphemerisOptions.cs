@@ -15,7 +15,7 @@ public sealed class EphemerisOptions {
   /// consistent.
   /// </summary>
   public double StepDays = 0.041666666666666664;
-  public List<AnnotatedPoint> Bodies = new System.Collections.Generic.List<AnnotatedPoint>();
+  public List<AnnotatedPoint> Points = new System.Collections.Generic.List<AnnotatedPoint>();
 
   public EphemerisOptions() {
   }

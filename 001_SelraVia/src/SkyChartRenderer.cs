@@ -3178,18 +3178,18 @@ public sealed class SkyChartRenderer
 			// num is the number of steps between time marks, at least one (the Moon's points are
 			// hourly whatever the Step).
 			var num = Math.Max(1, (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays));
-			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)
+			for (var j = 0; j < SkyModel.Tracks[i].Points.Count - 1; j++)
 			{
-				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j].Horisontal, centerPoint.Horisontal);
-				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j + 1].Horisontal, centerPoint.Horisontal);
+				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j].Horisontal, centerPoint.Horisontal);
+				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j + 1].Horisontal, centerPoint.Horisontal);
 				if (num2 < GetFieldOfView() * 1.2 || num3 < GetFieldOfView() * 1.2)
 				{
-					var point = ToScreenPoint(SkyModel.Tracks[i].Bodies[j].Horisontal);
-					var point2 = ToScreenPoint(SkyModel.Tracks[i].Bodies[j + 1].Horisontal);
+					var point = ToScreenPoint(SkyModel.Tracks[i].Points[j].Horisontal);
+					var point2 = ToScreenPoint(SkyModel.Tracks[i].Points[j + 1].Horisontal);
 					g.DrawLine(pen, point, point2);
 					if (j % num == 0)
 					{
-						var universalTime = new CalendarDate(SkyModel.Tracks[i].Bodies[j].Value);
+						var universalTime = new CalendarDate(SkyModel.Tracks[i].Points[j].Value);
 						universalTime = AppContext.Settings.UniversalToLocalTime(universalTime);
 						g.FillEllipse(pen.Brush, (float)(point.X - 2.0), (float)(point.Y - 2.0), 4f,
 							4f);
@@ -3200,9 +3200,9 @@ public sealed class SkyChartRenderer
 						}
 					}
 					// The last point gets a square marker and its own label.
-					if (j == SkyModel.Tracks[i].Bodies.Count - 2)
+					if (j == SkyModel.Tracks[i].Points.Count - 2)
 					{
-						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Bodies[j + 1].Value);
+						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Points[j + 1].Value);
 						universalTime2 = AppContext.Settings.UniversalToLocalTime(universalTime2);
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
 						if (SkyModel.Tracks[i].IsActive)

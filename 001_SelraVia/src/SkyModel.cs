@@ -886,11 +886,11 @@ public static class SkyModel
 		}
 		for (int i = 0; i < SkyModel.Tracks.Count; i++)
 		{
-			for (int k = 0; k < SkyModel.Tracks[i].Bodies.Count; k++)
+			for (int k = 0; k < SkyModel.Tracks[i].Points.Count; k++)
 			{
 				// Track points are not recomputed here. Only their horizontal coordinates follow
 				// the current sidereal time and location.
-				SkyModel.Tracks[i].Bodies[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Bodies[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+				SkyModel.Tracks[i].Points[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Points[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 		if (SkyModel.FocusPoint != null)
@@ -925,7 +925,7 @@ public static class SkyModel
 	/// </summary>
 	public static void UpdateTrack(ref EphemerisOptions track)
 	{
-		track.Bodies.Clear();
+		track.Points.Clear();
 		track.StepDays = track.Step.ToDays();
 		if (track.Body is Moon)
 		{
@@ -942,7 +942,7 @@ public static class SkyModel
 			// Horizontal coordinates use the current sidereal time, not the sample's, so the track
 			// is drawn against the sky as it is now.
 			annotatedPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(annotatedPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
-			track.Bodies.Add(annotatedPoint);
+			track.Points.Add(annotatedPoint);
 			jd += track.StepDays;
 		}
 	}

@@ -7,7 +7,7 @@ using System.Collections.Generic;
 public sealed class EphemerisOptions {
   public double StartTime;
   public double EndTime;
-  public bool IsActive;
+  public bool ShowTimeLabels;
   public MagnitudePoint Body;
   public Interval Step = new Interval(1, TimeUnit.Hours);
   /// <summary>

@@ -3193,7 +3193,7 @@ public sealed class SkyChartRenderer
 						universalTime = AppContext.Settings.UniversalToLocalTime(universalTime);
 						g.FillEllipse(pen.Brush, (float)(point.X - 2.0), (float)(point.Y - 2.0), 4f,
 							4f);
-						if (SkyModel.Tracks[i].IsActive)
+						if (SkyModel.Tracks[i].ShowTimeLabels)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime), font, pen.Brush,
 								(float)(point.X + 2.0), (float)(point.Y + 2.0));
@@ -3205,7 +3205,7 @@ public sealed class SkyChartRenderer
 						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Points[j + 1].Value);
 						universalTime2 = AppContext.Settings.UniversalToLocalTime(universalTime2);
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
-						if (SkyModel.Tracks[i].IsActive)
+						if (SkyModel.Tracks[i].ShowTimeLabels)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime2), font, pen.Brush,
 								(float)(point2.X + 2.0), (float)(point2.Y + 2.0));

@@ -425,7 +425,7 @@ private void OkButton_Click (object sender, EventArgs e)
 		// Stores a deep copy so that later changes to the item held by the picker do not reach the
 		// saved options.
 		this.options.Body = ObjectCloner.DeepClone<MagnitudePoint> (this.objectPicker.GetCurrentItem ());
-		this.options.IsActive = this.activeCheckBox.Checked;
+		this.options.ShowTimeLabels = this.activeCheckBox.Checked;
 		// The OK button has no DialogResult of its own, so the result is set here only after the
 		// inputs pass validation; a failed check keeps the dialog open.
 		this.DialogResult = DialogResult.OK;
@@ -446,7 +446,7 @@ private void LoadOptions ()
 		// When options are given, this replaces any item picked by a constructor before
 		// LoadOptions ran.
 		this.objectPicker.SetCurrentItem (this.options.Body);
-		this.activeCheckBox.Checked = this.options.IsActive;
+		this.activeCheckBox.Checked = this.options.ShowTimeLabels;
 	}
 	else
 	{

@@ -195,11 +195,11 @@ public static class SkyModel
 		}
 		else
 		{
-			if (types.Contains(typeof(Sun)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
+			if (types.Contains(typeof(Sun)) && AppContext.GetObjectNames(SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
 			{
 				list.Add(SkyModel.Sun);
 			}
-			if (types.Contains(typeof(Moon)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
+			if (types.Contains(typeof(Moon)) && AppContext.GetObjectNames(SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
 			{
 				list.Add(SkyModel.Moon);
 			}
@@ -207,7 +207,7 @@ public static class SkyModel
 			{
 				foreach (Planet current in SkyModel.Planets)
 				{
-					if (AppContext.GetObjectNames((MagnitudePoint)current)[0].ToLower().Contains(query) && !list.Contains(current))
+					if (AppContext.GetObjectNames(current)[0].ToLower().Contains(query) && !list.Contains(current))
 					{
 						list.Add(current);
 					}
@@ -285,7 +285,7 @@ public static class SkyModel
 					// Bright stars and satellites are matched on every name returned, including
 					// the alternative names. Asteroids, comets and meteors use only the first
 					// name.
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)star, false);
+					string[] names = AppContext.GetObjectNames(star, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -309,7 +309,7 @@ public static class SkyModel
 			{
 				foreach (DeepSky deepSky in SkyModel.DeepSkyObjects)
 				{
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)deepSky);
+					string[] names = AppContext.GetObjectNames(deepSky);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -329,7 +329,7 @@ public static class SkyModel
 			{
 				foreach (Asteroid asteroid in SkyModel.Asteroids)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)asteroid)[0];
+					string name = AppContext.GetObjectNames(asteroid)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(asteroid))
 					{
 						list.Add(asteroid);
@@ -345,7 +345,7 @@ public static class SkyModel
 			{
 				foreach (Comet comet in SkyModel.Comets)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)comet)[0];
+					string name = AppContext.GetObjectNames(comet)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(comet))
 					{
 						list.Add(comet);
@@ -361,7 +361,7 @@ public static class SkyModel
 			{
 				foreach (Meteor meteor in SkyModel.Meteors)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)meteor)[0];
+					string name = AppContext.GetObjectNames(meteor)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(meteor))
 					{
 						list.Add(meteor);
@@ -377,7 +377,7 @@ public static class SkyModel
 			{
 				foreach (Satellite satellite in SkyModel.Satellites)
 				{
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)satellite, false);
+					string[] names = AppContext.GetObjectNames(satellite, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -1353,19 +1353,19 @@ public static class SkyModel
 					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, PlanetPhenomenon.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
-						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, superiorConjunction))
 					{
-						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, eastElongationTime))
 					{
-						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(eastElongation))));
+						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatAngle(eastElongation))));
 					}
 					if (SkyModel.IsInDay(dayStart, westElongationTime))
 					{
-						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(westElongation))));
+						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatAngle(westElongation))));
 					}
 				}
 				if (i > 3)
@@ -1374,11 +1374,11 @@ public static class SkyModel
 					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
-						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, opposition))
 					{
-						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 				}
 			}
@@ -1418,7 +1418,7 @@ public static class SkyModel
 					double magnitude = AstronomyMath.ParabolicInterpolationNegated(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
 					if (!double.IsNaN(magnitude))
 					{
-						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
+						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
 					}
 				}
 			}
@@ -1496,15 +1496,15 @@ public static class SkyModel
 			{
 				if (current.BeginDate_Month == month && current.BeginDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.GetObjectNames(current)[0]), true));
 				}
 				if (current.MaxDate_Month == month && current.MaxDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.GetObjectNames(current)[0]), true));
 				}
 				if (current.EndDate_Month == month && current.EndDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.GetObjectNames(current)[0]), true));
 				}
 			}
 		}
@@ -1532,11 +1532,11 @@ public static class SkyModel
 				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, PlanetPhenomenon.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
-					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames(current)[0])));
 				}
 				if (SkyModel.IsInDay(dayStart, opposition))
 				{
-					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.GetObjectNames(current)[0])));
 				}
 				point = null;
 			}
@@ -1549,7 +1549,7 @@ public static class SkyModel
 				double perihelionTime = AstronomyMath.NextOrbitalPeriodAfter(dayStart, current.OrbElements0);
 				if (SkyModel.IsInDay(dayStart, perihelionTime))
 				{
-					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames(current)[0])));
 				}
 			}
 		}

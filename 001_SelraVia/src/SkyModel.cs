@@ -617,13 +617,13 @@ public static class SkyModel
 			// The window is built in the calendar year of jd. One that crosses 31 December ends in
 			// the next year, or began in the previous one when jd is before its end.
 			int year = new CalendarDate(jd).GetYear();
-			if (meteor.EndDate_Month < meteor.BeginDate_Month && jd <= AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, year))
+			if (meteor.EndDate_Month < meteor.BeginDate_Month && jd <= AstronomyMath.JulianDayFromCalendar(meteor.EndDate_Day, meteor.EndDate_Month, year))
 			{
 				year--;
 			}
-			double beginDate = AstronomyMath.JulianDayFromCalendar((double)meteor.BeginDate_Day, meteor.BeginDate_Month, year);
-			double endDate = AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, (meteor.EndDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
-			double maxDate = AstronomyMath.JulianDayFromCalendar((double)meteor.MaxDate_Day, meteor.MaxDate_Month, (meteor.MaxDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
+			double beginDate = AstronomyMath.JulianDayFromCalendar(meteor.BeginDate_Day, meteor.BeginDate_Month, year);
+			double endDate = AstronomyMath.JulianDayFromCalendar(meteor.EndDate_Day, meteor.EndDate_Month, (meteor.EndDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
+			double maxDate = AstronomyMath.JulianDayFromCalendar(meteor.MaxDate_Day, meteor.MaxDate_Month, (meteor.MaxDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
 			meteor.Equatorial = AstronomyMath.ApplyPrecession(meteor.Equatorial0, precession);
 			// The radiant drifts linearly from the date of maximum, and only inside the active
 			// window. For example, 3 days after maximum with an alpha drift of 1.0 degree per day
@@ -970,7 +970,7 @@ public static class SkyModel
 		// converted back to UT. The three samples are then local midnight, noon and the next
 		// midnight.
 		date = AppContext.Settings.UniversalToLocalTime(date);
-		date.SetDay(Math.Floor((double)date.GetDay()));
+		date.SetDay(Math.Floor(date.GetDay()));
 		date = AppContext.Settings.LocalToUniversalTime(date);
 		times[0] = AstronomyMath.JulianDayOfDate(date);
 		times[1] = times[0] + 0.5;
@@ -1117,7 +1117,7 @@ public static class SkyModel
 		List<LabeledValue> list = new List<LabeledValue>();
 		CalendarDate date = new CalendarDate(julianDay);
 		date = AppContext.Settings.UniversalToLocalTime(date);
-		date.SetDay(Math.Floor((double)date.GetDay()));
+		date.SetDay(Math.Floor(date.GetDay()));
 		date = AppContext.Settings.LocalToUniversalTime(date);
 		double dayStart = AstronomyMath.JulianDayOfDate(date);
 		// The Moon is sampled at quarter days (five points, 0 to 1) and the Sun at half days

@@ -1044,8 +1044,8 @@ public static partial class AstronomyMath
 	public static CrdsRectangular OrbitalPositionRectangular(OrbitalElements elements, double obliquity)
 	{
 		double r = elements.RadiusVector;
-		double u = elements.omega + elements.TrueAnomaly;
-		double node = elements.OMEGA;
+		double u = elements.PerihelionArgument + elements.TrueAnomaly;
+		double node = elements.NodeLongitude;
 		double i = elements.Inclination;
 		double x = r * (Cos(node) * Cos(u) - Sin(node) * Sin(u) * Cos(i));
 		double y = r * (Sin(node) * Cos(u) + Cos(node) * Sin(u) * Cos(i));

@@ -1983,8 +1983,8 @@ public static class SkyModel
 				asteroid.OrbElements0.MeanAnomaly = Convert.ToDouble(text.Substring(59, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.SemiMajorAxis = Convert.ToDouble(text.Substring(68, 10).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Eccentricity = Convert.ToDouble(text.Substring(78, 9).Trim(), SkyModel.InvariantFormat);
-				asteroid.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
-				asteroid.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
+				asteroid.OrbElements0.PerihelionArgument = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
+				asteroid.OrbElements0.NodeLongitude = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.MagParameters.AbsoluteMagnitude = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
 				asteroid.MagParameters.SlopeParameter = Convert.ToDouble(text.Substring(121, 6).Trim(), SkyModel.InvariantFormat);
@@ -2025,8 +2025,8 @@ public static class SkyModel
 				{
 					comet.OrbElements0.SemiMajorAxis = comet.OrbElements0.PerihelionDistance / (1.0 - comet.OrbElements0.Eccentricity);
 				}
-				comet.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
-				comet.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
+				comet.OrbElements0.PerihelionArgument = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
+				comet.OrbElements0.NodeLongitude = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				comet.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
 				comet.MagParameters.TotalMagnitudeSlope = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
 				comet.MagParameters.NuclearMagnitudeSlope = Convert.ToDouble(text.Substring(121).Trim(), SkyModel.InvariantFormat);

@@ -6,13 +6,9 @@ namespace SelraVia.Core {
         public double Eccentricity; // Эксцентриситет 
         public double Inclination; // Наклон орбиты
         public double PerihelionDistance; // Расстояние до перигелия
-        /// <summary>
-        /// OMEGA and omega differ only in letter case: OMEGA is the node angle and omega the
-        /// argument of perihelion.
-        /// </summary>
-        public double OMEGA; // Угол восходящего узла
+        public double NodeLongitude; // Угол восходящего узла
         public double PerihelionLongitude; // Долгота перигелия
-        public double omega; // Аргумент перигелия
+        public double PerihelionArgument; // Аргумент перигелия
         public double MeanAnomaly; // Средняя аномалия
         public double EccentricAnomaly; // Эксцентрическая аномалия
         public double TrueAnomaly; // Истинная аномалия

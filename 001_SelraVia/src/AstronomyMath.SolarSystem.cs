@@ -983,7 +983,7 @@ public static partial class AstronomyMath
 		double delta0 = AsinDeg(Sin(beta0) * Cos(obliquity) + Cos(beta0) * Sin(obliquity) * Sin(lambda0));
 		double alpha = Atan2(Sin(lambda) * Cos(obliquity) - Tan(beta) * Sin(obliquity), Cos(lambda));
 		double delta = AsinDeg(Sin(beta) * Cos(obliquity) + Cos(beta) * Sin(obliquity) * Sin(lambda));
-		rings.P = Atan2(Cos(delta0) * Sin(alpha0 - alpha), Sin(delta0) * Cos(delta) - Cos(delta0) * Sin(delta) * Cos(alpha0 - alpha));
+		rings.PositionAngle = Atan2(Cos(delta0) * Sin(alpha0 - alpha), Sin(delta0) * Cos(delta) - Cos(delta0) * Sin(delta) * Cos(alpha0 - alpha));
 		return rings;
 	}
 

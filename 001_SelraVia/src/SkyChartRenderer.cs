@@ -2391,7 +2391,7 @@ public sealed class SkyChartRenderer
 		var matrix = new Matrix();
 		var points = new PointF[3];
 		var points2 = new PointF[3];
-		matrix.RotateAt((float)(Angle + rings.P), CenterPoint, MatrixOrder.Prepend);
+		matrix.RotateAt((float)(Angle + rings.PositionAngle), CenterPoint, MatrixOrder.Prepend);
 		points2[0] = new PointF((int)(CenterPoint.X - planetSizeInPixels / 2.0),
 			(int)(CenterPoint.Y - planetSizeInPixels / 2.0));
 		points2[1] = new PointF((int)(CenterPoint.X + planetSizeInPixels / 2.0),

@@ -12,6 +12,6 @@ namespace SelraVia.Core {
         public double OpeningAngle;
         public double DeltaU;
         // Позиционный угол северного полюса колец
-        public double P;
+        public double PositionAngle;
     }
 }

@@ -44,27 +44,27 @@ public sealed class Interval
         /// </summary>
         public double ToDays()
         {
-            double num = 1.0;
+            double daysPerUnit = 1.0;
             switch (this.GetUnit())
             {
                 case TimeUnit.Second:
-                    num = 1.1574074074074074E-05;
+                    daysPerUnit = 1.1574074074074074E-05;
                     break;
 
                 case TimeUnit.Minute:
-                    num = 0.00069444444444444447;
+                    daysPerUnit = 0.00069444444444444447;
                     break;
 
                 case TimeUnit.Hour:
-                    num = 0.041666666666666664;
+                    daysPerUnit = 0.041666666666666664;
                     break;
 
                 case TimeUnit.Day:
                 default:
-                    num = 1.0;
+                    daysPerUnit = 1.0;
                     break;
             }
-            return (this.amount * num);
+            return (this.amount * daysPerUnit);
         }
 
         /// <summary>
@@ -73,26 +73,26 @@ public sealed class Interval
         /// </summary>
         public override string ToString()
         {
-            string str = string.Empty;
+            string unitName = string.Empty;
             switch (this.GetUnit())
             {
                 case TimeUnit.Second:
-                    str = AppContext.Translator.Translate("second");
+                    unitName = AppContext.Translator.Translate("second");
                     break;
 
                 case TimeUnit.Minute:
-                    str = AppContext.Translator.Translate("minute");
+                    unitName = AppContext.Translator.Translate("minute");
                     break;
 
                 case TimeUnit.Hour:
-                    str = AppContext.Translator.Translate("hour");
+                    unitName = AppContext.Translator.Translate("hour");
                     break;
 
                 case TimeUnit.Day:
                 default:
-                    str = AppContext.Translator.Translate("day");
+                    unitName = AppContext.Translator.Translate("day");
                     break;
             }
-            return string.Format("{0} {1}", this.amount, str);
+            return string.Format("{0} {1}", this.amount, unitName);
         }
     }

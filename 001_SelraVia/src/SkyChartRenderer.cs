@@ -2145,14 +2145,14 @@ public sealed class SkyChartRenderer
 	}
 	private void DrawDistance(Graphics g)
 	{
-		if (SkyModel.FocusPoint == null || SkyModel.SecondFocusPoint == null)
+		if (SkyModel.DistanceStart == null || SkyModel.DistanceEnd == null)
 		{
 			return;
 		}
-		var point = (PointF)ToScreenPoint(SkyModel.FocusPoint.Horisontal);
-		var pointF = (PointF)ToScreenPoint(SkyModel.SecondFocusPoint.Horisontal);
+		var point = (PointF)ToScreenPoint(SkyModel.DistanceStart.Horisontal);
+		var pointF = (PointF)ToScreenPoint(SkyModel.DistanceEnd.Horisontal);
 		var pen = new Pen(GetSchemaColor("colorLabel"));
-		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
+		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.DistanceStart.Horisontal, SkyModel.DistanceEnd.Horisontal);
 		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
 		g.FillEllipse(pen.Brush, pointF.X - 1f, pointF.Y - 1f, 3f, 3f);

@@ -58,8 +58,8 @@ public static class SkyModel
 	public static CelestialPoint ApexPoint = new CelestialPoint();
 	public static CelestialPoint AntiApexPoint = new CelestialPoint();
 	public static CelestialPoint AntiSolarPoint = new CelestialPoint();
-	public static CelestialPoint FocusPoint;
-	public static CelestialPoint SecondFocusPoint;
+	public static CelestialPoint DistanceStart;
+	public static CelestialPoint DistanceEnd;
 	public static List<KeyValuePair<int, int>> LinePairs = new List<KeyValuePair<int, int>>();
 	public static List<CatalogObject> Constellations = new List<CatalogObject>();
 	public static List<MarkedPoint> ConstellationBorders = new List<MarkedPoint>();
@@ -893,13 +893,13 @@ public static class SkyModel
 				SkyModel.Tracks[i].Points[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Points[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
-		if (SkyModel.FocusPoint != null)
+		if (SkyModel.DistanceStart != null)
 		{
-			SkyModel.FocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.FocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.DistanceStart.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.DistanceStart.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		if (SkyModel.SecondFocusPoint != null)
+		if (SkyModel.DistanceEnd != null)
 		{
-			SkyModel.SecondFocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.SecondFocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.DistanceEnd.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.DistanceEnd.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 	}
 	/// <summary>

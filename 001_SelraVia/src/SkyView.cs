@@ -66,8 +66,8 @@ public sealed class SkyView : Control
 		this.dragged = false;
 		if (e.Button == MouseButtons.Right)
 		{
-			SkyModel.FocusPoint = this.Renderer.ToCelestialPoint(e.Location);
-			SkyModel.SecondFocusPoint = null;
+			SkyModel.DistanceStart = this.Renderer.ToCelestialPoint(e.Location);
+			SkyModel.DistanceEnd = null;
 		}
 	}
 
@@ -75,7 +75,7 @@ public sealed class SkyView : Control
 	{
 		if (e.Button == MouseButtons.Right)
 		{
-			SkyModel.SecondFocusPoint = this.Renderer.ToCelestialPoint(e.Location);
+			SkyModel.DistanceEnd = this.Renderer.ToCelestialPoint(e.Location);
 			this.Invalidate();
 		}
 		if (e.Button != MouseButtons.Left || e.Location == this.dragStart)

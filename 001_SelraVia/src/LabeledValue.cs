@@ -14,19 +14,19 @@ public sealed class LabeledValue
 
 	#region Constructors
 
-	public LabeledValue(double jd, string text, MagnitudePoint so, bool allDay)
+	public LabeledValue(double jd, string text, MagnitudePoint target, bool allDay)
 	{
 		this.jd = jd;
 		label = text;
 		this.allDay = allDay;
-		spaceObject = so;
+		spaceObject = target;
 	}
 
 	public LabeledValue(double jd, string text) : this(jd, text, null, false)
 	{
 	}
 
-	public LabeledValue(double jd, string text, MagnitudePoint so) : this(jd, text, so, false)
+	public LabeledValue(double jd, string text, MagnitudePoint target) : this(jd, text, target, false)
 	{
 	}
 

@@ -103,7 +103,7 @@ public class AstronomyMathTests
 			new CrdsEquatorial(42.25671, 18.63502),
 			new CrdsEquatorial(42.78204, 18.82742)
 		};
-		RiseTransitSet events = AstronomyMath.FindRiseSetEvents(2447240.5, venus[0], venus[1], venus[2], Place(42.3333, 71.0833), 0.5667);
+		OrbitalElements2 events = AstronomyMath.FindRiseSetEvents(2447240.5, venus[0], venus[1], venus[2], Place(42.3333, 71.0833), 0.5667);
 		double minute = 1.0 / 1440.0;
 		Assert.InRange(events.Rise - 2447240.5, 0.51766 - minute, 0.51766 + minute);
 		Assert.InRange(events.Transit - 2447240.5, 0.81965 - minute, 0.81965 + minute);
@@ -117,7 +117,7 @@ public class AstronomyMathTests
 	public void ABodyThatNeverRisesHasNoRiseOrSet()
 	{
 		CrdsEquatorial south = new CrdsEquatorial(100.0, -60.0);
-		RiseTransitSet events = AstronomyMath.FindRiseSetEvents(2447240.5, south, south, south, Place(42.3333, 71.0833), 0.5667);
+		OrbitalElements2 events = AstronomyMath.FindRiseSetEvents(2447240.5, south, south, south, Place(42.3333, 71.0833), 0.5667);
 		Assert.True(new CalendarDate(events.Rise).IsInfinite());
 		Assert.True(new CalendarDate(events.Set).IsInfinite());
 		Assert.True(events.TransitAltitude < 0.0);

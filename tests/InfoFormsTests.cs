@@ -165,7 +165,7 @@ public class InfoFormsTests
 		string page = Field<string>(form, "_html");
 		form.Dispose();
 
-		RiseTransitSet riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
+		OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
 		foreach (double jd in new[] { riseSet.Rise, riseSet.Set })
 		{
 			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));

@@ -55,7 +55,7 @@ public class MoonFormsTests
 		for (int day = 1; day <= 7; day++)
 		{
 			double midnight = AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(new CalendarDate(day, 1, 2024)));
-			RiseTransitSet events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
+			OrbitalElements2 events = SkyModel.ComputeRiseSet(midnight + 0.5, new SelraVia.Core.Objects.Moon());
 			foreach (double jd in new[] { events.Rise, events.Set })
 			{
 				if (jd == 0.0)

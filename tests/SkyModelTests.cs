@@ -119,7 +119,7 @@ public class SkyModelTests
 		{
 			// 2026 June 21: sunrise 03:43, transit 12:02, sunset 20:21 UT (04:43 and 21:21 BST).
 			double day = 2461212.5;
-			RiseTransitSet events = SkyModel.ComputeRiseSet(day + 0.5, SkyModel.Sun);
+			OrbitalElements2 events = SkyModel.ComputeRiseSet(day + 0.5, SkyModel.Sun);
 			Assert.InRange(events.Rise, day + (3.0 + 42.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (3.0 + 42.8 / 60.0 + 2.0 / 60.0) / 24.0);
 			Assert.InRange(events.Transit, day + (12.0 + 1.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (12.0 + 1.8 / 60.0 + 2.0 / 60.0) / 24.0);
 			Assert.InRange(events.Set, day + (20.0 + 20.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (20.0 + 20.8 / 60.0 + 2.0 / 60.0) / 24.0);

@@ -75,7 +75,7 @@ public class SolarSystemMathTests
 		Assert.Equal(4.20, libration.Latitude, 2);
 		// Example 50.a: apogee of 1988 October, JDE 2447442.3543, parallax 3240.679" (405,980 km).
 		double distance;
-		Assert.Equal(2447442.3543, AstronomyMath.EclipseMaximumTime(2447435.0, LunarApsis.Apogee, out distance), 2);
+		Assert.Equal(2447442.3543, AstronomyMath.EclipseMaximumTime(2447435.0, ConjunctionKind.Apogee, out distance), 2);
 		Assert.Equal(6378.14 / System.Math.Sin(3240.679 / 206264.806), distance, 0);
 	}
 
@@ -84,18 +84,18 @@ public class SolarSystemMathTests
 	{
 		// Example 54.a: partial solar eclipse of 1993 May 21, JDE 2449129.0979, magnitude 0.740,
 		// γ = +1.1348.
-		EclipseResult solar = AstronomyMath.uw(2449129.0, EclipseKind.Solar);
+		EclipseResult solar = AstronomyMath.uw(2449129.0, ApsisType.Solar);
 		Assert.True(solar.IsValid);
 		Assert.Equal(EclipseType.SolarPartial, solar.Kind);
 		Assert.Equal(Hemisphere.Northern, solar.Reference);
 		Assert.Equal(2449129.0979, solar.JulianDay, 2);
 		Assert.Equal(0.740, solar.Magnitude, 3);
 		// Example 54.b: penumbral lunar eclipse of 1973 June 15, magnitude 0.4625.
-		EclipseResult lunar = AstronomyMath.uw(2441849.0, EclipseKind.Lunar);
+		EclipseResult lunar = AstronomyMath.uw(2441849.0, ApsisType.Lunar);
 		Assert.Equal(EclipseType.LunarPenumbral, lunar.Kind);
 		Assert.Equal(0.4625, lunar.Magnitude, 3);
 		// The full Moon of 1993 August 2 brings none.
-		Assert.False(AstronomyMath.uw(2449201.0, EclipseKind.Lunar).IsValid);
+		Assert.False(AstronomyMath.uw(2449201.0, ApsisType.Lunar).IsValid);
 	}
 
 	[Fact]
@@ -110,10 +110,10 @@ public class SolarSystemMathTests
 	public void PlanetaryPhenomenaNearestTheDate()
 	{
 		// Example 36.a: Mercury's inferior conjunction nearest 1993 October 1, JDE 2449297.6453.
-		Assert.Equal(2449297.6453, AstronomyMath.SatelliteEventTime(2449262.0, PlanetId.Mercury, PlanetPhenomenon.InferiorConjunction), 1);
+		Assert.Equal(2449297.6453, AstronomyMath.SatelliteEventTime(2449262.0, PlanetId.Mercury, SatelliteId.InferiorConjunction), 1);
 		// Venus' greatest eastern elongation of 2020 March 24, 46.1°.
 		double elongation;
-		double time = AstronomyMath.SatelliteEventTimeAndOffset(2458930.0, PlanetId.Venus, PlanetPhenomenon.EasternElongation, out elongation);
+		double time = AstronomyMath.SatelliteEventTimeAndOffset(2458930.0, PlanetId.Venus, SatelliteId.EasternElongation, out elongation);
 		Assert.Equal(2458933.4, time, 0);
 		Assert.Equal(46.1, elongation, 1);
 	}

@@ -496,9 +496,9 @@ public static partial class AstronomyMath
 	/// Time (UT) of the Moon's perigee or apogee nearest to the Julian day (Meeus 50); distance
 	/// receives the Earth–Moon distance at that moment in km.
 	/// </summary>
-	public static double EclipseMaximumTime(double julianDay, LunarApsis kind, out double distance)
+	public static double EclipseMaximumTime(double julianDay, ConjunctionKind kind, out double distance)
 	{
-		bool perigee = kind == LunarApsis.Perigee;
+		bool perigee = kind == ConjunctionKind.Perigee;
 		double offset = perigee ? 0.0 : 0.5;
 		double k = Math.Round((julianDay - 2451534.6698) / 27.55454989 - offset) + offset;
 		double t = k / 1325.55;
@@ -554,9 +554,9 @@ public static partial class AstronomyMath
 	/// whether it brings an eclipse, its kind, time of maximum (UT) and magnitude (Meeus 54).
 	/// Reference is the hemisphere the shadow axis (solar) or the Moon (lunar) passes.
 	/// </summary>
-	public static EclipseResult uw(double julianDay, EclipseKind kind)
+	public static EclipseResult uw(double julianDay, ApsisType kind)
 	{
-		bool solar = kind == EclipseKind.Solar;
+		bool solar = kind == ApsisType.Solar;
 		double k = NearestLunation(julianDay, solar ? 0.0 : 0.5);
 		double t = k / 1236.85;
 		double t2 = t * t, t3 = t2 * t, t4 = t3 * t;
@@ -730,10 +730,10 @@ public static partial class AstronomyMath
 	/// then the least or greatest distance of the Earth's centre from the Sun within five days of
 	/// it (the Moon moves the Earth's apsides by up to some days).
 	/// </summary>
-	public static double PlanetaryConjunctionTime(double julianDay, PlanetPhenomenon kind)
+	public static double PlanetaryConjunctionTime(double julianDay, SatelliteId kind)
 	{
-		double sign = kind == PlanetPhenomenon.Perihelion ? -1.0 : 1.0;
-		double offset = kind == PlanetPhenomenon.Perihelion ? 0.0 : 0.5;
+		double sign = kind == SatelliteId.Perihelion ? -1.0 : 1.0;
+		double offset = kind == SatelliteId.Perihelion ? 0.0 : 0.5;
 		double k = Math.Round((julianDay - 2451547.507) / 365.2596358 - offset) + offset;
 		double meanTime = 2451547.507 + 365.2596358 * k + 0.0000000156 * k * k;
 		const double step = 0.125;
@@ -789,7 +789,7 @@ public static partial class AstronomyMath
 	/// Time (UT) of the phenomenon of a planet nearest to the Julian day: conjunctions with the Sun
 	/// and greatest elongations of Mercury and Venus, conjunction and opposition of the others.
 	/// </summary>
-	public static double SatelliteEventTime(double julianDay, PlanetId planet, PlanetPhenomenon kind)
+	public static double SatelliteEventTime(double julianDay, PlanetId planet, SatelliteId kind)
 	{
 		double elongation;
 		return SatelliteEventTimeAndOffset(julianDay, planet, kind, out elongation);
@@ -799,7 +799,7 @@ public static partial class AstronomyMath
 	/// As SatelliteEventTime; elongation receives the planet's elongation from the Sun at that
 	/// moment in degrees (0 at conjunction, 180 at opposition).
 	/// </summary>
-	public static double SatelliteEventTimeAndOffset(double julianDay, PlanetId planet, PlanetPhenomenon kind, out double elongation)
+	public static double SatelliteEventTimeAndOffset(double julianDay, PlanetId planet, SatelliteId kind, out double elongation)
 	{
 		int index = (int)planet;
 		CrdsHeliocentrical earth = HeliocentricCalculator.ComputeHeliocentric(PlanetId.Earth, julianDay);
@@ -809,18 +809,18 @@ public static partial class AstronomyMath
 		double target;
 		bool isElongation = false;
 		bool east = false;
-		if (kind == PlanetPhenomenon.InferiorConjunction || kind == PlanetPhenomenon.Opposition)
+		if (kind == SatelliteId.InferiorConjunction || kind == SatelliteId.Opposition)
 		{
 			target = 0.0;
 		}
-		else if (kind == PlanetPhenomenon.SuperiorConjunction || kind == PlanetPhenomenon.Conjunction)
+		else if (kind == SatelliteId.SuperiorConjunction || kind == SatelliteId.Conjunction)
 		{
 			target = 180.0;
 		}
 		else
 		{
 			isElongation = true;
-			east = kind == PlanetPhenomenon.GreatestEasternElongation;
+			east = kind == SatelliteId.GreatestEasternElongation;
 			double theta = AcosDeg(body.Radius / earth.Radius);
 			target = east ? -theta : theta;
 		}
@@ -851,7 +851,7 @@ public static partial class AstronomyMath
 		else
 		{
 			// Newton's method on the geocentric longitude difference from the Sun.
-			double longitudeTarget = (kind == PlanetPhenomenon.Opposition) ? 180.0 : 0.0;
+			double longitudeTarget = (kind == SatelliteId.Opposition) ? 180.0 : 0.0;
 			for (int i = 0; i < 10; i++)
 			{
 				double g = Wrap180(LongitudeFromSun(index, time) - longitudeTarget);
@@ -877,12 +877,12 @@ public static partial class AstronomyMath
 	/// taken half a day apart, the middle one at middleTime (Meeus 3.4 on a parabola); NaN when the
 	/// extreme of that kind is not within the three values.
 	/// </summary>
-	public static double MaximumElongationTime(double middleTime, double[] elongations, PlanetPhenomenon kind)
+	public static double MaximumElongationTime(double middleTime, double[] elongations, SatelliteId kind)
 	{
 		double a = elongations[1] - elongations[0];
 		double b = elongations[2] - elongations[1];
 		double c = b - a;
-		bool wantMaximum = kind == PlanetPhenomenon.Opposition;
+		bool wantMaximum = kind == SatelliteId.Opposition;
 		if (c == 0.0 || (wantMaximum ? c > 0.0 : c < 0.0))
 		{
 			return double.NaN;

@@ -369,19 +369,19 @@ public static partial class AstronomyMath
 	/// The precession angles ζ, z and θ in degrees from the epoch fromJulianDay to
 	/// toJulianDay (Meeus 21.2).
 	/// </summary>
-	public static PrecessionAngles PrecessionAnglesBetween(double fromJulianDay, double toJulianDay)
+	public static JulianDate PrecessionAnglesBetween(double fromJulianDay, double toJulianDay)
 	{
 		double T = Centuries(fromJulianDay);
 		double t = (toJulianDay - fromJulianDay) / 36525.0;
 		double a = 2306.2181 + 1.39656 * T - 0.000139 * T * T;
-		PrecessionAngles angles = new PrecessionAngles();
+		JulianDate angles = new JulianDate();
 		angles.Zeta = (a * t + (0.30188 - 0.000344 * T) * t * t + 0.017998 * t * t * t) / 3600.0;
 		angles.Z = (a * t + (1.09468 + 0.000066 * T) * t * t + 0.018203 * t * t * t) / 3600.0;
 		angles.Theta = ((2004.3109 - 0.8533 * T - 0.000217 * T * T) * t - (0.42665 + 0.000217 * T) * t * t - 0.041833 * t * t * t) / 3600.0;
 		return angles;
 	}
 
-	public static PrecessionAngles PrecessionAnglesJ2000(double julianDay)
+	public static JulianDate PrecessionAnglesJ2000(double julianDay)
 	{
 		return PrecessionAnglesBetween(2451545.0, julianDay);
 	}
@@ -389,7 +389,7 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// The angles from B1950.0 (JD 2433282.4235) to the date.
 	/// </summary>
-	public static PrecessionAngles PrecessionAnglesB1950(double julianDay)
+	public static JulianDate PrecessionAnglesB1950(double julianDay)
 	{
 		return PrecessionAnglesBetween(2433282.4235, julianDay);
 	}
@@ -397,7 +397,7 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// Precesses a position with the angles of PrecessionAngles* (Meeus 21.4).
 	/// </summary>
-	public static CrdsEquatorial ApplyPrecession(CrdsEquatorial position, PrecessionAngles angles)
+	public static CrdsEquatorial ApplyPrecession(CrdsEquatorial position, JulianDate angles)
 	{
 		double zeta = angles.Zeta;
 		double z = angles.Z;
@@ -845,9 +845,9 @@ public static partial class AstronomyMath
 	/// falls outside the day is Julian day 0; rise and set of a body that stays above or below
 	/// the altitude all day are an infinite Julian day.
 	/// </summary>
-	public static RiseTransitSet FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
+	public static OrbitalElements2 FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
 	{
-		RiseTransitSet result = new RiseTransitSet();
+		OrbitalElements2 result = new OrbitalElements2();
 		double latitude = observer.GetLatitude();
 		double longitude = observer.GetLongitude();
 		double h0 = -depression;

@@ -257,8 +257,8 @@ public sealed partial class CelestialInfoForm : Form
 
             double perigeeValue, apogeeValue;
             double
-                perigeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), LunarApsis.Perigee, out perigeeValue),
-                apogeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), LunarApsis.Apogee, out apogeeValue);
+                perigeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Perigee, out perigeeValue),
+                apogeeJd = AstronomyMath.EclipseMaximumTime(SkyModel.GetJulianDay(), ConjunctionKind.Apogee, out apogeeValue);
 
             var perigeeDate = new CalendarDate(perigeeJd);
             var apogeeDate = new CalendarDate(apogeeJd);
@@ -381,10 +381,10 @@ public sealed partial class CelestialInfoForm : Form
             if (planet.Index < 3)
             {
                 double
-                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.EasternElongation),
-                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.WesternElongation),
-                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.InferiorConjunction),
-                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.SuperiorConjunction);
+                    eastElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.EasternElongation),
+                    westElongationJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.WesternElongation),
+                    inferiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.InferiorConjunction),
+                    superiorConjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.SuperiorConjunction);
 
                 var eastElongationDate = new CalendarDate(eastElongationJd);
                 var westElongationDate = new CalendarDate(westElongationJd);
@@ -412,8 +412,8 @@ public sealed partial class CelestialInfoForm : Form
             else
             {
                 double
-                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.Opposition),
-                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, PlanetPhenomenon.Conjunction);
+                    oppositionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Opposition),
+                    conjunctionJd = AstronomyMath.SatelliteEventTime(SkyModel.GetJulianDay(), (PlanetId)planet.Index, SatelliteId.Conjunction);
 
                 var oppositionDate = new CalendarDate(oppositionJd);
                 var conjunctionDate = new CalendarDate(conjunctionJd);

@@ -107,7 +107,7 @@ public static class DssImages
     public static string[] GetImageNames(SelraVia.Core.Coordinates.CrdsEquatorial coordinates,
                                          double radius)
     {
-        PrecessionAngles precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0d);
+        JulianDate precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0d);
         SelraVia.Core.Coordinates.CrdsEquatorial center = AstronomyMath.ApplyPrecession(coordinates, precession);
 
         var eligibileImages

@@ -515,7 +515,7 @@ public sealed partial class EphemerisExportForm : Form
 			double brightness = 0.0;
 			double angularSize = 0.0;
 
-			RiseTransitSet riseSet = SkyModel.ComputeRiseSet(jd, so);
+			OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(jd, so);
 			LibrationAngles libration = default(LibrationAngles);
 
 			if (so is Moon)

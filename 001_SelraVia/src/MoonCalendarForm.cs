@@ -238,7 +238,7 @@ public sealed class MoonCalendarForm : Form
         MagnitudePoint skyObject;
         for (int i = 0; i < daysInMonth; i++)
         {
-            RiseTransitSet point = SkyModel.ComputeRiseSet(currDate + i + 0.5, moon);
+            OrbitalElements2 point = SkyModel.ComputeRiseSet(currDate + i + 0.5, moon);
             skyObject = moon;
             SkyModel.UpdatePosition(currDate + i + 0.5, ref skyObject);
             skyObject = sun;
@@ -271,7 +271,7 @@ public sealed class MoonCalendarForm : Form
         this.Refresh();
     }
 
-    private void DrawMoon(double currDate, int day, RiseTransitSet point, Image imgEmptyMoon, Image imgMoon)
+    private void DrawMoon(double currDate, int day, OrbitalElements2 point, Image imgEmptyMoon, Image imgMoon)
     {
         Point drawPoint = GetPosition(day);
         int moonSize = (int)(tabDateW / 3.0f);

@@ -28,8 +28,8 @@ public static class SkyModel
 	/// </summary>
 	private static double currentJulianDay;
 	private static double currentSiderealTime;
-	private static PrecessionAngles currentPrecession;
-	private static PrecessionAngles currentPrecessionB1950;
+	private static JulianDate currentPrecession;
+	private static JulianDate currentPrecessionB1950;
 	private static double currentNutationLongitude;
 	private static double currentNutationObliquity;
 	private static double currentObliquity;
@@ -43,7 +43,7 @@ public static class SkyModel
 	public static List<Comet> Comets = new List<Comet>();
 	public static List<Meteor> Meteors = new List<Meteor>();
 	public static List<Satellite> Satellites = new List<Satellite>();
-	public static List<VariableStar> VariableStars = new List<VariableStar>();
+	public static List<ArcRecord> VariableStars = new List<ArcRecord>();
 	/// <summary>
 	/// The grids are 19 rows by 25 columns: altitude or declination from +90 to -90 in steps of 10,
 	/// and azimuth or right ascension from 0 to 360 in steps of 15. Column 24 repeats column 0 so a
@@ -407,8 +407,8 @@ public static class SkyModel
 	{
 		double jd = julianDay;
 		double siderealTime = 0.0;
-		PrecessionAngles precession;
-		PrecessionAngles precessionB1950;
+		JulianDate precession;
+		JulianDate precessionB1950;
 		double nutationLongitude = 0.0;
 		double nutationObliquity = 0.0;
 		double obliquity = 0.0;
@@ -951,7 +951,7 @@ public static class SkyModel
 	/// instance. The altitude threshold is 0.5667 degrees by default, 0.8333 for the Sun and 0.7
 	/// for the Moon.
 	/// </summary>
-	public static RiseTransitSet ComputeRiseSet(double julianDay, MagnitudePoint body)
+	public static OrbitalElements2 ComputeRiseSet(double julianDay, MagnitudePoint body)
 	{
 		MagnitudePoint point = ObjectCloner.DeepClone<MagnitudePoint>(body);
 		double altitude = 0.5667;
@@ -986,14 +986,14 @@ public static class SkyModel
 		point = null;
 		return AstronomyMath.FindRiseSetEvents(times[0], positions[0], positions[1], positions[2], AppContext.Settings.Location, altitude);
 	}
-	public static PrecessionAngles GetPrecessionRotation()
+	public static JulianDate GetPrecessionRotation()
 	{
 		return SkyModel.currentPrecession;
 	}
 	/// <summary>
 	/// This returns the B1950 precession angles.
 	/// </summary>
-	public static PrecessionAngles GetPrecessionRotationB1950()
+	public static JulianDate GetPrecessionRotationB1950()
 	{
 		return SkyModel.currentPrecessionB1950;
 	}
@@ -1187,12 +1187,12 @@ public static class SkyModel
 		{
 			double perigeeValue = 0.0;
 			double apogeeValue = 0.0;
-			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, LunarApsis.Perigee, out perigeeValue);
+			double perigee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Perigee, out perigeeValue);
 			if (SkyModel.IsInDay(dayStart, perigee))
 			{
 				list.Add(new LabeledValue(perigee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535942)), AppContext.FormatKilometers(perigeeValue))));
 			}
-			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, LunarApsis.Apogee, out apogeeValue);
+			double apogee = AstronomyMath.EclipseMaximumTime(dayStart, ConjunctionKind.Apogee, out apogeeValue);
 			if (SkyModel.IsInDay(dayStart, apogee))
 			{
 				list.Add(new LabeledValue(apogee, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53535972)), AppContext.FormatKilometers(apogeeValue))));
@@ -1347,10 +1347,10 @@ public static class SkyModel
 				{
 					double eastElongation = 0.0;
 					double westElongation = 0.0;
-					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.InferiorConjunction);
-					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.SuperiorConjunction);
-					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, PlanetPhenomenon.GreatestEasternElongation, out eastElongation);
-					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, PlanetPhenomenon.GreatestWesternElongation, out westElongation);
+					double inferiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.InferiorConjunction);
+					double superiorConjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.SuperiorConjunction);
+					double eastElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestEasternElongation, out eastElongation);
+					double westElongationTime = AstronomyMath.SatelliteEventTimeAndOffset(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
 						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
@@ -1370,8 +1370,8 @@ public static class SkyModel
 				}
 				if (i > 3)
 				{
-					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.Conjunction);
-					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, PlanetPhenomenon.Opposition);
+					double conjunction = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Conjunction);
+					double opposition = AstronomyMath.SatelliteEventTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
 						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
@@ -1448,8 +1448,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 512))
 		{
-			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, PlanetPhenomenon.Perihelion);
-			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, PlanetPhenomenon.Aphelion);
+			double perihelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Perihelion);
+			double aphelion = AstronomyMath.PlanetaryConjunctionTime(dayStart, SatelliteId.Aphelion);
 			if (SkyModel.IsInDay(dayStart, perihelion))
 			{
 				list.Add(new LabeledValue(perihelion, AppContext.Translator.Translate(StringResources.Lookup(-53537765))));
@@ -1461,8 +1461,8 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 1024))
 		{
-			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, EclipseKind.Solar);
-			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, EclipseKind.Lunar);
+			EclipseResult solarEclipse = AstronomyMath.uw(dayStart, ApsisType.Solar);
+			EclipseResult lunarEclipse = AstronomyMath.uw(dayStart, ApsisType.Lunar);
 			if (solarEclipse.IsValid && SkyModel.IsInDay(dayStart, solarEclipse.JulianDay))
 			{
 				list.Add(new LabeledValue(solarEclipse.JulianDay, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537575) + solarEclipse.Kind.ToString().ToLower()), AppContext.FormatNumber(solarEclipse.Magnitude))));
@@ -1474,7 +1474,7 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 2048))
 		{
-			foreach (VariableStar current in SkyModel.VariableStars)
+			foreach (ArcRecord current in SkyModel.VariableStars)
 			{
 				// The event time comes from two fields of the record, rounded up relative to the
 				// start of the day.
@@ -1528,8 +1528,8 @@ public static class SkyModel
 					elongations[j] = AstronomyMath.AngularSeparation(sunEquatorial[j], (point as Asteroid).Equatorial0);
 					j++;
 				}
-				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, PlanetPhenomenon.Opposition);
-				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, PlanetPhenomenon.Conjunction);
+				double opposition = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Opposition);
+				double conjunction = AstronomyMath.MaximumElongationTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
 					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames(current)[0])));
@@ -2337,7 +2337,7 @@ public static class SkyModel
 					// errors.
 					if (!(array[2].Trim() == string.Empty) && !(array[3].Trim() == string.Empty) && !(array[4].Trim() == string.Empty) && !(array[5].Trim() == string.Empty))
 					{
-						VariableStar variableStar = new VariableStar();
+						ArcRecord variableStar = new ArcRecord();
 						variableStar.Name = array[0].Trim();
 						variableStar.Type = array[1].Trim();
 						variableStar.MagnitudeAtMaximum = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);

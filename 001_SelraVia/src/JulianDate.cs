@@ -2,7 +2,7 @@
 /// The precession angles from one epoch to another, as AstronomyMath.PrecessionAnglesBetween
 /// gives them.
 /// </summary>
-public struct PrecessionAngles
+public struct JulianDate
 {
 	/// <summary>
 	/// These are three doubles, and a default instance holds zero in each.

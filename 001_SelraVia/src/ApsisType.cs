@@ -1,7 +1,7 @@
 /// <summary>
 /// Kind of eclipse searched for: of the Moon (lunar) or of the Sun (solar).
 /// </summary>
-public enum EclipseKind
+public enum ApsisType
 {
 	Lunar,
 	Solar

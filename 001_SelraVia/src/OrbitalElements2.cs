@@ -2,7 +2,7 @@
 /// Rise, transit and set of a body in one day (Julian days), the rise and set azimuths and the
 /// transit altitude (degrees), as AstronomyMath.FindRiseSetEvents gives them.
 /// </summary>
-public sealed class RiseTransitSet {
+public sealed class OrbitalElements2 {
   public double Rise;
   public double Transit;
   public double Set;
@@ -10,6 +10,6 @@ public sealed class RiseTransitSet {
   public double RiseAzimuth;
   public double SetAzimuth;
 
-  public RiseTransitSet() {
+  public OrbitalElements2() {
   }
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// The Moon's apsides: nearest to (perigee) and farthest from (apogee) the Earth.
 /// </summary>
-public enum LunarApsis
+public enum ConjunctionKind
 {
 	Perigee,
 	Apogee

@@ -2,7 +2,7 @@
 /// A variable star whose maxima the event list shows (SkyModel.VariableStars), one line of
 /// its file: name, type, two magnitudes, epoch (JD) and period (days).
 /// </summary>
-public class VariableStar
+public class ArcRecord
 {
 	public string Name;
 	public string Type;
@@ -14,7 +14,7 @@ public class VariableStar
 	/// <summary>Period in days.</summary>
 	public double Period;
 
-	public VariableStar()
+	public ArcRecord()
 	{
 	}
 }

@@ -1,7 +1,7 @@
 /// <summary>
 /// Phenomena of a planet seen from the Earth, whose times AstronomyMath finds.
 /// </summary>
-public enum PlanetPhenomenon
+public enum SatelliteId
 {
 	InferiorConjunction,
 	SuperiorConjunction,

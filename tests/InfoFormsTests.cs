@@ -166,7 +166,7 @@ public class InfoFormsTests
 		form.Dispose();
 
 		OrbitalElements2 riseSet = SkyModel.ComputeRiseSet(2451545.0, SkyModel.Sun);
-		foreach (double jd in new[] { riseSet.SemiMajorAxis, riseSet.Inclination })
+		foreach (double jd in new[] { riseSet.Rise, riseSet.Set })
 		{
 			string time = AppContext.FormatTime(AppContext.Settings.UniversalToLocalTime(new CalendarDate(jd)));
 			Assert.Contains("<a href=\"#jd" + jd.ToString("R", System.Globalization.CultureInfo.InvariantCulture) + "\">" + time + "</a>", page);
@@ -286,9 +286,9 @@ public class InfoFormsTests
 		{
 			Assert.Equal(count + 1, SkyModel.Tracks.Count);
 			EphemerisOptions track = SkyModel.Tracks[count];
-			Assert.IsType<Moon>(track.Observer);
+			Assert.IsType<Moon>(track.Body);
 			// Hourly samples from start to end, both included.
-			Assert.Equal(25, track.Bodies.Count);
+			Assert.Equal(25, track.Points.Count);
 			Assert.Equal("Moon", Field<ListView>(form, "listView").Items[count].Text);
 		}
 		finally

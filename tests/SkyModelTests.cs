@@ -22,8 +22,8 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.CodeByName);
 		Assert.NotEmpty(SkyModel.NamesById);
 		Assert.NotEmpty(SkyModel.LinePairs);
-		Assert.Equal(89, SkyModel.NamedPoints.Count);
-		Assert.NotEmpty(SkyModel.MarkedPoints);
+		Assert.Equal(89, SkyModel.Constellations.Count);
+		Assert.NotEmpty(SkyModel.ConstellationBorders);
 		Assert.NotEmpty(SkyModel.MultipleStars);
 		Assert.NotEmpty(SkyModel.DeepSkyObjects);
 		Assert.NotEmpty(SkyModel.LabelsById);
@@ -31,12 +31,12 @@ public class SkyModelTests
 		Assert.NotEmpty(SkyModel.Comets);
 		Assert.NotEmpty(SkyModel.Meteors);
 		Assert.NotEmpty(SkyModel.Satellites);
-		Assert.NotEmpty(SkyModel.Radiants);
-		Assert.NotEmpty(SkyModel.ShowerStreams);
-		Assert.NotEmpty(SkyModel.Outlines);
-		Assert.NotEmpty(SkyModel.Observatories);
-		Assert.NotEmpty(SkyModel.Locations);
-		Assert.All(SkyModel.PointGroups, g => Assert.NotNull(g));
+		Assert.NotEmpty(SkyModel.MarsFeatures);
+		Assert.NotEmpty(SkyModel.MoonFeatures);
+		Assert.NotEmpty(SkyModel.VariableStars);
+		Assert.NotEmpty(SkyModel.Telescopes);
+		Assert.NotEmpty(SkyModel.Eyepieces);
+		Assert.All(SkyModel.MilkyWay, g => Assert.NotNull(g));
 	}
 
 	[Fact]
@@ -70,8 +70,8 @@ public class SkyModelTests
 		Observer place = AppContext.Settings.Location;
 		double rad = Math.PI / 180.0, sinPi = 6378.14 / moon.Distance;
 		double h = (SkyModel.GetSiderealTime() - place.Longitude - moon.Equatorial0.Alpha) * rad, d = moon.Equatorial0.Delta * rad;
-		double shift = Math.Atan2(-place.ss() * sinPi * Math.Sin(h), Math.Cos(d) - place.ss() * sinPi * Math.Cos(h));
-		double delta = Math.Atan2((Math.Sin(d) - place.st() * sinPi) * Math.Cos(shift), Math.Cos(d) - place.ss() * sinPi * Math.Cos(h));
+		double shift = Math.Atan2(-place.RhoCosPhi() * sinPi * Math.Sin(h), Math.Cos(d) - place.RhoCosPhi() * sinPi * Math.Cos(h));
+		double delta = Math.Atan2((Math.Sin(d) - place.RhoSinPhi() * sinPi) * Math.Cos(shift), Math.Cos(d) - place.RhoCosPhi() * sinPi * Math.Cos(h));
 		AssertNear(moon.Equatorial0.Alpha + shift / rad, delta / rad, moon.Equatorial, 0.00001);
 	}
 
@@ -120,9 +120,9 @@ public class SkyModelTests
 			// 2026 June 21: sunrise 03:43, transit 12:02, sunset 20:21 UT (04:43 and 21:21 BST).
 			double day = 2461212.5;
 			OrbitalElements2 events = SkyModel.ComputeRiseSet(day + 0.5, SkyModel.Sun);
-			Assert.InRange(events.SemiMajorAxis, day + (3.0 + 42.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (3.0 + 42.8 / 60.0 + 2.0 / 60.0) / 24.0);
-			Assert.InRange(events.Eccentricity, day + (12.0 + 1.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (12.0 + 1.8 / 60.0 + 2.0 / 60.0) / 24.0);
-			Assert.InRange(events.Inclination, day + (20.0 + 20.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (20.0 + 20.8 / 60.0 + 2.0 / 60.0) / 24.0);
+			Assert.InRange(events.Rise, day + (3.0 + 42.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (3.0 + 42.8 / 60.0 + 2.0 / 60.0) / 24.0);
+			Assert.InRange(events.Transit, day + (12.0 + 1.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (12.0 + 1.8 / 60.0 + 2.0 / 60.0) / 24.0);
+			Assert.InRange(events.Set, day + (20.0 + 20.8 / 60.0 - 2.0 / 60.0) / 24.0, day + (20.0 + 20.8 / 60.0 + 2.0 / 60.0) / 24.0);
 		}
 		finally
 		{

@@ -1,21 +1,18 @@
 /// <summary>
-/// A periodic event of the event list (SkyModel.Outlines), one line of its file:
-/// name, type, two magnitudes, epoch (JD) and period (days).
+/// A variable star whose maxima the event list shows (SkyModel.VariableStars), one line of
+/// its file: name, type, two magnitudes, epoch (JD) and period (days).
 /// </summary>
 public class ArcRecord
 {
-	/// <summary>Name.</summary>
-	public string biu;
-	/// <summary>Type.</summary>
-	public string biv;
-	/// <summary>Magnitude at the event.</summary>
-	public double biw;
-	/// <summary>Other magnitude.</summary>
-	public double bix;
-	/// <summary>Epoch of one event, JD.</summary>
-	public double biy;
+	public string Name;
+	public string Type;
+	/// <summary>Magnitude at maximum, the one the event list shows.</summary>
+	public double MagnitudeAtMaximum;
+	public double MagnitudeAtMinimum;
+	/// <summary>Epoch of one maximum, JD.</summary>
+	public double Epoch;
 	/// <summary>Period in days.</summary>
-	public double biz;
+	public double Period;
 
 	public ArcRecord()
 	{

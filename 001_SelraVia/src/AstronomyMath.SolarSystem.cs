@@ -283,8 +283,8 @@ public static partial class AstronomyMath
 	public static CrdsEcliptical TopocentricEcliptical(CrdsEcliptical ecliptical, Observer observer, double siderealTime, double obliquity, double parallax)
 	{
 		double theta = siderealTime - observer.GetLongitude();
-		double rhoSin = observer.st();
-		double rhoCos = observer.ss();
+		double rhoSin = observer.RhoSinPhi();
+		double rhoCos = observer.RhoCosPhi();
 		double sinPi = Sin(parallax);
 		double n = Cos(ecliptical.Lambda) * Cos(ecliptical.Beta) - rhoCos * sinPi * Cos(theta);
 		double lambda = Atan2(Sin(ecliptical.Lambda) * Cos(ecliptical.Beta) - sinPi * (rhoSin * Sin(obliquity) + rhoCos * Cos(obliquity) * Sin(theta)), n);
@@ -983,7 +983,7 @@ public static partial class AstronomyMath
 		double delta0 = AsinDeg(Sin(beta0) * Cos(obliquity) + Cos(beta0) * Sin(obliquity) * Sin(lambda0));
 		double alpha = Atan2(Sin(lambda) * Cos(obliquity) - Tan(beta) * Sin(obliquity), Cos(lambda));
 		double delta = AsinDeg(Sin(beta) * Cos(obliquity) + Cos(beta) * Sin(obliquity) * Sin(lambda));
-		rings.P = Atan2(Cos(delta0) * Sin(alpha0 - alpha), Sin(delta0) * Cos(delta) - Cos(delta0) * Sin(delta) * Cos(alpha0 - alpha));
+		rings.PositionAngle = Atan2(Cos(delta0) * Sin(alpha0 - alpha), Sin(delta0) * Cos(delta) - Cos(delta0) * Sin(delta) * Cos(alpha0 - alpha));
 		return rings;
 	}
 
@@ -1044,8 +1044,8 @@ public static partial class AstronomyMath
 	public static CrdsRectangular OrbitalPositionRectangular(OrbitalElements elements, double obliquity)
 	{
 		double r = elements.RadiusVector;
-		double u = elements.omega + elements.TrueAnomaly;
-		double node = elements.OMEGA;
+		double u = elements.PerihelionArgument + elements.TrueAnomaly;
+		double node = elements.NodeLongitude;
 		double i = elements.Inclination;
 		double x = r * (Cos(node) * Cos(u) - Sin(node) * Sin(u) * Cos(i));
 		double y = r * (Sin(node) * Cos(u) + Cos(node) * Sin(u) * Cos(i));

@@ -366,7 +366,7 @@ public static partial class AstronomyMath
 	#region Precession
 
 	/// <summary>
-	/// The precession angles ζ (X), z (Y) and θ (Z) in degrees from the epoch fromJulianDay to
+	/// The precession angles ζ, z and θ in degrees from the epoch fromJulianDay to
 	/// toJulianDay (Meeus 21.2).
 	/// </summary>
 	public static JulianDate PrecessionAnglesBetween(double fromJulianDay, double toJulianDay)
@@ -375,9 +375,9 @@ public static partial class AstronomyMath
 		double t = (toJulianDay - fromJulianDay) / 36525.0;
 		double a = 2306.2181 + 1.39656 * T - 0.000139 * T * T;
 		JulianDate angles = new JulianDate();
-		angles.X = (a * t + (0.30188 - 0.000344 * T) * t * t + 0.017998 * t * t * t) / 3600.0;
-		angles.Y = (a * t + (1.09468 + 0.000066 * T) * t * t + 0.018203 * t * t * t) / 3600.0;
-		angles.Z = ((2004.3109 - 0.8533 * T - 0.000217 * T * T) * t - (0.42665 + 0.000217 * T) * t * t - 0.041833 * t * t * t) / 3600.0;
+		angles.Zeta = (a * t + (0.30188 - 0.000344 * T) * t * t + 0.017998 * t * t * t) / 3600.0;
+		angles.Z = (a * t + (1.09468 + 0.000066 * T) * t * t + 0.018203 * t * t * t) / 3600.0;
+		angles.Theta = ((2004.3109 - 0.8533 * T - 0.000217 * T * T) * t - (0.42665 + 0.000217 * T) * t * t - 0.041833 * t * t * t) / 3600.0;
 		return angles;
 	}
 
@@ -399,9 +399,9 @@ public static partial class AstronomyMath
 	/// </summary>
 	public static CrdsEquatorial ApplyPrecession(CrdsEquatorial position, JulianDate angles)
 	{
-		double zeta = angles.X;
-		double z = angles.Y;
-		double theta = angles.Z;
+		double zeta = angles.Zeta;
+		double z = angles.Z;
+		double theta = angles.Theta;
 		double a = Cos(position.Delta) * Sin(position.Alpha + zeta);
 		double b = Cos(theta) * Cos(position.Delta) * Cos(position.Alpha + zeta) - Sin(theta) * Sin(position.Delta);
 		double c = Sin(theta) * Cos(position.Delta) * Cos(position.Alpha + zeta) + Cos(theta) * Sin(position.Delta);
@@ -660,7 +660,7 @@ public static partial class AstronomyMath
 	{
 		double parallax = RadiansToDegrees(Math.Asin(Sin(8.794 / 3600.0) / distance));
 		double hourAngle = LocalHourAngle(siderealTime, observer.GetLongitude(), position.Alpha);
-		return ApplyParallaxCorrection(position, parallax, hourAngle, observer.ss(), observer.st());
+		return ApplyParallaxCorrection(position, parallax, hourAngle, observer.RhoCosPhi(), observer.RhoSinPhi());
 	}
 
 	/// <summary>
@@ -840,11 +840,10 @@ public static partial class AstronomyMath
 	/// <summary>
 	/// Rise, transit and set in the day that starts at startTime (UT), from the body's positions
 	/// at startTime, half a day and a day later, for the observer and an altitude depression
-	/// (positive degrees below the horizon) (Meeus ch. 15). The result holds the rise in
-	/// SemiMajorAxis, the set in Inclination, the transit in Eccentricity (Julian days), the rise
-	/// and set azimuths in PerihelionArgument and MeanAnomaly and the transit altitude in
-	/// NodeLongitude. An event that falls outside the day is Julian day 0; rise and set of a body
-	/// that stays above or below the altitude all day are an infinite Julian day.
+	/// (positive degrees below the horizon) (Meeus ch. 15). The result holds the rise, transit
+	/// and set (Julian days), the rise and set azimuths and the transit altitude. An event that
+	/// falls outside the day is Julian day 0; rise and set of a body that stays above or below
+	/// the altitude all day are an infinite Julian day.
 	/// </summary>
 	public static OrbitalElements2 FindRiseSetEvents(double startTime, CrdsEquatorial position0, CrdsEquatorial position1, CrdsEquatorial position2, Observer observer, double depression)
 	{
@@ -866,24 +865,24 @@ public static partial class AstronomyMath
 			transit -= hourAngle / 360.0;
 		}
 		double transitDelta = ThreePoint(position0.Delta, position1.Delta, position2.Delta, 2.0 * transit - 1.0);
-		result.Eccentricity = transit >= 0.0 && transit < 1.0 ? startTime + transit : 0.0;
-		result.NodeLongitude = RadiansToDegrees(Math.Asin(Sin(latitude) * Sin(transitDelta) + Cos(latitude) * Cos(transitDelta)));
+		result.Transit = transit >= 0.0 && transit < 1.0 ? startTime + transit : 0.0;
+		result.TransitAltitude = RadiansToDegrees(Math.Asin(Sin(latitude) * Sin(transitDelta) + Cos(latitude) * Cos(transitDelta)));
 
 		double cosH0 = (Sin(h0) - Sin(latitude) * Sin(position1.Delta)) / (Cos(latitude) * Cos(position1.Delta));
 		if (cosH0 < -1.0 || cosH0 > 1.0)
 		{
-			result.SemiMajorAxis = double.PositiveInfinity;
-			result.Inclination = double.PositiveInfinity;
+			result.Rise = double.PositiveInfinity;
+			result.Set = double.PositiveInfinity;
 			return result;
 		}
 		double semiArc = RadiansToDegrees(Math.Acos(cosH0));
 		double azimuth;
 		double rise = RiseOrSet(startTime, transit - semiArc / 360.0, position0, position1, position2, alpha1, alpha3, theta0, latitude, longitude, h0, out azimuth);
-		result.SemiMajorAxis = rise;
-		result.PerihelionArgument = azimuth;
+		result.Rise = rise;
+		result.RiseAzimuth = azimuth;
 		double set = RiseOrSet(startTime, transit + semiArc / 360.0, position0, position1, position2, alpha1, alpha3, theta0, latitude, longitude, h0, out azimuth);
-		result.Inclination = set;
-		result.MeanAnomaly = azimuth;
+		result.Set = set;
+		result.SetAzimuth = azimuth;
 		return result;
 	}
 

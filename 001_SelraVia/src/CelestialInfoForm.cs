@@ -28,12 +28,9 @@ public sealed partial class CelestialInfoForm : Form
 		// Получаем данные об астрономической обстановке и создаем переменные с данными, готовыми к отображению в полях
 		var astroSituation = SkyModel.ComputeRiseSet(SkyModel.GetJulianDay(), skyObject);
 
-		// The field SemiMajorAxis carries the rise instant as a Julian day, Inclination the set
-		// instant and Eccentricity the transit instant; the rows below pair them in the same way,
-		// so a swap here would put the wrong time under a label.
-		var riseDate = new CalendarDate(astroSituation.SemiMajorAxis);
-        var setDate = new CalendarDate(astroSituation.Inclination);
-        var transitDate = new CalendarDate(astroSituation.Eccentricity);
+		var riseDate = new CalendarDate(astroSituation.Rise);
+        var setDate = new CalendarDate(astroSituation.Set);
+        var transitDate = new CalendarDate(astroSituation.Transit);
         // Only the CalendarDate copies are moved to local time. The raw Julian days passed to
         // SetFlipper further down stay in universal time.
         riseDate = AppContext.Settings.UniversalToLocalTime(riseDate);
@@ -56,7 +53,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(star.Equatorial).CatalogName);
+			SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(star.Equatorial0.Delta));
@@ -67,9 +64,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(star.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(star.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 			// The extra suffix is appended only when NameVar is non-empty. An empty NameVar leaves
 			// the plain formatted magnitude.
@@ -82,7 +79,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(saoStar, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(saoStar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(saoStar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(saoStar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(saoStar.Equatorial0.Delta));
@@ -93,9 +90,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(saoStar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(saoStar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(saoStar.Magnitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521734)), saoStar.SpType);
@@ -106,7 +103,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(tycho2Star, AppContext.Translator.Translate(StringResources.Lookup(-53522193)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(tycho2Star.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(tycho2Star.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(tycho2Star.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(tycho2Star.Equatorial0.Delta));
@@ -117,9 +114,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(tycho2Star.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(tycho2Star.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(tycho2Star.Magnitude));
         }
@@ -129,7 +126,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(solar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(solar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(solar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(solar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(solar.Equatorial0.Delta));
@@ -143,13 +140,13 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(solar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(solar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             // The day length is set minus rise in Julian days. For example, rise at 2460000.25 and
             // set at 2460000.75 give 0.5 day, shown as 12 hours. The raw values are used even when
             // the rise or set row shows the placeholder.
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Inclination - astroSituation.SemiMajorAxis));
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523057)), AppContext.FormatDuration(astroSituation.Set - astroSituation.Rise));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523343)), AppContext.FormatDistance(solar.Distance));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523369)), AppContext.FormatArcMinutes(solar.Semidiameter * 2));
@@ -193,7 +190,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(lunar, string.Empty);
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(lunar.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(lunar.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(lunar.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(lunar.Equatorial0.Delta));
@@ -207,9 +204,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(lunar.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(lunar.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(lunar.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(lunar.PhaseAngle));
@@ -281,7 +278,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(deepSky, AppContext.FormatObjectType(deepSky));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(deepSky.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(deepSky.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(deepSky.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(deepSky.Equatorial0.Delta));
@@ -292,9 +289,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(deepSky.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(deepSky.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521712)), AppContext.FormatMagnitude(deepSky.Magnitude));
             // A zero SizeB means only one dimension is known, and then only SizeA is printed,
@@ -310,7 +307,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(meteor, AppContext.Translator.Translate(StringResources.Lookup(-53523969)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(meteor.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(meteor.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524030)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(meteor.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(meteor.Equatorial0.Delta));
@@ -321,9 +318,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(meteor.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(meteor.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53524362)), meteor.Active ? AppContext.Translator.Translate(StringResources.Lookup(-53524425)) : AppContext.Translator.Translate(StringResources.Lookup(-53524396)));
 
@@ -351,7 +348,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(planet, AppContext.Translator.Translate(StringResources.Lookup(-53523487)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(planet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(planet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(planet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(planet.Equatorial0.Delta));
@@ -365,9 +362,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522952)), AppContext.FormatAngle(planet.Ecliptical.Lambda));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523039)), AppContext.FormatAngle(planet.Ecliptical.Beta));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522609)), AppContext.FormatPercent(planet.Phase));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522656)), AppContext.FormatAngle(planet.PhaseAngle));
@@ -438,7 +435,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(minorPlanet, AppContext.Translator.Translate(StringResources.Lookup(-53525132)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(minorPlanet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(minorPlanet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(minorPlanet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(minorPlanet.Equatorial0.Delta));
@@ -449,9 +446,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(minorPlanet.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(minorPlanet.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 
             // The phase angle is solved from the triangle of Sun–object, Sun–Earth and
@@ -477,7 +474,7 @@ public sealed partial class CelestialInfoForm : Form
 
             AddHeader(comet, AppContext.Translator.Translate(StringResources.Lookup(-53525179)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(comet.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(comet.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53523097)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(comet.Equatorial0.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(comet.Equatorial0.Delta));
@@ -488,9 +485,9 @@ public sealed partial class CelestialInfoForm : Form
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521419)), AppContext.FormatAltitude(comet.Horisontal.Altitude));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521453)), AppContext.FormatAngle(comet.Horisontal.Azimuth));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521474)));
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.SemiMajorAxis);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Eccentricity);
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Inclination);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521506)), riseTime, astroSituation.Rise);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521849)), transitTime, astroSituation.Transit);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521873)), setTime, astroSituation.Set);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521897)));
 
             // Comets compute elongation here in the same way as asteroids, but they take the
@@ -509,10 +506,10 @@ public sealed partial class CelestialInfoForm : Form
         {
             var satellite = skyObject as Satellite;
             // SkyModel.UpdatePosition gives the satellite the equatorial place that
-            // FindNearestPoint and the coordinate rows below read.
+            // FindConstellationAt and the coordinate rows below read.
             AddHeader(satellite, AppContext.Translator.Translate(StringResources.Lookup(-53525001)));
 
-            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindNearestPoint(satellite.Equatorial).CatalogName);
+            SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522192)), SkyModel.FindConstellationAt(satellite.Equatorial).CatalogName);
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522211)));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53522289)), AppContext.FormatRightAscension(satellite.Equatorial.Alpha));
             SetFlipper(AppContext.Translator.Translate(StringResources.Lookup(-53521553)), AppContext.FormatDeclination(satellite.Equatorial.Delta));

@@ -7,15 +7,15 @@ using System.Collections.Generic;
 public sealed class EphemerisOptions {
   public double StartTime;
   public double EndTime;
-  public bool IsActive;
-  public MagnitudePoint Observer;
+  public bool ShowTimeLabels;
+  public MagnitudePoint Body;
   public Interval Step = new Interval(1, TimeUnit.Hours);
   /// <summary>
   /// This is 1/24 day, matching the default Step of one hour. Change both together so they stay
   /// consistent.
   /// </summary>
   public double StepDays = 0.041666666666666664;
-  public List<AnnotatedPoint> Bodies = new System.Collections.Generic.List<AnnotatedPoint>();
+  public List<AnnotatedPoint> Points = new System.Collections.Generic.List<AnnotatedPoint>();
 
   public EphemerisOptions() {
   }

@@ -6,34 +6,34 @@ public sealed class LabeledValue
 	#region Fields
 
 	private double jd;
-	private string plan;
-	private bool standart;
+	private string label;
+	private bool allDay;
 	private MagnitudePoint spaceObject;
 
 	#endregion Fields
 
 	#region Constructors
 
-	public LabeledValue(double jd, string text, MagnitudePoint so, bool standart)
+	public LabeledValue(double jd, string text, MagnitudePoint target, bool allDay)
 	{
 		this.jd = jd;
-		plan = text;
-		this.standart = standart;
-		spaceObject = so;
+		label = text;
+		this.allDay = allDay;
+		spaceObject = target;
 	}
 
 	public LabeledValue(double jd, string text) : this(jd, text, null, false)
 	{
 	}
 
-	public LabeledValue(double jd, string text, MagnitudePoint so) : this(jd, text, so, false)
+	public LabeledValue(double jd, string text, MagnitudePoint target) : this(jd, text, target, false)
 	{
 	}
 
 	/// <summary>
 	/// The two-argument form leaves the object null and the flag false.
 	/// </summary>
-	public LabeledValue(double jd, string text, bool standart) : this(jd, text, null, standart)
+	public LabeledValue(double jd, string text, bool allDay) : this(jd, text, null, allDay)
 	{
 	}
 
@@ -48,12 +48,12 @@ public sealed class LabeledValue
 
 	public string Label()
 	{
-		return plan;
+		return label;
 	}
 
-	public bool IsEnabled()
+	public bool IsAllDay()
 	{
-		return standart;
+		return allDay;
 	}
 
 	public MagnitudePoint Target()

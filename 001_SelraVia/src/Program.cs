@@ -67,13 +67,13 @@ public static class Program
 		string data = AppContext.ApplicationPath + @"\Data\";
 
 		SkyModel.Initialize();
-		SkyModel.LoadPointGroups(data + "milkyway.txt");
+		SkyModel.LoadMilkyWay(data + "milkyway.txt");
 		SkyModel.LoadStarCatalog(data + "bsc5.dat");
 		SkyModel.LoadNameTables(data + "greek.txt");
 		SkyModel.LoadNamesById(data + "starnames.txt");
 		SkyModel.LoadPairs(data + "conlines.txt");
-		SkyModel.LoadNamedPoints(data + "constellations.txt");
-		SkyModel.LoadMarkedPoints(data + "borders.txt");
+		SkyModel.LoadConstellations(data + "constellations.txt");
+		SkyModel.LoadConstellationBorders(data + "borders.txt");
 		SkyModel.LoadMultipleStars(data + "multiple.txt");
 		SkyModel.LoadDeepSky(data + "ngc.dat", data + "ic.dat");
 		SkyModel.LoadLabels(data + "ngcnames.txt");
@@ -82,12 +82,12 @@ public static class Program
 		SkyModel.LoadMeteors(data + "meteors.txt");
 		SkyModel.UpdateSatelliteElements();
 		SkyModel.LoadSatellites(settings.SatellitesOrbitalElementsFile, data + "satmag.txt");
-		SkyModel.LoadRadiants(data + "marsfeatures.txt");
-		SkyModel.LoadShowers(data + "moonfeatures.txt");
+		SkyModel.LoadMarsFeatures(data + "marsfeatures.txt");
+		SkyModel.LoadMoonFeatures(data + "moonfeatures.txt");
 		SkyModel.LoadHorizonProfile(settings.LocalHorizonFile);
-		SkyModel.LoadBoundaries(data + "periodic.csv");
-		SkyModel.LoadObservatories(data + "telescopes.txt");
-		SkyModel.LoadLocations(data + "eyepieces.txt");
+		SkyModel.LoadVariableStars(data + "periodic.csv");
+		SkyModel.LoadTelescopes(data + "telescopes.txt");
+		SkyModel.LoadEyepieces(data + "eyepieces.txt");
 		SkyModel.SetJulianDay(settings.SystemJulianDay);
 	}
 }

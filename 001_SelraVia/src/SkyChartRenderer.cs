@@ -429,7 +429,7 @@ public sealed class SkyChartRenderer
 			pen3.DashStyle = DashStyle.Dash;
 			for (var num4 = 0; num4 < 25; num4++)
 			{
-				var num2 = AstronomyMath.AngularSeparation(SkyModel.HourCircles[num4].Equatorial, centerPoint.Equatorial);
+				var num2 = AstronomyMath.AngularSeparation(SkyModel.EclipticPoints[num4].Equatorial, centerPoint.Equatorial);
 				if (2.0 * GetFieldOfView() > 50.0)
 				{
 					num = 1.5;
@@ -447,7 +447,7 @@ public sealed class SkyChartRenderer
 					flag = true;
 					continue;
 				}
-				var pointF3 = (PointF)ToScreenPoint(SkyModel.HourCircles[num4].Horisontal);
+				var pointF3 = (PointF)ToScreenPoint(SkyModel.EclipticPoints[num4].Horisontal);
 				if (!flag)
 				{
 					list.Add(pointF3);
@@ -495,7 +495,7 @@ public sealed class SkyChartRenderer
 		pen4.DashStyle = DashStyle.Dash;
 		for (var num6 = 0; num6 < 25; num6++)
 		{
-			var num2 = AstronomyMath.AngularSeparation(SkyModel.EquatorPoints[num6].Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(SkyModel.GalacticEquatorPoints[num6].Equatorial, centerPoint.Equatorial);
 			if (2.0 * GetFieldOfView() > 50.0)
 			{
 				num = 1.5;
@@ -513,7 +513,7 @@ public sealed class SkyChartRenderer
 				flag = true;
 				continue;
 			}
-			var pointF4 = (PointF)ToScreenPoint(SkyModel.EquatorPoints[num6].Horisontal);
+			var pointF4 = (PointF)ToScreenPoint(SkyModel.GalacticEquatorPoints[num6].Horisontal);
 			if (!flag)
 			{
 				list.Add(pointF4);
@@ -1371,15 +1371,15 @@ public sealed class SkyChartRenderer
 		{
 			var list = new List<Point>();
 			var flag = false;
-			var point = ToScreenPoint(SkyModel.PointGroups[i][0].Horisontal);
+			var point = ToScreenPoint(SkyModel.MilkyWay[i][0].Horisontal);
 			if (point.X >= 0 && point.X <= GetWidth() && point.Y >= 0 && point.Y <= GetHeight())
 			{
 				flag = true;
 			}
 			list.Add(point);
-			for (var j = 1; j < SkyModel.PointGroups[i].Count; j++)
+			for (var j = 1; j < SkyModel.MilkyWay[i].Count; j++)
 			{
-				var point2 = ToScreenPoint(SkyModel.PointGroups[i][j].Horisontal);
+				var point2 = ToScreenPoint(SkyModel.MilkyWay[i][j].Horisontal);
 				if (point2.X >= 0 && point2.X <= GetWidth() && point2.Y >= 0 && point2.Y <= GetHeight())
 				{
 					flag = true;
@@ -1522,12 +1522,12 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var list = new List<PointF>();
-		for (var i = 0; i < SkyModel.ShowerStreams.Count; i++)
+		for (var i = 0; i < SkyModel.MoonFeatures.Count; i++)
 		{
 			// These features are placed by orthographic projection onto the Moon's disk and then
 			// rotated to its on-screen orientation.
-			var num = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Longitude))) * sizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Latitude));
-			var num2 = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.ShowerStreams[i].Latitude))) * sizeInPixels / 2.0;
+			var num = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Longitude))) * sizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Latitude));
+			var num2 = (0.0 - Math.Sin(AstronomyMath.DegreesToRadians(SkyModel.MoonFeatures[i].Latitude))) * sizeInPixels / 2.0;
 			list.Add(new PointF((float)(int)(point.X + num), (float)(int)(point.Y + num2)));
 		}
 		var matrix = new Matrix();
@@ -1537,20 +1537,20 @@ public sealed class SkyChartRenderer
 		graphicsPath.Transform(matrix);
 		var pathPoints = graphicsPath.PathPoints;
 		var brush = new SolidBrush(Color.FromArgb(0, 0, 0));
-		for (var j = 0; j < SkyModel.ShowerStreams.Count; j++)
+		for (var j = 0; j < SkyModel.MoonFeatures.Count; j++)
 		{
 			// Items of kind "Point0x00" are hidden until the field is 0.5° or smaller.
-			if (GetFieldOfView() > 0.5 && SkyModel.ShowerStreams[j].Kind == "Point0x00")
+			if (GetFieldOfView() > 0.5 && SkyModel.MoonFeatures[j].Kind == "Point0x00")
 			{
 				continue;
 			}
-			var font = new Font("Tahoma", 7f, (SkyModel.ShowerStreams[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
+			var font = new Font("Tahoma", 7f, (SkyModel.MoonFeatures[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
 			var x = (float)pathPoints[j].X;
 			var y = (float)pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
-			var width = g.MeasureString(SkyModel.ShowerStreams[j].Name, font).Width;
+			var width = g.MeasureString(SkyModel.MoonFeatures[j].Name, font).Width;
 			if (Math.Pow(x - width / 2f - point.X, 2.0) + Math.Pow(y - point.Y, 2.0) >= sizeInPixels * sizeInPixels / 4.0)
 			{
 				format.Alignment = StringAlignment.Near;
@@ -1559,7 +1559,7 @@ public sealed class SkyChartRenderer
 			{
 				format.Alignment = StringAlignment.Far;
 			}
-			g.DrawString(SkyModel.ShowerStreams[j].Name, font, brush, x, y, format);
+			g.DrawString(SkyModel.MoonFeatures[j].Name, font, brush, x, y, format);
 		}
 	}
 	[MethodImpl(MethodImplOptions.Synchronized)]
@@ -2145,14 +2145,14 @@ public sealed class SkyChartRenderer
 	}
 	private void DrawDistance(Graphics g)
 	{
-		if (SkyModel.FocusPoint == null || SkyModel.SecondFocusPoint == null)
+		if (SkyModel.DistanceStart == null || SkyModel.DistanceEnd == null)
 		{
 			return;
 		}
-		var point = (PointF)ToScreenPoint(SkyModel.FocusPoint.Horisontal);
-		var pointF = (PointF)ToScreenPoint(SkyModel.SecondFocusPoint.Horisontal);
+		var point = (PointF)ToScreenPoint(SkyModel.DistanceStart.Horisontal);
+		var pointF = (PointF)ToScreenPoint(SkyModel.DistanceEnd.Horisontal);
 		var pen = new Pen(GetSchemaColor("colorLabel"));
-		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
+		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.DistanceStart.Horisontal, SkyModel.DistanceEnd.Horisontal);
 		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
 		g.FillEllipse(pen.Brush, pointF.X - 1f, pointF.Y - 1f, 3f, 3f);
@@ -2391,7 +2391,7 @@ public sealed class SkyChartRenderer
 		var matrix = new Matrix();
 		var points = new PointF[3];
 		var points2 = new PointF[3];
-		matrix.RotateAt((float)(Angle + rings.P), CenterPoint, MatrixOrder.Prepend);
+		matrix.RotateAt((float)(Angle + rings.PositionAngle), CenterPoint, MatrixOrder.Prepend);
 		points2[0] = new PointF((int)(CenterPoint.X - planetSizeInPixels / 2.0),
 			(int)(CenterPoint.Y - planetSizeInPixels / 2.0));
 		points2[1] = new PointF((int)(CenterPoint.X + planetSizeInPixels / 2.0),
@@ -2463,13 +2463,13 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var list = new List<PointF>();
-		for (var i = 0; i < SkyModel.Radiants.Count; i++)
+		for (var i = 0; i < SkyModel.MarsFeatures.Count; i++)
 		{
 			// The longitude is taken relative to the central meridian. Only features with positive
 			// cosine, on the near hemisphere, are labelled below.
-			var num = AstronomyMath.NormalizeDegrees(SkyModel.Radiants[i].Longitude - centralMeridian);
-			var num2 = (0.0 - SkyModel.Radiants[i].Latitude) / 90.0 * planetSizeInPixels / 2.0;
-			var num3 = (0.0 - AstronomyMath.RadiansToDegrees(Math.Asin(Math.Sin(AstronomyMath.DegreesToRadians(num))))) / 90.0 * planetSizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.Radiants[i].Latitude));
+			var num = AstronomyMath.NormalizeDegrees(SkyModel.MarsFeatures[i].Longitude - centralMeridian);
+			var num2 = (0.0 - SkyModel.MarsFeatures[i].Latitude) / 90.0 * planetSizeInPixels / 2.0;
+			var num3 = (0.0 - AstronomyMath.RadiansToDegrees(Math.Asin(Math.Sin(AstronomyMath.DegreesToRadians(num))))) / 90.0 * planetSizeInPixels / 2.0 * Math.Cos(AstronomyMath.DegreesToRadians(SkyModel.MarsFeatures[i].Latitude));
 			list.Add(new PointF((int)(centerPoint.X + num3), (int)(centerPoint.Y + num2)));
 		}
 		var matrix = new Matrix();
@@ -2480,10 +2480,10 @@ public sealed class SkyChartRenderer
 		var pathPoints = graphicsPath.PathPoints;
 		var font = new Font("Tahoma", 7f, FontStyle.Regular);
 		var brush = new SolidBrush(Color.FromArgb(255, 220, 170));
-		for (var j = 0; j < SkyModel.Radiants.Count; j++)
+		for (var j = 0; j < SkyModel.MarsFeatures.Count; j++)
 		{
 			font = new Font("Tahoma", 7f, FontStyle.Regular);
-			var num4 = AstronomyMath.NormalizeDegrees(SkyModel.Radiants[j].Longitude - centralMeridian);
+			var num4 = AstronomyMath.NormalizeDegrees(SkyModel.MarsFeatures[j].Longitude - centralMeridian);
 			if (Math.Cos(AstronomyMath.DegreesToRadians(num4)) < 0.0)
 			{
 				continue;
@@ -2493,7 +2493,7 @@ public sealed class SkyChartRenderer
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
-			var width = g.MeasureString(SkyModel.Radiants[j].Name, font).Width;
+			var width = g.MeasureString(SkyModel.MarsFeatures[j].Name, font).Width;
 			// Labels near the limb are aligned inward so the text stays on the disk.
 			if (Math.Pow(x - width / 2f - centerPoint.X, 2.0) + Math.Pow(y - centerPoint.Y, 2.0) >=
 			    planetSizeInPixels * planetSizeInPixels / 4.0)
@@ -2505,7 +2505,7 @@ public sealed class SkyChartRenderer
 			{
 				format.Alignment = StringAlignment.Far;
 			}
-			g.DrawString(SkyModel.Radiants[j].Name, font, brush, x, y, format);
+			g.DrawString(SkyModel.MarsFeatures[j].Name, font, brush, x, y, format);
 		}
 	}
 	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle)
@@ -2842,7 +2842,7 @@ public sealed class SkyChartRenderer
 			num = 32;
 		}
 		var font = new Font("Tahoma", num);
-		foreach (var constell in SkyModel.NamedPoints)
+		foreach (var constell in SkyModel.Constellations)
 		{
 			if (AppContext.Settings.Ground && constell.Horisontal.Altitude < 0.0)
 			{
@@ -2878,19 +2878,19 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var pen = new Pen(GetSchemaColor("colorConstBorder"));
-		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
+		for (var i = 0; i < SkyModel.ConstellationBorders.Count - 1; i++)
 		{
 			// IsHighlighted marks a break between border polylines, so no segment joins across it.
-			if (SkyModel.MarkedPoints[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.MarkedPoints[i].Horisontal.Altitude < 0.0 && SkyModel.MarkedPoints[i + 1].Horisontal.Altitude < 0.0))
+			if (SkyModel.ConstellationBorders[i + 1].IsHighlighted || (AppContext.Settings.Ground && SkyModel.ConstellationBorders[i].Horisontal.Altitude < 0.0 && SkyModel.ConstellationBorders[i + 1].Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = AstronomyMath.HorizontalAngularSeparation(SkyModel.MarkedPoints[i].Horisontal, centerPoint.Horisontal);
-			var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.MarkedPoints[i + 1].Horisontal, centerPoint.Horisontal);
+			var num = AstronomyMath.HorizontalAngularSeparation(SkyModel.ConstellationBorders[i].Horisontal, centerPoint.Horisontal);
+			var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.ConstellationBorders[i + 1].Horisontal, centerPoint.Horisontal);
 			if (num < 2.0 * GetFieldOfView() || num2 < 2.0 * GetFieldOfView())
 			{
-				var point = ToScreenPoint(SkyModel.MarkedPoints[i].Horisontal);
-				var point2 = ToScreenPoint(SkyModel.MarkedPoints[i + 1].Horisontal);
+				var point = ToScreenPoint(SkyModel.ConstellationBorders[i].Horisontal);
+				var point2 = ToScreenPoint(SkyModel.ConstellationBorders[i + 1].Horisontal);
 				var num3 = Math.Sqrt((point.X - point2.X) * (point.X - point2.X) + (point.Y - point2.Y) * (point.Y - point2.Y));
 				if (num3 < viewWidth)
 				{
@@ -3178,34 +3178,34 @@ public sealed class SkyChartRenderer
 			// num is the number of steps between time marks, at least one (the Moon's points are
 			// hourly whatever the Step).
 			var num = Math.Max(1, (int)(SkyModel.Tracks[i].Step.ToDays() / SkyModel.Tracks[i].StepDays));
-			for (var j = 0; j < SkyModel.Tracks[i].Bodies.Count - 1; j++)
+			for (var j = 0; j < SkyModel.Tracks[i].Points.Count - 1; j++)
 			{
-				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j].Horisontal, centerPoint.Horisontal);
-				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Bodies[j + 1].Horisontal, centerPoint.Horisontal);
+				var num2 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j].Horisontal, centerPoint.Horisontal);
+				var num3 = AstronomyMath.HorizontalAngularSeparation(SkyModel.Tracks[i].Points[j + 1].Horisontal, centerPoint.Horisontal);
 				if (num2 < GetFieldOfView() * 1.2 || num3 < GetFieldOfView() * 1.2)
 				{
-					var point = ToScreenPoint(SkyModel.Tracks[i].Bodies[j].Horisontal);
-					var point2 = ToScreenPoint(SkyModel.Tracks[i].Bodies[j + 1].Horisontal);
+					var point = ToScreenPoint(SkyModel.Tracks[i].Points[j].Horisontal);
+					var point2 = ToScreenPoint(SkyModel.Tracks[i].Points[j + 1].Horisontal);
 					g.DrawLine(pen, point, point2);
 					if (j % num == 0)
 					{
-						var universalTime = new CalendarDate(SkyModel.Tracks[i].Bodies[j].Value);
+						var universalTime = new CalendarDate(SkyModel.Tracks[i].Points[j].Value);
 						universalTime = AppContext.Settings.UniversalToLocalTime(universalTime);
 						g.FillEllipse(pen.Brush, (float)(point.X - 2.0), (float)(point.Y - 2.0), 4f,
 							4f);
-						if (SkyModel.Tracks[i].IsActive)
+						if (SkyModel.Tracks[i].ShowTimeLabels)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime), font, pen.Brush,
 								(float)(point.X + 2.0), (float)(point.Y + 2.0));
 						}
 					}
 					// The last point gets a square marker and its own label.
-					if (j == SkyModel.Tracks[i].Bodies.Count - 2)
+					if (j == SkyModel.Tracks[i].Points.Count - 2)
 					{
-						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Bodies[j + 1].Value);
+						var universalTime2 = new CalendarDate(SkyModel.Tracks[i].Points[j + 1].Value);
 						universalTime2 = AppContext.Settings.UniversalToLocalTime(universalTime2);
 						g.DrawRectangle(pen, (float)(point2.X - 1.0), (float)(point2.Y - 1.0), 3f, 3f);
-						if (SkyModel.Tracks[i].IsActive)
+						if (SkyModel.Tracks[i].ShowTimeLabels)
 						{
 							g.DrawString(AppContext.FormatDateTime(universalTime2), font, pen.Brush,
 								(float)(point2.X + 2.0), (float)(point2.Y + 2.0));

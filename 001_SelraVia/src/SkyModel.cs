@@ -43,7 +43,7 @@ public static class SkyModel
 	public static List<Comet> Comets = new List<Comet>();
 	public static List<Meteor> Meteors = new List<Meteor>();
 	public static List<Satellite> Satellites = new List<Satellite>();
-	public static List<ArcRecord> Outlines = new List<ArcRecord>();
+	public static List<ArcRecord> VariableStars = new List<ArcRecord>();
 	/// <summary>
 	/// The grids are 19 rows by 25 columns: altitude or declination from +90 to -90 in steps of 10,
 	/// and azimuth or right ascension from 0 to 360 in steps of 15. Column 24 repeats column 0 so a
@@ -51,37 +51,37 @@ public static class SkyModel
 	/// </summary>
 	public static CelestialPoint[,] HorizontalGrid = new CelestialPoint[19, 25];
 	public static CelestialPoint[,] EquatorialGrid = new CelestialPoint[19, 25];
-	public static CelestialPoint[] HourCircles = new CelestialPoint[25];
-	public static CelestialPoint[] EquatorPoints = new CelestialPoint[25];
+	public static CelestialPoint[] EclipticPoints = new CelestialPoint[25];
+	public static CelestialPoint[] GalacticEquatorPoints = new CelestialPoint[25];
 	public static CelestialPoint EclipticPole = new CelestialPoint();
 	public static CelestialPoint CelestialPole = new CelestialPoint();
 	public static CelestialPoint ApexPoint = new CelestialPoint();
 	public static CelestialPoint AntiApexPoint = new CelestialPoint();
 	public static CelestialPoint AntiSolarPoint = new CelestialPoint();
-	public static CelestialPoint FocusPoint;
-	public static CelestialPoint SecondFocusPoint;
+	public static CelestialPoint DistanceStart;
+	public static CelestialPoint DistanceEnd;
 	public static List<KeyValuePair<int, int>> LinePairs = new List<KeyValuePair<int, int>>();
-	public static List<CatalogObject> NamedPoints = new List<CatalogObject>();
-	public static List<MarkedPoint> MarkedPoints = new List<MarkedPoint>();
+	public static List<CatalogObject> Constellations = new List<CatalogObject>();
+	public static List<MarkedPoint> ConstellationBorders = new List<MarkedPoint>();
 	public static List<MultipleStar> MultipleStars = new List<MultipleStar>();
 	/// <summary>
-	/// There are eleven groups. LoadPointGroups accepts only keys 0 to 10 and UpdateAllPositions
+	/// There are eleven groups. LoadMilkyWay accepts only keys 0 to 10 and UpdateAllPositions
 	/// loops over all eleven, so each slot must be filled before a date is set.
 	/// </summary>
-	public static List<CelestialPoint>[] PointGroups = new List<CelestialPoint>[11];
+	public static List<CelestialPoint>[] MilkyWay = new List<CelestialPoint>[11];
 	/// <summary>
 	/// This holds one entry per whole degree of azimuth, 0 to 359, filled by LoadHorizonProfile.
 	/// </summary>
 	public static CrdsHorizontal[] HorizonProfile = new CrdsHorizontal[360];
 	public static List<EphemerisOptions> Tracks = new List<EphemerisOptions>();
-	public static List<ObjectRecord> Radiants = new List<ObjectRecord>();
-	public static List<ObjectRecord> ShowerStreams = new List<ObjectRecord>();
+	public static List<ObjectRecord> MarsFeatures = new List<ObjectRecord>();
+	public static List<ObjectRecord> MoonFeatures = new List<ObjectRecord>();
 	public static Dictionary<string, string> CodeByName = new Dictionary<string, string>();
 	public static Dictionary<string, string> DescriptionByName = new Dictionary<string, string>();
 	public static Dictionary<int, string> NamesById = new Dictionary<int, string>();
 	public static Dictionary<int, string> LabelsById = new Dictionary<int, string>();
-	public static List<RecordEntry> Observatories = new List<RecordEntry>();
-	public static List<Eyepiece> Locations = new List<Eyepiece>();
+	public static List<RecordEntry> Telescopes = new List<RecordEntry>();
+	public static List<Eyepiece> Eyepieces = new List<Eyepiece>();
 	/// <summary>
 	/// These are 1-based numbers into Stars. GetEvents subtracts one before indexing, so each value
 	/// must not exceed Stars.Count.
@@ -110,10 +110,10 @@ public static class SkyModel
 	/// Matches names without regard to case. When nothing matches it returns a new empty
 	/// CatalogObject instead of null, so callers can read fields without a null check.
 	/// </summary>
-	public static CatalogObject FindNamedPoint(string name)
+	public static CatalogObject FindConstellation(string name)
 	{
 		CatalogObject result;
-		foreach (CatalogObject current in SkyModel.NamedPoints)
+		foreach (CatalogObject current in SkyModel.Constellations)
 		{
 			if (name.ToLower() == current.CatalogName.ToLower())
 			{
@@ -129,7 +129,7 @@ public static class SkyModel
 	/// 2405889.5), because ConstellationAt works in that frame. An empty result means no
 	/// constellation, and an empty CatalogObject is returned.
 	/// </summary>
-	public static CatalogObject FindNearestPoint(CrdsEquatorial position)
+	public static CatalogObject FindConstellationAt(CrdsEquatorial position)
 	{
 		CrdsEquatorial precessed = AstronomyMath.PrecessEquatorialBetweenEpochs(SkyModel.GetJulianDay(), 2405889.5, position);
 		string constellation = AstronomyMath.ConstellationAt(precessed);
@@ -140,9 +140,9 @@ public static class SkyModel
 		}
 		else
 		{
-			// First throws if no named point has exactly this catalog name, so the named points
+			// First throws if no constellation has exactly this catalog name, so the constellations
 			// must cover every name ConstellationAt can return.
-			result = SkyModel.NamedPoints.Where((CatalogObject u) => constellation == u.CatalogName).First<CatalogObject>();
+			result = SkyModel.Constellations.Where((CatalogObject u) => constellation == u.CatalogName).First<CatalogObject>();
 		}
 		return result;
 	}
@@ -195,11 +195,11 @@ public static class SkyModel
 		}
 		else
 		{
-			if (types.Contains(typeof(Sun)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
+			if (types.Contains(typeof(Sun)) && AppContext.GetObjectNames(SkyModel.Sun)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Sun))
 			{
 				list.Add(SkyModel.Sun);
 			}
-			if (types.Contains(typeof(Moon)) && AppContext.GetObjectNames((MagnitudePoint)SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
+			if (types.Contains(typeof(Moon)) && AppContext.GetObjectNames(SkyModel.Moon)[0].ToLower().Contains(query) && !list.Contains(SkyModel.Moon))
 			{
 				list.Add(SkyModel.Moon);
 			}
@@ -207,7 +207,7 @@ public static class SkyModel
 			{
 				foreach (Planet current in SkyModel.Planets)
 				{
-					if (AppContext.GetObjectNames((MagnitudePoint)current)[0].ToLower().Contains(query) && !list.Contains(current))
+					if (AppContext.GetObjectNames(current)[0].ToLower().Contains(query) && !list.Contains(current))
 					{
 						list.Add(current);
 					}
@@ -285,7 +285,7 @@ public static class SkyModel
 					// Bright stars and satellites are matched on every name returned, including
 					// the alternative names. Asteroids, comets and meteors use only the first
 					// name.
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)star, false);
+					string[] names = AppContext.GetObjectNames(star, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -309,7 +309,7 @@ public static class SkyModel
 			{
 				foreach (DeepSky deepSky in SkyModel.DeepSkyObjects)
 				{
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)deepSky);
+					string[] names = AppContext.GetObjectNames(deepSky);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -329,7 +329,7 @@ public static class SkyModel
 			{
 				foreach (Asteroid asteroid in SkyModel.Asteroids)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)asteroid)[0];
+					string name = AppContext.GetObjectNames(asteroid)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(asteroid))
 					{
 						list.Add(asteroid);
@@ -345,7 +345,7 @@ public static class SkyModel
 			{
 				foreach (Comet comet in SkyModel.Comets)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)comet)[0];
+					string name = AppContext.GetObjectNames(comet)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(comet))
 					{
 						list.Add(comet);
@@ -361,7 +361,7 @@ public static class SkyModel
 			{
 				foreach (Meteor meteor in SkyModel.Meteors)
 				{
-					string name = AppContext.GetObjectNames((MagnitudePoint)meteor)[0];
+					string name = AppContext.GetObjectNames(meteor)[0];
 					if (name.ToLower().Contains(query) && !list.Contains(meteor))
 					{
 						list.Add(meteor);
@@ -377,7 +377,7 @@ public static class SkyModel
 			{
 				foreach (Satellite satellite in SkyModel.Satellites)
 				{
-					string[] names = AppContext.GetObjectNames((MagnitudePoint)satellite, false);
+					string[] names = AppContext.GetObjectNames(satellite, false);
 					for (int i = 0; i < names.Length; i++)
 					{
 						string name = names[i];
@@ -479,11 +479,11 @@ public static class SkyModel
 			double distanceInRadii = moon.Distance / 6378.14;
 			// This is the topocentric parallax correction in right ascension, done inline for the
 			// Moon instead of with ApplyTopocentricParallax, because the Moon's parallax is large.
-			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.Settings.Location.ss() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.ss() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
+			double deltaAlpha = AstronomyMath.RadiansToDegrees(Math.Atan(AppContext.Settings.Location.RhoCosPhi() * Math.Sin(AstronomyMath.DegreesToRadians(hourAngle)) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.RhoCosPhi() * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)))));
 			double topocentricHourAngle = hourAngle + deltaAlpha;
 			// The declination uses the hour angle corrected by deltaAlpha, while the denominator
 			// still uses the uncorrected hour angle.
-			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.st()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.Settings.Location.ss()))));
+			moon.Equatorial.Set(moon.Equatorial0.Alpha - deltaAlpha, AstronomyMath.RadiansToDegrees(Math.Atan(Math.Cos(AstronomyMath.DegreesToRadians(topocentricHourAngle)) * (distanceInRadii * Math.Sin(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) - AppContext.Settings.Location.RhoSinPhi()) / (distanceInRadii * Math.Cos(AstronomyMath.DegreesToRadians(moon.Equatorial0.Delta)) * Math.Cos(AstronomyMath.DegreesToRadians(hourAngle)) - AppContext.Settings.Location.RhoCosPhi()))));
 			moon.Horisontal = AstronomyMath.EquatorialToHorizontal(moon.Equatorial, AppContext.Settings.Location, siderealTime);
 		}
 		// Index 9 goes through the separate branch below, which takes its ecliptic position from
@@ -617,13 +617,13 @@ public static class SkyModel
 			// The window is built in the calendar year of jd. One that crosses 31 December ends in
 			// the next year, or began in the previous one when jd is before its end.
 			int year = new CalendarDate(jd).GetYear();
-			if (meteor.EndDate_Month < meteor.BeginDate_Month && jd <= AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, year))
+			if (meteor.EndDate_Month < meteor.BeginDate_Month && jd <= AstronomyMath.JulianDayFromCalendar(meteor.EndDate_Day, meteor.EndDate_Month, year))
 			{
 				year--;
 			}
-			double beginDate = AstronomyMath.JulianDayFromCalendar((double)meteor.BeginDate_Day, meteor.BeginDate_Month, year);
-			double endDate = AstronomyMath.JulianDayFromCalendar((double)meteor.EndDate_Day, meteor.EndDate_Month, (meteor.EndDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
-			double maxDate = AstronomyMath.JulianDayFromCalendar((double)meteor.MaxDate_Day, meteor.MaxDate_Month, (meteor.MaxDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
+			double beginDate = AstronomyMath.JulianDayFromCalendar(meteor.BeginDate_Day, meteor.BeginDate_Month, year);
+			double endDate = AstronomyMath.JulianDayFromCalendar(meteor.EndDate_Day, meteor.EndDate_Month, (meteor.EndDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
+			double maxDate = AstronomyMath.JulianDayFromCalendar(meteor.MaxDate_Day, meteor.MaxDate_Month, (meteor.MaxDate_Month < meteor.BeginDate_Month) ? (year + 1) : year);
 			meteor.Equatorial = AstronomyMath.ApplyPrecession(meteor.Equatorial0, precession);
 			// The radiant drifts linearly from the date of maximum, and only inside the active
 			// window. For example, 3 days after maximum with an alpha drift of 1.0 degree per day
@@ -703,7 +703,7 @@ public static class SkyModel
 			// the geocentric Sun.
 			antiSolar.Set(SkyModel.Sun.Equatorial0.Alpha - 180.0, -SkyModel.Sun.Equatorial0.Delta);
 			double hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.GetLongitude(), antiSolar.Alpha);
-			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.Settings.Location.ss(), AppContext.Settings.Location.st());
+			SkyModel.AntiSolarPoint.Equatorial = antiSolar + AstronomyMath.ApplyParallaxCorrection(antiSolar, SkyModel.Moon.Parallax, hourAngle, AppContext.Settings.Location.RhoCosPhi(), AppContext.Settings.Location.RhoSinPhi());
 			hourAngle = AstronomyMath.LocalHourAngle(SkyModel.currentSiderealTime, AppContext.Settings.Location.GetLongitude(), SkyModel.AntiSolarPoint.Equatorial.Alpha);
 			SkyModel.AntiSolarPoint.Horisontal = AstronomyMath.HourAngleToHorizontal(hourAngle, AppContext.Settings.Location.GetLatitude(), SkyModel.AntiSolarPoint.Equatorial.Delta);
 		}
@@ -827,8 +827,8 @@ public static class SkyModel
 		{
 			CrdsEcliptical ecliptical = default(CrdsEcliptical);
 			ecliptical.Set((double)i * 15.0, 0.0);
-			SkyModel.HourCircles[i].Equatorial = AstronomyMath.EclipticalToEquatorial(ecliptical, SkyModel.currentObliquity);
-			SkyModel.HourCircles[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.HourCircles[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.EclipticPoints[i].Equatorial = AstronomyMath.EclipticalToEquatorial(ecliptical, SkyModel.currentObliquity);
+			SkyModel.EclipticPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EclipticPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		CrdsEcliptical polePosition = default(CrdsEcliptical);
 		// 89.999 rather than 90 keeps the pole off the exact singular point of the conversions.
@@ -844,25 +844,25 @@ public static class SkyModel
 		{
 			Vector2 galactic = default(Vector2);
 			galactic.Set((double)(i * 15), 0.0);
-			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.GalacticToEquatorial(galactic);
-			SkyModel.EquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.EquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
-			SkyModel.EquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.EquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.GalacticEquatorPoints[i].Equatorial = AstronomyMath.GalacticToEquatorial(galactic);
+			SkyModel.GalacticEquatorPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.GalacticEquatorPoints[i].Equatorial, SkyModel.currentPrecessionB1950);
+			SkyModel.GalacticEquatorPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.GalacticEquatorPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		for (int i = 0; i < SkyModel.NamedPoints.Count; i++)
+		for (int i = 0; i < SkyModel.Constellations.Count; i++)
 		{
 			// Position keeps the catalogue coordinates. Equatorial is recomputed from it on every
 			// update, so corrections never accumulate.
-			SkyModel.NamedPoints[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.NamedPoints[i].Position, SkyModel.currentPrecession);
-			SkyModel.NamedPoints[i].Equatorial += AstronomyMath.ApplyNutation(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.NamedPoints[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.NamedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.NamedPoints[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.Constellations[i].Equatorial = AstronomyMath.ApplyPrecession(SkyModel.Constellations[i].Position, SkyModel.currentPrecession);
+			SkyModel.Constellations[i].Equatorial += AstronomyMath.ApplyNutation(SkyModel.Constellations[i].Equatorial, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(SkyModel.Constellations[i].Equatorial, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
+			SkyModel.Constellations[i].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Constellations[i].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		for (int i = 0; i < SkyModel.MarkedPoints.Count; i++)
+		for (int i = 0; i < SkyModel.ConstellationBorders.Count; i++)
 		{
 			// Marked points keep their catalogue Equatorial. The corrected position is used only
 			// to compute Horisontal.
-			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.MarkedPoints[i].Equatorial, SkyModel.currentPrecession);
+			CrdsEquatorial markedPosition = AstronomyMath.ApplyPrecession(SkyModel.ConstellationBorders[i].Equatorial, SkyModel.currentPrecession);
 			markedPosition += AstronomyMath.ApplyNutation(markedPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(markedPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-			SkyModel.MarkedPoints[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.ConstellationBorders[i].Horisontal = AstronomyMath.EquatorialToHorizontal(markedPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 		double longitude = AstronomyMath.ApexLongitude(SkyModel.currentJulianDay);
 		CrdsEcliptical apex = AstronomyMath.TopocentricEcliptical(new CrdsEcliptical(longitude, 0.0), AppContext.Settings.Location, SkyModel.currentSiderealTime, SkyModel.currentObliquity, SkyModel.Moon.Parallax);
@@ -875,31 +875,31 @@ public static class SkyModel
 		SkyModel.AntiApexPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.AntiApexPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		for (int i = 0; i < 11; i++)
 		{
-			// PointGroups entries must have been created by LoadPointGroups. A null slot throws
+			// MilkyWay entries must have been created by LoadMilkyWay. A null slot throws
 			// here.
-			for (int k = 0; k < SkyModel.PointGroups[i].Count; k++)
+			for (int k = 0; k < SkyModel.MilkyWay[i].Count; k++)
 			{
-				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.PointGroups[i][k].Equatorial, SkyModel.currentPrecession);
+				CrdsEquatorial groupPosition = AstronomyMath.ApplyPrecession(SkyModel.MilkyWay[i][k].Equatorial, SkyModel.currentPrecession);
 				groupPosition += AstronomyMath.ApplyNutation(groupPosition, SkyModel.currentNutationLongitude, SkyModel.currentNutationObliquity, SkyModel.currentObliquity) + AstronomyMath.ApplyAnnualAberration(groupPosition, SkyModel.currentJulianDay, SkyModel.Planets[3].Heliocentrical.HeliocentricLongitude, SkyModel.currentObliquity);
-				SkyModel.PointGroups[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+				SkyModel.MilkyWay[i][k].Horisontal = AstronomyMath.EquatorialToHorizontal(groupPosition, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
 		for (int i = 0; i < SkyModel.Tracks.Count; i++)
 		{
-			for (int k = 0; k < SkyModel.Tracks[i].Bodies.Count; k++)
+			for (int k = 0; k < SkyModel.Tracks[i].Points.Count; k++)
 			{
 				// Track points are not recomputed here. Only their horizontal coordinates follow
 				// the current sidereal time and location.
-				SkyModel.Tracks[i].Bodies[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Bodies[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+				SkyModel.Tracks[i].Points[k].Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.Tracks[i].Points[k].Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 			}
 		}
-		if (SkyModel.FocusPoint != null)
+		if (SkyModel.DistanceStart != null)
 		{
-			SkyModel.FocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.FocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.DistanceStart.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.DistanceStart.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
-		if (SkyModel.SecondFocusPoint != null)
+		if (SkyModel.DistanceEnd != null)
 		{
-			SkyModel.SecondFocusPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.SecondFocusPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
+			SkyModel.DistanceEnd.Horisontal = AstronomyMath.EquatorialToHorizontal(SkyModel.DistanceEnd.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
 		}
 	}
 	/// <summary>
@@ -920,29 +920,29 @@ public static class SkyModel
 	}
 	/// <summary>
 	/// Rebuilds the track from StartTime to EndTime inclusive. A Moon track always uses a step of
-	/// 1/24 day (one hour), whatever step was set. The observer object is moved through each date
+	/// 1/24 day (one hour), whatever step was set. The body is moved through each date
 	/// and is left at the last one.
 	/// </summary>
 	public static void UpdateTrack(ref EphemerisOptions track)
 	{
-		track.Bodies.Clear();
+		track.Points.Clear();
 		track.StepDays = track.Step.ToDays();
-		if (track.Observer is Moon)
+		if (track.Body is Moon)
 		{
 			track.StepDays = 0.041666666666666664;
 		}
 		double jd = track.StartTime;
 		while (jd <= track.EndTime)
 		{
-			SkyModel.UpdatePosition(jd, ref track.Observer);
+			SkyModel.UpdatePosition(jd, ref track.Body);
 			AnnotatedPoint annotatedPoint = new AnnotatedPoint();
 			annotatedPoint.Value = jd;
-			annotatedPoint.Equatorial.Alpha = track.Observer.Equatorial.Alpha;
-			annotatedPoint.Equatorial.Delta = track.Observer.Equatorial.Delta;
+			annotatedPoint.Equatorial.Alpha = track.Body.Equatorial.Alpha;
+			annotatedPoint.Equatorial.Delta = track.Body.Equatorial.Delta;
 			// Horizontal coordinates use the current sidereal time, not the sample's, so the track
 			// is drawn against the sky as it is now.
 			annotatedPoint.Horisontal = AstronomyMath.EquatorialToHorizontal(annotatedPoint.Equatorial, AppContext.Settings.Location, SkyModel.currentSiderealTime);
-			track.Bodies.Add(annotatedPoint);
+			track.Points.Add(annotatedPoint);
 			jd += track.StepDays;
 		}
 	}
@@ -970,7 +970,7 @@ public static class SkyModel
 		// converted back to UT. The three samples are then local midnight, noon and the next
 		// midnight.
 		date = AppContext.Settings.UniversalToLocalTime(date);
-		date.SetDay(Math.Floor((double)date.GetDay()));
+		date.SetDay(Math.Floor(date.GetDay()));
 		date = AppContext.Settings.LocalToUniversalTime(date);
 		times[0] = AstronomyMath.JulianDayOfDate(date);
 		times[1] = times[0] + 0.5;
@@ -993,7 +993,7 @@ public static class SkyModel
 	/// <summary>
 	/// This returns the B1950 precession angles.
 	/// </summary>
-	public static JulianDate GetObliquityRotation()
+	public static JulianDate GetPrecessionRotationB1950()
 	{
 		return SkyModel.currentPrecessionB1950;
 	}
@@ -1086,8 +1086,8 @@ public static class SkyModel
 		}
 		for (int j = 0; j <= 24; j++)
 		{
-			SkyModel.HourCircles[j] = new CelestialPoint();
-			SkyModel.EquatorPoints[j] = new CelestialPoint();
+			SkyModel.EclipticPoints[j] = new CelestialPoint();
+			SkyModel.GalacticEquatorPoints[j] = new CelestialPoint();
 		}
 		SkyModel.ObjectImages.ColorDepth = ColorDepth.Depth32Bit;
 		SkyModel.ObjectImages.TransparentColor = Color.Transparent;
@@ -1117,7 +1117,7 @@ public static class SkyModel
 		List<LabeledValue> list = new List<LabeledValue>();
 		CalendarDate date = new CalendarDate(julianDay);
 		date = AppContext.Settings.UniversalToLocalTime(date);
-		date.SetDay(Math.Floor((double)date.GetDay()));
+		date.SetDay(Math.Floor(date.GetDay()));
 		date = AppContext.Settings.LocalToUniversalTime(date);
 		double dayStart = AstronomyMath.JulianDayOfDate(date);
 		// The Moon is sampled at quarter days (five points, 0 to 1) and the Sun at half days
@@ -1353,19 +1353,19 @@ public static class SkyModel
 					double westElongationTime = AstronomyMath.PlanetPhenomenonTimeAndElongation(dayStart, (PlanetId)i, SatelliteId.GreatestWesternElongation, out westElongation);
 					if (SkyModel.IsInDay(dayStart, inferiorConjunction))
 					{
-						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(inferiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537426)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, superiorConjunction))
 					{
-						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(superiorConjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537464)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, eastElongationTime))
 					{
-						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(eastElongation))));
+						list.Add(new LabeledValue(eastElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537494)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatAngle(eastElongation))));
 					}
 					if (SkyModel.IsInDay(dayStart, westElongationTime))
 					{
-						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatAngle(westElongation))));
+						list.Add(new LabeledValue(westElongationTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537526)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatAngle(westElongation))));
 					}
 				}
 				if (i > 3)
@@ -1374,11 +1374,11 @@ public static class SkyModel
 					double opposition = AstronomyMath.PlanetPhenomenonTime(dayStart, (PlanetId)i, SatelliteId.Opposition);
 					if (SkyModel.IsInDay(dayStart, conjunction))
 					{
-						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537302)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 					if (SkyModel.IsInDay(dayStart, opposition))
 					{
-						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0])));
+						list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537331)), AppContext.GetObjectNames(SkyModel.Planets[i])[0])));
 					}
 				}
 			}
@@ -1418,7 +1418,7 @@ public static class SkyModel
 					double magnitude = AstronomyMath.ParabolicExtremumValue(planetMagnitudes[i, 0], planetMagnitudes[i, 2], planetMagnitudes[i, 4]);
 					if (!double.IsNaN(magnitude))
 					{
-						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames((MagnitudePoint)SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
+						list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537391)), AppContext.GetObjectNames(SkyModel.Planets[i])[0], AppContext.FormatMagnitude(magnitude)), true));
 					}
 				}
 			}
@@ -1474,14 +1474,14 @@ public static class SkyModel
 		}
 		if (Convert.ToBoolean(eventFlags & 2048))
 		{
-			foreach (ArcRecord current in SkyModel.Outlines)
+			foreach (ArcRecord current in SkyModel.VariableStars)
 			{
 				// The event time comes from two fields of the record, rounded up relative to the
 				// start of the day.
-				double eventTime = AstronomyMath.RoundUpToStep(current.biy, current.biz, dayStart);
+				double eventTime = AstronomyMath.RoundUpToStep(current.Epoch, current.Period, dayStart);
 				if (SkyModel.IsInDay(dayStart, eventTime))
 				{
-					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.biw), current.biu)));
+					list.Add(new LabeledValue(eventTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537634)), AppContext.FormatMagnitude(current.MagnitudeAtMaximum), current.Name)));
 				}
 			}
 		}
@@ -1496,15 +1496,15 @@ public static class SkyModel
 			{
 				if (current.BeginDate_Month == month && current.BeginDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536901)), AppContext.GetObjectNames(current)[0]), true));
 				}
 				if (current.MaxDate_Month == month && current.MaxDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536988)), AppContext.GetObjectNames(current)[0]), true));
 				}
 				if (current.EndDate_Month == month && current.EndDate_Day == day)
 				{
-					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.GetObjectNames((MagnitudePoint)current)[0]), true));
+					list.Add(new LabeledValue(dayStart + 0.5, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53537021)), AppContext.GetObjectNames(current)[0]), true));
 				}
 			}
 		}
@@ -1532,11 +1532,11 @@ public static class SkyModel
 				double conjunction = AstronomyMath.ElongationExtremumTime(dayStart + 0.5, elongations, SatelliteId.Conjunction);
 				if (SkyModel.IsInDay(dayStart, conjunction))
 				{
-					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(conjunction, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536798)), AppContext.GetObjectNames(current)[0])));
 				}
 				if (SkyModel.IsInDay(dayStart, opposition))
 				{
-					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(opposition, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536817)), AppContext.GetObjectNames(current)[0])));
 				}
 				point = null;
 			}
@@ -1549,7 +1549,7 @@ public static class SkyModel
 				double perihelionTime = AstronomyMath.NextPerihelionPassage(dayStart, current.OrbElements0);
 				if (SkyModel.IsInDay(dayStart, perihelionTime))
 				{
-					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames((MagnitudePoint)current)[0])));
+					list.Add(new LabeledValue(perihelionTime, string.Format(AppContext.Translator.Translate(StringResources.Lookup(-53536855)), AppContext.GetObjectNames(current)[0])));
 				}
 			}
 		}
@@ -1734,7 +1734,7 @@ public static class SkyModel
 	/// Expects seven ';' fields with coordinates in the last two. Fewer fields throw and end the
 	/// load.
 	/// </summary>
-	public static bool LoadNamedPoints(string path)
+	public static bool LoadConstellations(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[7];
@@ -1742,7 +1742,7 @@ public static class SkyModel
 		try
 		{
 			StreamReader streamReader = new StreamReader(path, Encoding.Unicode);
-			SkyModel.NamedPoints.Clear();
+			SkyModel.Constellations.Clear();
 			while (text != null && !streamReader.EndOfStream)
 			{
 				CatalogObject catalogObject = new CatalogObject();
@@ -1759,7 +1759,7 @@ public static class SkyModel
 					catalogObject.CommonName = array[3].Trim();
 					catalogObject.Constellation = array[4].Trim();
 					catalogObject.Position.Set(Convert.ToDouble(array[5], SkyModel.InvariantFormat), Convert.ToDouble(array[6], SkyModel.InvariantFormat));
-					SkyModel.NamedPoints.Add(catalogObject);
+					SkyModel.Constellations.Add(catalogObject);
 				}
 			}
 			streamReader.Close();
@@ -1771,7 +1771,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadMarkedPoints(string path)
+	public static bool LoadConstellationBorders(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[3];
@@ -1794,7 +1794,7 @@ public static class SkyModel
 					// degrees. For example, 2.5 h becomes 37.5 degrees.
 					markedPoint.Equatorial.Alpha = 15.0 * Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
 					markedPoint.Equatorial.Delta = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-					SkyModel.MarkedPoints.Add(markedPoint);
+					SkyModel.ConstellationBorders.Add(markedPoint);
 				}
 			}
 			streamReader.Close();
@@ -1983,8 +1983,8 @@ public static class SkyModel
 				asteroid.OrbElements0.MeanAnomaly = Convert.ToDouble(text.Substring(59, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.SemiMajorAxis = Convert.ToDouble(text.Substring(68, 10).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Eccentricity = Convert.ToDouble(text.Substring(78, 9).Trim(), SkyModel.InvariantFormat);
-				asteroid.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
-				asteroid.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
+				asteroid.OrbElements0.PerihelionArgument = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
+				asteroid.OrbElements0.NodeLongitude = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
 				asteroid.MagParameters.AbsoluteMagnitude = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
 				asteroid.MagParameters.SlopeParameter = Convert.ToDouble(text.Substring(121, 6).Trim(), SkyModel.InvariantFormat);
@@ -2025,8 +2025,8 @@ public static class SkyModel
 				{
 					comet.OrbElements0.SemiMajorAxis = comet.OrbElements0.PerihelionDistance / (1.0 - comet.OrbElements0.Eccentricity);
 				}
-				comet.OrbElements0.omega = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
-				comet.OrbElements0.OMEGA = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
+				comet.OrbElements0.PerihelionArgument = Convert.ToDouble(text.Substring(87, 9).Trim(), SkyModel.InvariantFormat);
+				comet.OrbElements0.NodeLongitude = Convert.ToDouble(text.Substring(96, 9).Trim(), SkyModel.InvariantFormat);
 				comet.OrbElements0.Inclination = Convert.ToDouble(text.Substring(105, 9).Trim(), SkyModel.InvariantFormat);
 				comet.MagParameters.TotalMagnitudeSlope = Convert.ToDouble(text.Substring(114, 7).Trim(), SkyModel.InvariantFormat);
 				comet.MagParameters.NuclearMagnitudeSlope = Convert.ToDouble(text.Substring(121).Trim(), SkyModel.InvariantFormat);
@@ -2146,7 +2146,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadRadiants(string path)
+	public static bool LoadMarsFeatures(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[3];
@@ -2167,7 +2167,7 @@ public static class SkyModel
 					objectRecord.Name = array[0].Trim();
 					objectRecord.Longitude = AstronomyMath.NormalizeDegrees(Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat));
 					objectRecord.Latitude = Convert.ToDouble(array[1].Trim(), SkyModel.InvariantFormat);
-					SkyModel.Radiants.Add(objectRecord);
+					SkyModel.MarsFeatures.Add(objectRecord);
 				}
 			}
 			streamReader.Close();
@@ -2179,7 +2179,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadShowers(string path)
+	public static bool LoadMoonFeatures(string path)
 	{
 		string text = string.Empty;
 		string[] array = new string[4];
@@ -2201,7 +2201,7 @@ public static class SkyModel
 					objectRecord.Name = array[1].Trim();
 					objectRecord.Longitude = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
 					objectRecord.Latitude = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
-					SkyModel.ShowerStreams.Add(objectRecord);
+					SkyModel.MoonFeatures.Add(objectRecord);
 				}
 			}
 			streamReader.Close();
@@ -2282,7 +2282,7 @@ public static class SkyModel
 	/// Each line is "group;alpha;delta" with a group from 0 to 10. The groups are recreated first,
 	/// so reloading replaces the old points.
 	/// </summary>
-	public static bool LoadPointGroups(string path)
+	public static bool LoadMilkyWay(string path)
 	{
 		bool result;
 		try
@@ -2290,7 +2290,7 @@ public static class SkyModel
 			StreamReader streamReader = new StreamReader(path, Encoding.Default);
 			for (int i = 0; i < 11; i++)
 			{
-				SkyModel.PointGroups[i] = new List<CelestialPoint>();
+				SkyModel.MilkyWay[i] = new List<CelestialPoint>();
 			}
 			string text = string.Empty;
 			while (text != null && !streamReader.EndOfStream)
@@ -2306,7 +2306,7 @@ public static class SkyModel
 				CelestialPoint item = new CelestialPoint();
 				item.Equatorial.Alpha = alpha;
 				item.Equatorial.Delta = delta;
-				SkyModel.PointGroups[key].Add(item);
+				SkyModel.MilkyWay[key].Add(item);
 			}
 			streamReader.Close();
 		}
@@ -2318,7 +2318,7 @@ public static class SkyModel
 		result = true;
 		return result;
 	}
-	public static bool LoadBoundaries(string path)
+	public static bool LoadVariableStars(string path)
 	{
 		bool result;
 		try
@@ -2337,14 +2337,14 @@ public static class SkyModel
 					// errors.
 					if (!(array[2].Trim() == string.Empty) && !(array[3].Trim() == string.Empty) && !(array[4].Trim() == string.Empty) && !(array[5].Trim() == string.Empty))
 					{
-						ArcRecord arcRecord = new ArcRecord();
-						arcRecord.biu = array[0].Trim();
-						arcRecord.biv = array[1].Trim();
-						arcRecord.biw = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
-						arcRecord.bix = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
-						arcRecord.biy = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
-						arcRecord.biz = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
-						SkyModel.Outlines.Add(arcRecord);
+						ArcRecord variableStar = new ArcRecord();
+						variableStar.Name = array[0].Trim();
+						variableStar.Type = array[1].Trim();
+						variableStar.MagnitudeAtMaximum = Convert.ToDouble(array[2].Trim(), SkyModel.InvariantFormat);
+						variableStar.MagnitudeAtMinimum = Convert.ToDouble(array[3].Trim(), SkyModel.InvariantFormat);
+						variableStar.Epoch = Convert.ToDouble(array[4].Trim(), SkyModel.InvariantFormat);
+						variableStar.Period = Convert.ToDouble(array[5].Trim(), SkyModel.InvariantFormat);
+						SkyModel.VariableStars.Add(variableStar);
 					}
 				}
 			}
@@ -2357,7 +2357,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadObservatories(string path)
+	public static bool LoadTelescopes(string path)
 	{
 		bool result;
 		try
@@ -2367,10 +2367,10 @@ public static class SkyModel
 			{
 				string text = streamReader.ReadLine();
 				RecordEntry recordEntry = new RecordEntry();
-				recordEntry.sa(text.Substring(0, 32).Trim());
-				recordEntry.sa(Convert.ToInt32(text.Substring(32, 4).Trim()));
-				recordEntry.sb(Convert.ToInt32(text.Substring(36).Trim()));
-				SkyModel.Observatories.Add(recordEntry);
+				recordEntry.SetName(text.Substring(0, 32).Trim());
+				recordEntry.SetAperture(Convert.ToInt32(text.Substring(32, 4).Trim()));
+				recordEntry.SetFocalLength(Convert.ToInt32(text.Substring(36).Trim()));
+				SkyModel.Telescopes.Add(recordEntry);
 			}
 			streamReader.Close();
 			result = true;
@@ -2381,7 +2381,7 @@ public static class SkyModel
 		}
 		return result;
 	}
-	public static bool LoadLocations(string path)
+	public static bool LoadEyepieces(string path)
 	{
 		bool result;
 		try
@@ -2391,9 +2391,9 @@ public static class SkyModel
 			{
 				string text = streamReader.ReadLine();
 				Eyepiece eyepiece = new Eyepiece();
-				eyepiece.sf(text.Substring(0, 32).Trim());
-				eyepiece.sf(Convert.ToDouble(text.Substring(32, 4).Trim(), SkyModel.InvariantFormat));
-				SkyModel.Locations.Add(eyepiece);
+				eyepiece.SetName(text.Substring(0, 32).Trim());
+				eyepiece.SetFocalLength(Convert.ToDouble(text.Substring(32, 4).Trim(), SkyModel.InvariantFormat));
+				SkyModel.Eyepieces.Add(eyepiece);
 			}
 			streamReader.Close();
 			result = true;
@@ -2455,19 +2455,19 @@ public static class SkyModel
 		public int Compare(LabeledValue a, LabeledValue b)
 		{
 			int result;
-			if (a.IsEnabled() && !b.IsEnabled())
+			if (a.IsAllDay() && !b.IsAllDay())
 			{
 				result = 1;
 			}
 			else
 			{
-				if (b.IsEnabled() && !a.IsEnabled())
+				if (b.IsAllDay() && !a.IsAllDay())
 				{
 					result = -1;
 				}
 				else
 				{
-					if (a.IsEnabled() && b.IsEnabled())
+					if (a.IsAllDay() && b.IsAllDay())
 					{
 						result = 0;
 					}

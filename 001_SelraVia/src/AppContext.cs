@@ -19,7 +19,7 @@ public static partial class AppContext
 
 	public static MainForm MainForm;
 
-	/// <summary>The telescope the program drives; its own issue sets it in Main.</summary>
+	/// <summary>The telescope the program drives, through the ASCOM proxy; Main makes it.</summary>
 	public static ASCOMProxyDLL.IASCOMProxy Telescope;
 
 	/// <summary>

@@ -689,12 +689,12 @@ namespace SelraVia
 		}
 
 		/// <summary>
-		/// Saves through XmlFO using the file name from resource 07. This is separate from
+		/// Saves through RegistrySettings under the registry key from resource 07. This is separate from
 		/// optionsFile, which SaveToXML and LoadFromXML use.
 		/// </summary>
 		public void Save()
 		{
-			XmlFO.WriteObject(this, LocalizedResources.LoadStringResource07());
+			RegistrySettings.WriteObject(this, LocalizedResources.LoadStringResource07());
 		}
 
 		/// <summary>
@@ -702,7 +702,7 @@ namespace SelraVia
 		/// </summary>
 		public void Save(string optionName)
 		{
-			XmlFO.WriteObject(this, LocalizedResources.LoadStringResource07(), optionName);
+			RegistrySettings.WriteObject(this, LocalizedResources.LoadStringResource07(), optionName);
 		}
 
 		/// <summary>
@@ -710,7 +710,7 @@ namespace SelraVia
 		/// </summary>
 		public void Load()
 		{
-            XmlFO.ReadIntoObject(this, LocalizedResources.LoadStringResource07());
+            RegistrySettings.ReadIntoObject(this, LocalizedResources.LoadStringResource07());
 		}
 
         #endregion

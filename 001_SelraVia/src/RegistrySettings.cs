@@ -11,7 +11,7 @@ using Microsoft.Win32;
 /// would save. Simple values are written as invariant text, other types as their XML. Values that are
 /// not property names, such as the licence's "rs" under the same key, are never written.
 /// </summary>
-public static class XmlFO
+public static class RegistrySettings
 {
 	/// <summary>
 	/// Writes every stored property of o under key.

@@ -135,9 +135,9 @@ public sealed class SkyChartForm : Form
         this.listView.TabIndex = 0;
         this.listView.UseCompatibleStateImageBehavior = false;
         this.listView.View = System.Windows.Forms.View.Details;
-        this.listView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.m_listView1_MouseClick);
-        this.listView.SelectedIndexChanged += new System.EventHandler(this.m_listView1_SelectedIndexChanged);
-        this.listView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_listView1_MouseMove);
+        this.listView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.listView_MouseClick);
+        this.listView.SelectedIndexChanged += new System.EventHandler(this.listView_SelectedIndexChanged);
+        this.listView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listView_MouseMove);
         // 
         // columnHeader1
         // 
@@ -187,7 +187,7 @@ public sealed class SkyChartForm : Form
         this.chartPictureBox.Size = new System.Drawing.Size(256, 256);
         this.chartPictureBox.TabIndex = 1;
         this.chartPictureBox.TabStop = false;
-        this.chartPictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.m_panel1_Paint);
+        this.chartPictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.chartPictureBox_Paint);
         // 
         // totalLabel
         // 
@@ -262,7 +262,7 @@ public sealed class SkyChartForm : Form
         this.currentTimeCheckBox.TabIndex = 10;
         this.currentTimeCheckBox.Text = StringResources.Lookup(-53539448);
         this.currentTimeCheckBox.UseVisualStyleBackColor = true;
-        this.currentTimeCheckBox.CheckedChanged += new System.EventHandler(this.m_checkBox1_CheckedChanged);
+        this.currentTimeCheckBox.CheckedChanged += new System.EventHandler(this.currentTimeCheckBox_CheckedChanged);
         // 
         // localPanel
         // 
@@ -283,7 +283,7 @@ public sealed class SkyChartForm : Form
         this.BrowseButton.Size = new System.Drawing.Size(24, 24);
         this.BrowseButton.TabIndex = 12;
         this.BrowseButton.UseVisualStyleBackColor = true;
-        this.BrowseButton.Click += new System.EventHandler(this.button3_Click);
+        this.BrowseButton.Click += new System.EventHandler(this.BrowseButton_Click);
         // 
         // downloadButton
         // 
@@ -295,7 +295,7 @@ public sealed class SkyChartForm : Form
         this.downloadButton.TabIndex = 12;
         this.downloadButton.Text = StringResources.Lookup(-53539774);
         this.downloadButton.UseVisualStyleBackColor = true;
-        this.downloadButton.Click += new System.EventHandler(this.m_button1_Click);
+        this.downloadButton.Click += new System.EventHandler(this.downloadButton_Click);
         // 
         // sourcesGroupBox
         // 
@@ -344,7 +344,7 @@ public sealed class SkyChartForm : Form
         this.timeDisplay.Name = StringResources.Lookup(-53539814);
         this.timeDisplay.Size = new System.Drawing.Size(99, 22);
         this.timeDisplay.TabIndex = 9;
-        this.timeDisplay.AddValueChanged(new System.EventHandler(this.selraViaDateAndTime1_onKnownDateTimeUpdaa));
+        this.timeDisplay.AddValueChanged(new System.EventHandler(this.timeDisplay_ValueChanged));
         // 
         // SkyChartForm
         // 
@@ -444,7 +444,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_listView1_MouseClick(object sender, MouseEventArgs e)
+    private void listView_MouseClick(object sender, MouseEventArgs e)
     {
         ListViewItem item = listView.GetItemAt(e.Location.X, e.Location.Y);
         if (item == null)
@@ -494,7 +494,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_listView1_MouseMove(object sender, MouseEventArgs e)
+    private void listView_MouseMove(object sender, MouseEventArgs e)
     {
         ListViewItem item = listView.GetItemAt(e.Location.X, e.Location.Y);
         if (item == null)
@@ -521,18 +521,18 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_panel1_Paint(object sender, PaintEventArgs e)
+    private void chartPictureBox_Paint(object sender, PaintEventArgs e)
     {
         DrawChart(e.Graphics);
     }
 
-    private void m_listView1_SelectedIndexChanged(object sender, EventArgs e)
+    private void listView_SelectedIndexChanged(object sender, EventArgs e)
     {
         // The red ring follows the selection only through this repaint.
         chartPictureBox.Invalidate();
     }
 
-    private void m_button1_Click(object sender, EventArgs e)
+    private void downloadButton_Click(object sender, EventArgs e)
     {
         // The list is cleared before any source is read. A failed job or a failed read therefore
         // leaves the list empty, while catalog and the chart keep the previous data.
@@ -661,7 +661,7 @@ public sealed class SkyChartForm : Form
         chartPictureBox.Invalidate();
     }
 
-    private void selraViaDateAndTime1_onKnownDateTimeUpdaa(object sender, EventArgs e)
+    private void timeDisplay_ValueChanged(object sender, EventArgs e)
     {
         // The address is built from the local calendar date of the shown time, not the universal
         // one, so near midnight the day can differ from the universal day.
@@ -683,7 +683,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void button3_Click(object sender, EventArgs e)
+    private void BrowseButton_Click(object sender, EventArgs e)
     {
         OpenFileDialog dialog = new OpenFileDialog();
 
@@ -697,7 +697,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_checkBox1_CheckedChanged(object sender, EventArgs e)
+    private void currentTimeCheckBox_CheckedChanged(object sender, EventArgs e)
     {
         // The address can be edited only when it is not being generated from the time.
         addressTextBox.Enabled = !currentTimeCheckBox.Checked;

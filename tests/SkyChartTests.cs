@@ -66,8 +66,8 @@ public class SkyChartTests
 			AppContext.Settings.SchemaType = kind;
 			using (Bitmap bitmap = new Bitmap(400, 300))
 				renderer.Render(Graphics.FromImage(bitmap));
-			Assert.Equal(new ViewSchema(kind).ColorGridHorizontal, renderer.GetSchemaColor("colorGrid"));
-			Assert.Equal(new ViewSchema(kind).ColorEcliptic, renderer.GetSchemaColor("colorHorizon"));
+			Assert.Equal(new ViewSchema(kind).ColorGridHorizontal, renderer.GetSchemaColor("ColorGridHorizontal"));
+			Assert.Equal(new ViewSchema(kind).ColorEcliptic, renderer.GetSchemaColor("ColorEcliptic"));
 		}
 		AppContext.Settings.SchemaType = SchemaKind.Day;
 	}
@@ -84,7 +84,7 @@ public class SkyChartTests
 		try
 		{
 			// The Moon is white in both, so white in any blend.
-			Assert.Equal(Color.White.ToArgb(), renderer.GetSchemaColor("colorMoonFon").ToArgb());
+			Assert.Equal(Color.White.ToArgb(), renderer.GetSchemaColor("ColorMoon").ToArgb());
 		}
 		finally
 		{

@@ -77,7 +77,7 @@ public sealed class SkyChartRenderer
 		var num = RateCalculator.ComputeCycleRate(AppContext.Settings.SelectedTelescope, AppContext.Settings.SelectedEyepiece, AppContext.Settings.BarlowLens);
 		// Example: a 0.5° field at a 5° chart field and width 1000 gives 0.5/5*500 = 50 px.
 		var num2 = (float)(num / GetFieldOfView() * viewWidth / 2.0);
-		var pen = new Pen(GetSchemaColor("colorStar"));
+		var pen = new Pen(GetSchemaColor("ColorFieldCircle"));
 		var num3 = 10.0;
 		var num4 = 4.0;
 		if (num2 < num3)
@@ -113,7 +113,7 @@ public sealed class SkyChartRenderer
 		var num = 1.5;
 		if (AppContext.Settings.GridHorizontal)
 		{
-			var pen = new Pen(GetSchemaColor("colorGrid"));
+			var pen = new Pen(GetSchemaColor("ColorGridHorizontal"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 7f, FontStyle.Italic);
 			var stringFormat = new StringFormat();
@@ -271,7 +271,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.GridEquatorial)
 		{
-			var pen2 = new Pen(GetSchemaColor("colorGridEquatorial"));
+			var pen2 = new Pen(GetSchemaColor("ColorGridEquatorial"));
 			pen2.DashStyle = DashStyle.Dash;
 			var font2 = new Font("Tahoma", 7f, FontStyle.Italic);
 			var stringFormat2 = new StringFormat();
@@ -425,7 +425,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.Ecliptic)
 		{
-			var pen3 = new Pen(GetSchemaColor("colorHorizon"));
+			var pen3 = new Pen(GetSchemaColor("ColorEcliptic"));
 			pen3.DashStyle = DashStyle.Dash;
 			for (var num4 = 0; num4 < 25; num4++)
 			{
@@ -491,7 +491,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen4 = new Pen(GetSchemaColor("colorGalacticEquator"));
+		var pen4 = new Pen(GetSchemaColor("ColorGalacticEquator"));
 		pen4.DashStyle = DashStyle.Dash;
 		for (var num6 = 0; num6 < 25; num6++)
 		{
@@ -559,7 +559,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorComets"));
+		var pen = new Pen(GetSchemaColor("ColorCometLabel"));
 		foreach (var ot in SkyModel.Comets)
 		{
 			if (AppContext.Settings.Ground && ot.Horisontal.Altitude < 0.0)
@@ -584,7 +584,7 @@ public sealed class SkyChartRenderer
 				if (num3 < 5f && num5 < 5.0)
 				{
 					num3 = GetStarSize(8f);
-					g.FillEllipse(new SolidBrush(GetSchemaColor("colorStarFon")), (float)(point.X - num3 / 2.0), (float)(point.Y - num3 / 2.0), num3,
+					g.FillEllipse(new SolidBrush(GetSchemaColor("ColorComet")), (float)(point.X - num3 / 2.0), (float)(point.Y - num3 / 2.0), num3,
 						num3);
 				}
 				else
@@ -633,7 +633,7 @@ public sealed class SkyChartRenderer
 			// The radial gradient goes from the core colour to fully transparent at the edge.
 			var val = new PathGradientBrush(graphicsPath);
 			val.CenterPoint = origin;
-			val.CenterColor = GetSchemaColor("colorComaCore");
+			val.CenterColor = GetSchemaColor("ColorCometComa");
 			var list = new List<Color>();
 			for (var num2 = 0; num2 < graphicsPath.PathPoints.Length; num2++)
 			{
@@ -790,7 +790,7 @@ public sealed class SkyChartRenderer
 	private Color GetPhaseShadowColor()
 	{
 		var num = 150;
-		var color = GetSchemaColor("colorSky");
+		var color = GetSchemaColor("ColorSky");
 		if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 		{
 			return Color.Gray;
@@ -810,34 +810,11 @@ public sealed class SkyChartRenderer
 		return Color.FromArgb(num, color);
 	}
 	/// <summary>
-	/// The drawing code's colour names, each with the ViewSchema property (a schema-file key) that
-	/// holds its colour.
+	/// The colour is read by property name through reflection, so a misspelled name makes
+	/// GetProperty return null and throws.
 	/// </summary>
-	private static readonly Dictionary<string, string> schemaColorNames = new Dictionary<string, string>
+	public Color GetSchemaColor(string propertyName)
 	{
-		{ "colorApertureModeEditText", "ColorStarLabel" }, { "colorAsteroid", "ColorAsteroid" },
-		{ "colorAsteroidLabel", "ColorAsteroidLabel" }, { "colorBorder", "ColorGround" },
-		{ "colorComaCore", "ColorCometComa" }, { "colorComets", "ColorCometLabel" },
-		{ "colorConstBorder", "ColorConstellationBorder" }, { "colorConstLabel", "ColorConstellationLabel" },
-		{ "colorConstLine", "ColorConstellationLine" }, { "colorDeepSky", "ColorDeepSkyDark" },
-		{ "colorDeepSkyLabel", "ColorDeepSkyLabel" }, { "colorGalacticEquator", "ColorGalacticEquator" },
-		{ "colorGrid", "ColorGridHorizontal" }, { "colorGridEquatorial", "ColorGridEquatorial" },
-		{ "colorHorison", "ColorDeepSkyLight" }, { "colorHorizon", "ColorEcliptic" },
-		{ "colorHorizonCompass", "ColorDirectionLabel" }, { "colorHorizonFon", "ColorHorizon" },
-		{ "colorLabel", "ColorMeasureTool" }, { "colorMeteorLabel", "ColorMeteor" },
-		{ "colorMilkyWay", "ColorMilkyWay" }, { "colorMoonFon", "ColorMoon" },
-		{ "colorMoonLabel", "ColorSolarSystemLabel" }, { "colorSatellite", "ColorSatellite" },
-		{ "colorSatelliteLabelEclipsed", "ColorSatelliteLabelEclipsed" }, { "colorSky", "ColorSky" },
-		{ "colorStar", "ColorFieldCircle" }, { "colorStarFon", "ColorComet" }, { "colorSun", "ColorSun" },
-		{ "colorTelescope", "ColorTelescopeAim" }, { "colorTrajectory", "ColorTrack" }
-	};
-	/// <summary>
-	/// The colour is read by property name through reflection, so a name missing from
-	/// schemaColorNames throws.
-	/// </summary>
-	public Color GetSchemaColor(string colorName)
-	{
-		var propertyName = schemaColorNames[colorName];
 		var color = (Color)typeof(ViewSchema).GetProperty(propertyName).GetValue(schemas[AppContext.Settings.SchemaType], null);
 		if (AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -950,10 +927,10 @@ public sealed class SkyChartRenderer
 		list.Add(new Point(viewWidth, list[list.Count - 1].Y));
 		list.Add(array2[32]);
 		list.Add(array2[33]);
-		var brush = new SolidBrush(GetSchemaColor("colorBorder"));
-		var brush2 = new SolidBrush(GetSchemaColor("colorHorizonFon"));
-		var brush3 = new SolidBrush(GetSchemaColor("colorBorder"));
-		var brush4 = new SolidBrush(GetSchemaColor("colorHorizonFon"));
+		var brush = new SolidBrush(GetSchemaColor("ColorGround"));
+		var brush2 = new SolidBrush(GetSchemaColor("ColorHorizon"));
+		var brush3 = new SolidBrush(GetSchemaColor("ColorGround"));
+		var brush4 = new SolidBrush(GetSchemaColor("ColorHorizon"));
 		if (AppContext.Settings.LocalHorizon)
 		{
 			var graphicsPath = new GraphicsPath();
@@ -977,7 +954,7 @@ public sealed class SkyChartRenderer
 		stringFormat.LineAlignment = StringAlignment.Center;
 		var font = new Font("Tahoma", 10f, FontStyle.Bold);
 		var font2 = new Font("Tahoma", 8f, FontStyle.Regular);
-		var brush = new SolidBrush(GetSchemaColor("colorHorizonCompass"));
+		var brush = new SolidBrush(GetSchemaColor("ColorDirectionLabel"));
 		for (var i = 0; i < 8; i++)
 		{
 			var point = ToScreenPoint(directions[i]);
@@ -1019,7 +996,7 @@ public sealed class SkyChartRenderer
 		if (!hideImage)
 		{
 			double num = ArcminutesToPixels(skyObject.SizeA);
-			var pen = new Pen((GetFieldOfView() < 45.0) ? GetSchemaColor("colorHorison") : GetSchemaColor("colorDeepSky"));
+			var pen = new Pen((GetFieldOfView() < 45.0) ? GetSchemaColor("ColorDeepSkyLight") : GetSchemaColor("ColorDeepSkyDark"));
 			switch (skyObject.DeepSkyType)
 			{
 				case DeepSkyType.Galaxy:
@@ -1132,7 +1109,7 @@ public sealed class SkyChartRenderer
 		{
 			empty = empty + " = " + SkyModel.LabelsById[skyObject.Number];
 		}
-		graphics.DrawString(empty, new Font("Tahoma", 7f), new Pen(GetSchemaColor("colorDeepSkyLabel")).Brush, point.X + 3.5f,
+		graphics.DrawString(empty, new Font("Tahoma", 7f), new Pen(GetSchemaColor("ColorDeepSkyLabel")).Brush, point.X + 3.5f,
 			point.Y + 3.5f);
 	}
 	private void DrawDeepSkyOutline(Graphics graphics, DeepSky skyObject, Point point, Pen pen)
@@ -1296,7 +1273,7 @@ public sealed class SkyChartRenderer
 				}
 				if (num3 < 2.0)
 				{
-					g.FillEllipse(new SolidBrush(GetSchemaColor("colorAsteroid")),
+					g.FillEllipse(new SolidBrush(GetSchemaColor("ColorAsteroid")),
 						(float)(point2.X - num / 2f), (float)(point2.Y - num / 2f), num, num);
 				}
 				else
@@ -1309,7 +1286,7 @@ public sealed class SkyChartRenderer
 				}
 				if (AppContext.Settings.AsteroidLabels)
 				{
-					var pen = new Pen(GetSchemaColor("colorAsteroidLabel"));
+					var pen = new Pen(GetSchemaColor("ColorAsteroidLabel"));
 					g.DrawString(os.Name, ViewSchema.FontAsteroidLabel, pen.Brush,
 						(float)(point2.X + num / 2f * 0.7), (float)(point2.Y + num / 2f * 0.7));
 				}
@@ -1365,7 +1342,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorMilkyWay"));
+		var pen = new Pen(GetSchemaColor("ColorMilkyWay"));
 		g.SmoothingMode = SmoothingMode.None;
 		for (var i = 0; i < 11; i++)
 		{
@@ -1420,7 +1397,7 @@ public sealed class SkyChartRenderer
 			}
 			else
 			{
-				g.FillEllipse(new SolidBrush(GetSchemaColor("colorMoonFon")), point.X - num2 / 2f,
+				g.FillEllipse(new SolidBrush(GetSchemaColor("ColorMoon")), point.X - num2 / 2f,
 					point.Y - num2 / 2f, num2, num2);
 				g.DrawEllipse(new Pen(GetPhaseShadowColor()), point.X - num2 / 2f, point.Y - num2 / 2f, num2, num2);
 			}
@@ -1445,7 +1422,7 @@ public sealed class SkyChartRenderer
 			DrawMoonTopography(g, point, num2, Angle);
 			if (AppContext.Settings.MoonLabel)
 			{
-				var brush = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+				var brush = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 				g.DrawString(AppContext.GetObjectNames(SkyModel.Moon)[0], new Font("Tahoma", 8f), brush, (float)(point.X + num2 / 2f * 0.7),
 					(float)(point.Y + num2 / 2f * 0.7));
 			}
@@ -1642,7 +1619,7 @@ public sealed class SkyChartRenderer
 	/// </summary>
 	public void Render(Graphics g)
 	{
-		g.FillRectangle(new SolidBrush(GetSchemaColor("colorSky")), 0, 0, viewWidth, viewHeight);
+		g.FillRectangle(new SolidBrush(GetSchemaColor("ColorSky")), 0, 0, viewWidth, viewHeight);
 		g.SmoothingMode = SmoothingMode.AntiAlias;
 		// Picking only sees what the last frame drew, so the list is rebuilt each Render.
 		visibleObjects.Clear();
@@ -1829,13 +1806,13 @@ public sealed class SkyChartRenderer
 	}
 	public void DrawWaitMessage(Graphics graphics)
 	{
-		var brush = new SolidBrush(GetSchemaColor("colorLabel"));
+		var brush = new SolidBrush(GetSchemaColor("ColorMeasureTool"));
 		var font = new Font("Tahoma", 10f, FontStyle.Bold);
 		var text = AppContext.Translator.Translate("Std_Calc");
 		var layoutRectangle = new RectangleF(viewWidth / 2f - graphics.MeasureString(text, font).Width / 2f,
 			viewHeight / 2f - graphics.MeasureString(text, font).Height / 2f,
 			graphics.MeasureString(text, font).Width, graphics.MeasureString(text, font).Height);
-		graphics.FillRectangle(new SolidBrush(GetSchemaColor("colorSky")), layoutRectangle);
+		graphics.FillRectangle(new SolidBrush(GetSchemaColor("ColorSky")), layoutRectangle);
 		graphics.DrawString(text, font, brush, layoutRectangle);
 	}
 	/// <summary>
@@ -2005,7 +1982,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var brush = new SolidBrush(GetSchemaColor("colorSky"));
+		var brush = new SolidBrush(GetSchemaColor("ColorSky"));
 		var brush2 = new SolidBrush(Color.Black);
 		var font = new Font("Tahoma", 8f, FontStyle.Regular);
 		var stringFormat = new StringFormat();
@@ -2151,7 +2128,7 @@ public sealed class SkyChartRenderer
 		}
 		var point = (PointF)ToScreenPoint(SkyModel.FocusPoint.Horisontal);
 		var pointF = (PointF)ToScreenPoint(SkyModel.SecondFocusPoint.Horisontal);
-		var pen = new Pen(GetSchemaColor("colorLabel"));
+		var pen = new Pen(GetSchemaColor("ColorMeasureTool"));
 		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
 		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
@@ -2188,7 +2165,7 @@ public sealed class SkyChartRenderer
 			}
 			else
 			{
-				var pen = new Pen(GetSchemaColor("colorSun"));
+				var pen = new Pen(GetSchemaColor("ColorSun"));
 				if (AppContext.Settings.SchemaType == SchemaKind.Day && AppContext.Settings.SunHalo && AppContext.Settings.Atmosphere && SkyModel.Sun.Horisontal.Altitude > -4.0)
 				{
 					using (var image = LoadSkyImage(LocalizedResources.LoadStringResource05()))
@@ -2203,7 +2180,7 @@ public sealed class SkyChartRenderer
 			visibleObjects.Add(SkyModel.Sun);
 			if (AppContext.Settings.SunLabel)
 			{
-				var brush = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+				var brush = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 				g.DrawString(AppContext.GetObjectNames(SkyModel.Sun)[0], new Font("Tahoma", 8f), brush,
 					point.X + (float)(num2 / 2f * 0.7), (float)(point.Y + num2 / 2f * 0.7));
 			}
@@ -2311,7 +2288,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.GetObjectNames(SkyModel.Planets[planet])[0], new Font("Tahoma", 8f), brush2, (float)(point.X + num / 2f * 0.7), (float)(point.Y + num / 2f * 0.7));
 		}
 		visibleObjects.Add(skyObject);
@@ -2325,12 +2302,12 @@ public sealed class SkyChartRenderer
 		graphicsPath.AddEllipse(-256, -256, 1024, 1024);
 		var pathGradientBrush = new PathGradientBrush(graphicsPath);
 		pathGradientBrush.CenterPoint = new PointF(256f, 256f);
-		pathGradientBrush.CenterColor = Color.FromArgb(255, GetSchemaColor("colorSky"));
+		pathGradientBrush.CenterColor = Color.FromArgb(255, GetSchemaColor("ColorSky"));
 		pathGradientBrush.SetSigmaBellShape(0.3f, 1f);
 		var list = new List<Color>();
 		for (var i = 0; i < graphicsPath.PathPoints.Length; i++)
 		{
-			list.Add(Color.FromArgb(0, GetSchemaColor("colorSky")));
+			list.Add(Color.FromArgb(0, GetSchemaColor("ColorSky")));
 		}
 		pathGradientBrush.SurroundColors = list.ToArray();
 		graphics.FillEllipse(pathGradientBrush, 0, 0, 512, 512);
@@ -2613,7 +2590,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"Moon_{galileanMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
@@ -2667,7 +2644,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"S_Moon_{saturnianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
@@ -2721,7 +2698,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"U_Moon_{uranianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
@@ -2756,7 +2733,7 @@ public sealed class SkyChartRenderer
 		g.FillEllipse(brush, pointF.X - 1f, pointF.Y - 1f, 2f, 2f);
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"M_Moon_{martianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
@@ -2797,7 +2774,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstLine"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLine"));
 		pen.DashStyle = DashStyle.Dot;
 		PointF p = default;
 		PointF p2 = default;
@@ -2834,7 +2811,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstLabel"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLabel"));
 		// The font size goes inversely with the field, capped at 32. At 90° it is 8.
 		var num = (int)(800.0 / fieldOfView);
 		if (num > 32)
@@ -2877,7 +2854,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstBorder"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationBorder"));
 		for (var i = 0; i < SkyModel.MarkedPoints.Count - 1; i++)
 		{
 			// IsHighlighted marks a break between border polylines, so no segment joins across it.
@@ -2923,9 +2900,9 @@ public sealed class SkyChartRenderer
 	}
 	private void DrawSatellite(Graphics g, Satellite sat, Point psat)
 	{
-		var pen = new Pen(GetSchemaColor("colorConstLabel"));
-		var pen2 = new Pen(GetSchemaColor("colorSatelliteLabelEclipsed"));
-		var brush = new SolidBrush(GetSchemaColor("colorSatellite"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLabel"));
+		var pen2 = new Pen(GetSchemaColor("ColorSatelliteLabelEclipsed"));
+		var brush = new SolidBrush(GetSchemaColor("ColorSatellite"));
 		var font = new Font("Tahoma", 8f);
 		g.FillEllipse(brush, psat.X - 1, psat.Y - 1, 2, 2);
 		if (AppContext.Settings.SatellitesLabels)
@@ -2963,7 +2940,7 @@ public sealed class SkyChartRenderer
 					// touch.
 					if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 					{
-						g.FillEllipse(new SolidBrush(GetSchemaColor("colorSky")), (float)(point.X - num / 2f - 0.5),
+						g.FillEllipse(new SolidBrush(GetSchemaColor("ColorSky")), (float)(point.X - num / 2f - 0.5),
 							(float)(point.Y - num / 2f - 0.5), num + 1f, num + 1f);
 					}
 					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkMultipleStars && ol.MultipleCode != ' ')
@@ -3026,7 +3003,7 @@ public sealed class SkyChartRenderer
 		}
 		var num = 45;
 		var num2 = 45;
-		var brush = new SolidBrush(GetSchemaColor("colorApertureModeEditText"));
+		var brush = new SolidBrush(GetSchemaColor("ColorStarLabel"));
 		var font = new Font("Tahoma", 7f);
 		// Label priority is proper name, then Bayer/Flamsteed name with a constellation code, then
 		// the first three characters, then the variable name, then a catalogue label. Each step
@@ -3172,7 +3149,7 @@ public sealed class SkyChartRenderer
 	{
 		for (var i = 0; i < SkyModel.Tracks.Count; i++)
 		{
-			var pen = new Pen(GetSchemaColor("colorTrajectory"));
+			var pen = new Pen(GetSchemaColor("ColorTrack"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
 			// num is the number of steps between time marks, at least one (the Moon's points are
@@ -3229,7 +3206,7 @@ public sealed class SkyChartRenderer
 		{
 			var point = ToScreenPoint(skyObject.Horisontal);
 			var num2 = 16f;
-			var pen = new Pen(GetSchemaColor("colorTelescope"));
+			var pen = new Pen(GetSchemaColor("ColorTelescopeAim"));
 			pen.DashStyle = DashStyle.Dash;
 			pen.Width = 2f;
 			g.DrawEllipse(pen, point.X - num2 / 2f, point.Y - num2 / 2f, num2, num2);
@@ -3243,7 +3220,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var brush = new SolidBrush(GetSchemaColor("colorMeteorLabel"));
+		var brush = new SolidBrush(GetSchemaColor("ColorMeteor"));
 		var pen = new Pen(brush);
 		foreach (var ou in SkyModel.Meteors)
 		{

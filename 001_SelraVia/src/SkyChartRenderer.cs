@@ -560,24 +560,24 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var pen = new Pen(GetSchemaColor("ColorCometLabel"));
-		foreach (var ot in SkyModel.Comets)
+		foreach (var comet in SkyModel.Comets)
 		{
-			if (AppContext.Settings.Ground && ot.Horisontal.Altitude < 0.0)
+			if (AppContext.Settings.Ground && comet.Horisontal.Altitude < 0.0)
 			{
 				continue;
 			}
-			var num = GetStarSize(ot.Magnitude);
+			var num = GetStarSize(comet.Magnitude);
 			if ((int)num <= 0)
 			{
 				continue;
 			}
-			var num2 = AstronomyMath.AngularSeparation(ot.Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(comet.Equatorial, centerPoint.Equatorial);
 			if (!(num2 >= 1.2 * GetFieldOfView()))
 			{
-				var point = ToScreenPoint(ot.Horisontal);
-				var point2 = ToScreenPoint(ot.Tail.Horisontal);
-				var num3 = ArcsecondsToPixels(ot.VisualParameters.ComaSize / 2.0);
-				var num4 = AstronomyMath.HorizontalAngularSeparation(ot.Horisontal, ot.Tail.Horisontal);
+				var point = ToScreenPoint(comet.Horisontal);
+				var point2 = ToScreenPoint(comet.Tail.Horisontal);
+				var num3 = ArcsecondsToPixels(comet.VisualParameters.ComaSize / 2.0);
+				var num4 = AstronomyMath.HorizontalAngularSeparation(comet.Horisontal, comet.Tail.Horisontal);
 				// The tail's angular length in degrees ×1800 gives half of it in arcseconds.
 				var num5 = ArcsecondsToPixels(num4 * 1800.0);
 				// When both coma and tail are under 5 px the comet is a magnitude 8 dot.
@@ -589,14 +589,14 @@ public sealed class SkyChartRenderer
 				}
 				else
 				{
-					DrawComet(g, point, point2, num3, ot.VisualParameters.TailLength);
+					DrawComet(g, point, point2, num3, comet.VisualParameters.TailLength);
 				}
 				if (AppContext.Settings.CometLabels)
 				{
-					g.DrawString(ot.Name, ViewSchema.FontCometLabel, pen.Brush, point.X + (float)(num3 / 2f * 0.7),
+					g.DrawString(comet.Name, ViewSchema.FontCometLabel, pen.Brush, point.X + (float)(num3 / 2f * 0.7),
 						(float)(point.Y + num3 / 2f * 0.7));
 				}
-				visibleObjects.Add(ot);
+				visibleObjects.Add(comet);
 			}
 		}
 	}
@@ -631,18 +631,18 @@ public sealed class SkyChartRenderer
 					(float)cometSize, (float)cometSize);
 			}
 			// The radial gradient goes from the core colour to fully transparent at the edge.
-			var val = new PathGradientBrush(graphicsPath);
-			val.CenterPoint = origin;
-			val.CenterColor = GetSchemaColor("ColorCometComa");
+			var brush = new PathGradientBrush(graphicsPath);
+			brush.CenterPoint = origin;
+			brush.CenterColor = GetSchemaColor("ColorCometComa");
 			var list = new List<Color>();
 			for (var num2 = 0; num2 < graphicsPath.PathPoints.Length; num2++)
 			{
 				list.Add(Color.FromArgb(0, 0, 0, 0));
 			}
-			val.SurroundColors = list.ToArray();
-			graphics.FillPath(val, graphicsPath);
+			brush.SurroundColors = list.ToArray();
+			graphics.FillPath(brush, graphicsPath);
 			graphicsPath.Dispose();
-			val.Dispose();
+			brush.Dispose();
 		}
 		catch
 		{
@@ -666,10 +666,10 @@ public sealed class SkyChartRenderer
 		var tycho2Catalog = Tycho2Catalog.FindNearby(crds, GetFieldOfView() * 1.2);
 		foreach (var item in tycho2Catalog)
 		{
-			MagnitudePoint ss = item;
+			MagnitudePoint skyObject = item;
 			// Each star's position is refreshed for the current date before its altitude and
 			// distance are tested.
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ss);
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref skyObject);
 			if (!AppContext.Settings.Ground || !(item.Horisontal.Altitude < 0.0))
 			{
 				var num = AstronomyMath.HorizontalAngularSeparation(item.Horisontal, centerPoint.Horisontal);
@@ -1157,7 +1157,7 @@ public sealed class SkyChartRenderer
 		}
 		return graphicsPath;
 	}
-	private bool DrawDeepSkyImage(Graphics graphics, DeepSky so)
+	private bool DrawDeepSkyImage(Graphics graphics, DeepSky deepSky)
 	{
 		// FITS images are hidden in any daylight or twilight brighter than −19° when the
 		// atmosphere is shown.
@@ -1166,17 +1166,17 @@ public sealed class SkyChartRenderer
 			return false;
 		}
 		var text = string.Empty;
-		if (so.Messier > 0)
+		if (deepSky.Messier > 0)
 		{
-			text = $"M{so.Messier}";
+			text = $"M{deepSky.Messier}";
 		}
-		else if (so.IC)
+		else if (deepSky.IC)
 		{
-			text = $"IC{so.Number}{((so.Component > 0) ? "Com_" + so.Component.ToString() : string.Empty)}{so.Letter}".Trim();
+			text = $"IC{deepSky.Number}{((deepSky.Component > 0) ? "Com_" + deepSky.Component.ToString() : string.Empty)}{deepSky.Letter}".Trim();
 		}
 		else
 		{
-			text = $"NGC{so.Number}{((so.Component > 0) ? "Com_" + so.Component.ToString() : string.Empty)}{so.Letter}".Trim();
+			text = $"NGC{deepSky.Number}{((deepSky.Component > 0) ? "Com_" + deepSky.Component.ToString() : string.Empty)}{deepSky.Letter}".Trim();
 		}
 		// A .fits preview is tried first and .jpg second.
 		var imgInfo = FitsPreviewCache.GetCachedImage(Path.Combine(AppContext.Settings.DeepSkyFITSPath, text + ".fits"));
@@ -1187,10 +1187,10 @@ public sealed class SkyChartRenderer
 		if (imgInfo != null)
 		{
 			var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
-			MagnitudePoint so2 = new DeepSky();
-			((DeepSky)so2).Equatorial0 = imgInfo.Center;
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref so2);
-			var point = ToScreenPoint(so2.Horisontal);
+			MagnitudePoint imageCenter = new DeepSky();
+			((DeepSky)imageCenter).Equatorial0 = imgInfo.Center;
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref imageCenter);
+			var point = ToScreenPoint(imageCenter.Horisontal);
 			var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
 			var array = GetRotatedImagePoints(point, point2, num, out var Angle);
 			try
@@ -1223,10 +1223,10 @@ public sealed class SkyChartRenderer
 			if (imgInfo != null)
 			{
 				var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
-				MagnitudePoint ds = new DeepSky();
-				((DeepSky)ds).Equatorial0 = imgInfo.Center;
-				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ds);
-				var point = ToScreenPoint(ds.Horisontal);
+				MagnitudePoint imageCenter = new DeepSky();
+				((DeepSky)imageCenter).Equatorial0 = imgInfo.Center;
+				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref imageCenter);
+				var point = ToScreenPoint(imageCenter.Horisontal);
 				var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
 				var array = GetRotatedImagePoints(point, point2, num, out var _);
 				try
@@ -1249,9 +1249,9 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var point = ToScreenPoint(SkyModel.EclipticPole.Horisontal);
-		foreach (var os in SkyModel.Asteroids)
+		foreach (var asteroid in SkyModel.Asteroids)
 		{
-			if (AppContext.Settings.Ground && os.Horisontal.Altitude < 0.0)
+			if (AppContext.Settings.Ground && asteroid.Horisontal.Altitude < 0.0)
 			{
 				continue;
 			}
@@ -1260,16 +1260,16 @@ public sealed class SkyChartRenderer
 			{
 				continue;
 			}
-			var num2 = AstronomyMath.AngularSeparation(os.Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(asteroid.Equatorial, centerPoint.Equatorial);
 			if (!(num2 >= 1.2 * GetFieldOfView()))
 			{
-				var point2 = ToScreenPoint(os.Horisontal);
+				var point2 = ToScreenPoint(asteroid.Horisontal);
 				var num3 = 0.0;
 				// Only asteroids numbered 1 to 4 get a disk size. The others are always drawn as
 				// dots.
-				if (os.Number <= 4)
+				if (asteroid.Number <= 4)
 				{
-					num3 = ArcsecondsToPixels(os.Semidiameter);
+					num3 = ArcsecondsToPixels(asteroid.Semidiameter);
 				}
 				if (num3 < 2.0)
 				{
@@ -1281,16 +1281,16 @@ public sealed class SkyChartRenderer
 					num = (float)num3;
 					var Angle = 0.0;
 					var points = GetRotatedImagePoints(point2, point, num3, out Angle);
-					using (var image = LoadSkyImage($"Ast0x{os.Number}.png"))
+					using (var image = LoadSkyImage($"Ast0x{asteroid.Number}.png"))
 						g.DrawImage(image, points);
 				}
 				if (AppContext.Settings.AsteroidLabels)
 				{
 					var pen = new Pen(GetSchemaColor("ColorAsteroidLabel"));
-					g.DrawString(os.Name, ViewSchema.FontAsteroidLabel, pen.Brush,
+					g.DrawString(asteroid.Name, ViewSchema.FontAsteroidLabel, pen.Brush,
 						(float)(point2.X + num / 2f * 0.7), (float)(point2.Y + num / 2f * 0.7));
 				}
-				visibleObjects.Add(os);
+				visibleObjects.Add(asteroid);
 			}
 		}
 	}
@@ -1308,8 +1308,8 @@ public sealed class SkyChartRenderer
 		var saoBase = SaoCatalog.FindStars(crds, GetFieldOfView() * 1.2 * 3600.0);
 		foreach (var item in saoBase)
 		{
-			MagnitudePoint ss = item;
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ss);
+			MagnitudePoint skyObject = item;
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref skyObject);
 			if (!AppContext.Settings.Ground || !(item.Horisontal.Altitude < 0.0))
 			{
 				var num = AstronomyMath.HorizontalAngularSeparation(item.Horisontal, centerPoint.Horisontal);
@@ -1951,16 +1951,16 @@ public sealed class SkyChartRenderer
 	/// This is the selection ring size. It is at least 10 px, a body's disk or half a deep-sky
 	/// object's major axis.
 	/// </summary>
-	private float GetObjectSize(MagnitudePoint so)
+	private float GetObjectSize(MagnitudePoint skyObject)
 	{
 		var num = 10.0;
-		if ((object)so is CelestialBody)
+		if ((object)skyObject is CelestialBody)
 		{
-			num = Math.Max(num, ArcsecondsToPixels(((object)so as CelestialBody).Semidiameter));
+			num = Math.Max(num, ArcsecondsToPixels(((object)skyObject as CelestialBody).Semidiameter));
 		}
-		else if ((object)so is DeepSky)
+		else if ((object)skyObject is DeepSky)
 		{
-			num = ArcminutesToPixels(((object)so as DeepSky).SizeA) / 2f;
+			num = ArcminutesToPixels(((object)skyObject as DeepSky).SizeA) / 2f;
 		}
 		return (float)Math.Max(num, 10.0);
 	}
@@ -2340,9 +2340,9 @@ public sealed class SkyChartRenderer
 		graphics.Clip = new Region(graphicsPath);
 		// The texture is scrolled horizontally by central meridian: 2×height pixels per 360°, plus
 		// a fixed offset of 2.5×height.
-		var val = -(image.Height * 2) / 360.0;
-		var val2 = image.Height * 2.5;
-		var point = new Point((int)(val * centralLatitude + val2), image.Height / 2);
+		var pixelsPerDegree = -(image.Height * 2) / 360.0;
+		var offset = image.Height * 2.5;
+		var point = new Point((int)(pixelsPerDegree * centralLatitude + offset), image.Height / 2);
 		var rect = new Rectangle(point.X - image.Size.Height / 2, 0, image.Size.Height, image.Size.Height);
 		var rect2 = new Rectangle(0, 0, 512, 512);
 		graphics.DrawImage(image, rect2, rect, GraphicsUnit.Pixel);
@@ -2882,32 +2882,32 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		foreach (var ov in SkyModel.Satellites)
+		foreach (var satellite in SkyModel.Satellites)
 		{
 			// Eclipsed satellites, those below the horizon when Ground is on, and those fainter
 			// than the magnitude filter are skipped.
-			if ((!AppContext.Settings.SatellitesEclipsed && ov.IsEclipsed) || (AppContext.Settings.Ground && ov.Horisontal.Altitude < 0.0) || (AppContext.Settings.SatellitesUseMagFilter && ov.Magnitude > AppContext.Settings.SatellitesMagFilter))
+			if ((!AppContext.Settings.SatellitesEclipsed && satellite.IsEclipsed) || (AppContext.Settings.Ground && satellite.Horisontal.Altitude < 0.0) || (AppContext.Settings.SatellitesUseMagFilter && satellite.Magnitude > AppContext.Settings.SatellitesMagFilter))
 			{
 				continue;
 			}
-			var num = AstronomyMath.HorizontalAngularSeparation(ov.Horisontal, centerPoint.Horisontal);
+			var num = AstronomyMath.HorizontalAngularSeparation(satellite.Horisontal, centerPoint.Horisontal);
 			if (!(num >= GetFieldOfView() * 1.2))
 			{
-				var point = ToScreenPoint(ov.Horisontal);
-				DrawSatellite(g, ov, point);
+				var point = ToScreenPoint(satellite.Horisontal);
+				DrawSatellite(g, satellite, point);
 			}
 		}
 	}
-	private void DrawSatellite(Graphics g, Satellite sat, Point psat)
+	private void DrawSatellite(Graphics g, Satellite sat, Point point)
 	{
 		var pen = new Pen(GetSchemaColor("ColorConstellationLabel"));
 		var pen2 = new Pen(GetSchemaColor("ColorSatelliteLabelEclipsed"));
 		var brush = new SolidBrush(GetSchemaColor("ColorSatellite"));
 		var font = new Font("Tahoma", 8f);
-		g.FillEllipse(brush, psat.X - 1, psat.Y - 1, 2, 2);
+		g.FillEllipse(brush, point.X - 1, point.Y - 1, 2, 2);
 		if (AppContext.Settings.SatellitesLabels)
 		{
-			g.DrawString("<" + sat.Name, font, sat.IsEclipsed ? pen2.Brush : pen.Brush, psat);
+			g.DrawString("<" + sat.Name, font, sat.IsEclipsed ? pen2.Brush : pen.Brush, point);
 		}
 		visibleObjects.Add(sat);
 	}
@@ -2917,23 +2917,23 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		foreach (var ol in SkyModel.Stars)
+		foreach (var star in SkyModel.Stars)
 		{
-			if (ol.Empty || (AppContext.Settings.Ground && ol.Horisontal.Altitude < 0.0))
+			if (star.Empty || (AppContext.Settings.Ground && star.Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = GetStarSize(ol.Magnitude);
+			var num = GetStarSize(star.Magnitude);
 			if ((int)num > 0)
 			{
-				var num2 = AstronomyMath.AngularSeparation(ol.Equatorial, centerPoint.Equatorial);
+				var num2 = AstronomyMath.AngularSeparation(star.Equatorial, centerPoint.Equatorial);
 				if (!(num2 >= 1.2 * fieldOfView))
 				{
-					var point = ToScreenPoint(ol.Horisontal);
+					var point = ToScreenPoint(star.Horisontal);
 					// The spectral class is taken from the third character of SpectralClass, which
 					// therefore needs at least three characters. Empty or null means 'B'.
-					var spectralClass = (ol.SpectralClass != null && ol.SpectralClass != string.Empty)
-						? ol.SpectralClass.Substring(2, 1)[0]
+					var spectralClass = (star.SpectralClass != null && star.SpectralClass != string.Empty)
+						? star.SpectralClass.Substring(2, 1)[0]
 						: 'B';
 					var brush = GetStarBrush(spectralClass);
 					// In NightRed a sky-coloured halo one pixel wider separates black dots that
@@ -2943,24 +2943,24 @@ public sealed class SkyChartRenderer
 						g.FillEllipse(new SolidBrush(GetSchemaColor("ColorSky")), (float)(point.X - num / 2f - 0.5),
 							(float)(point.Y - num / 2f - 0.5), num + 1f, num + 1f);
 					}
-					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkMultipleStars && ol.MultipleCode != ' ')
+					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkMultipleStars && star.MultipleCode != ' ')
 					{
 						g.DrawLine(new Pen(brush), (float)(point.X - num / 2f - 1f), point.Y,
 							(float)(point.X + num / 2f + 1f), point.Y);
 					}
-					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkVariableStars && ol.NameVar != string.Empty)
+					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkVariableStars && star.NameVar != string.Empty)
 					{
 						g.DrawEllipse(new Pen(brush), (float)(point.X - num / 2f - 1.5),
 							(float)(point.Y - num / 2f - 1.5), num + 3f, num + 3f);
 					}
 					g.FillEllipse(brush, (float)(point.X - num / 2f), (float)(point.Y - num / 2f), num, num);
-					visibleObjects.Add(ol);
-					DrawStarLabel(g, point, ol, num);
+					visibleObjects.Add(star);
+					DrawStarLabel(g, point, star, num);
 				}
 			}
 		}
 	}
-	private Brush GetStarBrush(char sc)
+	private Brush GetStarBrush(char spectralClass)
 	{
 		if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 		{
@@ -2974,7 +2974,7 @@ public sealed class SkyChartRenderer
 		{
 			return Brushes.White;
 		}
-		switch (sc)
+		switch (spectralClass)
 		{
 			case 'O':
 			case 'W':
@@ -3222,16 +3222,16 @@ public sealed class SkyChartRenderer
 		}
 		var brush = new SolidBrush(GetSchemaColor("ColorMeteor"));
 		var pen = new Pen(brush);
-		foreach (var ou in SkyModel.Meteors)
+		foreach (var meteor in SkyModel.Meteors)
 		{
-			if ((AppContext.Settings.MeteorsOnlyActive && !ou.Active) || (AppContext.Settings.Ground && ou.Horisontal.Altitude < 0.0))
+			if ((AppContext.Settings.MeteorsOnlyActive && !meteor.Active) || (AppContext.Settings.Ground && meteor.Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = AstronomyMath.AngularSeparation(ou.Equatorial, centerPoint.Equatorial);
+			var num = AstronomyMath.AngularSeparation(meteor.Equatorial, centerPoint.Equatorial);
 			if (!(num >= 1.2 * GetFieldOfView()))
 			{
-				var point = ToScreenPoint(ou.Horisontal);
+				var point = ToScreenPoint(meteor.Horisontal);
 				g.DrawLine(pen, point.X - 3, point.Y - 3, point.X + 3, point.Y + 3);
 				g.DrawLine(pen, point.X - 3, point.Y + 3, point.X + 3, point.Y - 3);
 				if (AppContext.Settings.MeteorsLabels)
@@ -3240,16 +3240,16 @@ public sealed class SkyChartRenderer
 					switch (AppContext.Settings.MeteorsLabelsType)
 					{
 						case 1:
-							empty = ou.Code;
+							empty = meteor.Code;
 							break;
 						default:
-							empty = ou.Name;
+							empty = meteor.Name;
 							break;
 					}
 					g.DrawString(empty, new Font("Tahoma", 7f), brush, point.X + 5,
 						point.Y + 5);
 				}
-				visibleObjects.Add(ou);
+				visibleObjects.Add(meteor);
 			}
 		}
 	}

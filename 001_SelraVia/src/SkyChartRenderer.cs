@@ -710,7 +710,7 @@ public sealed class SkyChartRenderer
 	public static Image CreatePhaseImage(double phase, Color color)
 	{
 		var image = new Bitmap(512, 512);
-		((Bitmap)image).MakeTransparent(Color.Transparent);
+		image.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image);
 		var graphicsPath = new GraphicsPath();
 		var graphicsPath2 = new GraphicsPath();
@@ -1522,8 +1522,8 @@ public sealed class SkyChartRenderer
 				continue;
 			}
 			var font = new Font("Tahoma", 7f, (SkyModel.ShowerStreams[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
-			var x = (float)pathPoints[j].X;
-			var y = (float)pathPoints[j].Y;
+			var x = pathPoints[j].X;
+			var y = pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
@@ -1693,13 +1693,13 @@ public sealed class SkyChartRenderer
 		foreach (var item in visibleObjects)
 		{
 			var num = 10.0;
-			if ((object)item is CelestialBody)
+			if (item is CelestialBody)
 			{
-				num = Math.Max(num, ArcsecondsToPixels(((object)item as CelestialBody).Semidiameter));
+				num = Math.Max(num, ArcsecondsToPixels((item as CelestialBody).Semidiameter));
 			}
-			if ((object)item is DeepSky)
+			if (item is DeepSky)
 			{
-				var deepSky = (object)item as DeepSky;
+				var deepSky = item as DeepSky;
 				var point2 = ToScreenPoint(deepSky.Horisontal);
 				if (GetDeepSkyOutline(deepSky, point2).IsVisible(pressPoint))
 				{
@@ -1954,13 +1954,13 @@ public sealed class SkyChartRenderer
 	private float GetObjectSize(MagnitudePoint skyObject)
 	{
 		var num = 10.0;
-		if ((object)skyObject is CelestialBody)
+		if (skyObject is CelestialBody)
 		{
-			num = Math.Max(num, ArcsecondsToPixels(((object)skyObject as CelestialBody).Semidiameter));
+			num = Math.Max(num, ArcsecondsToPixels((skyObject as CelestialBody).Semidiameter));
 		}
-		else if ((object)skyObject is DeepSky)
+		else if (skyObject is DeepSky)
 		{
-			num = ArcminutesToPixels(((object)skyObject as DeepSky).SizeA) / 2f;
+			num = ArcminutesToPixels((skyObject as DeepSky).SizeA) / 2f;
 		}
 		return (float)Math.Max(num, 10.0);
 	}
@@ -2296,7 +2296,7 @@ public sealed class SkyChartRenderer
 	private void DrawPlanetShading(Graphics g, PointF[] points)
 	{
 		var image = new Bitmap(512, 512);
-		((Bitmap)image).MakeTransparent(Color.Transparent);
+		image.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image);
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddEllipse(-256, -256, 1024, 1024);
@@ -2330,7 +2330,7 @@ public sealed class SkyChartRenderer
 		}
 		var image = LoadSkyImage($"Planet0x{planet}");
 		var image2 = new Bitmap(512, 512);
-		((Bitmap)image2).MakeTransparent(Color.Transparent);
+		image2.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image2);
 		var graphicsPath = new GraphicsPath();
 		// The ellipse height is reduced by the flattening to give an oblate disk. Jupiter passes
@@ -2465,8 +2465,8 @@ public sealed class SkyChartRenderer
 			{
 				continue;
 			}
-			var x = (float)pathPoints[j].X;
-			var y = (float)pathPoints[j].Y;
+			var x = pathPoints[j].X;
+			var y = pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;

@@ -661,10 +661,10 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var jd = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0);
-		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, jd);
-		var tycho2Catalog = Tycho2Catalog.FindNearby(crds, GetFieldOfView() * 1.2);
-		foreach (var item in tycho2Catalog)
+		var precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0);
+		var catalogCenter = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, precession);
+		var stars = Tycho2Catalog.FindNearby(catalogCenter, GetFieldOfView() * 1.2);
+		foreach (var item in stars)
 		{
 			MagnitudePoint skyObject = item;
 			// Each star's position is refreshed for the current date before its altitude and
@@ -1095,21 +1095,21 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		AppContext.GetObjectNames(skyObject);
-		var empty = string.Empty;
+		var label = string.Empty;
 		if (skyObject.Messier > 0)
 		{
-			empty = "Mess_" + skyObject.Messier.ToString();
+			label = "Mess_" + skyObject.Messier.ToString();
 		}
 		else
 		{
-			empty =
+			label =
 				$"{(skyObject.IC ? "Label0x00" : "Label0x01")}{skyObject.Number}{((skyObject.Component > 0) ? "Com_" + skyObject.Component.ToString() : string.Empty)}{skyObject.Letter}".Trim();
 		}
 		if (!skyObject.IC && SkyModel.LabelsById.ContainsKey(skyObject.Number))
 		{
-			empty = empty + " = " + SkyModel.LabelsById[skyObject.Number];
+			label = label + " = " + SkyModel.LabelsById[skyObject.Number];
 		}
-		graphics.DrawString(empty, new Font("Tahoma", 7f), new Pen(GetSchemaColor("ColorDeepSkyLabel")).Brush, point.X + 3.5f,
+		graphics.DrawString(label, new Font("Tahoma", 7f), new Pen(GetSchemaColor("ColorDeepSkyLabel")).Brush, point.X + 3.5f,
 			point.Y + 3.5f);
 	}
 	private void DrawDeepSkyOutline(Graphics graphics, DeepSky skyObject, Point point, Pen pen)
@@ -1303,10 +1303,10 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2433282.4235));
+		var catalogCenter = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2433282.4235));
 		// FindStars takes the radius in arc-seconds.
-		var saoBase = SaoCatalog.FindStars(crds, GetFieldOfView() * 1.2 * 3600.0);
-		foreach (var item in saoBase)
+		var stars = SaoCatalog.FindStars(catalogCenter, GetFieldOfView() * 1.2 * 3600.0);
+		foreach (var item in stars)
 		{
 			MagnitudePoint skyObject = item;
 			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref skyObject);
@@ -1492,7 +1492,7 @@ public sealed class SkyChartRenderer
 			}
 		}
 	}
-	private void DrawMoonTopography(Graphics g, Point point, double sizeInPixels, double AngleInRad)
+	private void DrawMoonTopography(Graphics g, Point point, double sizeInPixels, double angle)
 	{
 		if (GetFieldOfView() >= 1.0 || !AppContext.Settings.MoonTopography || AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -1508,7 +1508,7 @@ public sealed class SkyChartRenderer
 			list.Add(new PointF((float)(int)(point.X + num), (float)(int)(point.Y + num2)));
 		}
 		var matrix = new Matrix();
-		matrix.RotateAt((float)AngleInRad, point, MatrixOrder.Prepend);
+		matrix.RotateAt((float)angle, point, MatrixOrder.Prepend);
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(list.ToArray());
 		graphicsPath.Transform(matrix);
@@ -2091,32 +2091,32 @@ public sealed class SkyChartRenderer
 			// field at width 1000 gives 2°, drawn as 100 px.
 			var num10 = 2.0 * fieldOfView * (num9 / viewWidth);
 			double num11 = 0.0;
-			var empty = string.Empty;
+			var label = string.Empty;
 			if (num10 >= 1.0)
 			{
 				num10 = (int)num10;
 				num11 = num10 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "Deg";
+				label = (int)num10 + "Deg";
 			}
 			else if (num10 < 1.0 && num10 >= 1.0 / 60.0)
 			{
 				num10 = (int)(num10 * 60.0);
 				num11 = num10 / 60.0 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "am";
+				label = (int)num10 + "am";
 			}
 			else if (num10 < 1.0 / 60.0 && num10 >= 1.0 / 3600.0)
 			{
 				num10 = (int)(num10 * 3600.0);
 				num11 = num10 / 3600.0 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "as";
+				label = (int)num10 + "as";
 			}
 			if (num10 >= 1.0)
 			{
 				g.DrawLine(pen, (float)(viewWidth - 10.0 - num11), num2, (float)(viewWidth - 10.0), num2);
 				g.DrawLine(pen, (float)(viewWidth - 10.0 - num11), num2 + 2f, (float)(viewWidth - 10.0 - num11), num2 - 2f);
 				g.DrawLine(pen, (float)(viewWidth - 10.0), num2 + 2f, (float)(viewWidth - 10.0), num2 - 2f);
-				var layoutRectangle = new PointF((float)(viewWidth - 10.0 - num11 / 2.0), num3);
-				g.DrawString(empty, font, brush2, layoutRectangle, stringFormat);
+				var labelPoint = new PointF((float)(viewWidth - 10.0 - num11 / 2.0), num3);
+				g.DrawString(label, font, brush2, labelPoint, stringFormat);
 			}
 		}
 	}
@@ -2129,8 +2129,8 @@ public sealed class SkyChartRenderer
 		var point = (PointF)ToScreenPoint(SkyModel.FocusPoint.Horisontal);
 		var pointF = (PointF)ToScreenPoint(SkyModel.SecondFocusPoint.Horisontal);
 		var pen = new Pen(GetSchemaColor("ColorMeasureTool"));
-		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
-		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
+		var separation = AstronomyMath.HorizontalAngularSeparation(SkyModel.FocusPoint.Horisontal, SkyModel.SecondFocusPoint.Horisontal);
+		g.DrawString(AppContext.FormatAngle(separation), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
 		g.FillEllipse(pen.Brush, pointF.X - 1f, pointF.Y - 1f, 3f, 3f);
 		g.DrawEllipse(pen, point.X - 3f, point.Y - 3f, 7f, 7f);
@@ -2202,8 +2202,8 @@ public sealed class SkyChartRenderer
 		var num3 = AstronomyMath.AngularSeparation(skyObject.Equatorial, centerPoint.Equatorial);
 		var point = ToScreenPoint(skyObject.Horisontal);
 		var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
-		var AngleInRad = 0.0;
-		var array = GetRotatedImagePoints(point, point2, num2, out AngleInRad);
+		var angle = 0.0;
+		var array = GetRotatedImagePoints(point, point2, num2, out angle);
 		// A disk under 2 px is drawn as a coloured dot sized by magnitude. Otherwise num becomes
 		// the disk size so the label sits at its rim.
 		if (num2 < 2.0)
@@ -2224,13 +2224,13 @@ public sealed class SkyChartRenderer
 				{
 					g.DrawImage(GetPlanetImage(planet, ((Mars)skyObject).CentralMeridian, 0.0), array);
 					DrawPlanetShading(g, array);
-					DrawPlanetTopography(g, point, num2, AngleInRad, ((Mars)skyObject).CentralMeridian);
+					DrawPlanetTopography(g, point, num2, angle, ((Mars)skyObject).CentralMeridian);
 				}
 				// Moons are drawn even when the disk itself lies outside 1.2×field, because a moon
 				// can be visible while its planet is off screen.
 				for (var i = 0; i < 2; i++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Mars)skyObject).Moons[i]);
+					DrawPlanetMoon(g, point, num2, angle, ((Mars)skyObject).Moons[i]);
 				}
 			}
 			else if (planet == 5)
@@ -2239,22 +2239,22 @@ public sealed class SkyChartRenderer
 				{
 					g.DrawImage(GetPlanetImage(planet, ((Jupiter)skyObject).CentralMeridian2, 0.0625), array);
 					DrawPlanetShading(g, array);
-					DrawJupiterMoonShadows(g, point, num2 * 0.98, AngleInRad);
+					DrawJupiterMoonShadows(g, point, num2 * 0.98, angle);
 				}
 				for (var j = 0; j < 4; j++)
 				{
-					DrawPlanetMoon(g, point, num2 * 0.98, AngleInRad, ((Jupiter)skyObject).Moons[j]);
+					DrawPlanetMoon(g, point, num2 * 0.98, angle, ((Jupiter)skyObject).Moons[j]);
 				}
 			}
 			else if (planet == 6)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
-					DrawSaturnRings(g, point, AngleInRad, num2, skyObject.Semidiameter, ((Saturn)skyObject).Rings);
+					DrawSaturnRings(g, point, angle, num2, skyObject.Semidiameter, ((Saturn)skyObject).Rings);
 				}
 				for (var k = 0; k < 8; k++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Saturn)skyObject).Moons[k]);
+					DrawPlanetMoon(g, point, num2, angle, ((Saturn)skyObject).Moons[k]);
 				}
 			}
 			else if (planet == 7)
@@ -2266,7 +2266,7 @@ public sealed class SkyChartRenderer
 				}
 				for (var l = 0; l < 5; l++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Uranus)skyObject).Moons[l]);
+					DrawPlanetMoon(g, point, num2, angle, ((Uranus)skyObject).Moons[l]);
 				}
 			}
 			else
@@ -2318,13 +2318,13 @@ public sealed class SkyChartRenderer
 	/// Rotated planet textures are cached per planet, keyed by the integer central meridian, and
 	/// rebuilt only when that whole degree changes.
 	/// </summary>
-	private Image GetPlanetImage(int planet, double centralLatitude, double flattening)
+	private Image GetPlanetImage(int planet, double centralMeridian, double flattening)
 	{
-		if (planet == 4 && marsImage != null && (int)centralLatitude == (int)marsImage.Tag)
+		if (planet == 4 && marsImage != null && (int)centralMeridian == (int)marsImage.Tag)
 		{
 			return marsImage;
 		}
-		if (planet == 5 && jupiterImage != null && (int)centralLatitude == (int)jupiterImage.Tag)
+		if (planet == 5 && jupiterImage != null && (int)centralMeridian == (int)jupiterImage.Tag)
 		{
 			return jupiterImage;
 		}
@@ -2342,13 +2342,13 @@ public sealed class SkyChartRenderer
 		// a fixed offset of 2.5×height.
 		var pixelsPerDegree = -(image.Height * 2) / 360.0;
 		var offset = image.Height * 2.5;
-		var point = new Point((int)(pixelsPerDegree * centralLatitude + offset), image.Height / 2);
+		var point = new Point((int)(pixelsPerDegree * centralMeridian + offset), image.Height / 2);
 		var rect = new Rectangle(point.X - image.Size.Height / 2, 0, image.Size.Height, image.Size.Height);
 		var rect2 = new Rectangle(0, 0, 512, 512);
 		graphics.DrawImage(image, rect2, rect, GraphicsUnit.Pixel);
 		image.Dispose();
 		graphics.Clip = new Region(rect2);
-		image2.Tag = (int)centralLatitude;
+		image2.Tag = (int)centralMeridian;
 		if (planet == 4)
 		{
 			marsImage = image2;
@@ -2541,8 +2541,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[5].Ecliptical.Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[5].Ecliptical.Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		// A moon behind the disk (Z>0 and inside the flattened ellipse) is hidden.
 		var flag = galileanMoon.Rectangular.Z > 0.0 &&
 		           Math.Pow(galileanMoon.Rectangular.X, 2.0) +
@@ -2616,8 +2616,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[6].Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[6].Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		if (saturnianMoon.Rectangular.Z > 0.0 && Math.Pow(saturnianMoon.Rectangular.X, 2.0) + Math.Pow(saturnianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
 			return;
@@ -2670,8 +2670,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[7].Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[7].Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		if (uranianMoon.Rectangular.Z > 0.0 && Math.Pow(uranianMoon.Rectangular.X, 2.0) + Math.Pow(uranianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
 			return;
@@ -3236,17 +3236,17 @@ public sealed class SkyChartRenderer
 				g.DrawLine(pen, point.X - 3, point.Y + 3, point.X + 3, point.Y - 3);
 				if (AppContext.Settings.MeteorsLabels)
 				{
-					var empty = string.Empty;
+					var label = string.Empty;
 					switch (AppContext.Settings.MeteorsLabelsType)
 					{
 						case 1:
-							empty = meteor.Code;
+							label = meteor.Code;
 							break;
 						default:
-							empty = meteor.Name;
+							label = meteor.Name;
 							break;
 					}
-					g.DrawString(empty, new Font("Tahoma", 7f), brush, point.X + 5,
+					g.DrawString(label, new Font("Tahoma", 7f), brush, point.X + 5,
 						point.Y + 5);
 				}
 				visibleObjects.Add(meteor);

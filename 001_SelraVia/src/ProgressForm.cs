@@ -61,8 +61,8 @@ public sealed class ProgressForm : Form
 		var textBrush = new SolidBrush(babyBlue);
 		var linePen = new Pen(textBrush);
 
-		var marginX = 6;
-		var marginY = 8;
+		var marginY = 6;
+		var marginX = 8;
 
 		// Text
 		e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
@@ -71,11 +71,11 @@ public sealed class ProgressForm : Form
 		e.Graphics.SmoothingMode = SmoothingMode.None;
 
 		// Progress bar
-		e.Graphics.DrawRectangle(linePen, new Rectangle(marginY - 1, 150 - marginX * 2 - 3, 400 - marginY * 2 + 1, marginX + 2));
+		e.Graphics.DrawRectangle(linePen, new Rectangle(marginX - 1, 150 - marginY * 2 - 3, 400 - marginX * 2 + 1, marginY + 2));
 		// The bar fill is proportional to Value/Maximum; e.g. 50 of 100 gives half of the 385 px
 		// width, about 192.5 px.
-		e.Graphics.FillRectangle(textBrush, new RectangleF(marginY + 1, 150 - marginX * 2 - 1,
-			(400 - marginY * 2 + 1) * (float)((double)progressBar.Value / progressBar.Maximum), marginX - 1));
+		e.Graphics.FillRectangle(textBrush, new RectangleF(marginX + 1, 150 - marginY * 2 - 1,
+			(400 - marginX * 2 + 1) * (float)((double)progressBar.Value / progressBar.Maximum), marginY - 1));
 		// Borders
 		e.Graphics.DrawRectangle(linePen, 1, 1, 397, 147);
 		linePen.Dispose();

@@ -389,24 +389,24 @@ public sealed class SkyChartForm : Form
             //
             // Draw stars
             //
-            foreach (CatalogEntry skyArea in catalog.Stars)
+            foreach (CatalogEntry entry in catalog.Stars)
             {
                 // A marker is ringed when its entry is the Tag of the single selected row. This
                 // relies on each row's Tag being the catalog object itself, as the download
                 // handler sets it.
-                DrawMarker(graphics, skyArea.Position, skyArea.Identifier, true,
+                DrawMarker(graphics, entry.Position, entry.Identifier, true,
                     ((listView.SelectedItems.Count > 0) &&
-                    (listView.SelectedItems[0].Tag.Equals(skyArea))));
+                    (listView.SelectedItems[0].Tag.Equals(entry))));
             }
 
             //
             // Draw markers
             //
-            foreach (CatalogPoint skyAreaA in catalog.Markers)
+            foreach (CatalogPoint marker in catalog.Markers)
             {
-                DrawMarker(graphics, skyAreaA.Position, skyAreaA.Number, false,
+                DrawMarker(graphics, marker.Position, marker.Number, false,
                     ((listView.SelectedItems.Count > 0) &&
-                    (listView.SelectedItems[0].Tag.Equals(skyAreaA))));
+                    (listView.SelectedItems[0].Tag.Equals(marker))));
             }
         }
         catch
@@ -583,7 +583,7 @@ public sealed class SkyChartForm : Form
         // One underlined font is shared by every link-style sub-item in this pass.
         Font linkFont = new Font(listView.Font, FontStyle.Underline);
 
-        foreach (CatalogEntry skyArea in catalog.Stars)
+        foreach (CatalogEntry entry in catalog.Stars)
         {
             ListViewItem entryItem = new ListViewItem();
             // Without this, the item's own style overrides the sub-item fonts and colours, and the
@@ -592,26 +592,26 @@ public sealed class SkyChartForm : Form
             // Group keys here must match the keys added in the constructor, or the indexer returns
             // null and the item shows ungrouped.
             entryItem.Group = listView.Groups[StringResources.Lookup(-53539633)];
-            entryItem.Tag = skyArea;
+            entryItem.Tag = entry;
 
-            entryItem.Text = skyArea.Identifier.ToString();
+            entryItem.Text = entry.Identifier.ToString();
 
-            entryItem.SubItems.Add(skyArea.Position.ToString());
-            entryItem.SubItems.Add(skyArea.GroupId.ToString());
-            entryItem.SubItems.Add(skyArea.SourceId.ToString());
+            entryItem.SubItems.Add(entry.Position.ToString());
+            entryItem.SubItems.Add(entry.GroupId.ToString());
+            entryItem.SubItems.Add(entry.SourceId.ToString());
 
             ListViewItem.ListViewSubItem flagsItem = new ListViewItem.ListViewSubItem();
-            flagsItem.Text = skyArea.Flags;
+            flagsItem.Text = entry.Flags;
             flagsItem.Name = StringResources.Lookup(-53538124);
             flagsItem.Font = linkFont;
             flagsItem.ForeColor = Color.RoyalBlue;
 
             entryItem.SubItems.Add(flagsItem);
-            entryItem.SubItems.Add(skyArea.Rank.ToString());
-            entryItem.SubItems.Add(skyArea.Points.ToString());
+            entryItem.SubItems.Add(entry.Rank.ToString());
+            entryItem.SubItems.Add(entry.Points.ToString());
 
             ListViewItem.ListViewSubItem remarkItem = new ListViewItem.ListViewSubItem();
-            remarkItem.Text = skyArea.Remark;
+            remarkItem.Text = entry.Remark;
             remarkItem.Name = StringResources.Lookup(-53539279);
             remarkItem.Font = linkFont;
             remarkItem.ForeColor = Color.RoyalBlue;
@@ -621,34 +621,34 @@ public sealed class SkyChartForm : Form
             listView.Items.Add(entryItem);
         }
 
-        foreach (CatalogPoint skyAreaA in catalog.Markers)
+        foreach (CatalogPoint marker in catalog.Markers)
         {
             ListViewItem pointItem = new ListViewItem();
             pointItem.Group = listView.Groups[StringResources.Lookup(-53539662)];
-            pointItem.Tag = skyAreaA;
+            pointItem.Tag = marker;
 
-            pointItem.Text = skyAreaA.Number.ToString();
+            pointItem.Text = marker.Number.ToString();
 
-            pointItem.SubItems.Add(skyAreaA.Position.ToString());
-            pointItem.SubItems.Add(skyAreaA.Size.ToString());
+            pointItem.SubItems.Add(marker.Position.ToString());
+            pointItem.SubItems.Add(marker.Size.ToString());
 
             listView.Items.Add(pointItem);
         }
 
-        foreach (BodyRecord update in catalog.Bodies)
+        foreach (BodyRecord body in catalog.Bodies)
         {
             ListViewItem bodyItem = new ListViewItem();
             bodyItem.Group = listView.Groups[StringResources.Lookup(-53538973)];
-            bodyItem.Tag = update;
+            bodyItem.Tag = body;
 
-            bodyItem.Text = update.Number.ToString();
+            bodyItem.Text = body.Number.ToString();
 
             // The sign of Latitude is shown as a suffix picked by sign, with the absolute value as
             // the number. For example, -3 and 3 show the same digits with different suffixes.
             bodyItem.SubItems.Add(string.Format(StringResources.Lookup(-53540518),
-                Math.Abs(update.Latitude),
-                (update.Latitude < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
-            bodyItem.SubItems.Add(update.Value.ToString());
+                Math.Abs(body.Latitude),
+                (body.Latitude < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
+            bodyItem.SubItems.Add(body.Value.ToString());
 
             listView.Items.Add(bodyItem);
         }

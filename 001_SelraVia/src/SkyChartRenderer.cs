@@ -2485,7 +2485,7 @@ public sealed class SkyChartRenderer
 			g.DrawString(SkyModel.Radiants[j].Name, font, brush, x, y, format);
 		}
 	}
-	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle)
+	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle)
 	{
 		if (!AppContext.Settings.PlanetMoons)
 		{
@@ -2498,9 +2498,9 @@ public sealed class SkyChartRenderer
 		for (var i = 0; i < 4; i++)
 		{
 			points[i] = new PointF((float)(centerPoint.X + moons[i].ShadowRectangular.X *
-			                                             planetDiskAppearentSemidiameterInPixels * 0.5),
+			                                             planetSizeInPixels * 0.5),
 				(float)(centerPoint.Y -
-				        moons[i].ShadowRectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+				        moons[i].ShadowRectangular.Y * planetSizeInPixels * 0.5));
 		}
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(points);
@@ -2513,13 +2513,13 @@ public sealed class SkyChartRenderer
 			if (moons[j].ShadowRectangular.Z < 0.0 &&
 			    Math.Pow(moons[j].ShadowRectangular.X, 2.0) + Math.Pow(moons[j].ShadowRectangular.Y * 1.071374, 2.0) <= 1.0 + moons[j].ShadowSemiDiameter)
 			{
-				var num = planetDiskAppearentSemidiameterInPixels * moons[j].ShadowSemiDiameter;
+				var num = planetSizeInPixels * moons[j].ShadowSemiDiameter;
 				g.FillEllipse(Brushes.Black, (float)(pathPoints[j].X - num / 2.0),
 					(float)(pathPoints[j].Y - num / 2.0), (float)num, (float)num);
 			}
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		GalileanMoon galileanMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2530,8 +2530,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + galileanMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - galileanMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + galileanMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - galileanMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2595,7 +2595,7 @@ public sealed class SkyChartRenderer
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		SaturnianMoon saturnianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2606,8 +2606,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + saturnianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - saturnianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + saturnianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - saturnianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2649,7 +2649,7 @@ public sealed class SkyChartRenderer
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		UranianMoon uranianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2660,8 +2660,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + uranianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - uranianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + uranianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - uranianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2703,7 +2703,7 @@ public sealed class SkyChartRenderer
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		MartianMoon martianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2714,8 +2714,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + martianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - martianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + martianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - martianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);

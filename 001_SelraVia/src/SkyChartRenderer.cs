@@ -760,13 +760,13 @@ public sealed class SkyChartRenderer
 	}
 	/// <summary>
 	/// This returns three corners (top-left, top-right, bottom-left) of a square centred on
-	/// sensorPt, rotated so its top faces earthPt. The order is the layout DrawImage needs for a
+	/// imageCenter, rotated so its top faces upPoint. The order is the layout DrawImage needs for a
 	/// parallelogram.
 	/// </summary>
-	private PointF[] GetRotatedImagePoints(PointF sensorPt, PointF earthPt, double imageSize, out double Angle)
+	private PointF[] GetRotatedImagePoints(PointF imageCenter, PointF upPoint, double imageSize, out double Angle)
 	{
 		var array = new PointF[3];
-		Angle = AstronomyMath.RadiansToDegrees(Math.Atan2(earthPt.Y - sensorPt.Y, earthPt.X - sensorPt.X)) + 90.0;
+		Angle = AstronomyMath.RadiansToDegrees(Math.Atan2(upPoint.Y - imageCenter.Y, upPoint.X - imageCenter.X)) + 90.0;
 		// In the southern hemisphere the orientation turns by 180° so images appear as seen from
 		// there.
 		if (AppContext.Settings.Location.GetLatitude() < 0.0)
@@ -774,10 +774,10 @@ public sealed class SkyChartRenderer
 			Angle += 180.0;
 		}
 		var matrix = new Matrix();
-		matrix.RotateAt((float)Angle, sensorPt, MatrixOrder.Prepend);
-		array[0] = new PointF((float)(sensorPt.X - imageSize / 2.0), (float)(sensorPt.Y - imageSize / 2.0));
-		array[1] = new PointF((float)(sensorPt.X + imageSize / 2.0), (float)(sensorPt.Y - imageSize / 2.0));
-		array[2] = new PointF((float)(sensorPt.X - imageSize / 2.0), (float)(sensorPt.Y + imageSize / 2.0));
+		matrix.RotateAt((float)Angle, imageCenter, MatrixOrder.Prepend);
+		array[0] = new PointF((float)(imageCenter.X - imageSize / 2.0), (float)(imageCenter.Y - imageSize / 2.0));
+		array[1] = new PointF((float)(imageCenter.X + imageSize / 2.0), (float)(imageCenter.Y - imageSize / 2.0));
+		array[2] = new PointF((float)(imageCenter.X - imageSize / 2.0), (float)(imageCenter.Y + imageSize / 2.0));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);

@@ -1279,8 +1279,7 @@ public sealed class SkyChartRenderer
 				else
 				{
 					num = (float)num3;
-					var Angle = 0.0;
-					var points = GetRotatedImagePoints(point2, point, num3, out Angle);
+					var points = GetRotatedImagePoints(point2, point, num3, out var _);
 					using (var image = LoadSkyImage($"Ast0x{asteroid.Number}.png"))
 						g.DrawImage(image, points);
 				}
@@ -1387,8 +1386,7 @@ public sealed class SkyChartRenderer
 			{
 				num2 = 10f;
 			}
-			var Angle = 0.0;
-			var array = GetRotatedImagePoints(point, point2, num2, out Angle);
+			var array = GetRotatedImagePoints(point, point2, num2, out var Angle);
 			if (AppContext.Settings.SchemaType == SchemaKind.Day)
 			{
 				var image = LoadSkyImage(LocalizedResources.LoadStringResource06());
@@ -2202,8 +2200,7 @@ public sealed class SkyChartRenderer
 		var num3 = AstronomyMath.AngularSeparation(skyObject.Equatorial, centerPoint.Equatorial);
 		var point = ToScreenPoint(skyObject.Horisontal);
 		var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
-		var angle = 0.0;
-		var array = GetRotatedImagePoints(point, point2, num2, out angle);
+		var array = GetRotatedImagePoints(point, point2, num2, out var angle);
 		// A disk under 2 px is drawn as a coloured dot sized by magnitude. Otherwise num becomes
 		// the disk size so the label sits at its rim.
 		if (num2 < 2.0)
@@ -3066,9 +3063,7 @@ public sealed class SkyChartRenderer
 		// straight to the screen centre.
 		if (num2 == 0.0 || double.IsNaN(num2))
 		{
-			var x = 0.0;
-			var num3 = 0.0;
-			return new Point((int)(screenCenter.X + x), (int)(screenCenter.Y - num3));
+			return screenCenter;
 		}
 		// The factor rad/sin(rad) stretches the orthographic offset to the equidistant length. At
 		// 60° it is about 1.047/0.866, or 1.209.

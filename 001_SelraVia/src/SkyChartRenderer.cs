@@ -1720,7 +1720,7 @@ public sealed class SkyChartRenderer
 		selectedObject = value;
 		// Duplicates are filtered with PointComparer. The queue capacity is only an initial size;
 		// nothing dequeues.
-		if (value != null && !System.Linq.Enumerable.Contains(RecentObjects, value, new PointComparer()))
+		if (value != null && !RecentObjects.Contains(value, new PointComparer()))
 		{
 			RecentObjects.Enqueue(value);
 		}

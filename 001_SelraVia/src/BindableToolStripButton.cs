@@ -13,8 +13,8 @@ using System.Windows.Forms;
 								   ToolStripItemDesignerAvailability.StatusStrip)]
 public sealed class BindableToolStripButton : ToolStripButton, IComponent, IDisposable, IBindableComponent
 {
-	private ControlBindingsCollection dBindings;
-	private BindingContext bContext;
+	private ControlBindingsCollection dataBindings;
+	private BindingContext bindingContext;
 
 	public BindableToolStripButton() : base()
 	{
@@ -29,11 +29,11 @@ public sealed class BindableToolStripButton : ToolStripButton, IComponent, IDisp
 	{
 		get
 		{
-			if (dBindings == null)
+			if (dataBindings == null)
 			{
-				dBindings = new ControlBindingsCollection(this);
+				dataBindings = new ControlBindingsCollection(this);
 			}
-			return dBindings;
+			return dataBindings;
 		}
 	}
 
@@ -45,15 +45,15 @@ public sealed class BindableToolStripButton : ToolStripButton, IComponent, IDisp
 	{
 		get
 		{
-			if (bContext == null)
+			if (bindingContext == null)
 			{
-				bContext = new BindingContext();
+				bindingContext = new BindingContext();
 			}
-			return this.bContext;
+			return this.bindingContext;
 		}
 		set
 		{
-			this.bContext = value;
+			this.bindingContext = value;
 		}
 	}
 

@@ -1640,7 +1640,7 @@ public sealed class SkyChartRenderer
 		}
 		DrawComets(g);
 		// Outer planets are drawn from far to near so nearer ones overlap farther ones.
-		for (var num = 9; num >= 4; num--)
+		for (var num = (int)PlanetId.Pluto; num >= (int)PlanetId.Mars; num--)
 		{
 			DrawPlanet(g, num);
 		}
@@ -1648,22 +1648,22 @@ public sealed class SkyChartRenderer
 		DrawMeteors(g);
 		// Mercury and Venus are drawn before the Sun when their phase is above 0.5 and after it
 		// otherwise. Which side of the Sun disk they land on depends on that.
-		if (Math.Abs(SkyModel.Planets[1].Phase) > 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Mercury].Phase) > 0.5)
 		{
-			DrawPlanet(g, 1);
+			DrawPlanet(g, (int)PlanetId.Mercury);
 		}
-		if (Math.Abs(SkyModel.Planets[2].Phase) > 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Venus].Phase) > 0.5)
 		{
-			DrawPlanet(g, 2);
+			DrawPlanet(g, (int)PlanetId.Venus);
 		}
 		DrawSun(g);
-		if (Math.Abs(SkyModel.Planets[1].Phase) <= 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Mercury].Phase) <= 0.5)
 		{
-			DrawPlanet(g, 1);
+			DrawPlanet(g, (int)PlanetId.Mercury);
 		}
-		if (Math.Abs(SkyModel.Planets[2].Phase) <= 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Venus].Phase) <= 0.5)
 		{
-			DrawPlanet(g, 2);
+			DrawPlanet(g, (int)PlanetId.Venus);
 		}
 		DrawMoon(g);
 		DrawSatellites(g);
@@ -2215,7 +2215,7 @@ public sealed class SkyChartRenderer
 		else
 		{
 			num = (float)num2;
-			if (planet == 4)
+			if (planet == (int)PlanetId.Mars)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
@@ -2230,7 +2230,7 @@ public sealed class SkyChartRenderer
 					DrawPlanetMoon(g, point, num2, angle, ((Mars)skyObject).Moons[i]);
 				}
 			}
-			else if (planet == 5)
+			else if (planet == (int)PlanetId.Jupiter)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
@@ -2243,7 +2243,7 @@ public sealed class SkyChartRenderer
 					DrawPlanetMoon(g, point, num2 * 0.98, angle, ((Jupiter)skyObject).Moons[j]);
 				}
 			}
-			else if (planet == 6)
+			else if (planet == (int)PlanetId.Saturn)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
@@ -2254,7 +2254,7 @@ public sealed class SkyChartRenderer
 					DrawPlanetMoon(g, point, num2, angle, ((Saturn)skyObject).Moons[k]);
 				}
 			}
-			else if (planet == 7)
+			else if (planet == (int)PlanetId.Uranus)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
@@ -2317,11 +2317,11 @@ public sealed class SkyChartRenderer
 	/// </summary>
 	private Image GetPlanetImage(int planet, double centralMeridian, double flattening)
 	{
-		if (planet == 4 && marsImage != null && (int)centralMeridian == (int)marsImage.Tag)
+		if (planet == (int)PlanetId.Mars && marsImage != null && (int)centralMeridian == (int)marsImage.Tag)
 		{
 			return marsImage;
 		}
-		if (planet == 5 && jupiterImage != null && (int)centralMeridian == (int)jupiterImage.Tag)
+		if (planet == (int)PlanetId.Jupiter && jupiterImage != null && (int)centralMeridian == (int)jupiterImage.Tag)
 		{
 			return jupiterImage;
 		}
@@ -2346,11 +2346,11 @@ public sealed class SkyChartRenderer
 		image.Dispose();
 		graphics.Clip = new Region(rect2);
 		image2.Tag = (int)centralMeridian;
-		if (planet == 4)
+		if (planet == (int)PlanetId.Mars)
 		{
 			marsImage = image2;
 		}
-		if (planet == 5)
+		if (planet == (int)PlanetId.Jupiter)
 		{
 			jupiterImage = image2;
 		}
@@ -2488,7 +2488,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var moons = ((Jupiter)SkyModel.Planets[5]).Moons;
+		var moons = ((Jupiter)SkyModel.Planets[(int)PlanetId.Jupiter]).Moons;
 		var matrix = new Matrix();
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var points = new PointF[4];
@@ -2538,7 +2538,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var angularSize = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[5].Ecliptical.Distance);
+		var angularSize = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[(int)PlanetId.Jupiter].Ecliptical.Distance);
 		double num = ArcsecondsToPixels(angularSize);
 		// A moon behind the disk (Z>0 and inside the flattened ellipse) is hidden.
 		var flag = galileanMoon.Rectangular.Z > 0.0 &&
@@ -2613,7 +2613,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var angularSize = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[6].Distance);
+		var angularSize = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[(int)PlanetId.Saturn].Distance);
 		double num = ArcsecondsToPixels(angularSize);
 		if (saturnianMoon.Rectangular.Z > 0.0 && Math.Pow(saturnianMoon.Rectangular.X, 2.0) + Math.Pow(saturnianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
@@ -2667,7 +2667,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var angularSize = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[7].Distance);
+		var angularSize = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[(int)PlanetId.Uranus].Distance);
 		double num = ArcsecondsToPixels(angularSize);
 		if (uranianMoon.Rectangular.Z > 0.0 && Math.Pow(uranianMoon.Rectangular.X, 2.0) + Math.Pow(uranianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
@@ -2747,19 +2747,19 @@ public sealed class SkyChartRenderer
 		}
 		switch (planet)
 		{
-			case 1:
+			case (int)PlanetId.Mercury:
 				return Brushes.LightGray;
-			case 2:
+			case (int)PlanetId.Venus:
 				return Brushes.White;
-			case 4:
+			case (int)PlanetId.Mars:
 				return Brushes.DarkRed;
-			case 5:
+			case (int)PlanetId.Jupiter:
 				return Brushes.LightYellow;
-			case 6:
+			case (int)PlanetId.Saturn:
 				return Brushes.LightYellow;
-			case 7:
+			case (int)PlanetId.Uranus:
 				return Brushes.LightGreen;
-			case 8:
+			case (int)PlanetId.Neptune:
 				return Brushes.LightSkyBlue;
 			default:
 				return Brushes.White;

@@ -43,18 +43,18 @@ public sealed class AboutForm2 : Form
 		if (programUpdate.NewFeatures.Count > 0)
 		{
 			text += (AppContext.Translator.Translate("NewFeatures") + System.Environment.NewLine);
-			foreach (string value in programUpdate.NewFeatures)
+			foreach (string feature in programUpdate.NewFeatures)
 			{
-				text = ((text + "\t- ") + value + System.Environment.NewLine);
+				text = ((text + "\t- ") + feature + System.Environment.NewLine);
 			}
 			text += System.Environment.NewLine;
 		}
 		if (programUpdate.FixedBugs.Count > 0)
 		{
 			text = (text + AppContext.Translator.Translate("FixedBugs") + System.Environment.NewLine);
-			foreach (string value2 in programUpdate.FixedBugs)
+			foreach (string bug in programUpdate.FixedBugs)
 			{
-				text = ((text + "\t- ") + value2 + System.Environment.NewLine);
+				text = ((text + "\t- ") + bug + System.Environment.NewLine);
 			}
 		}
 		this.textBoxInfo.Text = text;

@@ -135,9 +135,9 @@ public sealed class SkyChartForm : Form
         this.listView.TabIndex = 0;
         this.listView.UseCompatibleStateImageBehavior = false;
         this.listView.View = System.Windows.Forms.View.Details;
-        this.listView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.m_listView1_MouseClick);
-        this.listView.SelectedIndexChanged += new System.EventHandler(this.m_listView1_SelectedIndexChanged);
-        this.listView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.m_listView1_MouseMove);
+        this.listView.MouseClick += new System.Windows.Forms.MouseEventHandler(this.listView_MouseClick);
+        this.listView.SelectedIndexChanged += new System.EventHandler(this.listView_SelectedIndexChanged);
+        this.listView.MouseMove += new System.Windows.Forms.MouseEventHandler(this.listView_MouseMove);
         // 
         // columnHeader1
         // 
@@ -187,7 +187,7 @@ public sealed class SkyChartForm : Form
         this.chartPictureBox.Size = new System.Drawing.Size(256, 256);
         this.chartPictureBox.TabIndex = 1;
         this.chartPictureBox.TabStop = false;
-        this.chartPictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.m_panel1_Paint);
+        this.chartPictureBox.Paint += new System.Windows.Forms.PaintEventHandler(this.chartPictureBox_Paint);
         // 
         // totalLabel
         // 
@@ -262,7 +262,7 @@ public sealed class SkyChartForm : Form
         this.currentTimeCheckBox.TabIndex = 10;
         this.currentTimeCheckBox.Text = StringResources.Lookup(-53539448);
         this.currentTimeCheckBox.UseVisualStyleBackColor = true;
-        this.currentTimeCheckBox.CheckedChanged += new System.EventHandler(this.m_checkBox1_CheckedChanged);
+        this.currentTimeCheckBox.CheckedChanged += new System.EventHandler(this.currentTimeCheckBox_CheckedChanged);
         // 
         // localPanel
         // 
@@ -283,7 +283,7 @@ public sealed class SkyChartForm : Form
         this.BrowseButton.Size = new System.Drawing.Size(24, 24);
         this.BrowseButton.TabIndex = 12;
         this.BrowseButton.UseVisualStyleBackColor = true;
-        this.BrowseButton.Click += new System.EventHandler(this.button3_Click);
+        this.BrowseButton.Click += new System.EventHandler(this.BrowseButton_Click);
         // 
         // downloadButton
         // 
@@ -295,7 +295,7 @@ public sealed class SkyChartForm : Form
         this.downloadButton.TabIndex = 12;
         this.downloadButton.Text = StringResources.Lookup(-53539774);
         this.downloadButton.UseVisualStyleBackColor = true;
-        this.downloadButton.Click += new System.EventHandler(this.m_button1_Click);
+        this.downloadButton.Click += new System.EventHandler(this.downloadButton_Click);
         // 
         // sourcesGroupBox
         // 
@@ -344,7 +344,7 @@ public sealed class SkyChartForm : Form
         this.timeDisplay.Name = StringResources.Lookup(-53539814);
         this.timeDisplay.Size = new System.Drawing.Size(99, 22);
         this.timeDisplay.TabIndex = 9;
-        this.timeDisplay.AddValueChanged(new System.EventHandler(this.selraViaDateAndTime1_onKnownDateTimeUpdaa));
+        this.timeDisplay.AddValueChanged(new System.EventHandler(this.timeDisplay_ValueChanged));
         // 
         // SkyChartForm
         // 
@@ -389,24 +389,24 @@ public sealed class SkyChartForm : Form
             //
             // Draw stars
             //
-            foreach (CatalogEntry skyArea in catalog.Stars)
+            foreach (CatalogEntry entry in catalog.Stars)
             {
                 // A marker is ringed when its entry is the Tag of the single selected row. This
                 // relies on each row's Tag being the catalog object itself, as the download
                 // handler sets it.
-                DrawMarker(graphics, skyArea.Position, skyArea.Identifier, true,
+                DrawMarker(graphics, entry.Position, entry.Identifier, true,
                     ((listView.SelectedItems.Count > 0) &&
-                    (listView.SelectedItems[0].Tag.Equals(skyArea))));
+                    (listView.SelectedItems[0].Tag.Equals(entry))));
             }
 
             //
             // Draw markers
             //
-            foreach (CatalogPoint skyAreaA in catalog.Markers)
+            foreach (CatalogPoint marker in catalog.Markers)
             {
-                DrawMarker(graphics, skyAreaA.Position, skyAreaA.Number, false,
+                DrawMarker(graphics, marker.Position, marker.Number, false,
                     ((listView.SelectedItems.Count > 0) &&
-                    (listView.SelectedItems[0].Tag.Equals(skyAreaA))));
+                    (listView.SelectedItems[0].Tag.Equals(marker))));
             }
         }
         catch
@@ -444,7 +444,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_listView1_MouseClick(object sender, MouseEventArgs e)
+    private void listView_MouseClick(object sender, MouseEventArgs e)
     {
         ListViewItem item = listView.GetItemAt(e.Location.X, e.Location.Y);
         if (item == null)
@@ -494,7 +494,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_listView1_MouseMove(object sender, MouseEventArgs e)
+    private void listView_MouseMove(object sender, MouseEventArgs e)
     {
         ListViewItem item = listView.GetItemAt(e.Location.X, e.Location.Y);
         if (item == null)
@@ -521,18 +521,18 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_panel1_Paint(object sender, PaintEventArgs e)
+    private void chartPictureBox_Paint(object sender, PaintEventArgs e)
     {
         DrawChart(e.Graphics);
     }
 
-    private void m_listView1_SelectedIndexChanged(object sender, EventArgs e)
+    private void listView_SelectedIndexChanged(object sender, EventArgs e)
     {
         // The red ring follows the selection only through this repaint.
         chartPictureBox.Invalidate();
     }
 
-    private void m_button1_Click(object sender, EventArgs e)
+    private void downloadButton_Click(object sender, EventArgs e)
     {
         // The list is cleared before any source is read. A failed job or a failed read therefore
         // leaves the list empty, while catalog and the chart keep the previous data.
@@ -583,7 +583,7 @@ public sealed class SkyChartForm : Form
         // One underlined font is shared by every link-style sub-item in this pass.
         Font linkFont = new Font(listView.Font, FontStyle.Underline);
 
-        foreach (CatalogEntry skyArea in catalog.Stars)
+        foreach (CatalogEntry entry in catalog.Stars)
         {
             ListViewItem entryItem = new ListViewItem();
             // Without this, the item's own style overrides the sub-item fonts and colours, and the
@@ -592,26 +592,26 @@ public sealed class SkyChartForm : Form
             // Group keys here must match the keys added in the constructor, or the indexer returns
             // null and the item shows ungrouped.
             entryItem.Group = listView.Groups[StringResources.Lookup(-53539633)];
-            entryItem.Tag = skyArea;
+            entryItem.Tag = entry;
 
-            entryItem.Text = skyArea.Identifier.ToString();
+            entryItem.Text = entry.Identifier.ToString();
 
-            entryItem.SubItems.Add(skyArea.Position.ToString());
-            entryItem.SubItems.Add(skyArea.GroupId.ToString());
-            entryItem.SubItems.Add(skyArea.SourceId.ToString());
+            entryItem.SubItems.Add(entry.Position.ToString());
+            entryItem.SubItems.Add(entry.GroupId.ToString());
+            entryItem.SubItems.Add(entry.SourceId.ToString());
 
             ListViewItem.ListViewSubItem flagsItem = new ListViewItem.ListViewSubItem();
-            flagsItem.Text = skyArea.Flags;
+            flagsItem.Text = entry.Flags;
             flagsItem.Name = StringResources.Lookup(-53538124);
             flagsItem.Font = linkFont;
             flagsItem.ForeColor = Color.RoyalBlue;
 
             entryItem.SubItems.Add(flagsItem);
-            entryItem.SubItems.Add(skyArea.Rank.ToString());
-            entryItem.SubItems.Add(skyArea.Points.ToString());
+            entryItem.SubItems.Add(entry.Rank.ToString());
+            entryItem.SubItems.Add(entry.Points.ToString());
 
             ListViewItem.ListViewSubItem remarkItem = new ListViewItem.ListViewSubItem();
-            remarkItem.Text = skyArea.Remark;
+            remarkItem.Text = entry.Remark;
             remarkItem.Name = StringResources.Lookup(-53539279);
             remarkItem.Font = linkFont;
             remarkItem.ForeColor = Color.RoyalBlue;
@@ -621,34 +621,34 @@ public sealed class SkyChartForm : Form
             listView.Items.Add(entryItem);
         }
 
-        foreach (CatalogPoint skyAreaA in catalog.Markers)
+        foreach (CatalogPoint marker in catalog.Markers)
         {
             ListViewItem pointItem = new ListViewItem();
             pointItem.Group = listView.Groups[StringResources.Lookup(-53539662)];
-            pointItem.Tag = skyAreaA;
+            pointItem.Tag = marker;
 
-            pointItem.Text = skyAreaA.Number.ToString();
+            pointItem.Text = marker.Number.ToString();
 
-            pointItem.SubItems.Add(skyAreaA.Position.ToString());
-            pointItem.SubItems.Add(skyAreaA.Size.ToString());
+            pointItem.SubItems.Add(marker.Position.ToString());
+            pointItem.SubItems.Add(marker.Size.ToString());
 
             listView.Items.Add(pointItem);
         }
 
-        foreach (BodyRecord update in catalog.Bodies)
+        foreach (BodyRecord body in catalog.Bodies)
         {
             ListViewItem bodyItem = new ListViewItem();
             bodyItem.Group = listView.Groups[StringResources.Lookup(-53538973)];
-            bodyItem.Tag = update;
+            bodyItem.Tag = body;
 
-            bodyItem.Text = update.Number.ToString();
+            bodyItem.Text = body.Number.ToString();
 
             // The sign of Latitude is shown as a suffix picked by sign, with the absolute value as
             // the number. For example, -3 and 3 show the same digits with different suffixes.
             bodyItem.SubItems.Add(string.Format(StringResources.Lookup(-53540518),
-                Math.Abs(update.Latitude),
-                (update.Latitude < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
-            bodyItem.SubItems.Add(update.Value.ToString());
+                Math.Abs(body.Latitude),
+                (body.Latitude < 0 ? StringResources.Lookup(-53540559) : StringResources.Lookup(-53540567))));
+            bodyItem.SubItems.Add(body.Value.ToString());
 
             listView.Items.Add(bodyItem);
         }
@@ -661,7 +661,7 @@ public sealed class SkyChartForm : Form
         chartPictureBox.Invalidate();
     }
 
-    private void selraViaDateAndTime1_onKnownDateTimeUpdaa(object sender, EventArgs e)
+    private void timeDisplay_ValueChanged(object sender, EventArgs e)
     {
         // The address is built from the local calendar date of the shown time, not the universal
         // one, so near midnight the day can differ from the universal day.
@@ -683,7 +683,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void button3_Click(object sender, EventArgs e)
+    private void BrowseButton_Click(object sender, EventArgs e)
     {
         OpenFileDialog dialog = new OpenFileDialog();
 
@@ -697,7 +697,7 @@ public sealed class SkyChartForm : Form
         }
     }
 
-    private void m_checkBox1_CheckedChanged(object sender, EventArgs e)
+    private void currentTimeCheckBox_CheckedChanged(object sender, EventArgs e)
     {
         // The address can be edited only when it is not being generated from the time.
         addressTextBox.Enabled = !currentTimeCheckBox.Checked;

@@ -77,7 +77,7 @@ public sealed class SkyChartRenderer
 		var num = RateCalculator.ComputeFieldOfView(AppContext.Settings.SelectedTelescope, AppContext.Settings.SelectedEyepiece, AppContext.Settings.BarlowLens);
 		// Example: a 0.5° field at a 5° chart field and width 1000 gives 0.5/5*500 = 50 px.
 		var num2 = (float)(num / GetFieldOfView() * viewWidth / 2.0);
-		var pen = new Pen(GetSchemaColor("colorStar"));
+		var pen = new Pen(GetSchemaColor("ColorFieldCircle"));
 		var num3 = 10.0;
 		var num4 = 4.0;
 		if (num2 < num3)
@@ -113,7 +113,7 @@ public sealed class SkyChartRenderer
 		var num = 1.5;
 		if (AppContext.Settings.GridHorizontal)
 		{
-			var pen = new Pen(GetSchemaColor("colorGrid"));
+			var pen = new Pen(GetSchemaColor("ColorGridHorizontal"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 7f, FontStyle.Italic);
 			var stringFormat = new StringFormat();
@@ -271,7 +271,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.GridEquatorial)
 		{
-			var pen2 = new Pen(GetSchemaColor("colorGridEquatorial"));
+			var pen2 = new Pen(GetSchemaColor("ColorGridEquatorial"));
 			pen2.DashStyle = DashStyle.Dash;
 			var font2 = new Font("Tahoma", 7f, FontStyle.Italic);
 			var stringFormat2 = new StringFormat();
@@ -425,7 +425,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.Ecliptic)
 		{
-			var pen3 = new Pen(GetSchemaColor("colorHorizon"));
+			var pen3 = new Pen(GetSchemaColor("ColorEcliptic"));
 			pen3.DashStyle = DashStyle.Dash;
 			for (var num4 = 0; num4 < 25; num4++)
 			{
@@ -491,7 +491,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen4 = new Pen(GetSchemaColor("colorGalacticEquator"));
+		var pen4 = new Pen(GetSchemaColor("ColorGalacticEquator"));
 		pen4.DashStyle = DashStyle.Dash;
 		for (var num6 = 0; num6 < 25; num6++)
 		{
@@ -559,44 +559,44 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorComets"));
-		foreach (var ot in SkyModel.Comets)
+		var pen = new Pen(GetSchemaColor("ColorCometLabel"));
+		foreach (var comet in SkyModel.Comets)
 		{
-			if (AppContext.Settings.Ground && ot.Horisontal.Altitude < 0.0)
+			if (AppContext.Settings.Ground && comet.Horisontal.Altitude < 0.0)
 			{
 				continue;
 			}
-			var num = GetStarSize(ot.Magnitude);
+			var num = GetStarSize(comet.Magnitude);
 			if ((int)num <= 0)
 			{
 				continue;
 			}
-			var num2 = AstronomyMath.AngularSeparation(ot.Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(comet.Equatorial, centerPoint.Equatorial);
 			if (!(num2 >= 1.2 * GetFieldOfView()))
 			{
-				var point = ToScreenPoint(ot.Horisontal);
-				var point2 = ToScreenPoint(ot.Tail.Horisontal);
-				var num3 = ArcsecondsToPixels(ot.VisualParameters.ComaSize / 2.0);
-				var num4 = AstronomyMath.HorizontalAngularSeparation(ot.Horisontal, ot.Tail.Horisontal);
+				var point = ToScreenPoint(comet.Horisontal);
+				var point2 = ToScreenPoint(comet.Tail.Horisontal);
+				var num3 = ArcsecondsToPixels(comet.VisualParameters.ComaSize / 2.0);
+				var num4 = AstronomyMath.HorizontalAngularSeparation(comet.Horisontal, comet.Tail.Horisontal);
 				// The tail's angular length in degrees ×1800 gives half of it in arcseconds.
 				var num5 = ArcsecondsToPixels(num4 * 1800.0);
 				// When both coma and tail are under 5 px the comet is a magnitude 8 dot.
 				if (num3 < 5f && num5 < 5.0)
 				{
 					num3 = GetStarSize(8f);
-					g.FillEllipse(new SolidBrush(GetSchemaColor("colorStarFon")), (float)(point.X - num3 / 2.0), (float)(point.Y - num3 / 2.0), num3,
+					g.FillEllipse(new SolidBrush(GetSchemaColor("ColorComet")), (float)(point.X - num3 / 2.0), (float)(point.Y - num3 / 2.0), num3,
 						num3);
 				}
 				else
 				{
-					DrawComet(g, point, point2, num3, ot.VisualParameters.TailLength);
+					DrawComet(g, point, point2, num3, comet.VisualParameters.TailLength);
 				}
 				if (AppContext.Settings.CometLabels)
 				{
-					g.DrawString(ot.Name, ViewSchema.FontCometLabel, pen.Brush, point.X + (float)(num3 / 2f * 0.7),
+					g.DrawString(comet.Name, ViewSchema.FontCometLabel, pen.Brush, point.X + (float)(num3 / 2f * 0.7),
 						(float)(point.Y + num3 / 2f * 0.7));
 				}
-				visibleObjects.Add(ot);
+				visibleObjects.Add(comet);
 			}
 		}
 	}
@@ -631,18 +631,18 @@ public sealed class SkyChartRenderer
 					(float)cometSize, (float)cometSize);
 			}
 			// The radial gradient goes from the core colour to fully transparent at the edge.
-			var val = new PathGradientBrush(graphicsPath);
-			val.CenterPoint = origin;
-			val.CenterColor = GetSchemaColor("colorComaCore");
+			var brush = new PathGradientBrush(graphicsPath);
+			brush.CenterPoint = origin;
+			brush.CenterColor = GetSchemaColor("ColorCometComa");
 			var list = new List<Color>();
 			for (var num2 = 0; num2 < graphicsPath.PathPoints.Length; num2++)
 			{
 				list.Add(Color.FromArgb(0, 0, 0, 0));
 			}
-			val.SurroundColors = list.ToArray();
-			graphics.FillPath(val, graphicsPath);
+			brush.SurroundColors = list.ToArray();
+			graphics.FillPath(brush, graphicsPath);
 			graphicsPath.Dispose();
-			val.Dispose();
+			brush.Dispose();
 		}
 		catch
 		{
@@ -661,15 +661,15 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var jd = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0);
-		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, jd);
-		var tycho2Catalog = Tycho2Catalog.FindNearby(crds, GetFieldOfView() * 1.2);
-		foreach (var item in tycho2Catalog)
+		var precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0);
+		var catalogCenter = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, precession);
+		var stars = Tycho2Catalog.FindNearby(catalogCenter, GetFieldOfView() * 1.2);
+		foreach (var item in stars)
 		{
-			MagnitudePoint ss = item;
+			MagnitudePoint skyObject = item;
 			// Each star's position is refreshed for the current date before its altitude and
 			// distance are tested.
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ss);
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref skyObject);
 			if (!AppContext.Settings.Ground || !(item.Horisontal.Altitude < 0.0))
 			{
 				var num = AstronomyMath.HorizontalAngularSeparation(item.Horisontal, centerPoint.Horisontal);
@@ -710,7 +710,7 @@ public sealed class SkyChartRenderer
 	public static Image CreatePhaseImage(double phase, Color color)
 	{
 		var image = new Bitmap(512, 512);
-		((Bitmap)image).MakeTransparent(Color.Transparent);
+		image.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image);
 		var graphicsPath = new GraphicsPath();
 		var graphicsPath2 = new GraphicsPath();
@@ -760,13 +760,13 @@ public sealed class SkyChartRenderer
 	}
 	/// <summary>
 	/// This returns three corners (top-left, top-right, bottom-left) of a square centred on
-	/// sensorPt, rotated so its top faces earthPt. The order is the layout DrawImage needs for a
+	/// imageCenter, rotated so its top faces upPoint. The order is the layout DrawImage needs for a
 	/// parallelogram.
 	/// </summary>
-	private PointF[] GetRotatedImagePoints(PointF sensorPt, PointF earthPt, double imageSize, out double Angle)
+	private PointF[] GetRotatedImagePoints(PointF imageCenter, PointF upPoint, double imageSize, out double Angle)
 	{
 		var array = new PointF[3];
-		Angle = AstronomyMath.RadiansToDegrees(Math.Atan2(earthPt.Y - sensorPt.Y, earthPt.X - sensorPt.X)) + 90.0;
+		Angle = AstronomyMath.RadiansToDegrees(Math.Atan2(upPoint.Y - imageCenter.Y, upPoint.X - imageCenter.X)) + 90.0;
 		// In the southern hemisphere the orientation turns by 180° so images appear as seen from
 		// there.
 		if (AppContext.Settings.Location.GetLatitude() < 0.0)
@@ -774,10 +774,10 @@ public sealed class SkyChartRenderer
 			Angle += 180.0;
 		}
 		var matrix = new Matrix();
-		matrix.RotateAt((float)Angle, sensorPt, MatrixOrder.Prepend);
-		array[0] = new PointF((float)(sensorPt.X - imageSize / 2.0), (float)(sensorPt.Y - imageSize / 2.0));
-		array[1] = new PointF((float)(sensorPt.X + imageSize / 2.0), (float)(sensorPt.Y - imageSize / 2.0));
-		array[2] = new PointF((float)(sensorPt.X - imageSize / 2.0), (float)(sensorPt.Y + imageSize / 2.0));
+		matrix.RotateAt((float)Angle, imageCenter, MatrixOrder.Prepend);
+		array[0] = new PointF((float)(imageCenter.X - imageSize / 2.0), (float)(imageCenter.Y - imageSize / 2.0));
+		array[1] = new PointF((float)(imageCenter.X + imageSize / 2.0), (float)(imageCenter.Y - imageSize / 2.0));
+		array[2] = new PointF((float)(imageCenter.X - imageSize / 2.0), (float)(imageCenter.Y + imageSize / 2.0));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -790,7 +790,7 @@ public sealed class SkyChartRenderer
 	private Color GetPhaseShadowColor()
 	{
 		var num = 150;
-		var color = GetSchemaColor("colorSky");
+		var color = GetSchemaColor("ColorSky");
 		if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 		{
 			return Color.Gray;
@@ -810,34 +810,11 @@ public sealed class SkyChartRenderer
 		return Color.FromArgb(num, color);
 	}
 	/// <summary>
-	/// The drawing code's colour names, each with the ViewSchema property (a schema-file key) that
-	/// holds its colour.
+	/// The colour is read by property name through reflection, so a misspelled name makes
+	/// GetProperty return null and throws.
 	/// </summary>
-	private static readonly Dictionary<string, string> schemaColorNames = new Dictionary<string, string>
+	public Color GetSchemaColor(string propertyName)
 	{
-		{ "colorApertureModeEditText", "ColorStarLabel" }, { "colorAsteroid", "ColorAsteroid" },
-		{ "colorAsteroidLabel", "ColorAsteroidLabel" }, { "colorBorder", "ColorGround" },
-		{ "colorComaCore", "ColorCometComa" }, { "colorComets", "ColorCometLabel" },
-		{ "colorConstBorder", "ColorConstellationBorder" }, { "colorConstLabel", "ColorConstellationLabel" },
-		{ "colorConstLine", "ColorConstellationLine" }, { "colorDeepSky", "ColorDeepSkyDark" },
-		{ "colorDeepSkyLabel", "ColorDeepSkyLabel" }, { "colorGalacticEquator", "ColorGalacticEquator" },
-		{ "colorGrid", "ColorGridHorizontal" }, { "colorGridEquatorial", "ColorGridEquatorial" },
-		{ "colorHorison", "ColorDeepSkyLight" }, { "colorHorizon", "ColorEcliptic" },
-		{ "colorHorizonCompass", "ColorDirectionLabel" }, { "colorHorizonFon", "ColorHorizon" },
-		{ "colorLabel", "ColorMeasureTool" }, { "colorMeteorLabel", "ColorMeteor" },
-		{ "colorMilkyWay", "ColorMilkyWay" }, { "colorMoonFon", "ColorMoon" },
-		{ "colorMoonLabel", "ColorSolarSystemLabel" }, { "colorSatellite", "ColorSatellite" },
-		{ "colorSatelliteLabelEclipsed", "ColorSatelliteLabelEclipsed" }, { "colorSky", "ColorSky" },
-		{ "colorStar", "ColorFieldCircle" }, { "colorStarFon", "ColorComet" }, { "colorSun", "ColorSun" },
-		{ "colorTelescope", "ColorTelescopeAim" }, { "colorTrajectory", "ColorTrack" }
-	};
-	/// <summary>
-	/// The colour is read by property name through reflection, so a name missing from
-	/// schemaColorNames throws.
-	/// </summary>
-	public Color GetSchemaColor(string colorName)
-	{
-		var propertyName = schemaColorNames[colorName];
 		var color = (Color)typeof(ViewSchema).GetProperty(propertyName).GetValue(schemas[AppContext.Settings.SchemaType], null);
 		if (AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -950,10 +927,10 @@ public sealed class SkyChartRenderer
 		list.Add(new Point(viewWidth, list[list.Count - 1].Y));
 		list.Add(array2[32]);
 		list.Add(array2[33]);
-		var brush = new SolidBrush(GetSchemaColor("colorBorder"));
-		var brush2 = new SolidBrush(GetSchemaColor("colorHorizonFon"));
-		var brush3 = new SolidBrush(GetSchemaColor("colorBorder"));
-		var brush4 = new SolidBrush(GetSchemaColor("colorHorizonFon"));
+		var brush = new SolidBrush(GetSchemaColor("ColorGround"));
+		var brush2 = new SolidBrush(GetSchemaColor("ColorHorizon"));
+		var brush3 = new SolidBrush(GetSchemaColor("ColorGround"));
+		var brush4 = new SolidBrush(GetSchemaColor("ColorHorizon"));
 		if (AppContext.Settings.LocalHorizon)
 		{
 			var graphicsPath = new GraphicsPath();
@@ -977,7 +954,7 @@ public sealed class SkyChartRenderer
 		stringFormat.LineAlignment = StringAlignment.Center;
 		var font = new Font("Tahoma", 10f, FontStyle.Bold);
 		var font2 = new Font("Tahoma", 8f, FontStyle.Regular);
-		var brush = new SolidBrush(GetSchemaColor("colorHorizonCompass"));
+		var brush = new SolidBrush(GetSchemaColor("ColorDirectionLabel"));
 		for (var i = 0; i < 8; i++)
 		{
 			var point = ToScreenPoint(directions[i]);
@@ -1019,7 +996,7 @@ public sealed class SkyChartRenderer
 		if (!hideImage)
 		{
 			double num = ArcminutesToPixels(skyObject.SizeA);
-			var pen = new Pen((GetFieldOfView() < 45.0) ? GetSchemaColor("colorHorison") : GetSchemaColor("colorDeepSky"));
+			var pen = new Pen((GetFieldOfView() < 45.0) ? GetSchemaColor("ColorDeepSkyLight") : GetSchemaColor("ColorDeepSkyDark"));
 			switch (skyObject.DeepSkyType)
 			{
 				case DeepSkyType.Galaxy:
@@ -1118,21 +1095,21 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		AppContext.GetObjectNames(skyObject);
-		var empty = string.Empty;
+		var label = string.Empty;
 		if (skyObject.Messier > 0)
 		{
-			empty = "Mess_" + skyObject.Messier.ToString();
+			label = "Mess_" + skyObject.Messier.ToString();
 		}
 		else
 		{
-			empty =
+			label =
 				$"{(skyObject.IC ? "Label0x00" : "Label0x01")}{skyObject.Number}{((skyObject.Component > 0) ? "Com_" + skyObject.Component.ToString() : string.Empty)}{skyObject.Letter}".Trim();
 		}
 		if (!skyObject.IC && SkyModel.LabelsById.ContainsKey(skyObject.Number))
 		{
-			empty = empty + " = " + SkyModel.LabelsById[skyObject.Number];
+			label = label + " = " + SkyModel.LabelsById[skyObject.Number];
 		}
-		graphics.DrawString(empty, new Font("Tahoma", 7f), new Pen(GetSchemaColor("colorDeepSkyLabel")).Brush, point.X + 3.5f,
+		graphics.DrawString(label, new Font("Tahoma", 7f), new Pen(GetSchemaColor("ColorDeepSkyLabel")).Brush, point.X + 3.5f,
 			point.Y + 3.5f);
 	}
 	private void DrawDeepSkyOutline(Graphics graphics, DeepSky skyObject, Point point, Pen pen)
@@ -1180,7 +1157,7 @@ public sealed class SkyChartRenderer
 		}
 		return graphicsPath;
 	}
-	private bool DrawDeepSkyImage(Graphics graphics, DeepSky so)
+	private bool DrawDeepSkyImage(Graphics graphics, DeepSky deepSky)
 	{
 		// FITS images are hidden in any daylight or twilight brighter than −19° when the
 		// atmosphere is shown.
@@ -1189,17 +1166,17 @@ public sealed class SkyChartRenderer
 			return false;
 		}
 		var text = string.Empty;
-		if (so.Messier > 0)
+		if (deepSky.Messier > 0)
 		{
-			text = $"M{so.Messier}";
+			text = $"M{deepSky.Messier}";
 		}
-		else if (so.IC)
+		else if (deepSky.IC)
 		{
-			text = $"IC{so.Number}{((so.Component > 0) ? "Com_" + so.Component.ToString() : string.Empty)}{so.Letter}".Trim();
+			text = $"IC{deepSky.Number}{((deepSky.Component > 0) ? "Com_" + deepSky.Component.ToString() : string.Empty)}{deepSky.Letter}".Trim();
 		}
 		else
 		{
-			text = $"NGC{so.Number}{((so.Component > 0) ? "Com_" + so.Component.ToString() : string.Empty)}{so.Letter}".Trim();
+			text = $"NGC{deepSky.Number}{((deepSky.Component > 0) ? "Com_" + deepSky.Component.ToString() : string.Empty)}{deepSky.Letter}".Trim();
 		}
 		// A .fits preview is tried first and .jpg second.
 		var imgInfo = FitsPreviewCache.GetCachedImage(Path.Combine(AppContext.Settings.DeepSkyFITSPath, text + ".fits"));
@@ -1210,10 +1187,10 @@ public sealed class SkyChartRenderer
 		if (imgInfo != null)
 		{
 			var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
-			MagnitudePoint so2 = new DeepSky();
-			((DeepSky)so2).Equatorial0 = imgInfo.Center;
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref so2);
-			var point = ToScreenPoint(so2.Horisontal);
+			MagnitudePoint imageCenter = new DeepSky();
+			((DeepSky)imageCenter).Equatorial0 = imgInfo.Center;
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref imageCenter);
+			var point = ToScreenPoint(imageCenter.Horisontal);
 			var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
 			var array = GetRotatedImagePoints(point, point2, num, out var Angle);
 			try
@@ -1246,10 +1223,10 @@ public sealed class SkyChartRenderer
 			if (imgInfo != null)
 			{
 				var num = Math.Max(imgInfo.WidthDegrees, imgInfo.HeightDegrees) / GetFieldOfView() * viewWidth / 2.0;
-				MagnitudePoint ds = new DeepSky();
-				((DeepSky)ds).Equatorial0 = imgInfo.Center;
-				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ds);
-				var point = ToScreenPoint(ds.Horisontal);
+				MagnitudePoint imageCenter = new DeepSky();
+				((DeepSky)imageCenter).Equatorial0 = imgInfo.Center;
+				SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref imageCenter);
+				var point = ToScreenPoint(imageCenter.Horisontal);
 				var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
 				var array = GetRotatedImagePoints(point, point2, num, out var _);
 				try
@@ -1272,9 +1249,9 @@ public sealed class SkyChartRenderer
 			return;
 		}
 		var point = ToScreenPoint(SkyModel.EclipticPole.Horisontal);
-		foreach (var os in SkyModel.Asteroids)
+		foreach (var asteroid in SkyModel.Asteroids)
 		{
-			if (AppContext.Settings.Ground && os.Horisontal.Altitude < 0.0)
+			if (AppContext.Settings.Ground && asteroid.Horisontal.Altitude < 0.0)
 			{
 				continue;
 			}
@@ -1283,37 +1260,36 @@ public sealed class SkyChartRenderer
 			{
 				continue;
 			}
-			var num2 = AstronomyMath.AngularSeparation(os.Equatorial, centerPoint.Equatorial);
+			var num2 = AstronomyMath.AngularSeparation(asteroid.Equatorial, centerPoint.Equatorial);
 			if (!(num2 >= 1.2 * GetFieldOfView()))
 			{
-				var point2 = ToScreenPoint(os.Horisontal);
+				var point2 = ToScreenPoint(asteroid.Horisontal);
 				var num3 = 0.0;
 				// Only asteroids numbered 1 to 4 get a disk size. The others are always drawn as
 				// dots.
-				if (os.Number <= 4)
+				if (asteroid.Number <= 4)
 				{
-					num3 = ArcsecondsToPixels(os.Semidiameter);
+					num3 = ArcsecondsToPixels(asteroid.Semidiameter);
 				}
 				if (num3 < 2.0)
 				{
-					g.FillEllipse(new SolidBrush(GetSchemaColor("colorAsteroid")),
+					g.FillEllipse(new SolidBrush(GetSchemaColor("ColorAsteroid")),
 						(float)(point2.X - num / 2f), (float)(point2.Y - num / 2f), num, num);
 				}
 				else
 				{
 					num = (float)num3;
-					var Angle = 0.0;
-					var points = GetRotatedImagePoints(point2, point, num3, out Angle);
-					using (var image = LoadSkyImage($"Ast0x{os.Number}.png"))
+					var points = GetRotatedImagePoints(point2, point, num3, out var _);
+					using (var image = LoadSkyImage($"Ast0x{asteroid.Number}.png"))
 						g.DrawImage(image, points);
 				}
 				if (AppContext.Settings.AsteroidLabels)
 				{
-					var pen = new Pen(GetSchemaColor("colorAsteroidLabel"));
-					g.DrawString(os.Name, ViewSchema.FontAsteroidLabel, pen.Brush,
+					var pen = new Pen(GetSchemaColor("ColorAsteroidLabel"));
+					g.DrawString(asteroid.Name, ViewSchema.FontAsteroidLabel, pen.Brush,
 						(float)(point2.X + num / 2f * 0.7), (float)(point2.Y + num / 2f * 0.7));
 				}
-				visibleObjects.Add(os);
+				visibleObjects.Add(asteroid);
 			}
 		}
 	}
@@ -1326,13 +1302,13 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var crds = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2433282.4235));
+		var catalogCenter = AstronomyMath.ApplyPrecession(centerPoint.Equatorial, AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2433282.4235));
 		// FindStars takes the radius in arc-seconds.
-		var saoBase = SaoCatalog.FindStars(crds, GetFieldOfView() * 1.2 * 3600.0);
-		foreach (var item in saoBase)
+		var stars = SaoCatalog.FindStars(catalogCenter, GetFieldOfView() * 1.2 * 3600.0);
+		foreach (var item in stars)
 		{
-			MagnitudePoint ss = item;
-			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref ss);
+			MagnitudePoint skyObject = item;
+			SkyModel.UpdatePosition(SkyModel.GetJulianDay(), ref skyObject);
 			if (!AppContext.Settings.Ground || !(item.Horisontal.Altitude < 0.0))
 			{
 				var num = AstronomyMath.HorizontalAngularSeparation(item.Horisontal, centerPoint.Horisontal);
@@ -1365,7 +1341,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorMilkyWay"));
+		var pen = new Pen(GetSchemaColor("ColorMilkyWay"));
 		g.SmoothingMode = SmoothingMode.None;
 		for (var i = 0; i < 11; i++)
 		{
@@ -1410,8 +1386,7 @@ public sealed class SkyChartRenderer
 			{
 				num2 = 10f;
 			}
-			var Angle = 0.0;
-			var array = GetRotatedImagePoints(point, point2, num2, out Angle);
+			var array = GetRotatedImagePoints(point, point2, num2, out var Angle);
 			if (AppContext.Settings.SchemaType == SchemaKind.Day)
 			{
 				var image = LoadSkyImage(LocalizedResources.LoadStringResource06());
@@ -1420,7 +1395,7 @@ public sealed class SkyChartRenderer
 			}
 			else
 			{
-				g.FillEllipse(new SolidBrush(GetSchemaColor("colorMoonFon")), point.X - num2 / 2f,
+				g.FillEllipse(new SolidBrush(GetSchemaColor("ColorMoon")), point.X - num2 / 2f,
 					point.Y - num2 / 2f, num2, num2);
 				g.DrawEllipse(new Pen(GetPhaseShadowColor()), point.X - num2 / 2f, point.Y - num2 / 2f, num2, num2);
 			}
@@ -1445,7 +1420,7 @@ public sealed class SkyChartRenderer
 			DrawMoonTopography(g, point, num2, Angle);
 			if (AppContext.Settings.MoonLabel)
 			{
-				var brush = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+				var brush = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 				g.DrawString(AppContext.GetObjectNames(SkyModel.Moon)[0], new Font("Tahoma", 8f), brush, (float)(point.X + num2 / 2f * 0.7),
 					(float)(point.Y + num2 / 2f * 0.7));
 			}
@@ -1515,7 +1490,7 @@ public sealed class SkyChartRenderer
 			}
 		}
 	}
-	private void DrawMoonTopography(Graphics g, Point point, double sizeInPixels, double AngleInRad)
+	private void DrawMoonTopography(Graphics g, Point point, double sizeInPixels, double angle)
 	{
 		if (GetFieldOfView() >= 1.0 || !AppContext.Settings.MoonTopography || AppContext.Settings.SchemaType != SchemaKind.Day)
 		{
@@ -1531,7 +1506,7 @@ public sealed class SkyChartRenderer
 			list.Add(new PointF((float)(int)(point.X + num), (float)(int)(point.Y + num2)));
 		}
 		var matrix = new Matrix();
-		matrix.RotateAt((float)AngleInRad, point, MatrixOrder.Prepend);
+		matrix.RotateAt((float)angle, point, MatrixOrder.Prepend);
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(list.ToArray());
 		graphicsPath.Transform(matrix);
@@ -1545,8 +1520,8 @@ public sealed class SkyChartRenderer
 				continue;
 			}
 			var font = new Font("Tahoma", 7f, (SkyModel.MoonFeatures[j].Kind == "Point0x00") ? FontStyle.Italic : FontStyle.Regular);
-			var x = (float)pathPoints[j].X;
-			var y = (float)pathPoints[j].Y;
+			var x = pathPoints[j].X;
+			var y = pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
@@ -1642,7 +1617,7 @@ public sealed class SkyChartRenderer
 	/// </summary>
 	public void Render(Graphics g)
 	{
-		g.FillRectangle(new SolidBrush(GetSchemaColor("colorSky")), 0, 0, viewWidth, viewHeight);
+		g.FillRectangle(new SolidBrush(GetSchemaColor("ColorSky")), 0, 0, viewWidth, viewHeight);
 		g.SmoothingMode = SmoothingMode.AntiAlias;
 		// Picking only sees what the last frame drew, so the list is rebuilt each Render.
 		visibleObjects.Clear();
@@ -1665,7 +1640,7 @@ public sealed class SkyChartRenderer
 		}
 		DrawComets(g);
 		// Outer planets are drawn from far to near so nearer ones overlap farther ones.
-		for (var num = 9; num >= 4; num--)
+		for (var num = (int)PlanetId.Pluto; num >= (int)PlanetId.Mars; num--)
 		{
 			DrawPlanet(g, num);
 		}
@@ -1673,22 +1648,22 @@ public sealed class SkyChartRenderer
 		DrawMeteors(g);
 		// Mercury and Venus are drawn before the Sun when their phase is above 0.5 and after it
 		// otherwise. Which side of the Sun disk they land on depends on that.
-		if (Math.Abs(SkyModel.Planets[1].Phase) > 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Mercury].Phase) > 0.5)
 		{
-			DrawPlanet(g, 1);
+			DrawPlanet(g, (int)PlanetId.Mercury);
 		}
-		if (Math.Abs(SkyModel.Planets[2].Phase) > 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Venus].Phase) > 0.5)
 		{
-			DrawPlanet(g, 2);
+			DrawPlanet(g, (int)PlanetId.Venus);
 		}
 		DrawSun(g);
-		if (Math.Abs(SkyModel.Planets[1].Phase) <= 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Mercury].Phase) <= 0.5)
 		{
-			DrawPlanet(g, 1);
+			DrawPlanet(g, (int)PlanetId.Mercury);
 		}
-		if (Math.Abs(SkyModel.Planets[2].Phase) <= 0.5)
+		if (Math.Abs(SkyModel.Planets[(int)PlanetId.Venus].Phase) <= 0.5)
 		{
-			DrawPlanet(g, 2);
+			DrawPlanet(g, (int)PlanetId.Venus);
 		}
 		DrawMoon(g);
 		DrawSatellites(g);
@@ -1716,13 +1691,13 @@ public sealed class SkyChartRenderer
 		foreach (var item in visibleObjects)
 		{
 			var num = 10.0;
-			if ((object)item is CelestialBody)
+			if (item is CelestialBody)
 			{
-				num = Math.Max(num, ArcsecondsToPixels(((object)item as CelestialBody).Semidiameter));
+				num = Math.Max(num, ArcsecondsToPixels((item as CelestialBody).Semidiameter));
 			}
-			if ((object)item is DeepSky)
+			if (item is DeepSky)
 			{
-				var deepSky = (object)item as DeepSky;
+				var deepSky = item as DeepSky;
 				var point2 = ToScreenPoint(deepSky.Horisontal);
 				if (GetDeepSkyOutline(deepSky, point2).IsVisible(pressPoint))
 				{
@@ -1745,7 +1720,7 @@ public sealed class SkyChartRenderer
 		selectedObject = value;
 		// Duplicates are filtered with PointComparer. The queue capacity is only an initial size;
 		// nothing dequeues.
-		if (value != null && !System.Linq.Enumerable.Contains(RecentObjects, value, new PointComparer()))
+		if (value != null && !RecentObjects.Contains(value, new PointComparer()))
 		{
 			RecentObjects.Enqueue(value);
 		}
@@ -1829,13 +1804,13 @@ public sealed class SkyChartRenderer
 	}
 	public void DrawWaitMessage(Graphics graphics)
 	{
-		var brush = new SolidBrush(GetSchemaColor("colorLabel"));
+		var brush = new SolidBrush(GetSchemaColor("ColorMeasureTool"));
 		var font = new Font("Tahoma", 10f, FontStyle.Bold);
 		var text = AppContext.Translator.Translate("Std_Calc");
 		var layoutRectangle = new RectangleF(viewWidth / 2f - graphics.MeasureString(text, font).Width / 2f,
 			viewHeight / 2f - graphics.MeasureString(text, font).Height / 2f,
 			graphics.MeasureString(text, font).Width, graphics.MeasureString(text, font).Height);
-		graphics.FillRectangle(new SolidBrush(GetSchemaColor("colorSky")), layoutRectangle);
+		graphics.FillRectangle(new SolidBrush(GetSchemaColor("ColorSky")), layoutRectangle);
 		graphics.DrawString(text, font, brush, layoutRectangle);
 	}
 	/// <summary>
@@ -1974,16 +1949,16 @@ public sealed class SkyChartRenderer
 	/// This is the selection ring size. It is at least 10 px, a body's disk or half a deep-sky
 	/// object's major axis.
 	/// </summary>
-	private float GetObjectSize(MagnitudePoint so)
+	private float GetObjectSize(MagnitudePoint skyObject)
 	{
 		var num = 10.0;
-		if ((object)so is CelestialBody)
+		if (skyObject is CelestialBody)
 		{
-			num = Math.Max(num, ArcsecondsToPixels(((object)so as CelestialBody).Semidiameter));
+			num = Math.Max(num, ArcsecondsToPixels((skyObject as CelestialBody).Semidiameter));
 		}
-		else if ((object)so is DeepSky)
+		else if (skyObject is DeepSky)
 		{
-			num = ArcminutesToPixels(((object)so as DeepSky).SizeA) / 2f;
+			num = ArcminutesToPixels((skyObject as DeepSky).SizeA) / 2f;
 		}
 		return (float)Math.Max(num, 10.0);
 	}
@@ -2005,7 +1980,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var brush = new SolidBrush(GetSchemaColor("colorSky"));
+		var brush = new SolidBrush(GetSchemaColor("ColorSky"));
 		var brush2 = new SolidBrush(Color.Black);
 		var font = new Font("Tahoma", 8f, FontStyle.Regular);
 		var stringFormat = new StringFormat();
@@ -2114,32 +2089,32 @@ public sealed class SkyChartRenderer
 			// field at width 1000 gives 2°, drawn as 100 px.
 			var num10 = 2.0 * fieldOfView * (num9 / viewWidth);
 			double num11 = 0.0;
-			var empty = string.Empty;
+			var label = string.Empty;
 			if (num10 >= 1.0)
 			{
 				num10 = (int)num10;
 				num11 = num10 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "Deg";
+				label = (int)num10 + "Deg";
 			}
 			else if (num10 < 1.0 && num10 >= 1.0 / 60.0)
 			{
 				num10 = (int)(num10 * 60.0);
 				num11 = num10 / 60.0 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "am";
+				label = (int)num10 + "am";
 			}
 			else if (num10 < 1.0 / 60.0 && num10 >= 1.0 / 3600.0)
 			{
 				num10 = (int)(num10 * 3600.0);
 				num11 = num10 / 3600.0 / (2.0 * fieldOfView) * viewWidth;
-				empty = (int)num10 + "as";
+				label = (int)num10 + "as";
 			}
 			if (num10 >= 1.0)
 			{
 				g.DrawLine(pen, (float)(viewWidth - 10.0 - num11), num2, (float)(viewWidth - 10.0), num2);
 				g.DrawLine(pen, (float)(viewWidth - 10.0 - num11), num2 + 2f, (float)(viewWidth - 10.0 - num11), num2 - 2f);
 				g.DrawLine(pen, (float)(viewWidth - 10.0), num2 + 2f, (float)(viewWidth - 10.0), num2 - 2f);
-				var layoutRectangle = new PointF((float)(viewWidth - 10.0 - num11 / 2.0), num3);
-				g.DrawString(empty, font, brush2, layoutRectangle, stringFormat);
+				var labelPoint = new PointF((float)(viewWidth - 10.0 - num11 / 2.0), num3);
+				g.DrawString(label, font, brush2, labelPoint, stringFormat);
 			}
 		}
 	}
@@ -2151,9 +2126,9 @@ public sealed class SkyChartRenderer
 		}
 		var point = (PointF)ToScreenPoint(SkyModel.DistanceStart.Horisontal);
 		var pointF = (PointF)ToScreenPoint(SkyModel.DistanceEnd.Horisontal);
-		var pen = new Pen(GetSchemaColor("colorLabel"));
-		var altitude = AstronomyMath.HorizontalAngularSeparation(SkyModel.DistanceStart.Horisontal, SkyModel.DistanceEnd.Horisontal);
-		g.DrawString(AppContext.FormatAngle(altitude), new Font("Tahoma", 10f), pen.Brush, pointF);
+		var pen = new Pen(GetSchemaColor("ColorMeasureTool"));
+		var separation = AstronomyMath.HorizontalAngularSeparation(SkyModel.DistanceStart.Horisontal, SkyModel.DistanceEnd.Horisontal);
+		g.DrawString(AppContext.FormatAngle(separation), new Font("Tahoma", 10f), pen.Brush, pointF);
 		g.FillEllipse(pen.Brush, point.X - 1f, point.Y - 1f, 3f, 3f);
 		g.FillEllipse(pen.Brush, pointF.X - 1f, pointF.Y - 1f, 3f, 3f);
 		g.DrawEllipse(pen, point.X - 3f, point.Y - 3f, 7f, 7f);
@@ -2188,7 +2163,7 @@ public sealed class SkyChartRenderer
 			}
 			else
 			{
-				var pen = new Pen(GetSchemaColor("colorSun"));
+				var pen = new Pen(GetSchemaColor("ColorSun"));
 				if (AppContext.Settings.SchemaType == SchemaKind.Day && AppContext.Settings.SunHalo && AppContext.Settings.Atmosphere && SkyModel.Sun.Horisontal.Altitude > -4.0)
 				{
 					using (var image = LoadSkyImage(LocalizedResources.LoadStringResource05()))
@@ -2203,7 +2178,7 @@ public sealed class SkyChartRenderer
 			visibleObjects.Add(SkyModel.Sun);
 			if (AppContext.Settings.SunLabel)
 			{
-				var brush = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+				var brush = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 				g.DrawString(AppContext.GetObjectNames(SkyModel.Sun)[0], new Font("Tahoma", 8f), brush,
 					point.X + (float)(num2 / 2f * 0.7), (float)(point.Y + num2 / 2f * 0.7));
 			}
@@ -2225,8 +2200,7 @@ public sealed class SkyChartRenderer
 		var num3 = AstronomyMath.AngularSeparation(skyObject.Equatorial, centerPoint.Equatorial);
 		var point = ToScreenPoint(skyObject.Horisontal);
 		var point2 = ToScreenPoint(SkyModel.CelestialPole.Horisontal);
-		var AngleInRad = 0.0;
-		var array = GetRotatedImagePoints(point, point2, num2, out AngleInRad);
+		var array = GetRotatedImagePoints(point, point2, num2, out var angle);
 		// A disk under 2 px is drawn as a coloured dot sized by magnitude. Otherwise num becomes
 		// the disk size so the label sits at its rim.
 		if (num2 < 2.0)
@@ -2241,46 +2215,46 @@ public sealed class SkyChartRenderer
 		else
 		{
 			num = (float)num2;
-			if (planet == 4)
+			if (planet == (int)PlanetId.Mars)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
 					g.DrawImage(GetPlanetImage(planet, ((Mars)skyObject).CentralMeridian, 0.0), array);
 					DrawPlanetShading(g, array);
-					DrawPlanetTopography(g, point, num2, AngleInRad, ((Mars)skyObject).CentralMeridian);
+					DrawPlanetTopography(g, point, num2, angle, ((Mars)skyObject).CentralMeridian);
 				}
 				// Moons are drawn even when the disk itself lies outside 1.2×field, because a moon
 				// can be visible while its planet is off screen.
 				for (var i = 0; i < 2; i++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Mars)skyObject).Moons[i]);
+					DrawPlanetMoon(g, point, num2, angle, ((Mars)skyObject).Moons[i]);
 				}
 			}
-			else if (planet == 5)
+			else if (planet == (int)PlanetId.Jupiter)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
 					g.DrawImage(GetPlanetImage(planet, ((Jupiter)skyObject).CentralMeridian2, 0.0625), array);
 					DrawPlanetShading(g, array);
-					DrawJupiterMoonShadows(g, point, num2 * 0.98, AngleInRad);
+					DrawJupiterMoonShadows(g, point, num2 * 0.98, angle);
 				}
 				for (var j = 0; j < 4; j++)
 				{
-					DrawPlanetMoon(g, point, num2 * 0.98, AngleInRad, ((Jupiter)skyObject).Moons[j]);
+					DrawPlanetMoon(g, point, num2 * 0.98, angle, ((Jupiter)skyObject).Moons[j]);
 				}
 			}
-			else if (planet == 6)
+			else if (planet == (int)PlanetId.Saturn)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
-					DrawSaturnRings(g, point, AngleInRad, num2, skyObject.Semidiameter, ((Saturn)skyObject).Rings);
+					DrawSaturnRings(g, point, angle, num2, skyObject.Semidiameter, ((Saturn)skyObject).Rings);
 				}
 				for (var k = 0; k < 8; k++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Saturn)skyObject).Moons[k]);
+					DrawPlanetMoon(g, point, num2, angle, ((Saturn)skyObject).Moons[k]);
 				}
 			}
-			else if (planet == 7)
+			else if (planet == (int)PlanetId.Uranus)
 			{
 				if (!(num3 >= 1.2 * GetFieldOfView()))
 				{
@@ -2289,7 +2263,7 @@ public sealed class SkyChartRenderer
 				}
 				for (var l = 0; l < 5; l++)
 				{
-					DrawPlanetMoon(g, point, num2, AngleInRad, ((Uranus)skyObject).Moons[l]);
+					DrawPlanetMoon(g, point, num2, angle, ((Uranus)skyObject).Moons[l]);
 				}
 			}
 			else
@@ -2311,7 +2285,7 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.GetObjectNames(SkyModel.Planets[planet])[0], new Font("Tahoma", 8f), brush2, (float)(point.X + num / 2f * 0.7), (float)(point.Y + num / 2f * 0.7));
 		}
 		visibleObjects.Add(skyObject);
@@ -2319,18 +2293,18 @@ public sealed class SkyChartRenderer
 	private void DrawPlanetShading(Graphics g, PointF[] points)
 	{
 		var image = new Bitmap(512, 512);
-		((Bitmap)image).MakeTransparent(Color.Transparent);
+		image.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image);
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddEllipse(-256, -256, 1024, 1024);
 		var pathGradientBrush = new PathGradientBrush(graphicsPath);
 		pathGradientBrush.CenterPoint = new PointF(256f, 256f);
-		pathGradientBrush.CenterColor = Color.FromArgb(255, GetSchemaColor("colorSky"));
+		pathGradientBrush.CenterColor = Color.FromArgb(255, GetSchemaColor("ColorSky"));
 		pathGradientBrush.SetSigmaBellShape(0.3f, 1f);
 		var list = new List<Color>();
 		for (var i = 0; i < graphicsPath.PathPoints.Length; i++)
 		{
-			list.Add(Color.FromArgb(0, GetSchemaColor("colorSky")));
+			list.Add(Color.FromArgb(0, GetSchemaColor("ColorSky")));
 		}
 		pathGradientBrush.SurroundColors = list.ToArray();
 		graphics.FillEllipse(pathGradientBrush, 0, 0, 512, 512);
@@ -2341,19 +2315,19 @@ public sealed class SkyChartRenderer
 	/// Rotated planet textures are cached per planet, keyed by the integer central meridian, and
 	/// rebuilt only when that whole degree changes.
 	/// </summary>
-	private Image GetPlanetImage(int planet, double centralLatitude, double flattening)
+	private Image GetPlanetImage(int planet, double centralMeridian, double flattening)
 	{
-		if (planet == 4 && marsImage != null && (int)centralLatitude == (int)marsImage.Tag)
+		if (planet == (int)PlanetId.Mars && marsImage != null && (int)centralMeridian == (int)marsImage.Tag)
 		{
 			return marsImage;
 		}
-		if (planet == 5 && jupiterImage != null && (int)centralLatitude == (int)jupiterImage.Tag)
+		if (planet == (int)PlanetId.Jupiter && jupiterImage != null && (int)centralMeridian == (int)jupiterImage.Tag)
 		{
 			return jupiterImage;
 		}
 		var image = LoadSkyImage($"Planet0x{planet}");
 		var image2 = new Bitmap(512, 512);
-		((Bitmap)image2).MakeTransparent(Color.Transparent);
+		image2.MakeTransparent(Color.Transparent);
 		var graphics = Graphics.FromImage(image2);
 		var graphicsPath = new GraphicsPath();
 		// The ellipse height is reduced by the flattening to give an oblate disk. Jupiter passes
@@ -2363,20 +2337,20 @@ public sealed class SkyChartRenderer
 		graphics.Clip = new Region(graphicsPath);
 		// The texture is scrolled horizontally by central meridian: 2×height pixels per 360°, plus
 		// a fixed offset of 2.5×height.
-		var val = -(image.Height * 2) / 360.0;
-		var val2 = image.Height * 2.5;
-		var point = new Point((int)(val * centralLatitude + val2), image.Height / 2);
+		var pixelsPerDegree = -(image.Height * 2) / 360.0;
+		var offset = image.Height * 2.5;
+		var point = new Point((int)(pixelsPerDegree * centralMeridian + offset), image.Height / 2);
 		var rect = new Rectangle(point.X - image.Size.Height / 2, 0, image.Size.Height, image.Size.Height);
 		var rect2 = new Rectangle(0, 0, 512, 512);
 		graphics.DrawImage(image, rect2, rect, GraphicsUnit.Pixel);
 		image.Dispose();
 		graphics.Clip = new Region(rect2);
-		image2.Tag = (int)centralLatitude;
-		if (planet == 4)
+		image2.Tag = (int)centralMeridian;
+		if (planet == (int)PlanetId.Mars)
 		{
 			marsImage = image2;
 		}
-		if (planet == 5)
+		if (planet == (int)PlanetId.Jupiter)
 		{
 			jupiterImage = image2;
 		}
@@ -2488,8 +2462,8 @@ public sealed class SkyChartRenderer
 			{
 				continue;
 			}
-			var x = (float)pathPoints[j].X;
-			var y = (float)pathPoints[j].Y;
+			var x = pathPoints[j].X;
+			var y = pathPoints[j].Y;
 			var format = new StringFormat();
 			format.Alignment = StringAlignment.Center;
 			format.LineAlignment = StringAlignment.Center;
@@ -2508,22 +2482,22 @@ public sealed class SkyChartRenderer
 			g.DrawString(SkyModel.MarsFeatures[j].Name, font, brush, x, y, format);
 		}
 	}
-	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle)
+	private void DrawJupiterMoonShadows(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle)
 	{
 		if (!AppContext.Settings.PlanetMoons)
 		{
 			return;
 		}
-		var moons = ((Jupiter)SkyModel.Planets[5]).Moons;
+		var moons = ((Jupiter)SkyModel.Planets[(int)PlanetId.Jupiter]).Moons;
 		var matrix = new Matrix();
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var points = new PointF[4];
 		for (var i = 0; i < 4; i++)
 		{
 			points[i] = new PointF((float)(centerPoint.X + moons[i].ShadowRectangular.X *
-			                                             planetDiskAppearentSemidiameterInPixels * 0.5),
+			                                             planetSizeInPixels * 0.5),
 				(float)(centerPoint.Y -
-				        moons[i].ShadowRectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+				        moons[i].ShadowRectangular.Y * planetSizeInPixels * 0.5));
 		}
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(points);
@@ -2536,13 +2510,13 @@ public sealed class SkyChartRenderer
 			if (moons[j].ShadowRectangular.Z < 0.0 &&
 			    Math.Pow(moons[j].ShadowRectangular.X, 2.0) + Math.Pow(moons[j].ShadowRectangular.Y * 1.071374, 2.0) <= 1.0 + moons[j].ShadowSemiDiameter)
 			{
-				var num = planetDiskAppearentSemidiameterInPixels * moons[j].ShadowSemiDiameter;
+				var num = planetSizeInPixels * moons[j].ShadowSemiDiameter;
 				g.FillEllipse(Brushes.Black, (float)(pathPoints[j].X - num / 2.0),
 					(float)(pathPoints[j].Y - num / 2.0), (float)num, (float)num);
 			}
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		GalileanMoon galileanMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2553,8 +2527,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + galileanMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - galileanMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + galileanMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - galileanMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2564,8 +2538,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[5].Ecliptical.Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = MoonPositions.GetMoonAngularDiameter(galileanMoon.Index, SkyModel.Planets[(int)PlanetId.Jupiter].Ecliptical.Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		// A moon behind the disk (Z>0 and inside the flattened ellipse) is hidden.
 		var flag = galileanMoon.Rectangular.Z > 0.0 &&
 		           Math.Pow(galileanMoon.Rectangular.X, 2.0) +
@@ -2613,12 +2587,12 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"Moon_{galileanMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		SaturnianMoon saturnianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2629,8 +2603,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + saturnianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - saturnianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + saturnianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - saturnianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2639,8 +2613,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[6].Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = SaturnMoonCalculator.SaturnMoonAngularSize(saturnianMoon.Index, SkyModel.Planets[(int)PlanetId.Saturn].Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		if (saturnianMoon.Rectangular.Z > 0.0 && Math.Pow(saturnianMoon.Rectangular.X, 2.0) + Math.Pow(saturnianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
 			return;
@@ -2667,12 +2641,12 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"S_Moon_{saturnianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		UranianMoon uranianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2683,8 +2657,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + uranianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - uranianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + uranianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - uranianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2693,8 +2667,8 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var sizeInPixels = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[7].Distance);
-		double num = ArcsecondsToPixels(sizeInPixels);
+		var angularSize = UranusMoonCalc.GetMoonAngularSize(uranianMoon.Index, SkyModel.Planets[(int)PlanetId.Uranus].Distance);
+		double num = ArcsecondsToPixels(angularSize);
 		if (uranianMoon.Rectangular.Z > 0.0 && Math.Pow(uranianMoon.Rectangular.X, 2.0) + Math.Pow(uranianMoon.Rectangular.Y, 2.0) <= 1.0)
 		{
 			return;
@@ -2721,12 +2695,12 @@ public sealed class SkyChartRenderer
 		}
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"U_Moon_{uranianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
 	}
-	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetDiskAppearentSemidiameterInPixels, double Angle,
+	private void DrawPlanetMoon(Graphics g, Point centerPoint, double planetSizeInPixels, double Angle,
 		MartianMoon martianMoon)
 	{
 		if (!AppContext.Settings.PlanetMoons)
@@ -2737,8 +2711,8 @@ public sealed class SkyChartRenderer
 		matrix.RotateAt((float)Angle, centerPoint, MatrixOrder.Prepend);
 		var array = new PointF[3];
 		array[0] = new PointF(
-			(float)(centerPoint.X + martianMoon.Rectangular.X * planetDiskAppearentSemidiameterInPixels * 0.5),
-			(float)(centerPoint.Y - martianMoon.Rectangular.Y * planetDiskAppearentSemidiameterInPixels * 0.5));
+			(float)(centerPoint.X + martianMoon.Rectangular.X * planetSizeInPixels * 0.5),
+			(float)(centerPoint.Y - martianMoon.Rectangular.Y * planetSizeInPixels * 0.5));
 		var graphicsPath = new GraphicsPath();
 		graphicsPath.AddPolygon(array);
 		graphicsPath.Transform(matrix);
@@ -2756,7 +2730,7 @@ public sealed class SkyChartRenderer
 		g.FillEllipse(brush, pointF.X - 1f, pointF.Y - 1f, 2f, 2f);
 		if (AppContext.Settings.PlanetMoonLabels)
 		{
-			var brush2 = new SolidBrush(GetSchemaColor("colorMoonLabel"));
+			var brush2 = new SolidBrush(GetSchemaColor("ColorSolarSystemLabel"));
 			g.DrawString(AppContext.Translator.Translate($"M_Moon_{martianMoon.Index}"), new Font("Tahoma", 8f), brush2,
 				pointF.X + (float)(num / 2.0 * 0.7), pointF.Y + (float)(num / 2.0 * 0.7));
 		}
@@ -2773,19 +2747,19 @@ public sealed class SkyChartRenderer
 		}
 		switch (planet)
 		{
-			case 1:
+			case (int)PlanetId.Mercury:
 				return Brushes.LightGray;
-			case 2:
+			case (int)PlanetId.Venus:
 				return Brushes.White;
-			case 4:
+			case (int)PlanetId.Mars:
 				return Brushes.DarkRed;
-			case 5:
+			case (int)PlanetId.Jupiter:
 				return Brushes.LightYellow;
-			case 6:
+			case (int)PlanetId.Saturn:
 				return Brushes.LightYellow;
-			case 7:
+			case (int)PlanetId.Uranus:
 				return Brushes.LightGreen;
-			case 8:
+			case (int)PlanetId.Neptune:
 				return Brushes.LightSkyBlue;
 			default:
 				return Brushes.White;
@@ -2797,7 +2771,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstLine"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLine"));
 		pen.DashStyle = DashStyle.Dot;
 		PointF p = default;
 		PointF p2 = default;
@@ -2834,7 +2808,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstLabel"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLabel"));
 		// The font size goes inversely with the field, capped at 32. At 90° it is 8.
 		var num = (int)(800.0 / fieldOfView);
 		if (num > 32)
@@ -2877,7 +2851,7 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var pen = new Pen(GetSchemaColor("colorConstBorder"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationBorder"));
 		for (var i = 0; i < SkyModel.ConstellationBorders.Count - 1; i++)
 		{
 			// IsHighlighted marks a break between border polylines, so no segment joins across it.
@@ -2905,32 +2879,32 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		foreach (var ov in SkyModel.Satellites)
+		foreach (var satellite in SkyModel.Satellites)
 		{
 			// Eclipsed satellites, those below the horizon when Ground is on, and those fainter
 			// than the magnitude filter are skipped.
-			if ((!AppContext.Settings.SatellitesEclipsed && ov.IsEclipsed) || (AppContext.Settings.Ground && ov.Horisontal.Altitude < 0.0) || (AppContext.Settings.SatellitesUseMagFilter && ov.Magnitude > AppContext.Settings.SatellitesMagFilter))
+			if ((!AppContext.Settings.SatellitesEclipsed && satellite.IsEclipsed) || (AppContext.Settings.Ground && satellite.Horisontal.Altitude < 0.0) || (AppContext.Settings.SatellitesUseMagFilter && satellite.Magnitude > AppContext.Settings.SatellitesMagFilter))
 			{
 				continue;
 			}
-			var num = AstronomyMath.HorizontalAngularSeparation(ov.Horisontal, centerPoint.Horisontal);
+			var num = AstronomyMath.HorizontalAngularSeparation(satellite.Horisontal, centerPoint.Horisontal);
 			if (!(num >= GetFieldOfView() * 1.2))
 			{
-				var point = ToScreenPoint(ov.Horisontal);
-				DrawSatellite(g, ov, point);
+				var point = ToScreenPoint(satellite.Horisontal);
+				DrawSatellite(g, satellite, point);
 			}
 		}
 	}
-	private void DrawSatellite(Graphics g, Satellite sat, Point psat)
+	private void DrawSatellite(Graphics g, Satellite sat, Point point)
 	{
-		var pen = new Pen(GetSchemaColor("colorConstLabel"));
-		var pen2 = new Pen(GetSchemaColor("colorSatelliteLabelEclipsed"));
-		var brush = new SolidBrush(GetSchemaColor("colorSatellite"));
+		var pen = new Pen(GetSchemaColor("ColorConstellationLabel"));
+		var pen2 = new Pen(GetSchemaColor("ColorSatelliteLabelEclipsed"));
+		var brush = new SolidBrush(GetSchemaColor("ColorSatellite"));
 		var font = new Font("Tahoma", 8f);
-		g.FillEllipse(brush, psat.X - 1, psat.Y - 1, 2, 2);
+		g.FillEllipse(brush, point.X - 1, point.Y - 1, 2, 2);
 		if (AppContext.Settings.SatellitesLabels)
 		{
-			g.DrawString("<" + sat.Name, font, sat.IsEclipsed ? pen2.Brush : pen.Brush, psat);
+			g.DrawString("<" + sat.Name, font, sat.IsEclipsed ? pen2.Brush : pen.Brush, point);
 		}
 		visibleObjects.Add(sat);
 	}
@@ -2940,50 +2914,50 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		foreach (var ol in SkyModel.Stars)
+		foreach (var star in SkyModel.Stars)
 		{
-			if (ol.Empty || (AppContext.Settings.Ground && ol.Horisontal.Altitude < 0.0))
+			if (star.Empty || (AppContext.Settings.Ground && star.Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = GetStarSize(ol.Magnitude);
+			var num = GetStarSize(star.Magnitude);
 			if ((int)num > 0)
 			{
-				var num2 = AstronomyMath.AngularSeparation(ol.Equatorial, centerPoint.Equatorial);
+				var num2 = AstronomyMath.AngularSeparation(star.Equatorial, centerPoint.Equatorial);
 				if (!(num2 >= 1.2 * fieldOfView))
 				{
-					var point = ToScreenPoint(ol.Horisontal);
+					var point = ToScreenPoint(star.Horisontal);
 					// The spectral class is taken from the third character of SpectralClass, which
 					// therefore needs at least three characters. Empty or null means 'B'.
-					var spectralClass = (ol.SpectralClass != null && ol.SpectralClass != string.Empty)
-						? ol.SpectralClass.Substring(2, 1)[0]
+					var spectralClass = (star.SpectralClass != null && star.SpectralClass != string.Empty)
+						? star.SpectralClass.Substring(2, 1)[0]
 						: 'B';
 					var brush = GetStarBrush(spectralClass);
 					// In NightRed a sky-coloured halo one pixel wider separates black dots that
 					// touch.
 					if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 					{
-						g.FillEllipse(new SolidBrush(GetSchemaColor("colorSky")), (float)(point.X - num / 2f - 0.5),
+						g.FillEllipse(new SolidBrush(GetSchemaColor("ColorSky")), (float)(point.X - num / 2f - 0.5),
 							(float)(point.Y - num / 2f - 0.5), num + 1f, num + 1f);
 					}
-					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkMultipleStars && ol.MultipleCode != ' ')
+					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkMultipleStars && star.MultipleCode != ' ')
 					{
 						g.DrawLine(new Pen(brush), (float)(point.X - num / 2f - 1f), point.Y,
 							(float)(point.X + num / 2f + 1f), point.Y);
 					}
-					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkVariableStars && ol.NameVar != string.Empty)
+					if (AppContext.Settings.SchemaType == SchemaKind.NightRed && AppContext.Settings.MarkVariableStars && star.NameVar != string.Empty)
 					{
 						g.DrawEllipse(new Pen(brush), (float)(point.X - num / 2f - 1.5),
 							(float)(point.Y - num / 2f - 1.5), num + 3f, num + 3f);
 					}
 					g.FillEllipse(brush, (float)(point.X - num / 2f), (float)(point.Y - num / 2f), num, num);
-					visibleObjects.Add(ol);
-					DrawStarLabel(g, point, ol, num);
+					visibleObjects.Add(star);
+					DrawStarLabel(g, point, star, num);
 				}
 			}
 		}
 	}
-	private Brush GetStarBrush(char sc)
+	private Brush GetStarBrush(char spectralClass)
 	{
 		if (AppContext.Settings.SchemaType == SchemaKind.NightRed)
 		{
@@ -2997,7 +2971,7 @@ public sealed class SkyChartRenderer
 		{
 			return Brushes.White;
 		}
-		switch (sc)
+		switch (spectralClass)
 		{
 			case 'O':
 			case 'W':
@@ -3026,7 +3000,7 @@ public sealed class SkyChartRenderer
 		}
 		var num = 45;
 		var num2 = 45;
-		var brush = new SolidBrush(GetSchemaColor("colorApertureModeEditText"));
+		var brush = new SolidBrush(GetSchemaColor("ColorStarLabel"));
 		var font = new Font("Tahoma", 7f);
 		// Label priority is proper name, then Bayer/Flamsteed name with a constellation code, then
 		// the first three characters, then the variable name, then a catalogue label. Each step
@@ -3089,9 +3063,7 @@ public sealed class SkyChartRenderer
 		// straight to the screen centre.
 		if (num2 == 0.0 || double.IsNaN(num2))
 		{
-			var x = 0.0;
-			var num3 = 0.0;
-			return new Point((int)(screenCenter.X + x), (int)(screenCenter.Y - num3));
+			return screenCenter;
 		}
 		// The factor rad/sin(rad) stretches the orthographic offset to the equidistant length. At
 		// 60° it is about 1.047/0.866, or 1.209.
@@ -3172,7 +3144,7 @@ public sealed class SkyChartRenderer
 	{
 		for (var i = 0; i < SkyModel.Tracks.Count; i++)
 		{
-			var pen = new Pen(GetSchemaColor("colorTrajectory"));
+			var pen = new Pen(GetSchemaColor("ColorTrack"));
 			pen.DashStyle = DashStyle.Dash;
 			var font = new Font("Tahoma", 8f, FontStyle.Regular);
 			// num is the number of steps between time marks, at least one (the Moon's points are
@@ -3229,7 +3201,7 @@ public sealed class SkyChartRenderer
 		{
 			var point = ToScreenPoint(skyObject.Horisontal);
 			var num2 = 16f;
-			var pen = new Pen(GetSchemaColor("colorTelescope"));
+			var pen = new Pen(GetSchemaColor("ColorTelescopeAim"));
 			pen.DashStyle = DashStyle.Dash;
 			pen.Width = 2f;
 			g.DrawEllipse(pen, point.X - num2 / 2f, point.Y - num2 / 2f, num2, num2);
@@ -3243,36 +3215,36 @@ public sealed class SkyChartRenderer
 		{
 			return;
 		}
-		var brush = new SolidBrush(GetSchemaColor("colorMeteorLabel"));
+		var brush = new SolidBrush(GetSchemaColor("ColorMeteor"));
 		var pen = new Pen(brush);
-		foreach (var ou in SkyModel.Meteors)
+		foreach (var meteor in SkyModel.Meteors)
 		{
-			if ((AppContext.Settings.MeteorsOnlyActive && !ou.Active) || (AppContext.Settings.Ground && ou.Horisontal.Altitude < 0.0))
+			if ((AppContext.Settings.MeteorsOnlyActive && !meteor.Active) || (AppContext.Settings.Ground && meteor.Horisontal.Altitude < 0.0))
 			{
 				continue;
 			}
-			var num = AstronomyMath.AngularSeparation(ou.Equatorial, centerPoint.Equatorial);
+			var num = AstronomyMath.AngularSeparation(meteor.Equatorial, centerPoint.Equatorial);
 			if (!(num >= 1.2 * GetFieldOfView()))
 			{
-				var point = ToScreenPoint(ou.Horisontal);
+				var point = ToScreenPoint(meteor.Horisontal);
 				g.DrawLine(pen, point.X - 3, point.Y - 3, point.X + 3, point.Y + 3);
 				g.DrawLine(pen, point.X - 3, point.Y + 3, point.X + 3, point.Y - 3);
 				if (AppContext.Settings.MeteorsLabels)
 				{
-					var empty = string.Empty;
+					var label = string.Empty;
 					switch (AppContext.Settings.MeteorsLabelsType)
 					{
 						case 1:
-							empty = ou.Code;
+							label = meteor.Code;
 							break;
 						default:
-							empty = ou.Name;
+							label = meteor.Name;
 							break;
 					}
-					g.DrawString(empty, new Font("Tahoma", 7f), brush, point.X + 5,
+					g.DrawString(label, new Font("Tahoma", 7f), brush, point.X + 5,
 						point.Y + 5);
 				}
-				visibleObjects.Add(ou);
+				visibleObjects.Add(meteor);
 			}
 		}
 	}

@@ -34,7 +34,7 @@ public sealed partial class ObserverLocationForm : Form
 	private System.Windows.Forms.Button Button1;
 	private Observer iLoc;
 	private bool iDontHandleEvents;
-	private readonly ItemPickerForm lLocate = new ItemPickerForm();
+	private readonly ItemPickerForm locationPicker = new ItemPickerForm();
 
 	public ObserverLocationForm()
 	{
@@ -89,7 +89,7 @@ public sealed partial class ObserverLocationForm : Form
 		// The map image and the town picker are the form's own; the picture box disposes neither.
 		if (disposing) {
 			iMap.Image.Dispose();
-			lLocate.Dispose();
+			locationPicker.Dispose();
 		}
 		base.Dispose(disposing);
 	}
@@ -196,7 +196,7 @@ public sealed partial class ObserverLocationForm : Form
 		degNS.Name = "degNS";
 		degNS.Size = new System.Drawing.Size(57, 20);
 		degNS.TabIndex = 1;
-		degNS.ValueChanged += new System.EventHandler(ThrocherReset);			
+		degNS.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// sRadio
@@ -208,7 +208,7 @@ public sealed partial class ObserverLocationForm : Form
 		sRadio.TabIndex = 5;
 		sRadio.Text = "South";
 		sRadio.UseVisualStyleBackColor = true;
-		sRadio.CheckedChanged += new System.EventHandler(ThrocherReset);			
+		sRadio.CheckedChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// minNS
@@ -222,7 +222,7 @@ public sealed partial class ObserverLocationForm : Form
 		minNS.Name = "minNS";
 		minNS.Size = new System.Drawing.Size(57, 20);
 		minNS.TabIndex = 2;
-		minNS.ValueChanged += new System.EventHandler(ThrocherReset);			
+		minNS.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// nRadio
@@ -236,7 +236,7 @@ public sealed partial class ObserverLocationForm : Form
 		nRadio.TabStop = true;
 		nRadio.Text = "North";
 		nRadio.UseVisualStyleBackColor = true;
-		nRadio.CheckedChanged += new System.EventHandler(ThrocherReset);			
+		nRadio.CheckedChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// secNS
@@ -250,7 +250,7 @@ public sealed partial class ObserverLocationForm : Form
 		secNS.Name = "secNS";
 		secNS.Size = new System.Drawing.Size(57, 20);
 		secNS.TabIndex = 3;
-		secNS.ValueChanged += new System.EventHandler(ThrocherReset);			
+		secNS.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// label32
@@ -298,7 +298,7 @@ public sealed partial class ObserverLocationForm : Form
 		label30.Name = "label30";
 		label30.Size = new System.Drawing.Size(234, 20);
 		label30.TabIndex = 9;
-		label30.TextChanged += new System.EventHandler(iTownText);			
+		label30.TextChanged += new System.EventHandler(OnNameTextChanged);			
 
 		// 
 		// label31
@@ -364,7 +364,7 @@ public sealed partial class ObserverLocationForm : Form
 		cbGMT.Name = "cbGMT";
 		cbGMT.Size = new System.Drawing.Size(234, 21);
 		cbGMT.TabIndex = 17;
-		cbGMT.SelectedIndexChanged += new System.EventHandler(ThrocherReset);			
+		cbGMT.SelectedIndexChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// longGroup
@@ -396,7 +396,7 @@ public sealed partial class ObserverLocationForm : Form
 		degEW.Name = "degEW";
 		degEW.Size = new System.Drawing.Size(57, 20);
 		degEW.TabIndex = 1;
-		degEW.ValueChanged += new System.EventHandler(ThrocherReset);			
+		degEW.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// wRadio
@@ -408,7 +408,7 @@ public sealed partial class ObserverLocationForm : Form
 		wRadio.TabIndex = 5;
 		wRadio.Text = "West";
 		wRadio.UseVisualStyleBackColor = true;
-		wRadio.CheckedChanged += new System.EventHandler(ThrocherReset);			
+		wRadio.CheckedChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// minEW
@@ -422,7 +422,7 @@ public sealed partial class ObserverLocationForm : Form
 		minEW.Name = "minEW";
 		minEW.Size = new System.Drawing.Size(57, 20);
 		minEW.TabIndex = 2;
-		minEW.ValueChanged += new System.EventHandler(ThrocherReset);			
+		minEW.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// eRadio
@@ -436,7 +436,7 @@ public sealed partial class ObserverLocationForm : Form
 		eRadio.TabStop = true;
 		eRadio.Text = "East";
 		eRadio.UseVisualStyleBackColor = true;
-		eRadio.CheckedChanged += new System.EventHandler(ThrocherReset);			
+		eRadio.CheckedChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// secEW
@@ -450,7 +450,7 @@ public sealed partial class ObserverLocationForm : Form
 		secEW.Name = "secEW";
 		secEW.Size = new System.Drawing.Size(57, 20);
 		secEW.TabIndex = 3;
-		secEW.ValueChanged += new System.EventHandler(ThrocherReset);			
+		secEW.ValueChanged += new System.EventHandler(OnFieldChanged);			
 
 		// 
 		// iMap

@@ -101,7 +101,7 @@ public sealed partial class ObserverLocationForm : Form
 	/// <summary>
 	/// User changes data
 	/// </summary>
-	private void ThrocherReset(object sender, System.EventArgs e)
+	private void OnFieldChanged(object sender, System.EventArgs e)
 	{
 		// UpdateDialog sets spinners and radios one by one; without this guard each change would
 		// write a half-updated position back into iLoc.
@@ -133,9 +133,9 @@ public sealed partial class ObserverLocationForm : Form
 
 	private void ShowTown(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		lLocate.SelectEntry(iLoc);
-		if (lLocate.ShowDialog() == DialogResult.OK) {
-			iLoc = lLocate.GetSelectedEntry();
+		locationPicker.SelectEntry(iLoc);
+		if (locationPicker.ShowDialog() == DialogResult.OK) {
+			iLoc = locationPicker.GetSelectedEntry();
 			UpdateDialog();
 		}
 	}
@@ -153,7 +153,7 @@ public sealed partial class ObserverLocationForm : Form
 	/// <summary>
 	/// Typing in town find
 	/// </summary>
-	private void iTownText(object sender, System.EventArgs e)
+	private void OnNameTextChanged(object sender, System.EventArgs e)
 	{
 		iLoc.SetName(label30.Text);
 	}

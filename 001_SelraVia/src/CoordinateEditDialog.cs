@@ -5,24 +5,24 @@ using SelraVia.Core.Coordinates;
 
 public sealed partial class CoordinateEditDialog : Form
 {
-	private CrdsEquatorial CrdsAndSpherical;
-	private CrdsHorizontal CrdsHorAndSpherical;
+	private CrdsEquatorial equatorial;
+	private CrdsHorizontal horizontal;
 	// The signs of declination and altitude, which the degree fields cannot show between -1° and 0°.
 	private bool deltaNegative;
 	private bool altitudeNegative;
 	
-	public CoordinateEditDialog(CrdsEquatorial coordinates, bool Toolstrip)
+	public CoordinateEditDialog(CrdsEquatorial coordinates, bool showToolbar)
 	{
 		InitializeComponent();
 		
-		InDegree((CrdsEquatorial)coordinates.Clone());
+		ShowCoordinates((CrdsEquatorial)coordinates.Clone());
 		
-		TL.Visible = Toolstrip;
+		TL.Visible = showToolbar;
 		// The form shrinks by the hidden toolbar's height.
-		if (!Toolstrip) 
+		if (!showToolbar) 
 		    this.Height -= TL.Height;
 					
-		UserInputs();
+		ReadFields();
 		
 		AppContext.Translator.Translate(this);
 		TSMIEquatorial.Text = AppContext.Translator.Translate("_MSG_EQUATORIAL_");
@@ -33,25 +33,25 @@ public sealed partial class CoordinateEditDialog : Form
 	public CoordinateEditDialog(CrdsEquatorial coordinates) : this(coordinates, false) {}
 	
 	public CrdsEquatorial GetEquatorialCoords() {
-		return CrdsAndSpherical;
+		return equatorial;
 	}
-	private void InDegree(CrdsEquatorial coordinates) {
+	private void ShowCoordinates(CrdsEquatorial coordinates) {
 		
-		CrdsAndSpherical = coordinates;
+		equatorial = coordinates;
 		
 		int    units    = 0;
 		int    minutes  = 0;
 		double seconds  = 0.0d;
 		bool   negative = false;
 		
-		AstronomyMath.DegreesToHms(CrdsAndSpherical.Alpha,out units, out minutes, out seconds);
+		AstronomyMath.DegreesToHms(equatorial.Alpha,out units, out minutes, out seconds);
 		// Whole hours go into NumAlphaSec and the seconds, cut to a whole number, into
 		// NumAlphaHour; 10.7 s shows as 10.
 		NumAlphaSec.Value  = (decimal)units;
 		NumAlphaMin.Value  = (decimal)minutes;
 		NumAlphaHour.Value = (decimal)(int)seconds;
 
-		AstronomyMath.DegreesToSignedDms(CrdsAndSpherical.Delta,out units, out minutes, out seconds, out negative);
+		AstronomyMath.DegreesToSignedDms(equatorial.Delta,out units, out minutes, out seconds, out negative);
 		// The sign rides on the degree field NumDeltaSec, whose range is -89 to 89, and is kept
 		// apart for a zero degree part.
 		NumDeltaSec.Value  = units * (negative ? -1 : 1);
@@ -61,30 +61,30 @@ public sealed partial class CoordinateEditDialog : Form
 	}
 	
 	private CrdsHorizontal GetHorizontalCoords() {
-		return CrdsHorAndSpherical;
+		return horizontal;
 	}
-	private void InDegree(CrdsHorizontal coordinates) {
+	private void ShowCoordinates(CrdsHorizontal coordinates) {
 		
-		CrdsHorAndSpherical = coordinates;
+		horizontal = coordinates;
 		
 		int    units    = 0;
 		int    minutes  = 0;
 		double seconds  = 0.0d;
 		bool   negative = false;
 		
-		AstronomyMath.DegreesToDms(CrdsHorAndSpherical.Azimuth,out units, out minutes, out seconds);
+		AstronomyMath.DegreesToDms(horizontal.Azimuth,out units, out minutes, out seconds);
 		NumAzimuthSec.Value = (decimal)units;
 		NumAzimuthMin.Value = (decimal)minutes;
 		NumAzimuthDeg.Value = (decimal)(int)seconds;
 		
-		AstronomyMath.DegreesToSignedDms(CrdsHorAndSpherical.Altitude,out units, out minutes, out seconds, out negative);
+		AstronomyMath.DegreesToSignedDms(horizontal.Altitude,out units, out minutes, out seconds, out negative);
 		NumAltitudeSec.Value = units * (negative ? -1 : 1);
 		altitudeNegative = negative;
 		NumAltitudeMin.Value = minutes;
 		NumAltitudeDeg.Value = (decimal)(int)seconds;
 	}
 	
-	private void UserInputs()
+	private void ReadFields()
 	{			
 		if (TSMIEquatorial.Checked)
 		{
@@ -96,26 +96,26 @@ public sealed partial class CoordinateEditDialog : Form
 			crds.Alpha = AstronomyMath.HmsToDegrees(h, m, s);
 			crds.Delta = AstronomyMath.DmsToDegrees(Math.Abs(d), mD, sD, (d<0 || (d==0 && deltaNegative)));
 			
-			InDegree(crds);
+			ShowCoordinates(crds);
 			
 			// The horizontal fields are filled from the equatorial value just stored, for the
 			// location and sidereal time at this call.
-			InDegree(AstronomyMath.EquatorialToHorizontal(GetEquatorialCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
+			ShowCoordinates(AstronomyMath.EquatorialToHorizontal(GetEquatorialCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
 		}
 		// Not an else: ChangeMode keeps exactly one item checked, so only one branch runs.
 		if (TSMIHorizontal.Checked)
 		{
-			int s  = (int)NumAltitudeSec.Value; int m = (int)NumAltitudeMin.Value; int h = (int)NumAltitudeDeg.Value;
-			int mD = (int)NumAzimuthSec.Value;  int sD = (int)NumAzimuthMin.Value; double d = (int)NumAzimuthDeg.Value;
+			int d  = (int)NumAltitudeSec.Value; int m = (int)NumAltitudeMin.Value; int s = (int)NumAltitudeDeg.Value;
+			int azD = (int)NumAzimuthSec.Value; int azM = (int)NumAzimuthMin.Value; double azS = (int)NumAzimuthDeg.Value;
 			
 			CrdsHorizontal crdsHor = new CrdsHorizontal();
 			
-			crdsHor.Altitude = AstronomyMath.DmsToDegrees(Math.Abs(s), m, h, (s<0 || (s==0 && altitudeNegative)));
-			crdsHor.Azimuth  = AstronomyMath.DmsToNormalizedDegrees(mD, sD, d);
+			crdsHor.Altitude = AstronomyMath.DmsToDegrees(Math.Abs(d), m, s, (d<0 || (d==0 && altitudeNegative)));
+			crdsHor.Azimuth  = AstronomyMath.DmsToNormalizedDegrees(azD, azM, azS);
 			
-			InDegree(crdsHor);
+			ShowCoordinates(crdsHor);
 			
-			InDegree(AstronomyMath.HorizontalToEquatorialAt(GetHorizontalCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
+			ShowCoordinates(AstronomyMath.HorizontalToEquatorialAt(GetHorizontalCoords(),AppContext.Settings.Location,SkyModel.GetSiderealTime()));
 		}
 	}
 	
@@ -123,7 +123,7 @@ public sealed partial class CoordinateEditDialog : Form
 	{
 		// The fields are read again, so the caller gets what is on screen; in horizontal mode this
 		// also refreshes the equatorial result.
-		UserInputs();
+		ReadFields();
 		DialogResult = DialogResult.OK;
 	}
 	
@@ -133,7 +133,7 @@ public sealed partial class CoordinateEditDialog : Form
 		if ((sender as ToolStripMenuItem).Checked) return;
 		
 		// The group still shown is read first, so what was typed there fills the other group.
-		UserInputs();
+		ReadFields();
 		
 		TSMIEquatorial.Checked = false;
 		TSMIHorizontal.Checked = false;

@@ -205,7 +205,7 @@ public sealed partial class EphemerisExportForm : Form
 		spaceObjectBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 		spaceObjectBox.Location = new Point(161, 11);
 		spaceObjectBox.Name = StringResources.Lookup(-53534582);
-		spaceObjectBox.SetModified(false);
+		spaceObjectBox.SetSolarSystemOnly(false);
 		spaceObjectBox.SetCurrentItem(null);
 		spaceObjectBox.Size = new Size(138, 22);
 		spaceObjectBox.TabIndex = 8;

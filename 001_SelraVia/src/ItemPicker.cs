@@ -6,9 +6,9 @@ using System.Windows.Forms;
 
 public sealed class ItemPicker : ActionLinkControl
 {
-	private EventHandler whenTextChanged;
-	private bool isEditable;
-	private MagnitudePoint curLocation;
+	private EventHandler itemChanged;
+	private bool solarSystemOnly;
+	private MagnitudePoint currentItem;
 	private System.ComponentModel.IContainer components;
 
 	public ItemPicker()
@@ -19,24 +19,24 @@ public sealed class ItemPicker : ActionLinkControl
 		// already-subscribed change handler is not yet present.
 		SetCurrentItem(null);
 		ActionButton.Image = LocalizedResources.LoadBitmapResource02();
-		AddClicked(new EventHandler(btnEditLocation_Click));
+		AddClicked(new EventHandler(OnActionClicked));
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void AddChanged(EventHandler value)
 	{
-		whenTextChanged = (EventHandler)System.Delegate.Combine(whenTextChanged, value);
+		itemChanged = (EventHandler)System.Delegate.Combine(itemChanged, value);
 	}
 
 	[MethodImpl(MethodImplOptions.Synchronized)]
 	public void RemoveChanged(EventHandler value)
 	{
-		whenTextChanged = (EventHandler)System.Delegate.Remove(whenTextChanged, value);
+		itemChanged = (EventHandler)System.Delegate.Remove(itemChanged, value);
 	}
 
-	private void btnEditLocation_Click(object sender, EventArgs e)
+	private void OnActionClicked(object sender, EventArgs e)
 	{
-		ObjectSearchForm f = new ObjectSearchForm(isEditable);
+		ObjectSearchForm f = new ObjectSearchForm(solarSystemOnly);
 
 		if (f.ShowDialog() == DialogResult.OK) {
 			// The selected item is deep-cloned so later edits inside the dialog's list do not
@@ -45,32 +45,32 @@ public sealed class ItemPicker : ActionLinkControl
 		}
 	}
 
-	public bool GetModified()
+	public bool GetSolarSystemOnly()
 	{
-		return isEditable;
+		return solarSystemOnly;
 	}
 
-	public void SetModified(bool value)
+	public void SetSolarSystemOnly(bool value)
 	{
-		isEditable = value;
+		solarSystemOnly = value;
 	}
 
 	public MagnitudePoint GetCurrentItem()
 	{
-		return curLocation;
+		return currentItem;
 	}
 
 	/// <summary>
 	/// Null is allowed and shows the placeholder; the label is refreshed before change handlers
 	/// run, so they see the new text.
 	/// </summary>
-	public void SetCurrentItem(MagnitudePoint loc)
+	public void SetCurrentItem(MagnitudePoint item)
 	{
-		curLocation = loc;
-		// Reads the overridden Text property, which derives the display string from curLocation.
+		currentItem = item;
+		// Reads the overridden Text property, which derives the display string from currentItem.
 		InfoLink.Text = Text;
-		if ((whenTextChanged != null)) {
-			whenTextChanged(this, new EventArgs());
+		if (itemChanged != null) {
+			itemChanged(this, new EventArgs());
 		}
 	}
 
@@ -82,16 +82,16 @@ public sealed class ItemPicker : ActionLinkControl
 			if (this.DesignMode)
 				return "location";
 
-			if (curLocation == null) {
+			if (currentItem == null) {
 				return StringResources.Lookup(-53488645) + AppContext.Translator.Translate(StringResources.Lookup(-53534047)) + StringResources.Lookup(-53537434);
 			}
 
 			// Only the first entry of the description is shown.
-			return AppContext.GetObjectNames(curLocation)[0];
+			return AppContext.GetObjectNames(currentItem)[0];
 		}
 	}
 
-	private void lblMain_TextChanged(object sender, EventArgs e)
+	private void ActionButton_Click(object sender, EventArgs e)
 	{
 	}
 	override protected void Dispose(bool disposing)
@@ -105,7 +105,7 @@ public sealed class ItemPicker : ActionLinkControl
 	private void InitializeComponent()
 	{
 		this.SuspendLayout();
-		ActionButton.Click += new System.EventHandler(lblMain_TextChanged);
+		ActionButton.Click += new System.EventHandler(ActionButton_Click);
 		//
 		//ItemPicker
 		//

@@ -325,7 +325,7 @@ private void InitializeComponent ()
 	this.stepGroupBox.TabStop = false;
 	this.objectPicker.Location = new System.Drawing.Point (115, 12);
 	this.objectPicker.Name = StringResources.Lookup (-53534582);
-	this.objectPicker.SetModified (true);
+	this.objectPicker.SetSolarSystemOnly (true);
 	this.objectPicker.SetCurrentItem (null);
 	this.objectPicker.Size = new System.Drawing.Size (138, 22);
 	this.objectPicker.TabIndex = 2;

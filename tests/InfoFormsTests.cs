@@ -140,7 +140,7 @@ public class InfoFormsTests
 		var form = new EphemerisExportForm(SkyModel.Moon);
 		Field<TimeDisplayControl>(form, "jdTime1").SetJulianDate(2460000.5);
 		Field<TimeDisplayControl>(form, "jdTime2").SetJulianDate(2460001.5);
-		Field<LocationControl>(form, "parametersBox").SetLocation(new Interval(6, TimeUnit.Hour));
+		Field<LocationControl>(form, "parametersBox").SetInterval(new Interval(6, TimeUnit.Hour));
 		form.Show();
 		string text = ViewerText(() => Field<Button>(form, "calculateButton").PerformClick());
 		form.Dispose();

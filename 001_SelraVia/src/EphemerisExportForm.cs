@@ -44,7 +44,7 @@ public sealed partial class EphemerisExportForm : Form
 
 		spaceObjectBox.SetCurrentItem(ObjectCloner.DeepClone<MagnitudePoint>(spaceObject));
 
-		parametersBox.SetLocation(
+		parametersBox.SetInterval(
 			new Interval(
 				1.0,
 				TimeUnit.Hour
@@ -198,7 +198,7 @@ public sealed partial class EphemerisExportForm : Form
 		parametersBox.Name = StringResources.Lookup(-53534536);
 		parametersBox.Size = new Size(138, 22);
 		parametersBox.TabIndex = 39;
-		parametersBox.SetLocation(null);
+		parametersBox.SetInterval(null);
 		//
 		// spaceObjectBox
 		//
@@ -424,7 +424,7 @@ public sealed partial class EphemerisExportForm : Form
 
 		// The step is in days, so the default one-hour step is 1/24; over a 1-day span that gives
 		// 24 rows.
-		var interval = parametersBox.GetLocation().ToDays();
+		var interval = parametersBox.GetInterval().ToDays();
 		var so = spaceObjectBox.GetCurrentItem();
 
 		var sun = new Sun();

@@ -6,7 +6,7 @@ public sealed class LocationControl : ActionLinkControl
 {
     private System.ComponentModel.IContainer components;
 
-    private Interval location;
+    private Interval interval;
 
     public LocationControl()
     {
@@ -30,24 +30,24 @@ public sealed class LocationControl : ActionLinkControl
 
     private void OnActionClicked(object sender, System.EventArgs e)
     {
-        var window = new StretchSettingsDialog(GetLocation());
+        var window = new StretchSettingsDialog(GetInterval());
         if (window.ShowDialog() == System.Windows.Forms.DialogResult.OK)
-            SetLocation(window.GetSettings());
+            SetInterval(window.GetInterval());
     }
 
-    public Interval GetLocation()
+    public Interval GetInterval()
     {
-        return this.location;
+        return this.interval;
     }
 
     /// <summary>
     /// Null is allowed and shows as an empty link.
     /// </summary>
-    public void SetLocation(Interval value)
+    public void SetInterval(Interval value)
     {
-        this.location = value;
-        this.InfoLink.Text = this.location != null
-                        ? this.location.ToString() : string.Empty;
+        this.interval = value;
+        this.InfoLink.Text = this.interval != null
+                        ? this.interval.ToString() : string.Empty;
     }
 
     /// <summary>
@@ -62,7 +62,7 @@ public sealed class LocationControl : ActionLinkControl
             if (DesignMode)
                 return StringResources.Lookup(-53493146);
 
-            Interval current = GetLocation();
+            Interval current = GetInterval();
             return current != null
                    ? current.GetAmount().ToString()
                    : string.Empty;

@@ -138,7 +138,7 @@ public sealed class MainForm : Form
 	{
 		using (StretchSettingsDialog dialog = new StretchSettingsDialog(SkyModel.GetTimeFlow()))
 			if (dialog.ShowDialog(this) == DialogResult.OK)
-				SkyModel.SetTimeFlow(dialog.GetSettings());
+				SkyModel.SetTimeFlow(dialog.GetInterval());
 	}
 
 	private void FindObject()

@@ -25,16 +25,16 @@ public sealed class StretchSettingsDialog : Form
     unit.Items.Add(AppContext.Translator.Translate("AxisArcSec"));
     unit.Items.Add(AppContext.Translator.Translate(StringResources.Lookup(-53491345)));
     // With no interval given, the dialog starts at 1 hour.
-    SetSettings(c==null?new Interval(1.0,TimeUnit.Hours):c);
+    SetInterval(c==null?new Interval(1.0,TimeUnit.Hours):c);
     AppContext.Translator.Translate(this);
   }
 
-  public Interval GetSettings()
+  public Interval GetInterval()
   {
     return new Interval((double)value.Value,(TimeUnit)unit.SelectedIndex);
   }
 
-  public void SetSettings(Interval c)
+  public void SetInterval(Interval c)
   {
     unit.SelectedIndex=(int)c.GetUnit();
     // The value must lie in 0 to 1000, the control's range, or NumericUpDown throws.

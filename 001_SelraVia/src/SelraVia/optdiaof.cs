@@ -346,7 +346,7 @@ private void InitializeComponent ()
 	this.stepControl.Name = StringResources.Lookup (-53490574);
 	this.stepControl.Size = new System.Drawing.Size (138, 22);
 	this.stepControl.TabIndex = 10;
-	this.stepControl.SetLocation (null);
+	this.stepControl.SetInterval (null);
 	this.AutoScaleDimensions = new System.Drawing.SizeF (6, 13);
 	this.AutoScaleMode = AutoScaleMode.Font;
 	this.ClientSize = new System.Drawing.Size (274, 235);
@@ -421,7 +421,7 @@ private void OkButton_Click (object sender, EventArgs e)
 		}
 		this.options.StartTime = this.startTimeControl.GetJulianDate ();
 		this.options.EndTime = this.endTimeControl.GetJulianDate ();
-		this.options.Step = this.stepControl.GetLocation ();
+		this.options.Step = this.stepControl.GetInterval ();
 		// Stores a deep copy so that later changes to the item held by the picker do not reach the
 		// saved options.
 		this.options.Observer = ObjectCloner.DeepClone<MagnitudePoint> (this.objectPicker.GetCurrentItem ());
@@ -440,7 +440,7 @@ private void LoadOptions ()
 	AppContext.Translator.Translate (this);
 	if (this.options != null)
 	{
-		this.stepControl.SetLocation (this.options.Step);
+		this.stepControl.SetInterval (this.options.Step);
 		this.startTimeControl.SetJulianDate (this.options.StartTime);
 		this.endTimeControl.SetJulianDate (this.options.EndTime);
 		// When options are given, this replaces any item picked by a constructor before
@@ -452,7 +452,7 @@ private void LoadOptions ()
 	{
 		// Defaults without options: a one-hour step and a window running from now to one day
 		// later, which passes the one-hour minimum.
-		this.stepControl.SetLocation (new Interval (1.0, TimeUnit.Hours));
+		this.stepControl.SetInterval (new Interval (1.0, TimeUnit.Hours));
 		this.startTimeControl.SetJulianDate (SkyModel.GetJulianDay ());
 		this.endTimeControl.SetJulianDate (SkyModel.GetJulianDay () + 1.0);
 	}

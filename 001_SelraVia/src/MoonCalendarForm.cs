@@ -65,7 +65,7 @@ public sealed class MoonCalendarForm : Form
         this.btnPrev.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnPrev.Name = "btnPrev";
         this.btnPrev.Size = new System.Drawing.Size(23, 22);
-        this.btnPrev.Click += new System.EventHandler(this.button1_Click);
+        this.btnPrev.Click += new System.EventHandler(this.btnPrev_Click);
         // 
         // dtTime
         // 
@@ -81,7 +81,7 @@ public sealed class MoonCalendarForm : Form
         this.btnNext.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnNext.Name = "btnNext";
         this.btnNext.Size = new System.Drawing.Size(23, 22);
-        this.btnNext.Click += new System.EventHandler(this.button3_Click);
+        this.btnNext.Click += new System.EventHandler(this.btnNext_Click);
 
         // 
         // panel1
@@ -139,7 +139,7 @@ public sealed class MoonCalendarForm : Form
         this.ShowInTaskbar = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "LunarPhaseForm";
-        this.Resize += new System.EventHandler(this.Form1_Resize);
+        this.Resize += new System.EventHandler(this.MoonCalendarForm_Resize);
         ((System.ComponentModel.ISupportInitialize)(this.tabDate)).EndInit();
         this.toolStripMain.ResumeLayout(false);
         this.toolStripMain.PerformLayout();
@@ -200,16 +200,16 @@ public sealed class MoonCalendarForm : Form
         canvas = Graphics.FromImage(tabDate.Image);
 
         canvas.SmoothingMode = SmoothingMode.AntiAlias;
-        btnNext_Click();
+        DrawMonth();
     }
     #endregion
 
     private void MoonCalendarForm_timeSelectionChanged(object sender, EventArgs e)
     {
-        btnNext_Click();
+        DrawMonth();
     }
 
-    private void btnNext_Click()
+    private void DrawMonth()
     {
         tabDate.Visible = false;
 
@@ -267,7 +267,7 @@ public sealed class MoonCalendarForm : Form
         imgEmptyMoon.Dispose();
 
         tabDate.Visible = true;
-        Form1_Resize(this, new EventArgs());
+        MoonCalendarForm_Resize(this, new EventArgs());
         this.Refresh();
     }
 
@@ -316,16 +316,16 @@ public sealed class MoonCalendarForm : Form
         CalendarDate rise = new CalendarDate(point.SemiMajorAxis);
         rise = AppContext.Settings.UniversalToLocalTime(rise);
 
-        string surriseTime = rise.IsUndefined() || rise.IsInfinite() ? "N/A" : AppContext.FormatTime(rise);
+        string riseTime = rise.IsUndefined() || rise.IsInfinite() ? "N/A" : AppContext.FormatTime(rise);
 
         CalendarDate set = new CalendarDate(point.Inclination);
         set = AppContext.Settings.UniversalToLocalTime(set);
-        string surriseTime2 = set.IsUndefined() || set.IsInfinite() ? "N/A" : AppContext.FormatTime(set);
+        string setTime = set.IsUndefined() || set.IsInfinite() ? "N/A" : AppContext.FormatTime(set);
 
         canvas.DrawString(AppContext.Translator.Translate("Rise"), fontEvents, penInMonth.Brush, (drawPoint.X + 5), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))));
-        canvas.DrawString(surriseTime, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))), format);
+        canvas.DrawString(riseTime, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 2 : 1))), format);
         canvas.DrawString(AppContext.Translator.Translate("Set"), fontEvents, penInMonth.Brush, (drawPoint.X + 5), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 1 : 2))));
-        canvas.DrawString(surriseTime2, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 1 : 2))), format);
+        canvas.DrawString(setTime, fontEvents, penInMonth.Brush, (drawPoint.X + tabDateW - 2), (drawPoint.Y + (tabDateH - sizeTextMinusHeaderH * (threeEvents ? 1 : 2))), format);
 
         if (Math.Abs(syzygyNew - currDate) > 14)
         {
@@ -395,12 +395,12 @@ public sealed class MoonCalendarForm : Form
     private double syzygyFirstQuarter;
     private double syzygyThirdQuarter;
 
-    private Point GetPosition(int daNum)
+    private Point GetPosition(int day)
     {
         Point ret = new Point()
         {
-            X = borderX + ((weekDayOfFirstDay + daNum) % 7) * tabDateW,
-            Y = headerH + (int)((weekDayOfFirstDay + daNum) / 7.0f) * tabDateH
+            X = borderX + ((weekDayOfFirstDay + day) % 7) * tabDateW,
+            Y = headerH + (int)((weekDayOfFirstDay + day) / 7.0f) * tabDateH
         };
 
         return ret;
@@ -464,7 +464,7 @@ public sealed class MoonCalendarForm : Form
         format.Dispose();
     }
 
-    private void button1_Click(object sender, EventArgs e)
+    private void btnPrev_Click(object sender, EventArgs e)
     {
         CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetJulianDate()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() - 1, tempDate.GetYear());
@@ -472,14 +472,14 @@ public sealed class MoonCalendarForm : Form
     }
 
 
-    private void button3_Click(object sender, EventArgs e)
+    private void btnNext_Click(object sender, EventArgs e)
     {
         CalendarDate tempDate = AppContext.Settings.UniversalToLocalTime(new CalendarDate(dtTime.GetHostedControl().GetJulianDate()));
         CalendarDate date = new CalendarDate(1, tempDate.GetMonth() + 1, tempDate.GetYear());
         dtTime.GetHostedControl().SetJulianDate(AstronomyMath.JulianDayOfDate(AppContext.Settings.LocalToUniversalTime(date)));
     }
 
-    private void Form1_Resize(object sender, EventArgs e)
+    private void MoonCalendarForm_Resize(object sender, EventArgs e)
     {
         int deltaXCompesate = (panel2.Height < tabDate.Height) ? 10 : 0;
 

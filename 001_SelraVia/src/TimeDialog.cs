@@ -50,9 +50,9 @@ using System.ComponentModel;
           this.lblMonth.Location = this.lblDay.Location;
           // Keeps the combo's right edge while it moves into the day slot. With the designer
           // layout the right edge is 75 + 61 = 136, so at Left 7 the width becomes 129.
-          int num = this.cboDateMonth.Left + this.cboDateMonth.Width;
+          int rightEdge = this.cboDateMonth.Left + this.cboDateMonth.Width;
           this.cboDateMonth.Location = this.numDateDay.Location;
-          this.cboDateMonth.Width = num - this.cboDateMonth.Left;
+          this.cboDateMonth.Width = rightEdge - this.cboDateMonth.Left;
         }
       }
       // Order matters. Filling the month list selects index 0, which raises update and stores a
@@ -417,32 +417,32 @@ using System.ComponentModel;
     private void UpdateSelectedDateDayRange()
     {
       bool isLeapYear = AstronomyMath.IsGregorianLeapYear(Convert.ToInt32(this.numDateYear.Value));
-      int num2 = this.cboDateMonth.SelectedIndex + 1;
-      int num3 = 0x1f;
-      if (isLeapYear && (num2 == 2))
+      int month = this.cboDateMonth.SelectedIndex + 1;
+      int maxDay = 0x1f;
+      if (isLeapYear && (month == 2))
       {
-        num3 = 0x1d;
+        maxDay = 0x1d;
       }
-      if (!isLeapYear && (num2 == 2))
+      if (!isLeapYear && (month == 2))
       {
-        num3 = 0x1c;
+        maxDay = 0x1c;
       }
-      if (num2 == 4)
+      if (month == 4)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 6)
+      if (month == 6)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 9)
+      if (month == 9)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 11)
+      if (month == 11)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      this.numDateDay.Maximum = num3;
+      this.numDateDay.Maximum = maxDay;
     }
   }

@@ -63,7 +63,7 @@ public sealed partial class EphemerisExportForm
 			caption = text;
 		}
 
-		public void AddHeader(ExportTable table)
+		public void SetHeader(ExportTable table)
 		{
 			header = table;
 		}
@@ -73,7 +73,7 @@ public sealed partial class EphemerisExportForm
 			rows.Add(row);
 		}
 
-		public string GetSpaceObjectInfo()
+		public string GetText()
 		{
 			const string nl = "\r\n";
 			var text = new StringBuilder();

@@ -493,7 +493,7 @@ public sealed partial class EphemerisExportForm : Form
 			columns.AddColumn(AppContext.Translator.Translate(StringResources.Lookup(-53485813)), 11);
 			columns.AddColumn(AppContext.Translator.Translate(StringResources.Lookup(-53485576)), 11);
 		}
-		spaceObjectInfos.AddHeader(columns);
+		spaceObjectInfos.SetHeader(columns);
 
 		// The comparison is strict, so a step that lands exactly on the end time gets no row.
 		double jd = timeBegin;
@@ -711,7 +711,7 @@ public sealed partial class EphemerisExportForm : Form
 			timeEndStr,
 			AppContext.Settings.Location.ToDisplayString());
 		spaceObjectInfos.SetCaption(title);
-		using (TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetSpaceObjectInfo()))
+		using (TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetText()))
 			objectInformationForm.ShowDialog();
 	}
 

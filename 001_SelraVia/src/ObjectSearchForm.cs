@@ -33,7 +33,7 @@ public sealed partial class ObjectSearchForm : Form {
 		// Starts the search thread
 		searchThread = new Thread(SearchLoop);
 		// The search thread starts once the form's window exists, so it can read the controls and
-		// show its results through Invoke. Its first pass always runs, because rmcount starts at 0
+		// show its results through Invoke. Its first pass always runs, because count starts at 0
 		// and the limit's minimum is 1.
 		Load += (s, e) => searchThread.Start();
 	}
@@ -58,7 +58,7 @@ public sealed partial class ObjectSearchForm : Form {
 	private void SearchLoop() {
 		// Polls the filters
 		string text = string.Empty;
-		int rmcount = 0;
+		int count = 0;
 		var checkedTypes = new List<Type>();
 		// The loop ends only when FormClosing sets stopSearch.
 		while(!stopSearch) {
@@ -77,7 +77,7 @@ public sealed partial class ObjectSearchForm : Form {
 				}));
 				// A refresh runs only when the trimmed text, the limit or the checked types differ
 				// from the last pass shown.
-				if(text != newText || newCount != rmcount || !types.SequenceEqual(checkedTypes)) {
+				if(text != newText || newCount != count || !types.SequenceEqual(checkedTypes)) {
 					// Does the search
 					var objs = SkyModel.SearchObjectsOfTypes(newText, types.ToArray());
 					// Initializes the list
@@ -98,7 +98,7 @@ public sealed partial class ObjectSearchForm : Form {
 					// Stores the filters once their results are shown, so a pass that fails is
 					// run again.
 					text = newText;
-					rmcount = newCount;
+					count = newCount;
 					checkedTypes = types;
 				}
 				// A pass that throws leaves its filters unstored, so the next poll runs it again. An

@@ -16,7 +16,6 @@ public sealed partial class CelestialInfoForm : Form
     /// </summary>
     string _templateFormat = StringResources.Lookup(-53520868);
     string _templateCss = StringResources.Lookup(-53522129);
-    string _printScript = string.Empty;
 
 	public CelestialInfoForm(MagnitudePoint skyObject)
     {

@@ -727,18 +727,6 @@ public sealed partial class EphemerisExportForm : Form
 
 	#region Nested Classes
 
-	private sealed class FlagEntry
-	{
-		public string Text;
-		public ExportField Flag;
-
-		public FlagEntry(ExportField flag, string text)
-		{
-			Text = text;
-			Flag = flag;
-		}
-	}
-
 	private sealed partial class LineBuffer
 	{
 		private List<string> values = new List<string>();

@@ -55,7 +55,7 @@ using System.ComponentModel;
           this.cboDateMonth.Width = rightEdge - this.cboDateMonth.Left;
         }
       }
-      // Order matters. Filling the month list selects index 0, which raises update and stores a
+      // Order matters. Filling the month list selects index 0, which raises OnFieldChanged and stores a
       // value built from default fields. SetJulianDay must follow to replace it, and ResetDisplay
       // needs all 12 items before it sets SelectedIndex.
       this.LocalizeControls(kind);
@@ -87,7 +87,7 @@ using System.ComponentModel;
 
     private void ResetDisplay()
     {
-      // The date is read once, before any control changes. Each change below raises update, which
+      // The date is read once, before any control changes. Each change below raises OnFieldChanged, which
       // overwrites the stored Julian day.
       CalendarDate when = AppContext.Settings.UniversalToLocalTime(new
            CalendarDate(this.GetJulianDay()));
@@ -170,7 +170,7 @@ using System.ComponentModel;
     /// <summary>
     /// The day limit is set first, so the day read below already fits the chosen month and year.
     /// </summary>
-    private void update(object sender, EventArgs e)
+    private void OnFieldChanged(object sender, EventArgs e)
     {
       this.UpdateSelectedDateDayRange();
       CalendarDate date = new CalendarDate();
@@ -274,14 +274,14 @@ using System.ComponentModel;
       this.numDateYear.Name = "numDay";
       this.numDateYear.Size = new System.Drawing.Size(0x3e, 20);
       this.numDateYear.TabIndex = 10;
-      this.numDateYear.ValueChanged += update;
+      this.numDateYear.ValueChanged += OnFieldChanged;
       this.cboDateMonth.DropDownStyle = ComboBoxStyle.DropDownList;
       this.cboDateMonth.FormattingEnabled = true;
       this.cboDateMonth.Location = new Point(0x4b, 20);
       this.cboDateMonth.Name = "cboDateMonth";
       this.cboDateMonth.Size = new System.Drawing.Size(0x3d, 0x15);
       this.cboDateMonth.TabIndex = 0x1b;
-      this.cboDateMonth.SelectedIndexChanged += update;
+      this.cboDateMonth.SelectedIndexChanged += OnFieldChanged;
       this.numDateDay.Location = new Point(7, 0x15);
       NumericUpDown numDateDay = this.numDateDay;
       int[] days = new int[4];
@@ -298,7 +298,7 @@ using System.ComponentModel;
       int[] bits5 = new int[4];
       bits5[0] = 1;
       numDateDay3.Value = new decimal(bits5);
-      this.numDateDay.ValueChanged += update;
+      this.numDateDay.ValueChanged += OnFieldChanged;
       this.lblYear.AutoSize = true;
       this.lblYear.Location = new Point(140, 5);
       this.lblYear.Name = "lblB";
@@ -329,7 +329,7 @@ using System.ComponentModel;
       this.numRAS.Name = "numRAS";
       this.numRAS.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAS.TabIndex = 0x24;
-      this.numRAS.ValueChanged += update;
+      this.numRAS.ValueChanged += OnFieldChanged;
       this.numRAM.Location = new Point(0x4a, 0x16);
       NumericUpDown numRAM = this.numRAM;
       int[] bits7 = new int[4];
@@ -338,7 +338,7 @@ using System.ComponentModel;
       this.numRAM.Name = "numRAM";
       this.numRAM.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAM.TabIndex = 0x23;
-      this.numRAM.ValueChanged += update;
+      this.numRAM.ValueChanged += OnFieldChanged;
       this.numRAH.Location = new Point(6, 0x16);
       NumericUpDown numRAH = this.numRAH;
       int[] bits8 = new int[4];
@@ -347,7 +347,7 @@ using System.ComponentModel;
       this.numRAH.Name = "numRAH";
       this.numRAH.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAH.TabIndex = 0x22;
-      this.numRAH.ValueChanged += update;
+      this.numRAH.ValueChanged += OnFieldChanged;
       this.label5.AutoSize = true;
       this.label5.Location = new Point(0x8b, 6);
       this.label5.Name = "label5";
@@ -411,7 +411,7 @@ using System.ComponentModel;
 
     /// <summary>
     /// The day maximum is 31, 30 for April, June, September and November, and 29 or 28 for February
-    /// by the Gregorian leap rule. A lower Maximum also pulls Value down, which raises update
+    /// by the Gregorian leap rule. A lower Maximum also pulls Value down, which raises OnFieldChanged
     /// again.
     /// </summary>
     private void UpdateSelectedDateDayRange()

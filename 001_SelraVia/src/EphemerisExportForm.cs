@@ -635,17 +635,17 @@ public sealed partial class EphemerisExportForm : Form
 				string az = AppContext.FormatAngle(so.Horisontal.Azimuth).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(az);
 
-				string az2 = AppContext.FormatAltitude(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
-				spaceObjectInfo.Add(az2);
+				string alt = AppContext.FormatAltitude(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
+				spaceObjectInfo.Add(alt);
 			}
 
 			if (IsSettingsType(settings, ExportField.RiseSetAzimuth))
 			{
-				string he = AppContext.FormatAngle(riseSet.PerihelionArgument);
-				spaceObjectInfo.Add(he);
+				string riseAzimuth = AppContext.FormatAngle(riseSet.PerihelionArgument);
+				spaceObjectInfo.Add(riseAzimuth);
 
-				string he2 = AppContext.FormatAngle(riseSet.MeanAnomaly);
-				spaceObjectInfo.Add(he2);
+				string setAzimuth = AppContext.FormatAngle(riseSet.MeanAnomaly);
+				spaceObjectInfo.Add(setAzimuth);
 			}
 
 			if (IsSettingsType(settings, ExportField.TransitAltitude))

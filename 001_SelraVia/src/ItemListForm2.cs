@@ -64,15 +64,15 @@ public sealed class ItemListForm2 : Form
         {
             // The row Tag holds the list entry itself, which is how a selected row maps back to
             // the data it came from.
-            EphemerisOptions origDb = (EphemerisOptions)listView.SelectedItems[0].Tag;
+            EphemerisOptions entry = (EphemerisOptions)listView.SelectedItems[0].Tag;
             using (DateRangeDialog form =
-                new DateRangeDialog(origDb))
+                new DateRangeDialog(entry))
             if (form.ShowDialog() == DialogResult.OK)
             {
-                EphemerisOptions newdb = form.GetOptions();
+                EphemerisOptions edited = form.GetOptions();
                 // OK has written the new values into the entry itself, which the dialog returns;
                 // UpdateTrack computes its points again before the list is rebuilt.
-                SkyModel.UpdateTrack(ref newdb);
+                SkyModel.UpdateTrack(ref edited);
 
                 UpdateList();
                 // The sky map draws the tracks, so it must be repainted after any change or it
@@ -86,11 +86,11 @@ public sealed class ItemListForm2 : Form
     {
         if (listView.SelectedItems.Count > 0)
         {
-            EphemerisOptions currdb = (EphemerisOptions)listView.SelectedItems[0].Tag;
+            EphemerisOptions entry = (EphemerisOptions)listView.SelectedItems[0].Tag;
 
             // Remove matches by the Tag object; nothing happens if that entry is no longer in the
             // list.
-            data.Remove(currdb);
+            data.Remove(entry);
 
             AppContext.MainForm.SkyMap.Invalidate();
 
@@ -106,11 +106,11 @@ public sealed class ItemListForm2 : Form
         using (DateRangeDialog form = new DateRangeDialog())
         if (form.ShowDialog() == DialogResult.OK)
         {
-            EphemerisOptions tcd = form.GetOptions();
-            SkyModel.UpdateTrack(ref tcd);
+            EphemerisOptions entry = form.GetOptions();
+            SkyModel.UpdateTrack(ref entry);
             // The new entry is added to SkyModel.Tracks, while the rows are rebuilt from the list
             // held in data.
-            SkyModel.Tracks.Add(tcd);
+            SkyModel.Tracks.Add(entry);
 
             UpdateList();
 

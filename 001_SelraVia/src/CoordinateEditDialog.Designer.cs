@@ -133,7 +133,7 @@ partial class CoordinateEditDialog
 		this.TSDBtnType.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
 								this.TSMIEquatorial,
 								this.TSMIHorizontal});
-		this.TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource15();
+		this.TSDBtnType.Image = LocalizedResources.LoadBitmapResource15();
 		resources.ApplyResources(this.TSDBtnType, "TSDBtnType");
 		this.TSDBtnType.Name = "TSDBtnType";
 		// 

@@ -144,7 +144,7 @@ public sealed partial class CoordinateEditDialog : Form
 			GrpEquatorial.Visible  = true;
 			GrpHorizontal.Visible  = false;
 			TSDBtnType.Text = TSMIEquatorial.Text;
-			TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource15();
+			TSDBtnType.Image = LocalizedResources.LoadBitmapResource15();
 		}
 		if (sender ==  TSMIHorizontal)
 		{
@@ -152,7 +152,7 @@ public sealed partial class CoordinateEditDialog : Form
 			GrpHorizontal.Visible = true;
 			GrpEquatorial.Visible = false;
 			TSDBtnType.Text = TSMIHorizontal.Text;
-			TSDBtnType.Image = (System.Drawing.Image)LocalizedResources.LoadBitmapResource16();
+			TSDBtnType.Image = LocalizedResources.LoadBitmapResource16();
 		}	
 	}
 }

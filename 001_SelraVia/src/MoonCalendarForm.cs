@@ -61,7 +61,7 @@ public sealed class MoonCalendarForm : Form
         // btnPrev
         // 
         this.btnPrev.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        this.btnPrev.Image = ((System.Drawing.Image)(LocalizedResources.LoadBitmapResource05()));
+        this.btnPrev.Image = LocalizedResources.LoadBitmapResource05();
         this.btnPrev.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnPrev.Name = "btnPrev";
         this.btnPrev.Size = new System.Drawing.Size(23, 22);
@@ -77,7 +77,7 @@ public sealed class MoonCalendarForm : Form
         // btnNext
         // 
         this.btnNext.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-        this.btnNext.Image = ((System.Drawing.Image)(LocalizedResources.LoadBitmapResource04()));
+        this.btnNext.Image = LocalizedResources.LoadBitmapResource04();
         this.btnNext.ImageTransparentColor = System.Drawing.Color.Magenta;
         this.btnNext.Name = "btnNext";
         this.btnNext.Size = new System.Drawing.Size(23, 22);

@@ -16,7 +16,7 @@ public sealed partial class ObjectSearchForm : Form {
 	/// <param name="ExcludeStars">if true, only solar system objects are offered.</param>
 	public ObjectSearchForm(bool ExcludeStars) {
 		InitializeComponent();
-		AppContext.Translator.Translate((Control)this);
+		AppContext.Translator.Translate(this);
 		// Entries
 		this.typesListBox.Items.Add(new TypeBundle(AppContext.Translator.Translate("Solar System"), typeof(Objects.Sun), typeof(Objects.Moon), typeof(Objects.Planet)), true);
 		this.typesListBox.Items.Add(new TypeBundle(AppContext.Translator.Translate("Asteroids"), typeof(Objects.Asteroid)), true);

@@ -124,10 +124,10 @@ public sealed class StretchSettingsDialog : Form
     this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
     this.ClientSize = new System.Drawing.Size(219, 90);
     this.ControlBox = false;
-    this.Controls.Add((System.Windows.Forms.Control)this.unit);
-    this.Controls.Add((System.Windows.Forms.Control)this.cancel);
-    this.Controls.Add((System.Windows.Forms.Control)this.ok);
-    this.Controls.Add((System.Windows.Forms.Control)this.value);
+    this.Controls.Add(this.unit);
+    this.Controls.Add(this.cancel);
+    this.Controls.Add(this.ok);
+    this.Controls.Add(this.value);
     this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;

@@ -244,23 +244,23 @@ public sealed class MoonCalendarForm : Form
             skyObject = sun;
             SkyModel.UpdatePosition(currDate + i + 0.5, ref skyObject);
 
-            var astroDistance = AstronomyMath.SignedAngularSeparation(sun.Equatorial, moon.Equatorial);
-            var realDistance = AstronomyMath.ContactPositionAngle(astroDistance, 1.49597870691e+08, moon.Distance);
-            var cosAngle = AstronomyMath.IlluminatedFraction(realDistance, astroDistance);
+            var elongation = AstronomyMath.SignedAngularSeparation(sun.Equatorial, moon.Equatorial);
+            var phaseAngle = AstronomyMath.ContactPositionAngle(elongation, 1.49597870691e+08, moon.Distance);
+            var phase = AstronomyMath.IlluminatedFraction(phaseAngle, elongation);
 
-            if (Math.Abs(Math.Abs(cosAngle) - 1) < 0.05)
-                cosAngle = 1;
+            if (Math.Abs(Math.Abs(phase) - 1) < 0.05)
+                phase = 1;
 
-            if (Math.Abs(cosAngle) < 0.02)
-                cosAngle = 0;
+            if (Math.Abs(phase) < 0.02)
+                phase = 0;
 
-            if (Math.Abs(cosAngle - 0.5) < 0.05)
-                cosAngle = 0.5;
+            if (Math.Abs(phase - 0.5) < 0.05)
+                phase = 0.5;
 
-            if (Math.Abs(-cosAngle - 0.5) < 0.05)
-                cosAngle = -0.5;
+            if (Math.Abs(-phase - 0.5) < 0.05)
+                phase = -0.5;
 
-            Image imgMoon = SkyChartRenderer.CreatePhaseImage(cosAngle, Color.Black);
+            Image imgMoon = SkyChartRenderer.CreatePhaseImage(phase, Color.Black);
             DrawMoon(currDate + i,i + 1, point, imgEmptyMoon, imgMoon);
             imgMoon.Dispose();
         }

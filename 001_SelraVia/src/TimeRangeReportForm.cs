@@ -169,8 +169,8 @@ public sealed class TimeRangeReportForm : Form
 
     private void CheckEventTypes_CheckedChanged(object sender, EventArgs e)
     {
-        for (int lvl = 0; lvl < checkedListBoxEventTypes.Items.Count; lvl++)
-            checkedListBoxEventTypes.SetItemCheckState(lvl, checkEventTypes.Checked ? CheckState.Checked : CheckState.Unchecked);
+        for (int i = 0; i < checkedListBoxEventTypes.Items.Count; i++)
+            checkedListBoxEventTypes.SetItemCheckState(i, checkEventTypes.Checked ? CheckState.Checked : CheckState.Unchecked);
     }
 
     protected override void Dispose(bool disposing)

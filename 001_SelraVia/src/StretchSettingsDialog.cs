@@ -69,8 +69,7 @@ public sealed class StretchSettingsDialog : Form
     this.value = new System.Windows.Forms.NumericUpDown();
     this.cancel = new System.Windows.Forms.Button();
     this.ok = new System.Windows.Forms.Button();
-    if (this.value is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.value).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.value).BeginInit();
     this.SuspendLayout();
     // 
     // unit
@@ -85,16 +84,12 @@ public sealed class StretchSettingsDialog : Form
     // value
     // 
     this.value.Location = new System.Drawing.Point(13, 11);
-    System.Windows.Forms.NumericUpDown _value = this.value;
     // The decimal bits give a maximum of 1000 and, further down, a start value of 1.
-    int[] _value_bits = new int[4] {1000, 0, 0, 0};
-    _value.Maximum = new decimal(_value_bits);
+    this.value.Maximum = new decimal(new int[4] {1000, 0, 0, 0});
     this.value.Name = "value";
     this.value.Size = new System.Drawing.Size(94, 20);
     this.value.TabIndex = 0;
-    System.Windows.Forms.NumericUpDown _value0 = this.value;
-    int[] _value0_bits = new int[4] {1, 0, 0, 0};
-    _value0.Value = new decimal(_value0_bits);
+    this.value.Value = new decimal(new int[4] {1, 0, 0, 0});
     // 
     // cancel
     // 
@@ -135,8 +130,7 @@ public sealed class StretchSettingsDialog : Form
     this.ShowInTaskbar = false;
     this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
     this.Text = "SliderConfigurationForm";
-    if (this.value is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.value).EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.value).EndInit();
     this.ResumeLayout(false);
   }
   #endregion

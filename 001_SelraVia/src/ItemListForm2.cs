@@ -41,7 +41,7 @@ public sealed class ItemListForm2 : Form
         UpdateList();
     }
 
-    private void Cancel_Click(object sender, EventArgs e)
+    private void Close_Click(object sender, EventArgs e)
     {
         Close();
     }
@@ -325,7 +325,7 @@ public sealed class ItemListForm2 : Form
         btnClose.TabIndex = 50;
         btnClose.Text = StringResources.Lookup(-53526242);
         btnClose.UseVisualStyleBackColor = true;
-        btnClose.Click += new EventHandler(Cancel_Click);
+        btnClose.Click += new EventHandler(Close_Click);
         // 
         // btnAdd
         // 

@@ -44,7 +44,7 @@ public sealed partial class EphemerisExportForm : Form
 
 		spaceObjectBox.SetCurrentItem(ObjectCloner.DeepClone<MagnitudePoint>(spaceObject));
 
-		parametersBox.SetLocation(
+		parametersBox.SetInterval(
 			new Interval(
 				1.0,
 				TimeUnit.Hour
@@ -198,14 +198,14 @@ public sealed partial class EphemerisExportForm : Form
 		parametersBox.Name = StringResources.Lookup(-53534536);
 		parametersBox.Size = new Size(138, 22);
 		parametersBox.TabIndex = 39;
-		parametersBox.SetLocation(null);
+		parametersBox.SetInterval(null);
 		//
 		// spaceObjectBox
 		//
 		spaceObjectBox.Anchor = AnchorStyles.Top | AnchorStyles.Right;
 		spaceObjectBox.Location = new Point(161, 11);
 		spaceObjectBox.Name = StringResources.Lookup(-53534582);
-		spaceObjectBox.SetModified(false);
+		spaceObjectBox.SetSolarSystemOnly(false);
 		spaceObjectBox.SetCurrentItem(null);
 		spaceObjectBox.Size = new Size(138, 22);
 		spaceObjectBox.TabIndex = 8;
@@ -424,7 +424,7 @@ public sealed partial class EphemerisExportForm : Form
 
 		// The step is in days, so the default one-hour step is 1/24; over a 1-day span that gives
 		// 24 rows.
-		var interval = parametersBox.GetLocation().ToDays();
+		var interval = parametersBox.GetInterval().ToDays();
 		var so = spaceObjectBox.GetCurrentItem();
 
 		var sun = new Sun();
@@ -493,7 +493,7 @@ public sealed partial class EphemerisExportForm : Form
 			columns.AddColumn(AppContext.Translator.Translate(StringResources.Lookup(-53485813)), 11);
 			columns.AddColumn(AppContext.Translator.Translate(StringResources.Lookup(-53485576)), 11);
 		}
-		spaceObjectInfos.AddHeader(columns);
+		spaceObjectInfos.SetHeader(columns);
 
 		// The comparison is strict, so a step that lands exactly on the end time gets no row.
 		double jd = timeBegin;
@@ -635,17 +635,17 @@ public sealed partial class EphemerisExportForm : Form
 				string az = AppContext.FormatAngle(so.Horisontal.Azimuth).Replace(StringResources.Lookup(-53520415), string.Empty);
 				spaceObjectInfo.Add(az);
 
-				string az2 = AppContext.FormatAltitude(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
-				spaceObjectInfo.Add(az2);
+				string alt = AppContext.FormatAltitude(so.Horisontal.Altitude).Replace(StringResources.Lookup(-53520415), string.Empty);
+				spaceObjectInfo.Add(alt);
 			}
 
 			if (IsSettingsType(settings, ExportField.RiseSetAzimuth))
 			{
-				string he = AppContext.FormatAngle(riseSet.RiseAzimuth);
-				spaceObjectInfo.Add(he);
+				string riseAzimuth = AppContext.FormatAngle(riseSet.RiseAzimuth);
+				spaceObjectInfo.Add(riseAzimuth);
 
-				string he2 = AppContext.FormatAngle(riseSet.SetAzimuth);
-				spaceObjectInfo.Add(he2);
+				string setAzimuth = AppContext.FormatAngle(riseSet.SetAzimuth);
+				spaceObjectInfo.Add(setAzimuth);
 			}
 
 			if (IsSettingsType(settings, ExportField.TransitAltitude))
@@ -711,7 +711,7 @@ public sealed partial class EphemerisExportForm : Form
 			timeEndStr,
 			AppContext.Settings.Location.ToDisplayString());
 		spaceObjectInfos.SetCaption(title);
-		using (TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetSpaceObjectInfo()))
+		using (TextViewerForm objectInformationForm = new TextViewerForm(Text, spaceObjectInfos.GetText()))
 			objectInformationForm.ShowDialog();
 	}
 
@@ -726,18 +726,6 @@ public sealed partial class EphemerisExportForm : Form
 	#endregion Methods
 
 	#region Nested Classes
-
-	private sealed class FlagEntry
-	{
-		public string Text;
-		public ExportField Flag;
-
-		public FlagEntry(ExportField flag, string text)
-		{
-			Text = text;
-			Flag = flag;
-		}
-	}
 
 	private sealed partial class LineBuffer
 	{

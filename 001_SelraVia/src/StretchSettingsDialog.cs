@@ -25,16 +25,16 @@ public sealed class StretchSettingsDialog : Form
     unit.Items.Add(AppContext.Translator.Translate("AxisArcSec"));
     unit.Items.Add(AppContext.Translator.Translate(StringResources.Lookup(-53491345)));
     // With no interval given, the dialog starts at 1 hour.
-    SetSettings(c==null?new Interval(1.0,TimeUnit.Hours):c);
+    SetInterval(c==null?new Interval(1.0,TimeUnit.Hours):c);
     AppContext.Translator.Translate(this);
   }
 
-  public Interval GetSettings()
+  public Interval GetInterval()
   {
     return new Interval((double)value.Value,(TimeUnit)unit.SelectedIndex);
   }
 
-  public void SetSettings(Interval c)
+  public void SetInterval(Interval c)
   {
     unit.SelectedIndex=(int)c.GetUnit();
     // The value must lie in 0 to 1000, the control's range, or NumericUpDown throws.
@@ -69,8 +69,7 @@ public sealed class StretchSettingsDialog : Form
     this.value = new System.Windows.Forms.NumericUpDown();
     this.cancel = new System.Windows.Forms.Button();
     this.ok = new System.Windows.Forms.Button();
-    if (this.value is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.value).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.value).BeginInit();
     this.SuspendLayout();
     // 
     // unit
@@ -85,16 +84,12 @@ public sealed class StretchSettingsDialog : Form
     // value
     // 
     this.value.Location = new System.Drawing.Point(13, 11);
-    System.Windows.Forms.NumericUpDown _value = this.value;
     // The decimal bits give a maximum of 1000 and, further down, a start value of 1.
-    int[] _value_bits = new int[4] {1000, 0, 0, 0};
-    _value.Maximum = new decimal(_value_bits);
+    this.value.Maximum = new decimal(new int[4] {1000, 0, 0, 0});
     this.value.Name = "value";
     this.value.Size = new System.Drawing.Size(94, 20);
     this.value.TabIndex = 0;
-    System.Windows.Forms.NumericUpDown _value0 = this.value;
-    int[] _value0_bits = new int[4] {1, 0, 0, 0};
-    _value0.Value = new decimal(_value0_bits);
+    this.value.Value = new decimal(new int[4] {1, 0, 0, 0});
     // 
     // cancel
     // 
@@ -124,10 +119,10 @@ public sealed class StretchSettingsDialog : Form
     this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
     this.ClientSize = new System.Drawing.Size(219, 90);
     this.ControlBox = false;
-    this.Controls.Add((System.Windows.Forms.Control)this.unit);
-    this.Controls.Add((System.Windows.Forms.Control)this.cancel);
-    this.Controls.Add((System.Windows.Forms.Control)this.ok);
-    this.Controls.Add((System.Windows.Forms.Control)this.value);
+    this.Controls.Add(this.unit);
+    this.Controls.Add(this.cancel);
+    this.Controls.Add(this.ok);
+    this.Controls.Add(this.value);
     this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
     this.MaximizeBox = false;
     this.MinimizeBox = false;
@@ -135,8 +130,7 @@ public sealed class StretchSettingsDialog : Form
     this.ShowInTaskbar = false;
     this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
     this.Text = "SliderConfigurationForm";
-    if (this.value is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.value).EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.value).EndInit();
     this.ResumeLayout(false);
   }
   #endregion

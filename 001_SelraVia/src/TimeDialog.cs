@@ -50,12 +50,12 @@ using System.ComponentModel;
           this.lblMonth.Location = this.lblDay.Location;
           // Keeps the combo's right edge while it moves into the day slot. With the designer
           // layout the right edge is 75 + 61 = 136, so at Left 7 the width becomes 129.
-          int num = this.cboDateMonth.Left + this.cboDateMonth.Width;
+          int rightEdge = this.cboDateMonth.Left + this.cboDateMonth.Width;
           this.cboDateMonth.Location = this.numDateDay.Location;
-          this.cboDateMonth.Width = num - this.cboDateMonth.Left;
+          this.cboDateMonth.Width = rightEdge - this.cboDateMonth.Left;
         }
       }
-      // Order matters. Filling the month list selects index 0, which raises update and stores a
+      // Order matters. Filling the month list selects index 0, which raises OnFieldChanged and stores a
       // value built from default fields. SetJulianDay must follow to replace it, and ResetDisplay
       // needs all 12 items before it sets SelectedIndex.
       this.LocalizeControls(kind);
@@ -87,7 +87,7 @@ using System.ComponentModel;
 
     private void ResetDisplay()
     {
-      // The date is read once, before any control changes. Each change below raises update, which
+      // The date is read once, before any control changes. Each change below raises OnFieldChanged, which
       // overwrites the stored Julian day.
       CalendarDate when = AppContext.Settings.UniversalToLocalTime(new
            CalendarDate(this.GetJulianDay()));
@@ -170,7 +170,7 @@ using System.ComponentModel;
     /// <summary>
     /// The day limit is set first, so the day read below already fits the chosen month and year.
     /// </summary>
-    private void update(object sender, EventArgs e)
+    private void OnFieldChanged(object sender, EventArgs e)
     {
       this.UpdateSelectedDateDayRange();
       CalendarDate date = new CalendarDate();
@@ -262,43 +262,27 @@ using System.ComponentModel;
       this.lblDay.TabIndex = 15;
       this.lblDay.Text = "Date";
       this.numDateYear.Location = new Point(0x8f, 0x15);
-      NumericUpDown numDateYear = this.numDateYear;
-      int[] bits = new int[4];
-      bits[0] = 0x270f;
-      numDateYear.Maximum = new decimal(bits);
-      NumericUpDown numDateYear2 = this.numDateYear;
-      int[] bits2 = new int[4];
-      bits2[0] = 0xbb8;
-      bits2[3] = int.MinValue;
-      numDateYear2.Minimum = new decimal(bits2);
+      this.numDateYear.Maximum = new decimal(new int[] { 0x270f, 0, 0, 0 });
+      this.numDateYear.Minimum = new decimal(new int[] { 0xbb8, 0, 0, int.MinValue });
       this.numDateYear.Name = "numDay";
       this.numDateYear.Size = new System.Drawing.Size(0x3e, 20);
       this.numDateYear.TabIndex = 10;
-      this.numDateYear.ValueChanged += update;
+      this.numDateYear.ValueChanged += OnFieldChanged;
       this.cboDateMonth.DropDownStyle = ComboBoxStyle.DropDownList;
       this.cboDateMonth.FormattingEnabled = true;
       this.cboDateMonth.Location = new Point(0x4b, 20);
       this.cboDateMonth.Name = "cboDateMonth";
       this.cboDateMonth.Size = new System.Drawing.Size(0x3d, 0x15);
       this.cboDateMonth.TabIndex = 0x1b;
-      this.cboDateMonth.SelectedIndexChanged += update;
+      this.cboDateMonth.SelectedIndexChanged += OnFieldChanged;
       this.numDateDay.Location = new Point(7, 0x15);
-      NumericUpDown numDateDay = this.numDateDay;
-      int[] days = new int[4];
-      days[0] = 0x1f;
-      numDateDay.Maximum = new decimal(days);
-      NumericUpDown numDateDay2 = this.numDateDay;
-      int[] bits4 = new int[4];
-      bits4[0] = 1;
-      numDateDay2.Minimum = new decimal(bits4);
+      this.numDateDay.Maximum = new decimal(new int[] { 0x1f, 0, 0, 0 });
+      this.numDateDay.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
       this.numDateDay.Name = "numYear";
       this.numDateDay.Size = new System.Drawing.Size(0x3e, 20);
       this.numDateDay.TabIndex = 8;
-      NumericUpDown numDateDay3 = this.numDateDay;
-      int[] bits5 = new int[4];
-      bits5[0] = 1;
-      numDateDay3.Value = new decimal(bits5);
-      this.numDateDay.ValueChanged += update;
+      this.numDateDay.Value = new decimal(new int[] { 1, 0, 0, 0 });
+      this.numDateDay.ValueChanged += OnFieldChanged;
       this.lblYear.AutoSize = true;
       this.lblYear.Location = new Point(140, 5);
       this.lblYear.Name = "lblB";
@@ -322,32 +306,23 @@ using System.ComponentModel;
       this.pnlRA.Size = new System.Drawing.Size(0xd0, 0x2f);
       this.pnlRA.TabIndex = 0x21;
       this.numRAS.Location = new Point(0x8e, 0x16);
-      NumericUpDown numRAS = this.numRAS;
-      int[] bits6 = new int[4];
-      bits6[0] = 0x3b;
-      numRAS.Maximum = new decimal(bits6);
+      this.numRAS.Maximum = new decimal(new int[] { 0x3b, 0, 0, 0 });
       this.numRAS.Name = "numRAS";
       this.numRAS.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAS.TabIndex = 0x24;
-      this.numRAS.ValueChanged += update;
+      this.numRAS.ValueChanged += OnFieldChanged;
       this.numRAM.Location = new Point(0x4a, 0x16);
-      NumericUpDown numRAM = this.numRAM;
-      int[] bits7 = new int[4];
-      bits7[0] = 0x3b;
-      numRAM.Maximum = new decimal(bits7);
+      this.numRAM.Maximum = new decimal(new int[] { 0x3b, 0, 0, 0 });
       this.numRAM.Name = "numRAM";
       this.numRAM.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAM.TabIndex = 0x23;
-      this.numRAM.ValueChanged += update;
+      this.numRAM.ValueChanged += OnFieldChanged;
       this.numRAH.Location = new Point(6, 0x16);
-      NumericUpDown numRAH = this.numRAH;
-      int[] bits8 = new int[4];
-      bits8[0] = 0x17;
-      numRAH.Maximum = new decimal(bits8);
+      this.numRAH.Maximum = new decimal(new int[] { 0x17, 0, 0, 0 });
       this.numRAH.Name = "numRAH";
       this.numRAH.Size = new System.Drawing.Size(0x3e, 20);
       this.numRAH.TabIndex = 0x22;
-      this.numRAH.ValueChanged += update;
+      this.numRAH.ValueChanged += OnFieldChanged;
       this.label5.AutoSize = true;
       this.label5.Location = new Point(0x8b, 6);
       this.label5.Name = "label5";
@@ -411,38 +386,38 @@ using System.ComponentModel;
 
     /// <summary>
     /// The day maximum is 31, 30 for April, June, September and November, and 29 or 28 for February
-    /// by the Gregorian leap rule. A lower Maximum also pulls Value down, which raises update
+    /// by the Gregorian leap rule. A lower Maximum also pulls Value down, which raises OnFieldChanged
     /// again.
     /// </summary>
     private void UpdateSelectedDateDayRange()
     {
       bool isLeapYear = AstronomyMath.IsGregorianLeapYear(Convert.ToInt32(this.numDateYear.Value));
-      int num2 = this.cboDateMonth.SelectedIndex + 1;
-      int num3 = 0x1f;
-      if (isLeapYear && (num2 == 2))
+      int month = this.cboDateMonth.SelectedIndex + 1;
+      int maxDay = 0x1f;
+      if (isLeapYear && (month == 2))
       {
-        num3 = 0x1d;
+        maxDay = 0x1d;
       }
-      if (!isLeapYear && (num2 == 2))
+      if (!isLeapYear && (month == 2))
       {
-        num3 = 0x1c;
+        maxDay = 0x1c;
       }
-      if (num2 == 4)
+      if (month == 4)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 6)
+      if (month == 6)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 9)
+      if (month == 9)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      if (num2 == 11)
+      if (month == 11)
       {
-        num3 = 30;
+        maxDay = 30;
       }
-      this.numDateDay.Maximum = num3;
+      this.numDateDay.Maximum = maxDay;
     }
   }

@@ -88,63 +88,63 @@ public sealed class FitsImage
             HeightPixels = imageHDU.Axes[1];
             // Missing cards leave zero, so without CDELT the size is zero and the centre equals
             // CRVAL.
-            var num1 = 0.0;
-            var num2 = 0.0;
-            var num3 = 0.0;
-            var num4 = 0.0;
-            var num5 = 0.0;
-            var num6 = 0.0;
-            var headerCard1 = imageHDU.Header.FindCard("CRPIX1");
-            var headerCard2 = imageHDU.Header.FindCard("CRPIX2");
-            var headerCard3 = imageHDU.Header.FindCard("CRVAL1");
-            var headerCard4 = imageHDU.Header.FindCard("CRVAL2");
-            var headerCard5 = imageHDU.Header.FindCard("CDELT1");
-            var headerCard6 = imageHDU.Header.FindCard("CDELT2");
-            var headerCard7 = imageHDU.Header.FindCard("CROTA2");
-            if (headerCard1 != null)
+            var cdelt1 = 0.0;
+            var cdelt2 = 0.0;
+            var crpix1 = 0.0;
+            var crpix2 = 0.0;
+            var crval1 = 0.0;
+            var crval2 = 0.0;
+            var crpix1Card = imageHDU.Header.FindCard("CRPIX1");
+            var crpix2Card = imageHDU.Header.FindCard("CRPIX2");
+            var crval1Card = imageHDU.Header.FindCard("CRVAL1");
+            var crval2Card = imageHDU.Header.FindCard("CRVAL2");
+            var cdelt1Card = imageHDU.Header.FindCard("CDELT1");
+            var cdelt2Card = imageHDU.Header.FindCard("CDELT2");
+            var crota2Card = imageHDU.Header.FindCard("CROTA2");
+            if (crpix1Card != null)
             {
                 // Invariant format makes card values parse the same under any culture.
-                num3 = Convert.ToDouble(headerCard1.Value, SkyModel.InvariantFormat);
+                crpix1 = Convert.ToDouble(crpix1Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard2 != null)
+            if (crpix2Card != null)
             {
-                num4 = Convert.ToDouble(headerCard2.Value, SkyModel.InvariantFormat);
+                crpix2 = Convert.ToDouble(crpix2Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard3 != null)
+            if (crval1Card != null)
             {
-                num5 = Convert.ToDouble(headerCard3.Value, SkyModel.InvariantFormat);
+                crval1 = Convert.ToDouble(crval1Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard4 != null)
+            if (crval2Card != null)
             {
-                num6 = Convert.ToDouble(headerCard4.Value, SkyModel.InvariantFormat);
+                crval2 = Convert.ToDouble(crval2Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard5 != null)
+            if (cdelt1Card != null)
             {
-                num1 = Convert.ToDouble(headerCard5.Value, SkyModel.InvariantFormat);
+                cdelt1 = Convert.ToDouble(cdelt1Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard6 != null)
+            if (cdelt2Card != null)
             {
-                num2 = Convert.ToDouble(headerCard6.Value, SkyModel.InvariantFormat);
+                cdelt2 = Convert.ToDouble(cdelt2Card.Value, SkyModel.InvariantFormat);
             }
 
-            if (headerCard7 != null)
+            if (crota2Card != null)
             {
-                Rotation = Convert.ToDouble(headerCard7.Value, SkyModel.InvariantFormat);
+                Rotation = Convert.ToDouble(crota2Card.Value, SkyModel.InvariantFormat);
             }
 
             // Absolute value keeps sizes positive when the axis runs reversed.
-            WidthDegrees = Math.Abs(num1) * WidthPixels;
-            HeightDegrees = Math.Abs(num2) * HeightPixels;
+            WidthDegrees = Math.Abs(cdelt1) * WidthPixels;
+            HeightDegrees = Math.Abs(cdelt2) * HeightPixels;
             // Linear offset from the reference pixel to the image middle, with the signed scale.
             // Example: 1000 px wide, CRPIX1 400, CDELT1 -0.001, CRVAL1 150 gives
             // (500 - 400) * -0.001 + 150 = 149.9.
-            Center.Alpha = (WidthPixels / 2.0 - num3) * num1 + num5;
-            Center.Delta = (HeightPixels / 2.0 - num4) * num2 + num6;
+            Center.Alpha = (WidthPixels / 2.0 - crpix1) * cdelt1 + crval1;
+            Center.Delta = (HeightPixels / 2.0 - crpix2) * cdelt2 + crval2;
             // Set last, so any exception above leaves it false; with useWCSinfo false it stays
             // false even though the other fields were filled.
             CenterSet = useWCSinfo;

@@ -26,7 +26,7 @@ public class ImageListFormTests
 		}
 		finally
 		{
-			DssImages.GetPages().Clear();
+			DssImages.GetImages().Clear();
 			File.Delete(file);
 		}
 	}

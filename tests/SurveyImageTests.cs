@@ -79,7 +79,7 @@ public class SurveyImageTests
 		}
 		finally
 		{
-			DssImages.GetPages().Clear();
+			DssImages.GetImages().Clear();
 		}
 	}
 
@@ -88,7 +88,7 @@ public class SurveyImageTests
 		FitsImage image = new FitsImage(path);
 		image.Center = new CrdsEquatorial(alpha, delta);
 		image.WidthDegrees = image.HeightDegrees = 0.5;
-		DssImages.GetPages().Add(image);
+		DssImages.GetImages().Add(image);
 		return image;
 	}
 

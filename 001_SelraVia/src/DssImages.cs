@@ -13,7 +13,7 @@ public static class DssImages
     /// <summary>
     /// Returns the live list itself, so callers that change it change the shared store.
     /// </summary>
-    public static System.Collections.Generic.List<FitsImage> GetPages()
+    public static System.Collections.Generic.List<FitsImage> GetImages()
     {
         return images;
     }

@@ -291,7 +291,7 @@ public sealed class ImageListForm : Form
 
         filesList.Items.Clear();
 
-        foreach (FitsImage df in DssImages.GetPages())
+        foreach (FitsImage df in DssImages.GetImages())
         {
             // The item shows only the file name. Its Tag keeps the FitsImage that every handler
             // below reads back.
@@ -316,7 +316,7 @@ public sealed class ImageListForm : Form
         filesList.EndUpdate();
 
         // The count comes from DssImages, not from the items now shown in the list.
-        wholeListCheck.Text = String.Format(AppContext.Translator.Translate("Whole list ({0} files)"), DssImages.GetPages().Count);
+        wholeListCheck.Text = String.Format(AppContext.Translator.Translate("Whole list ({0} files)"), DssImages.GetImages().Count);
     }
 
     // Локализация
@@ -438,9 +438,9 @@ public sealed class ImageListForm : Form
             {
             }
 
-            // The image is removed from the shared page list and from the view, so the map no
+            // The image is removed from the shared image list and from the view, so the map no
             // longer draws it.
-            DssImages.GetPages().Remove(df);
+            DssImages.GetImages().Remove(df);
 
             filesList.BeginUpdate();
             filesList.SelectedItems[0].Remove();

@@ -102,7 +102,7 @@ public sealed class MainForm : Form
 			AppContext.Settings.DSSImagesPath = dialog.SelectedPath;
 		}
 		// LoadDssImages only appends, so the images of the old folder go first.
-		DssImages.GetPages().Clear();
+		DssImages.GetImages().Clear();
 		DssImages.LoadDssImages();
 		this.SkyMap.Invalidate();
 	}

@@ -120,7 +120,7 @@ public class SurveyImageTests
 				System.Threading.Thread.Sleep(10);
 			}
 			FitsImage preview = FitsPreviewCache.GetCachedImage(file);
-			using (Bitmap png = new Bitmap(preview.PathToFile))
+			using (Bitmap png = new Bitmap(preview.PreviewPath))
 				Assert.Equal(new Size(3, 2), png.Size);
 		}
 		finally

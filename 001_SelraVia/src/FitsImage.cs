@@ -55,7 +55,7 @@ public sealed class FitsImage
     /// <summary>
     /// Путь к готовому PNG-изображению предпросмотра
     /// </summary>
-    public string PathToFile;
+    public string PreviewPath;
 
     /// <summary>
     /// Инициализирует новый экземпляр класса 

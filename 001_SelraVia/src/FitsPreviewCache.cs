@@ -95,7 +95,7 @@ public static class FitsPreviewCache
   }
 
   /// <summary>
-  /// Writes a PNG for the first HDU to o.PathToFile and returns false on any exception. Rows are read
+  /// Writes a PNG for the first HDU to o.PreviewPath and returns false on any exception. Rows are read
   /// bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
   /// </summary>
   static bool generateImage(FitsImage o)
@@ -180,7 +180,7 @@ public static class FitsPreviewCache
           image2.SetPixel(x,y,color);
         }
 
-      image2.Save(o.PathToFile,ImageFormat.Png);
+      image2.Save(o.PreviewPath,ImageFormat.Png);
 
       return true;
     }
@@ -221,7 +221,7 @@ public static class FitsPreviewCache
       string path=toBeLoaded.Peek();
       string path2=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
       FitsImage o=new FitsImage(path);
-      o.PathToFile=path2;
+      o.PreviewPath=path2;
       generateImage(o);
       string file=Path.GetFileNameWithoutExtension(path);
       if (!loadedImages.ContainsKey(file))

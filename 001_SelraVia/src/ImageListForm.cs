@@ -423,7 +423,7 @@ public sealed class ImageListForm : Form
             try
             {
                 // Изображение
-                File.Delete(df.PathToFile);
+                File.Delete(df.PreviewPath);
             }
             catch
             {

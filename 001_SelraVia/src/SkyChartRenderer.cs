@@ -1218,7 +1218,7 @@ public sealed class SkyChartRenderer
 			var array = GetRotatedImagePoints(point, point2, num, out var Angle);
 			try
 			{
-				var image = Image.FromFile(imgInfo.PathToFile);
+				var image = Image.FromFile(imgInfo.PreviewPath);
 				var imageAttributes = new ImageAttributes();
 				var rect = new Rectangle(0, 0, image.Width, image.Height);
 				graphics.DrawImage(image, array, rect, GraphicsUnit.Pixel, imageAttributes);
@@ -1254,7 +1254,7 @@ public sealed class SkyChartRenderer
 				var array = GetRotatedImagePoints(point, point2, num, out var _);
 				try
 				{
-					var image = Image.FromFile(imgInfo.PathToFile);
+					var image = Image.FromFile(imgInfo.PreviewPath);
 					var rect = new Rectangle(0, 0, image.Width, image.Height);
 					g.DrawImage(image, array, rect, GraphicsUnit.Pixel, new ImageAttributes());
 					image.Dispose();

@@ -96,7 +96,7 @@ public class OptionsTests
 			SatelliteOptionsControl page = new SatelliteOptionsControl(options);
 			form.Controls.Add(page);
 			form.Show();
-			Field<NumericUpDown>(page, "brightnessThreshold").Value = 7;
+			Field<NumericUpDown>(page, "orbitalElementsUpdateInterval").Value = 7;
 			Assert.Equal(7, options.SatellitesOrbitalElementsUpdateInterval);
 			Assert.False(options.SatellitesOrbitalElementsLoaded);
 		}

@@ -29,7 +29,7 @@ public sealed class SatelliteOptionsControl : UserControl
     AppContext.AddBinding(satelliteOrbitalElementsOption,"Enabled",o,"SatellitesOrbitalElementsDownload");
     AppContext.AddBinding(uriTextBox,"Text",o,"SatellitesOrbitalElementsUri");
     AppContext.AddBinding(fileTextBox,"Text",o,StringResources.Lookup(-53512257));
-    AppContext.AddBinding(brightnessThreshold,"Value",o,"SatellitesOrbitalElementsUpdateInterval");
+    AppContext.AddBinding(orbitalElementsUpdateInterval,"Value",o,"SatellitesOrbitalElementsUpdateInterval");
     // Set once at construction, so the warning does not update if loading finishes while the page
     // is open.
     satellitesNotLoaded.Visible=!o.SatellitesOrbitalElementsLoaded;
@@ -79,7 +79,7 @@ public sealed class SatelliteOptionsControl : UserControl
   GroupBox satelliteOrbitalElementsGroupBox;
   protected LinkLabel resetUriLinkLabel;
   protected TextBox uriTextBox;
-  NumericUpDown brightnessThreshold;
+  NumericUpDown orbitalElementsUpdateInterval;
   NumericUpDown customCDCBrightnessLimit;
   Panel satelliteOrbitalElementsOption;
   CheckBox useSatellitesTleForIdentification;
@@ -107,7 +107,7 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satellitesOrbitalElementUriLabel1 = new System.Windows.Forms.Label();
     this.uriTextBox = new System.Windows.Forms.TextBox();
     this.resetUriLinkLabel = new System.Windows.Forms.LinkLabel();
-    this.brightnessThreshold = new System.Windows.Forms.NumericUpDown();
+    this.orbitalElementsUpdateInterval = new System.Windows.Forms.NumericUpDown();
     this.customCDCBrightnessLimit = new System.Windows.Forms.NumericUpDown();
     this.useBrightnessLimit = new System.Windows.Forms.CheckBox();
     this.showCustomCDCBrightnessLimit = new System.Windows.Forms.CheckBox();
@@ -119,8 +119,8 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satellitesPanel.SuspendLayout();
     this.satelliteOrbitalElementsGroupBox.SuspendLayout();
     this.satelliteOrbitalElementsOption.SuspendLayout();
-    if (this.brightnessThreshold is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.brightnessThreshold).BeginInit();
+    if (this.orbitalElementsUpdateInterval is System.ComponentModel.ISupportInitialize)
+      ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).BeginInit();
     if (this.customCDCBrightnessLimit is System.ComponentModel.ISupportInitialize)
       ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).BeginInit();
     this.satellitesNotLoaded.SuspendLayout();
@@ -215,7 +215,7 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.satellitesOrbitalElementUriLabel1);
     this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.uriTextBox);
     this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.resetUriLinkLabel);
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.brightnessThreshold);
+    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.orbitalElementsUpdateInterval);
     this.satelliteOrbitalElementsOption.Location = new System.Drawing.Point(1, 83);
     this.satelliteOrbitalElementsOption.Name = "satelliteOrbitalElementsOption";
     this.satelliteOrbitalElementsOption.Size = new System.Drawing.Size(278, 91);
@@ -262,18 +262,18 @@ public sealed class SatelliteOptionsControl : UserControl
     this.resetUriLinkLabel.TextAlign = System.Drawing.ContentAlignment.TopRight;
     this.resetUriLinkLabel.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.onResetSatellitesOrbitalElements);
     // 
-    // brightnessThreshold
+    // orbitalElementsUpdateInterval
     // 
-    this.brightnessThreshold.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-    this.brightnessThreshold.Location = new System.Drawing.Point(196, 5);
-    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold = this.brightnessThreshold;
+    this.orbitalElementsUpdateInterval.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+    this.orbitalElementsUpdateInterval.Location = new System.Drawing.Point(196, 5);
+    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold = this.orbitalElementsUpdateInterval;
     // Range 0 to 10, starting at 1.
     int[] _satellitesBrightnessThreshold_bits = new int[4] {10, 0, 0, 0};
     _satellitesBrightnessThreshold.Maximum = new decimal(_satellitesBrightnessThreshold_bits);
-    this.brightnessThreshold.Name = "brightnessThreshold";
-    this.brightnessThreshold.Size = new System.Drawing.Size(49, 20);
-    this.brightnessThreshold.TabIndex = 58;
-    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold0 = this.brightnessThreshold;
+    this.orbitalElementsUpdateInterval.Name = "brightnessThreshold";
+    this.orbitalElementsUpdateInterval.Size = new System.Drawing.Size(49, 20);
+    this.orbitalElementsUpdateInterval.TabIndex = 58;
+    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold0 = this.orbitalElementsUpdateInterval;
     int[] _satellitesBrightnessThreshold0_bits = new int[4] {1, 0, 0, 0};
     _satellitesBrightnessThreshold0.Value = new decimal(_satellitesBrightnessThreshold0_bits);
     // 
@@ -374,8 +374,8 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satelliteOrbitalElementsGroupBox.PerformLayout();
     this.satelliteOrbitalElementsOption.ResumeLayout(false);
     this.satelliteOrbitalElementsOption.PerformLayout();
-    if (this.brightnessThreshold is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.brightnessThreshold).EndInit();
+    if (this.orbitalElementsUpdateInterval is System.ComponentModel.ISupportInitialize)
+      ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).EndInit();
     if (this.customCDCBrightnessLimit is System.ComponentModel.ISupportInitialize)
       ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).EndInit();
     this.satellitesNotLoaded.ResumeLayout(false);

@@ -266,24 +266,18 @@ public sealed class SatelliteOptionsControl : UserControl
     // 
     this.orbitalElementsUpdateInterval.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
     this.orbitalElementsUpdateInterval.Location = new System.Drawing.Point(196, 5);
-    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold = this.orbitalElementsUpdateInterval;
     // Range 0 to 10, starting at 1.
-    int[] _satellitesBrightnessThreshold_bits = new int[4] {10, 0, 0, 0};
-    _satellitesBrightnessThreshold.Maximum = new decimal(_satellitesBrightnessThreshold_bits);
+    this.orbitalElementsUpdateInterval.Maximum = new decimal(new int[] {10, 0, 0, 0});
     this.orbitalElementsUpdateInterval.Name = "brightnessThreshold";
     this.orbitalElementsUpdateInterval.Size = new System.Drawing.Size(49, 20);
     this.orbitalElementsUpdateInterval.TabIndex = 58;
-    System.Windows.Forms.NumericUpDown _satellitesBrightnessThreshold0 = this.orbitalElementsUpdateInterval;
-    int[] _satellitesBrightnessThreshold0_bits = new int[4] {1, 0, 0, 0};
-    _satellitesBrightnessThreshold0.Value = new decimal(_satellitesBrightnessThreshold0_bits);
+    this.orbitalElementsUpdateInterval.Value = new decimal(new int[] {1, 0, 0, 0});
     // 
     // customCDCBrightnessLimit
     // 
     this.customCDCBrightnessLimit.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
     this.customCDCBrightnessLimit.Location = new System.Drawing.Point(205, 49);
-    System.Windows.Forms.NumericUpDown _customCDCBrightnessLimit = this.customCDCBrightnessLimit;
-    int[] _customCDCBrightnessLimit_bits = new int[4] {10, 0, 0, 0};
-    _customCDCBrightnessLimit.Maximum = new decimal(_customCDCBrightnessLimit_bits);
+    this.customCDCBrightnessLimit.Maximum = new decimal(new int[] {10, 0, 0, 0});
     this.customCDCBrightnessLimit.Name = "customCDCBrightnessLimit";
     this.customCDCBrightnessLimit.Size = new System.Drawing.Size(51, 20);
     this.customCDCBrightnessLimit.TabIndex = 2;

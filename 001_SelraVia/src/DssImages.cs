@@ -110,15 +110,15 @@ public static class DssImages
         JulianDate precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0d);
         SelraVia.Core.Coordinates.CrdsEquatorial center = AstronomyMath.ApplyPrecession(coordinates, precession);
 
-        var eligibileImages
+        var eligibleImages
             = images.Where(image =>
                        ((180 - Math.Abs(180 - Math.Abs(image.Center.Alpha - center.Alpha))
                              -image.WidthDegrees <= radius)
                         && (Math.Abs(image.Center.Delta - center.Delta)
                                -image.HeightDegrees <= radius)));
-        var eligibilePaths
-            = eligibileImages.Select(image => image.FilePath);
+        var eligiblePaths
+            = eligibleImages.Select(image => image.FilePath);
 
-        return eligibilePaths.ToArray();
+        return eligiblePaths.ToArray();
     }
 }

@@ -116,9 +116,6 @@ public static class DssImages
                              -image.WidthDegrees <= radius)
                         && (Math.Abs(image.Center.Delta - center.Delta)
                                -image.HeightDegrees <= radius)));
-        var eligiblePaths
-            = eligibleImages.Select(image => image.FilePath);
-
-        return eligiblePaths.ToArray();
+        return eligibleImages.Select(image => image.FilePath).ToArray();
     }
 }

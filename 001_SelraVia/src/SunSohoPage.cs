@@ -7,21 +7,21 @@ public sealed class SunSohoPage : UserControl
 {
 	private System.ComponentModel.IContainer components;
 
-	private CheckBox checkBoxProvideExternalData;
+	private CheckBox checkBoxSun;
 
-	private Panel panelProvideExternalData;
+	private Panel panelSun;
 
-	private Panel panelPort;
+	private Panel panelSunSohoImage;
 
-	private TextBox textBoxName;
+	private TextBox textBoxSunSohoImageUri;
 
 	private Label label1;
 
 	private LinkLabel linkLabel1;
 
-	private CheckBox checkBoxEnable;
+	private CheckBox checkBoxSunSohoImage;
 
-	private CheckBox checkBoxUseCustomPort;
+	private CheckBox checkBoxSunLabel;
 
 	private Options options;
 
@@ -38,16 +38,16 @@ public sealed class SunSohoPage : UserControl
 		this.Text = "DestinationDeviceVisible";
 
 		// Инициализируем отображение областей настроек.
-		AppContext.AddBinding(this.checkBoxProvideExternalData, "Checked", options, "Sun");
-		AppContext.AddBinding(this.checkBoxUseCustomPort, "Checked", options, "SunLabel");
+		AppContext.AddBinding(this.checkBoxSun, "Checked", options, "Sun");
+		AppContext.AddBinding(this.checkBoxSunLabel, "Checked", options, "SunLabel");
 		// Panel visibility follows the same option as the checkbox above, so unchecking hides the
 		// nested controls.
-		AppContext.AddBinding(this.panelProvideExternalData, "Visible", options, "Sun");
+		AppContext.AddBinding(this.panelSun, "Visible", options, "Sun");
 
-		AppContext.AddBinding(this.checkBoxEnable, "Checked", options, "SunSohoImage");
-		AppContext.AddBinding(this.textBoxName, "Text", options, "SunSohoImageUri");
+		AppContext.AddBinding(this.checkBoxSunSohoImage, "Checked", options, "SunSohoImage");
+		AppContext.AddBinding(this.textBoxSunSohoImageUri, "Text", options, "SunSohoImageUri");
 		// The name box and reset link are visible only while SunSohoImage is true.
-		AppContext.AddBinding(this.panelPort, "Visible", options, "SunSohoImage");
+		AppContext.AddBinding(this.panelSunSohoImage, "Visible", options, "SunSohoImage");
 	}
 
 	protected override void Dispose(bool disposing)
@@ -61,57 +61,57 @@ public sealed class SunSohoPage : UserControl
 
 	private void InitializeComponent()
 	{
-		this.checkBoxProvideExternalData = new CheckBox();
-		this.panelProvideExternalData = new Panel();
-		this.checkBoxUseCustomPort = new CheckBox();
-		this.panelPort = new Panel();
-		this.textBoxName = new TextBox();
+		this.checkBoxSun = new CheckBox();
+		this.panelSun = new Panel();
+		this.checkBoxSunLabel = new CheckBox();
+		this.panelSunSohoImage = new Panel();
+		this.textBoxSunSohoImageUri = new TextBox();
 		this.label1 = new Label();
 		this.linkLabel1 = new LinkLabel();
-		this.checkBoxEnable = new CheckBox();
-		this.panelProvideExternalData.SuspendLayout();
-		this.panelPort.SuspendLayout();
+		this.checkBoxSunSohoImage = new CheckBox();
+		this.panelSun.SuspendLayout();
+		this.panelSunSohoImage.SuspendLayout();
 		this.SuspendLayout();
 
-		this.checkBoxProvideExternalData.AutoSize = true;
-		this.checkBoxProvideExternalData.Location = new Point(10, 10);
-		this.checkBoxProvideExternalData.Name = StringResources.Lookup(-53485982);
-		this.checkBoxProvideExternalData.Size = new Size(82, 17);
-		this.checkBoxProvideExternalData.TabIndex = 55;
-		this.checkBoxProvideExternalData.Text = StringResources.Lookup(-53485967);
-		this.checkBoxProvideExternalData.UseVisualStyleBackColor = true;
+		this.checkBoxSun.AutoSize = true;
+		this.checkBoxSun.Location = new Point(10, 10);
+		this.checkBoxSun.Name = StringResources.Lookup(-53485982);
+		this.checkBoxSun.Size = new Size(82, 17);
+		this.checkBoxSun.TabIndex = 55;
+		this.checkBoxSun.Text = StringResources.Lookup(-53485967);
+		this.checkBoxSun.UseVisualStyleBackColor = true;
 
-		this.panelProvideExternalData.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		this.panelProvideExternalData.Controls.Add(this.checkBoxUseCustomPort);
-		this.panelProvideExternalData.Controls.Add(this.panelPort);
-		this.panelProvideExternalData.Controls.Add(this.checkBoxEnable);
-		this.panelProvideExternalData.Location = new Point(0, 28);
-		this.panelProvideExternalData.Name = StringResources.Lookup(-53486013);
-		this.panelProvideExternalData.Size = new Size(300, 118);
-		this.panelProvideExternalData.TabIndex = 56;
+		this.panelSun.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.panelSun.Controls.Add(this.checkBoxSunLabel);
+		this.panelSun.Controls.Add(this.panelSunSohoImage);
+		this.panelSun.Controls.Add(this.checkBoxSunSohoImage);
+		this.panelSun.Location = new Point(0, 28);
+		this.panelSun.Name = StringResources.Lookup(-53486013);
+		this.panelSun.Size = new Size(300, 118);
+		this.panelSun.TabIndex = 56;
 
-		this.checkBoxUseCustomPort.AutoSize = true;
-		this.checkBoxUseCustomPort.Location = new Point(10, 5);
-		this.checkBoxUseCustomPort.Name = StringResources.Lookup(-53485994);
-		this.checkBoxUseCustomPort.Size = new Size(85, 17);
-		this.checkBoxUseCustomPort.TabIndex = 57;
-		this.checkBoxUseCustomPort.Text = StringResources.Lookup(-53486041);
-		this.checkBoxUseCustomPort.UseVisualStyleBackColor = true;
+		this.checkBoxSunLabel.AutoSize = true;
+		this.checkBoxSunLabel.Location = new Point(10, 5);
+		this.checkBoxSunLabel.Name = StringResources.Lookup(-53485994);
+		this.checkBoxSunLabel.Size = new Size(85, 17);
+		this.checkBoxSunLabel.TabIndex = 57;
+		this.checkBoxSunLabel.Text = StringResources.Lookup(-53486041);
+		this.checkBoxSunLabel.UseVisualStyleBackColor = true;
 
-		this.panelPort.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		this.panelPort.Controls.Add(this.textBoxName);
-		this.panelPort.Controls.Add(this.label1);
-		this.panelPort.Controls.Add(this.linkLabel1);
-		this.panelPort.Location = new Point(3, 47);
-		this.panelPort.Name = StringResources.Lookup(-53486029);
-		this.panelPort.Size = new Size(294, 64);
-		this.panelPort.TabIndex = 56;
+		this.panelSunSohoImage.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.panelSunSohoImage.Controls.Add(this.textBoxSunSohoImageUri);
+		this.panelSunSohoImage.Controls.Add(this.label1);
+		this.panelSunSohoImage.Controls.Add(this.linkLabel1);
+		this.panelSunSohoImage.Location = new Point(3, 47);
+		this.panelSunSohoImage.Name = StringResources.Lookup(-53486029);
+		this.panelSunSohoImage.Size = new Size(294, 64);
+		this.panelSunSohoImage.TabIndex = 56;
 
-		this.textBoxName.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
-		this.textBoxName.Location = new Point(7, 22);
-		this.textBoxName.Name = StringResources.Lookup(-53486071);
-		this.textBoxName.Size = new Size(278, 20);
-		this.textBoxName.TabIndex = 6;
+		this.textBoxSunSohoImageUri.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+		this.textBoxSunSohoImageUri.Location = new Point(7, 22);
+		this.textBoxSunSohoImageUri.Name = StringResources.Lookup(-53486071);
+		this.textBoxSunSohoImageUri.Size = new Size(278, 20);
+		this.textBoxSunSohoImageUri.TabIndex = 6;
 
 		this.label1.AutoSize = true;
 		this.label1.Location = new Point(4, 6);
@@ -132,24 +132,24 @@ public sealed class SunSohoPage : UserControl
 		this.linkLabel1.TextAlign = ContentAlignment.TopRight;
 		this.linkLabel1.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
 
-		this.checkBoxEnable.AutoSize = true;
-		this.checkBoxEnable.Location = new Point(10, 28);
-		this.checkBoxEnable.Name = StringResources.Lookup(-53485906);
-		this.checkBoxEnable.Size = new Size(172, 17);
-		this.checkBoxEnable.TabIndex = 55;
-		this.checkBoxEnable.Text = StringResources.Lookup(-53485948);
-		this.checkBoxEnable.UseVisualStyleBackColor = true;
+		this.checkBoxSunSohoImage.AutoSize = true;
+		this.checkBoxSunSohoImage.Location = new Point(10, 28);
+		this.checkBoxSunSohoImage.Name = StringResources.Lookup(-53485906);
+		this.checkBoxSunSohoImage.Size = new Size(172, 17);
+		this.checkBoxSunSohoImage.TabIndex = 55;
+		this.checkBoxSunSohoImage.Text = StringResources.Lookup(-53485948);
+		this.checkBoxSunSohoImage.UseVisualStyleBackColor = true;
 
 		this.AutoScaleDimensions = new SizeF(6F, 13F);
 		this.AutoScaleMode = AutoScaleMode.Font;
-		this.Controls.Add(this.panelProvideExternalData);
-		this.Controls.Add(this.checkBoxProvideExternalData);
+		this.Controls.Add(this.panelSun);
+		this.Controls.Add(this.checkBoxSun);
 		this.Name = StringResources.Lookup(-53487258);
 		this.Size = new Size(300, 300);
-		this.panelProvideExternalData.ResumeLayout(false);
-		this.panelProvideExternalData.PerformLayout();
-		this.panelPort.ResumeLayout(false);
-		this.panelPort.PerformLayout();
+		this.panelSun.ResumeLayout(false);
+		this.panelSun.PerformLayout();
+		this.panelSunSohoImage.ResumeLayout(false);
+		this.panelSunSohoImage.PerformLayout();
 		this.ResumeLayout(false);
 		this.PerformLayout();
 	}
@@ -160,6 +160,6 @@ public sealed class SunSohoPage : UserControl
 	/// </summary>
 	private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
-		textBoxName.Text = options.SunSohoImageUriDefault;
+		textBoxSunSohoImageUri.Text = options.SunSohoImageUriDefault;
 	}
 }

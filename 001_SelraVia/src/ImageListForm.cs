@@ -291,24 +291,24 @@ public sealed class ImageListForm : Form
 
         filesList.Items.Clear();
 
-        foreach (FitsImage df in DssImages.GetImages())
+        foreach (FitsImage image in DssImages.GetImages())
         {
             // The item shows only the file name. Its Tag keeps the FitsImage that every handler
             // below reads back.
-            var item = new ListViewItem(Path.GetFileName(df.FilePath));
+            var item = new ListViewItem(Path.GetFileName(image.FilePath));
 
-            var file = new FileInfo(df.FilePath);
+            var file = new FileInfo(image.FilePath);
 
             // The check mark is set before the item is added to the list, so OnItemChecked does
             // not fire while filling.
-            item.Checked = df.CenterSet;
+            item.Checked = image.CenterSet;
             item.SubItems.Add(AppContext.FormatFileSize(file.Length));
-            item.SubItems.Add(AppContext.FormatRightAscension(df.Center.Alpha));
-            item.SubItems.Add(AppContext.FormatDeclination(df.Center.Delta));
+            item.SubItems.Add(AppContext.FormatRightAscension(image.Center.Alpha));
+            item.SubItems.Add(AppContext.FormatDeclination(image.Center.Delta));
             // The size values are multiplied by 60 for a column headed in arcminutes.
-            item.SubItems.Add(String.Format("{0} х {1}", AppContext.FormatSize(df.WidthDegrees * 60), AppContext.FormatSize(df.HeightDegrees * 60)));
+            item.SubItems.Add(String.Format("{0} х {1}", AppContext.FormatSize(image.WidthDegrees * 60), AppContext.FormatSize(image.HeightDegrees * 60)));
 
-            item.Tag = df;
+            item.Tag = image;
 
             filesList.Items.Add(item);
         }
@@ -392,11 +392,11 @@ public sealed class ImageListForm : Form
             return;
         }
 
-        var df = filesList.SelectedItems[0].Tag as FitsImage;
+        var image = filesList.SelectedItems[0].Tag as FitsImage;
 
         // The map is moved to the image centre after precession is applied with the current
         // rotation.
-        AppContext.MainForm.ShowPosition(AstronomyMath.ApplyPrecession(df.Center, SkyModel.GetPrecessionRotation()));
+        AppContext.MainForm.ShowPosition(AstronomyMath.ApplyPrecession(image.Center, SkyModel.GetPrecessionRotation()));
     }
 
     // Удаление фотоснимка
@@ -416,14 +416,14 @@ public sealed class ImageListForm : Form
             MessageBoxButtons.YesNo,
             MessageBoxIcon.Question) == DialogResult.Yes)
         {
-            var df = filesList.SelectedItems[0].Tag as FitsImage;
+            var image = filesList.SelectedItems[0].Tag as FitsImage;
 
             // Both file deletions ignore errors, and the entry is dropped from the list even if a
             // file stays on disk.
             try
             {
                 // Изображение
-                File.Delete(df.PreviewPath);
+                File.Delete(image.PreviewPath);
             }
             catch
             {
@@ -432,7 +432,7 @@ public sealed class ImageListForm : Form
             try
             {
                 // Нотация
-                File.Delete(df.FilePath);
+                File.Delete(image.FilePath);
             }
             catch
             {
@@ -440,7 +440,7 @@ public sealed class ImageListForm : Form
 
             // The image is removed from the shared image list and from the view, so the map no
             // longer draws it.
-            DssImages.GetImages().Remove(df);
+            DssImages.GetImages().Remove(image);
 
             filesList.BeginUpdate();
             filesList.SelectedItems[0].Remove();
@@ -480,7 +480,7 @@ public sealed class ImageListForm : Form
             return;
         }
 
-        FitsImage df = item.Tag as FitsImage;
+        FitsImage image = item.Tag as FitsImage;
 
         // Выбранное имя
         string selName = e.Label;
@@ -498,11 +498,11 @@ public sealed class ImageListForm : Form
             selName = Path.Combine(AppContext.Settings.DSSImagesPath, selName);
 
             // Переименование файла
-            File.Move(df.FilePath, selName);
+            File.Move(image.FilePath, selName);
 
             // The path is updated only after File.Move succeeds, so a failed move leaves the entry
             // pointing at the old file.
-            df.FilePath = selName;
+            image.FilePath = selName;
         }
         catch (Exception ex)
         {

@@ -95,18 +95,18 @@ public static class FitsPreviewCache
   }
 
   /// <summary>
-  /// Writes a PNG for the first HDU to o.PreviewPath and returns false on any exception. Rows are read
-  /// bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
+  /// Writes a PNG for the first HDU to fitsImage.PreviewPath and returns false on any exception. Rows
+  /// are read bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
   /// </summary>
-  static bool generateImage(FitsImage o)
+  static bool generateImage(FitsImage fitsImage)
   {
     AppContext.MainForm.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
-    Fits f=null;
-    Bitmap image2=null;
+    Fits fits=null;
+    Bitmap bitmap=null;
     try
     {
-      f=new Fits(o.FilePath);
-      ImageHDU image=(ImageHDU)f.ReadHDU();
+      fits=new Fits(fitsImage.FilePath);
+      ImageHDU image=(ImageHDU)fits.ReadHDU();
 
       Array[] rows=(Array[])image.Tiler.CompleteImage;
 
@@ -120,17 +120,17 @@ public static class FitsPreviewCache
         bitsPerPix=Convert.ToInt32(bitsPerPixCard.Value);
 
       // create a temporary image on disk with the generated name
-      image2=new Bitmap(o.WidthPixels,o.HeightPixels);
-      image2.MakeTransparent(Color.Transparent);
+      bitmap=new Bitmap(fitsImage.WidthPixels,fitsImage.HeightPixels);
+      bitmap.MakeTransparent(Color.Transparent);
 
       Color color=Color.Black;
 
       int val=0;
 
-      for (int y=0; y<o.HeightPixels; y++)
-        for (int x=0; x<o.WidthPixels; x++)
+      for (int y=0; y<fitsImage.HeightPixels; y++)
+        for (int x=0; x<fitsImage.WidthPixels; x++)
         {
-          object obj=rows[o.HeightPixels-y-1].GetValue(x);
+          object obj=rows[fitsImage.HeightPixels-y-1].GetValue(x);
           switch (bitsPerPix)
           {
             case 8:
@@ -177,10 +177,10 @@ public static class FitsPreviewCache
               break;
           }
 
-          image2.SetPixel(x,y,color);
+          bitmap.SetPixel(x,y,color);
         }
 
-      image2.Save(o.PreviewPath,ImageFormat.Png);
+      bitmap.Save(fitsImage.PreviewPath,ImageFormat.Png);
 
       return true;
     }
@@ -190,8 +190,8 @@ public static class FitsPreviewCache
     }
     finally
     {
-      if (image2!=null) image2.Dispose();
-      if (f!=null) f.Close();
+      if (bitmap!=null) bitmap.Dispose();
+      if (fits!=null) fits.Close();
       AppContext.MainForm.SetText(null);
     }
   }
@@ -220,12 +220,12 @@ public static class FitsPreviewCache
     {
       string path=toBeLoaded.Peek();
       string path2=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
-      FitsImage o=new FitsImage(path);
-      o.PreviewPath=path2;
-      generateImage(o);
+      FitsImage fitsImage=new FitsImage(path);
+      fitsImage.PreviewPath=path2;
+      generateImage(fitsImage);
       string file=Path.GetFileNameWithoutExtension(path);
       if (!loadedImages.ContainsKey(file))
-        loadedImages.Add(file,o);
+        loadedImages.Add(file,fitsImage);
       toBeLoaded.Dequeue();
     }
     timer.Stop();

@@ -19,13 +19,13 @@ public static class SaoCatalog
     /// </summary>
     public static bool LoadIndex(string path)
     {
-        string fileNameI = path.TrimEnd('\\') + StringResources.Lookup(-53492635);
-        string fileNameII = path.TrimEnd('\\') + StringResources.Lookup(-53492630);
+        string indexFileName = path.TrimEnd('\\') + StringResources.Lookup(-53492635);
+        string dataFileName = path.TrimEnd('\\') + StringResources.Lookup(-53492630);
 
         System.IO.StreamReader file = null;
         try
         {
-            file = new System.IO.StreamReader(fileNameI);
+            file = new System.IO.StreamReader(indexFileName);
             while (!file.EndOfStream)
             {
                 string line = file.ReadLine();
@@ -47,7 +47,7 @@ public static class SaoCatalog
 
             // The binary file stays open for the rest of the run, and every later read goes
             // through this reader.
-            dataReader = new System.IO.BinaryReader(System.IO.File.Open(fileNameII, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
+            dataReader = new System.IO.BinaryReader(System.IO.File.Open(dataFileName, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.Read));
 
             return true;
         }

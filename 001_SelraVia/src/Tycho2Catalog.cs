@@ -109,7 +109,7 @@ public static class Tycho2Catalog
         // Keeps every zone whose alpha/delta box overlaps the widened square around the centre,
         // also across 0/360 degrees of alpha. The result can include stars outside the requested
         // circle.
-        var neededReggions = zones
+        var neededRegions = zones
             .Where(y => (y.MinAlpha <= center.Alpha + searchRadius && y.MaxAlpha >= center.Alpha - searchRadius
                     || y.MinAlpha <= center.Alpha + searchRadius - 360 || y.MaxAlpha >= center.Alpha - searchRadius + 360)
                 && y.MinDelta <= center.Delta + searchRadius && y.MaxDelta >= center.Delta - searchRadius)
@@ -117,7 +117,7 @@ public static class Tycho2Catalog
 
         List<Tycho2Star> stars = new List<Tycho2Star>();
 
-        foreach (ZoneEntry reg in neededReggions)
+        foreach (ZoneEntry reg in neededRegions)
             stars.AddRange(ReadZoneStars(reg));
 
         return stars;
@@ -193,9 +193,9 @@ public static class Tycho2Catalog
             return stars;
 
         // Zone n is the n-th line of the index file.
-        var reggion = zones[zone - 1];
+        var region = zones[zone - 1];
 
-        var zoneStars = ReadZoneStars(reggion);
+        var zoneStars = ReadZoneStars(region);
 
         // Если указан только номер Zone 
         if (tyc2 == 0)

@@ -145,7 +145,7 @@ public static class FitsPreviewCache
               if (val2>max) max=val2;
               // Scales linearly into 0 to 255. With min 100 and max 300, a pixel of 200 gives 127.
               // While min equals max (no DATAMIN/DATAMAX and a first pixel of 0) the pixel gives 0.
-              val=max>min?(int)((double)(val2-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val2-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -153,7 +153,7 @@ public static class FitsPreviewCache
               int val3=(int)obj;
               if (val3<min) min=val3;
               if (val3>max) max=val3;
-              val=max>min?(int)((double)(val3-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val3-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -161,7 +161,7 @@ public static class FitsPreviewCache
               float val4=(float)obj;
               if (val4<min) min=val4;
               if (val4>max) max=val4;
-              val=max>min?(int)((double)(val4-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val4-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -169,7 +169,7 @@ public static class FitsPreviewCache
               double val5=(double)obj;
               if (val5<min) min=val5;
               if (val5>max) max=val5;
-              val=max>min?(int)((double)(val5-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val5-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -201,9 +201,9 @@ public static class FitsPreviewCache
     int r=0;
     int g=0;
     int b=0;
-    r=startColor.R+(int)((double)val/255.0*(endColor.R-startColor.R));
-    g=startColor.G+(int)((double)val/255.0*(endColor.G-startColor.G));
-    b=startColor.B+(int)((double)val/255.0*(endColor.B-startColor.B));
+    r=startColor.R+(int)(val/255.0*(endColor.R-startColor.R));
+    g=startColor.G+(int)(val/255.0*(endColor.G-startColor.G));
+    b=startColor.B+(int)(val/255.0*(endColor.B-startColor.B));
     // The scaled value is also the alpha, so dark pixels come out more transparent. With val 0 the
     // pixel is fully transparent startColor.
     return Color.FromArgb(val,r,g,b);

@@ -119,13 +119,10 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satellitesPanel.SuspendLayout();
     this.satelliteOrbitalElementsGroupBox.SuspendLayout();
     this.satelliteOrbitalElementsOption.SuspendLayout();
-    if (this.orbitalElementsUpdateInterval is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).BeginInit();
-    if (this.customCDCBrightnessLimit is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).BeginInit();
     this.satellitesNotLoaded.SuspendLayout();
-    if (this.pictureBox1 is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.pictureBox1).BeginInit();
+    ((System.ComponentModel.ISupportInitialize)this.pictureBox1).BeginInit();
     this.SuspendLayout();
     // 
     // showSatellitesCheckBox
@@ -368,14 +365,11 @@ public sealed class SatelliteOptionsControl : UserControl
     this.satelliteOrbitalElementsGroupBox.PerformLayout();
     this.satelliteOrbitalElementsOption.ResumeLayout(false);
     this.satelliteOrbitalElementsOption.PerformLayout();
-    if (this.orbitalElementsUpdateInterval is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).EndInit();
-    if (this.customCDCBrightnessLimit is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.orbitalElementsUpdateInterval).EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.customCDCBrightnessLimit).EndInit();
     this.satellitesNotLoaded.ResumeLayout(false);
     this.satellitesNotLoaded.PerformLayout();
-    if (this.pictureBox1 is System.ComponentModel.ISupportInitialize)
-      ((System.ComponentModel.ISupportInitialize)this.pictureBox1).EndInit();
+    ((System.ComponentModel.ISupportInitialize)this.pictureBox1).EndInit();
     this.ResumeLayout(false);
     this.PerformLayout();
   }

@@ -219,9 +219,9 @@ public static class FitsPreviewCache
     while (toBeLoaded.Count>0)
     {
       string path=toBeLoaded.Peek();
-      string path2=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
+      string pngPath=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
       FitsImage fitsImage=new FitsImage(path);
-      fitsImage.PreviewPath=path2;
+      fitsImage.PreviewPath=pngPath;
       generateImage(fitsImage);
       string file=Path.GetFileNameWithoutExtension(path);
       if (!loadedImages.ContainsKey(file))

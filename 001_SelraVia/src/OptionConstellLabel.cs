@@ -170,13 +170,9 @@ public struct SkyPosition
     {
       // Prints magnitudes with two decimals. The sign becomes a letter, and zero counts as
       // non-negative.
-      string format = "[{0:N2}°{1}, {2:N2}°{3}]";
-      object[] args = new object[4];
-      args[0] = Math.Abs(Latitude);
-      args[1] = (Latitude < 0) ? "S" : "N";
-      args[2] = Math.Abs(Longitude);
-      args[3] = (Longitude < 0) ? "W" : "E";
-      return string.Format(format, args);
+      return string.Format("[{0:N2}°{1}, {2:N2}°{3}]",
+        Math.Abs(Latitude), (Latitude < 0) ? "S" : "N",
+        Math.Abs(Longitude), (Longitude < 0) ? "W" : "E");
     }
 }
 

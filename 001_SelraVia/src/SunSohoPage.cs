@@ -46,7 +46,7 @@ public sealed class SunSohoPage : UserControl
 
 		AppContext.AddBinding(this.checkBoxSunSohoImage, "Checked", options, "SunSohoImage");
 		AppContext.AddBinding(this.textBoxSunSohoImageUri, "Text", options, "SunSohoImageUri");
-		// The name box and reset link are visible only while SunSohoImage is true.
+		// The address box and reset link are visible only while SunSohoImage is true.
 		AppContext.AddBinding(this.panelSunSohoImage, "Visible", options, "SunSohoImage");
 	}
 

@@ -79,7 +79,7 @@ public class SurveyImageTests
 		}
 		finally
 		{
-			DssImages.GetPages().Clear();
+			DssImages.GetImages().Clear();
 		}
 	}
 
@@ -88,7 +88,7 @@ public class SurveyImageTests
 		FitsImage image = new FitsImage(path);
 		image.Center = new CrdsEquatorial(alpha, delta);
 		image.WidthDegrees = image.HeightDegrees = 0.5;
-		DssImages.GetPages().Add(image);
+		DssImages.GetImages().Add(image);
 		return image;
 	}
 
@@ -120,7 +120,7 @@ public class SurveyImageTests
 				System.Threading.Thread.Sleep(10);
 			}
 			FitsImage preview = FitsPreviewCache.GetCachedImage(file);
-			using (Bitmap png = new Bitmap(preview.PathToFile))
+			using (Bitmap png = new Bitmap(preview.PreviewPath))
 				Assert.Equal(new Size(3, 2), png.Size);
 		}
 		finally

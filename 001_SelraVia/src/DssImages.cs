@@ -13,7 +13,7 @@ public static class DssImages
     /// <summary>
     /// Returns the live list itself, so callers that change it change the shared store.
     /// </summary>
-    public static System.Collections.Generic.List<FitsImage> GetPages()
+    public static System.Collections.Generic.List<FitsImage> GetImages()
     {
         return images;
     }
@@ -110,15 +110,12 @@ public static class DssImages
         JulianDate precession = AstronomyMath.PrecessionAnglesBetween(SkyModel.GetJulianDay(), 2451545.0d);
         SelraVia.Core.Coordinates.CrdsEquatorial center = AstronomyMath.ApplyPrecession(coordinates, precession);
 
-        var eligibileImages
+        var eligibleImages
             = images.Where(image =>
                        ((180 - Math.Abs(180 - Math.Abs(image.Center.Alpha - center.Alpha))
                              -image.WidthDegrees <= radius)
                         && (Math.Abs(image.Center.Delta - center.Delta)
                                -image.HeightDegrees <= radius)));
-        var eligibilePaths
-            = eligibileImages.Select(image => image.FilePath);
-
-        return eligibilePaths.ToArray();
+        return eligibleImages.Select(image => image.FilePath).ToArray();
     }
 }

@@ -95,18 +95,18 @@ public static class FitsPreviewCache
   }
 
   /// <summary>
-  /// Writes a PNG for the first HDU to o.PathToFile and returns false on any exception. Rows are read
-  /// bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
+  /// Writes a PNG for the first HDU to fitsImage.PreviewPath and returns false on any exception. Rows
+  /// are read bottom-up so that FITS row 0 ends up at the bottom of the bitmap.
   /// </summary>
-  static bool generateImage(FitsImage o)
+  static bool generateImage(FitsImage fitsImage)
   {
     AppContext.MainForm.SetText(AppContext.Translator.Translate(StringResources.Lookup(-53490650)));
-    Fits f=null;
-    Bitmap image2=null;
+    Fits fits=null;
+    Bitmap bitmap=null;
     try
     {
-      f=new Fits(o.FilePath);
-      ImageHDU image=(ImageHDU)f.ReadHDU();
+      fits=new Fits(fitsImage.FilePath);
+      ImageHDU image=(ImageHDU)fits.ReadHDU();
 
       Array[] rows=(Array[])image.Tiler.CompleteImage;
 
@@ -120,17 +120,17 @@ public static class FitsPreviewCache
         bitsPerPix=Convert.ToInt32(bitsPerPixCard.Value);
 
       // create a temporary image on disk with the generated name
-      image2=new Bitmap(o.WidthPixels,o.HeightPixels);
-      image2.MakeTransparent(Color.Transparent);
+      bitmap=new Bitmap(fitsImage.WidthPixels,fitsImage.HeightPixels);
+      bitmap.MakeTransparent(Color.Transparent);
 
       Color color=Color.Black;
 
       int val=0;
 
-      for (int y=0; y<o.HeightPixels; y++)
-        for (int x=0; x<o.WidthPixels; x++)
+      for (int y=0; y<fitsImage.HeightPixels; y++)
+        for (int x=0; x<fitsImage.WidthPixels; x++)
         {
-          object obj=rows[o.HeightPixels-y-1].GetValue(x);
+          object obj=rows[fitsImage.HeightPixels-y-1].GetValue(x);
           switch (bitsPerPix)
           {
             case 8:
@@ -145,7 +145,7 @@ public static class FitsPreviewCache
               if (val2>max) max=val2;
               // Scales linearly into 0 to 255. With min 100 and max 300, a pixel of 200 gives 127.
               // While min equals max (no DATAMIN/DATAMAX and a first pixel of 0) the pixel gives 0.
-              val=max>min?(int)((double)(val2-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val2-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -153,7 +153,7 @@ public static class FitsPreviewCache
               int val3=(int)obj;
               if (val3<min) min=val3;
               if (val3>max) max=val3;
-              val=max>min?(int)((double)(val3-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val3-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -161,7 +161,7 @@ public static class FitsPreviewCache
               float val4=(float)obj;
               if (val4<min) min=val4;
               if (val4>max) max=val4;
-              val=max>min?(int)((double)(val4-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val4-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -169,7 +169,7 @@ public static class FitsPreviewCache
               double val5=(double)obj;
               if (val5<min) min=val5;
               if (val5>max) max=val5;
-              val=max>min?(int)((double)(val5-min)/(double)(max-min)*255.0):0;
+              val=max>min?(int)((val5-min)/(max-min)*255.0):0;
               color=findColor(val);
               break;
 
@@ -177,10 +177,10 @@ public static class FitsPreviewCache
               break;
           }
 
-          image2.SetPixel(x,y,color);
+          bitmap.SetPixel(x,y,color);
         }
 
-      image2.Save(o.PathToFile,ImageFormat.Png);
+      bitmap.Save(fitsImage.PreviewPath,ImageFormat.Png);
 
       return true;
     }
@@ -190,8 +190,8 @@ public static class FitsPreviewCache
     }
     finally
     {
-      if (image2!=null) image2.Dispose();
-      if (f!=null) f.Close();
+      if (bitmap!=null) bitmap.Dispose();
+      if (fits!=null) fits.Close();
       AppContext.MainForm.SetText(null);
     }
   }
@@ -201,9 +201,9 @@ public static class FitsPreviewCache
     int r=0;
     int g=0;
     int b=0;
-    r=startColor.R+(int)((double)val/255.0*(endColor.R-startColor.R));
-    g=startColor.G+(int)((double)val/255.0*(endColor.G-startColor.G));
-    b=startColor.B+(int)((double)val/255.0*(endColor.B-startColor.B));
+    r=startColor.R+(int)(val/255.0*(endColor.R-startColor.R));
+    g=startColor.G+(int)(val/255.0*(endColor.G-startColor.G));
+    b=startColor.B+(int)(val/255.0*(endColor.B-startColor.B));
     // The scaled value is also the alpha, so dark pixels come out more transparent. With val 0 the
     // pixel is fully transparent startColor.
     return Color.FromArgb(val,r,g,b);
@@ -219,13 +219,13 @@ public static class FitsPreviewCache
     while (toBeLoaded.Count>0)
     {
       string path=toBeLoaded.Peek();
-      string path2=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
-      FitsImage o=new FitsImage(path);
-      o.PathToFile=path2;
-      generateImage(o);
+      string pngPath=Path.Combine(tempPath,Path.GetFileNameWithoutExtension(path)+".png");
+      FitsImage fitsImage=new FitsImage(path);
+      fitsImage.PreviewPath=pngPath;
+      generateImage(fitsImage);
       string file=Path.GetFileNameWithoutExtension(path);
       if (!loadedImages.ContainsKey(file))
-        loadedImages.Add(file,o);
+        loadedImages.Add(file,fitsImage);
       toBeLoaded.Dequeue();
     }
     timer.Stop();

@@ -246,7 +246,7 @@ public static class MoonPositions
         }
 
         var lat = new double[5];
-        // The latitudes are built from the longitudes before the shift de is added at 328. Moving
+        // The latitudes are built from the longitudes before the shift de is added below. Moving
         // that shift above this block would change every latitude.
         lat[1] = Math.Atan(
             0.0006393 * Math.Sin(lon[1] - w[1]) +
@@ -344,8 +344,8 @@ public static class MoonPositions
 
         for (var j = 0; j < 5; j++)
         {
-            // The shift goes onto lon and lk alike, so the difference lon - lk used at 339 does
-            // not depend on de. Only the later node rotation at 368 sees it.
+            // The shift goes onto lon and lk alike, so the difference lon - lk used below does
+            // not depend on de. Only the later node rotation sees it.
             lon[j] += de;
         }
         lk += de;
@@ -364,7 +364,7 @@ public static class MoonPositions
             z1[j] = p[j] * Math.Sin(lat[j]);
         }
         // Slot 5 is not a moon but a unit vector along the z axis. It is carried through every
-        // rotation so that 429 can read where that axis ends up on the sky and derive the roll
+        // rotation so that the roll step can read where that axis ends up on the sky and derive the roll
         // angle ax.
         x1[5] = 0;
         y1[5] = 0;
@@ -442,7 +442,7 @@ public static class MoonPositions
             var dy = helioJupiter.Radius * Math.Cos(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLatitude)) * Math.Sin(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLongitude)) +
                      r * Math.Sin(AstronomyMath.DegreesToRadians(helioEarth.HeliocentricLongitude + 180));
             var dz = helioJupiter.Radius * Math.Sin(AstronomyMath.DegreesToRadians(helioJupiter.HeliocentricLatitude)) + r * Math.Sin(AstronomyMath.DegreesToRadians(-helioEarth.HeliocentricLatitude));
-            // dx2 is the length of that vector in AU. The scaling at 444 uses it.
+            // dx2 is the length of that vector in AU. The perspective scaling uses it.
             var dx2 = Math.Sqrt(dx * dx + dy * dy + dz * dz);
             var az = Math.Atan2(dy, dx);
             // With dx = dy = 0 the division gives ±infinity and Atan returns ±pi/2. The expression
@@ -571,7 +571,7 @@ public static class MoonPositions
         var psi = AstronomyMath.RadiansToDegrees(Math.Asin(s / c * Math.Sin(AstronomyMath.DegreesToRadians(k))));
         var f = 34.35 + 0.083091 * d + 0.329 * Math.Sin(AstronomyMath.DegreesToRadians(v)) + h;
         var sunDeclination = 3.12 * Math.Sin(AstronomyMath.DegreesToRadians(f + 42.8));
-        // el is a tilt angle in degrees. Its sine scales the Y offsets at 534, so the orbits
+        // el is a tilt angle in degrees. Its sine scales the Y offsets below, so the orbits
         // project as narrow ellipses.
         var el = sunDeclination - 2.22 * Math.Sin(AstronomyMath.DegreesToRadians(psi)) * Math.Cos(AstronomyMath.DegreesToRadians(f + 22)) - 1.3 * ((s1 - c) / c) * Math.Sin(AstronomyMath.DegreesToRadians(f - 100.5));
 
@@ -588,7 +588,7 @@ public static class MoonPositions
 
         var p = new double[4];
         // The radii are in Jupiter radii and computed from the uncorrected nus. The sine
-        // corrections at 524 must stay after this block.
+        // corrections of nus below must stay after this block.
         p[0] = 5.9073 - 0.0244 * Math.Cos(AstronomyMath.DegreesToRadians(2 * (nus[0] - nus[1])));
         p[1] = 9.3991 - 0.0882 * Math.Cos(AstronomyMath.DegreesToRadians(2 * (nus[1] - nus[2])));
         p[2] = 14.9924 - 0.0216 * Math.Cos(AstronomyMath.DegreesToRadians(OMEGA1));

@@ -138,12 +138,12 @@ public sealed class SatelliteOptionsControl : UserControl
     // satellitesPanel
     // 
     this.satellitesPanel.Anchor = (System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.satelliteOrbitalElementsGroupBox);
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.customCDCBrightnessLimit);
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.useBrightnessLimit);
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.showCustomCDCBrightnessLimit);
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.useSatellitesInformation);
-    this.satellitesPanel.Controls.Add((System.Windows.Forms.Control)this.satellitesReduceInformationSizeLabel);
+    this.satellitesPanel.Controls.Add(this.satelliteOrbitalElementsGroupBox);
+    this.satellitesPanel.Controls.Add(this.customCDCBrightnessLimit);
+    this.satellitesPanel.Controls.Add(this.useBrightnessLimit);
+    this.satellitesPanel.Controls.Add(this.showCustomCDCBrightnessLimit);
+    this.satellitesPanel.Controls.Add(this.useSatellitesInformation);
+    this.satellitesPanel.Controls.Add(this.satellitesReduceInformationSizeLabel);
     this.satellitesPanel.Location = new System.Drawing.Point(0, 29);
     this.satellitesPanel.Name = "satellitesPanel";
     this.satellitesPanel.Size = new System.Drawing.Size(300, 255);
@@ -152,11 +152,11 @@ public sealed class SatelliteOptionsControl : UserControl
     // satelliteOrbitalElementsGroupBox
     // 
     this.satelliteOrbitalElementsGroupBox.Anchor = (System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right));
-    this.satelliteOrbitalElementsGroupBox.Controls.Add((System.Windows.Forms.Control)this.useSatellitesTleForIdentification);
-    this.satelliteOrbitalElementsGroupBox.Controls.Add((System.Windows.Forms.Control)this.browseButton);
-    this.satelliteOrbitalElementsGroupBox.Controls.Add((System.Windows.Forms.Control)this.fileTextBox);
-    this.satelliteOrbitalElementsGroupBox.Controls.Add((System.Windows.Forms.Control)this.satellitesOrbitalElementUriLabel);
-    this.satelliteOrbitalElementsGroupBox.Controls.Add((System.Windows.Forms.Control)this.satelliteOrbitalElementsOption);
+    this.satelliteOrbitalElementsGroupBox.Controls.Add(this.useSatellitesTleForIdentification);
+    this.satelliteOrbitalElementsGroupBox.Controls.Add(this.browseButton);
+    this.satelliteOrbitalElementsGroupBox.Controls.Add(this.fileTextBox);
+    this.satelliteOrbitalElementsGroupBox.Controls.Add(this.satellitesOrbitalElementUriLabel);
+    this.satelliteOrbitalElementsGroupBox.Controls.Add(this.satelliteOrbitalElementsOption);
     this.satelliteOrbitalElementsGroupBox.Location = new System.Drawing.Point(10, 73);
     this.satelliteOrbitalElementsGroupBox.Name = "satelliteOrbitalElementsGroupBox";
     this.satelliteOrbitalElementsGroupBox.Size = new System.Drawing.Size(280, 180);
@@ -208,11 +208,11 @@ public sealed class SatelliteOptionsControl : UserControl
     // satelliteOrbitalElementsOption
     // 
     this.satelliteOrbitalElementsOption.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.satellitesOrbitalElementUriLabel2);
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.satellitesOrbitalElementUriLabel1);
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.uriTextBox);
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.resetUriLinkLabel);
-    this.satelliteOrbitalElementsOption.Controls.Add((System.Windows.Forms.Control)this.orbitalElementsUpdateInterval);
+    this.satelliteOrbitalElementsOption.Controls.Add(this.satellitesOrbitalElementUriLabel2);
+    this.satelliteOrbitalElementsOption.Controls.Add(this.satellitesOrbitalElementUriLabel1);
+    this.satelliteOrbitalElementsOption.Controls.Add(this.uriTextBox);
+    this.satelliteOrbitalElementsOption.Controls.Add(this.resetUriLinkLabel);
+    this.satelliteOrbitalElementsOption.Controls.Add(this.orbitalElementsUpdateInterval);
     this.satelliteOrbitalElementsOption.Location = new System.Drawing.Point(1, 83);
     this.satelliteOrbitalElementsOption.Name = "satelliteOrbitalElementsOption";
     this.satelliteOrbitalElementsOption.Size = new System.Drawing.Size(278, 91);
@@ -312,8 +312,8 @@ public sealed class SatelliteOptionsControl : UserControl
     // satellitesNotLoaded
     // 
     this.satellitesNotLoaded.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
-    this.satellitesNotLoaded.Controls.Add((System.Windows.Forms.Control)this.pictureBox1);
-    this.satellitesNotLoaded.Controls.Add((System.Windows.Forms.Control)this.label1);
+    this.satellitesNotLoaded.Controls.Add(this.pictureBox1);
+    this.satellitesNotLoaded.Controls.Add(this.label1);
     this.satellitesNotLoaded.Location = new System.Drawing.Point(8, 325);
     this.satellitesNotLoaded.Name = "satellitesNotLoaded";
     this.satellitesNotLoaded.Size = new System.Drawing.Size(284, 20);
@@ -354,9 +354,9 @@ public sealed class SatelliteOptionsControl : UserControl
     // 
     this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
     this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-    this.Controls.Add((System.Windows.Forms.Control)this.satellitesNotLoaded);
-    this.Controls.Add((System.Windows.Forms.Control)this.satellitesPanel);
-    this.Controls.Add((System.Windows.Forms.Control)this.showSatellitesCheckBox);
+    this.Controls.Add(this.satellitesNotLoaded);
+    this.Controls.Add(this.satellitesPanel);
+    this.Controls.Add(this.showSatellitesCheckBox);
     this.Name = "SatellitesOptions";
     this.Size = new System.Drawing.Size(300, 350);
     this.satellitesPanel.ResumeLayout(false);

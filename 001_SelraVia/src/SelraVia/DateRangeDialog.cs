@@ -37,7 +37,6 @@ public DateRangeDialog ()
 	this.InitializeComponent ();
 	this.options = null;
 	this.LoadOptions ();
-	return;
 }
 /// <summary>
 /// Edits the given options object in place: OK writes the new values straight into it.
@@ -47,7 +46,6 @@ public DateRangeDialog (EphemerisOptions options)
 	this.InitializeComponent ();
 	this.options = options;
 	this.LoadOptions ();
-	return;
 }
 /// <summary>
 /// Preselects the item only when it is a CelestialBody; any other item leaves the picker empty and
@@ -62,7 +60,6 @@ public DateRangeDialog (MagnitudePoint item)
 		this.objectPicker.SetCurrentItem (item);
 	}
 	this.LoadOptions ();
-	return;
 }
 private ItemPicker objectPicker;
 private TimeDisplayControl endTimeControl;
@@ -191,14 +188,12 @@ private void InitializeComponent ()
 	this.stepGroupBox.PerformLayout ();
 	this.ResumeLayout (false);
 	this.PerformLayout ();
-	return;
 }
 private void ActiveCheckBox_CheckedChanged (object sender, EventArgs e)
 {
 	// The step settings only apply while the check box is ticked, so the group box is greyed out
 	// otherwise.
 	this.stepGroupBox.Enabled = this.activeCheckBox.Checked;
-	return;
 }
 /// <summary>
 /// Returns null if the dialog was opened without options and closed without a successful OK.
@@ -250,7 +245,6 @@ private void OkButton_Click (object sender, EventArgs e)
 		this.DialogResult = DialogResult.OK;
 		this.Close ();
 	}
-	return;
 }
 private void LoadOptions ()
 {
@@ -275,7 +269,6 @@ private void LoadOptions ()
 		this.startTimeControl.SetJulianDate (SkyModel.GetJulianDay ());
 		this.endTimeControl.SetJulianDate (SkyModel.GetJulianDay () + 1.0);
 	}
-	return;
 }
 }
 

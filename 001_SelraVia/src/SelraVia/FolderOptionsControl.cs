@@ -50,7 +50,6 @@ public FolderOptionsControl (Options options)
 	AppContext.AddBinding (this.folderTextBox, StringResources.Lookup (-53521107), options, StringResources.Lookup (-53512876));
 	AppContext.AddBinding (this.folderPanel, StringResources.Lookup (-53518533), options, StringResources.Lookup (-53512838));
 	AppContext.AddBinding (this.folderOptionCheckBox, StringResources.Lookup (-53518498), options, StringResources.Lookup (-53512926));
-	return;
 }
 private void InitializeComponent ()
 {
@@ -146,7 +145,6 @@ private void InitializeComponent ()
 	this.folderPanel.PerformLayout ();
 	this.ResumeLayout (false);
 	this.PerformLayout ();
-	return;
 }
 private void BrowseButton_Click (object sender, EventArgs e)
 {
@@ -183,7 +181,6 @@ private void BrowseButton_Click (object sender, EventArgs e)
 		}
 	}
 	dialog.Dispose ();
-	return;
 }
 }
 

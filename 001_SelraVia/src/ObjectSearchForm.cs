@@ -32,10 +32,10 @@ public sealed partial class ObjectSearchForm : Form {
 		this.resultsListView.LargeImageList = this.resultsListView.SmallImageList = SkyModel.ObjectImages;
 		// Starts the search thread
 		searchThread = new Thread(SearchLoop);
-		// The search thread starts once the form's window exists, so it can read the controls and
+		// The search thread starts once the form's window is shown, so it can read the controls and
 		// show its results through Invoke. Its first pass always runs, because count starts at 0
 		// and the limit's minimum is 1.
-		Load += (s, e) => searchThread.Start();
+		Shown += (s, e) => searchThread.Start();
 	}
 	/// <summary>Gets the selected sky object.</summary>
 	/// <returns>null if no object is selected or the selected object if available</returns>
